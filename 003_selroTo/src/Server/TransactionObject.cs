@@ -1,0 +1,53 @@
+using selroTo.Api;
+
+
+namespace selroTo.Server
+{
+  /// <summary>
+  /// A transactionObject is composed of two fields
+  /// - a metaType value
+  /// - and an objectId
+  /// </summary>
+  internal class TransactionObject
+  {
+    private readonly MetaType metaType;
+    private readonly uint objectId;
+
+    /// <summary>
+    /// Creates a new TransactionObject
+    /// </summary>
+    public TransactionObject(MetaType metaType, uint objectId) {
+      this.metaType = metaType;
+      this.objectId = objectId;
+    }
+
+    public MetaType MetaType {
+      get {
+        return metaType;
+      }
+    }
+
+    public uint ObjectId {
+      get {
+        return objectId;
+      }
+    }
+
+    /// <summary>
+    /// Equality and hashing use only ObjectId, so two objects with the same id but different
+    /// MetaType are equal.
+    /// </summary>
+    public override bool Equals(object obj) {
+      if (obj == null || GetType() != obj.GetType()) {
+        return false;
+      }
+      TransactionObject t = (TransactionObject)obj;
+      return (t.ObjectId == ObjectId);
+    }
+
+    public override int GetHashCode() {
+      return (int)ObjectId;
+    }
+
+  }
+}

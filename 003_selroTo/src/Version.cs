@@ -1,0 +1,15 @@
+using System;
+
+namespace selroTo
+{
+    class Version
+    {
+        internal const string MAJOR = "7";
+        internal const string MINOR = "1";
+        internal const string BUILD = "3";
+        /// <summary>
+        /// Dotted version string built at compile time, e.g. "7.1.3".
+        /// </summary>
+        internal const string MAJOR_MINOR_BUILD = MAJOR + "." + MINOR + "." + BUILD;
+    };
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace selroTo.Excel
+{
+	internal class Version
+	{
+		internal const string REVISION = "56";
+
+		internal const string MAJOR_MINOR_BUILD_REVISION = selroTo.Version.MAJOR_MINOR_BUILD + "." + REVISION;
+	}
+}

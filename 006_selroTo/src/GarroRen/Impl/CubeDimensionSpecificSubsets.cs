@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+
+using Microsoft.AnalysisServices.AdomdClient;
+using selroTo.Api;
+using selroTo.ProxyObjects;
+
+
+namespace selroTo.GarroRen.Impl
+{
+	/// <summary>
+	/// Read-only subsets of a cube dimension, loaded from the server proxy. The Subset-typed
+	/// members wrap the CubeSubset ones.
+	/// </summary>
+	internal abstract class CubeDimensionSubsets<D>
+		: DimensionSubsets<D, Api.CubeSubset, Api.CubeSubsetsArray>
+		, CubeSubsets
+		, IEditableMetaCollection<CubeSubset>
+		, Subsets
+		, IEditableMetaCollection<Subset>
+		where D : ResettableObject, Api.CubeDimension
+	{
+		internal CubeDimensionSubsets(D d) :base(d){ }
+
+		Subset IMetaCollection<Subset>.this[int index] { get { return this[index]; } }
+		Subset IMetaCollection<Subset>.this[string id] { get { return this[id]; } }
+		Subset IMetaCollection<Subset>.ItemEx(string id, out int index) { return ItemEx(id, out index); }
+		int IMetaCollection<Subset>.IndexOf(Subset a) { return IndexOf(a.Id); }
+		bool IMetaCollection<Subset>.Contains(Subset a) { return Contains(a.Id); }
+
+		IList<Subset> IMetaCollection<Subset>.List {
+			get {
+				LoadObjectList();
+				List<Subset> l = new List<Subset>(m_list.Count);
+				foreach (var i in m_list) l.Add(i);
+				return l;
+			}
+		}
+
+		void IMetaCollection<Subset>.CopyTo(IList<Subset> dst) {
+			LoadObjectList();
+			dst.Clear();
+			foreach (var i in m_list) dst.Add(i);
+		}
+
+		bool IMetaCollection<Subset>.TryGetValue(string id, out Subset s) {
+			Api.CubeSubset cs;
+			if (TryGetValue(id, out cs)) {
+				s = cs;
+				return true;
+			}
+			else {
+				s = null;
+				return false;
+			}
+		}
+
+		IEnumerator<Subset> IEnumerable<Subset>.GetEnumerator()
+		{ return new selroTo.Arrays.ProxyEnumerator<Api.Subset, Api.CubeSubset>(GetEnumerator()); }
+
+
+		protected override SubsetInfo[] LoadSubsetsMeta()
+		{ return ((selroToConnection)m_connection).Proxy.CubeDimSubsets(m_Dimension.Cube.Id, m_Dimension.Id); }
+
+		public override string ContainingElementKind { get { return selroTo.ProxyObjects.Localization.SUBSET; } }
+		public override string TargetCollectionKind { get { return selroTo.ProxyObjects.Localization.CUBE_SUBSETS; } }
+
+		/// <summary>
+		/// Creating or adding subsets through this collection throws.
+		/// </summary>
+		public new Subset NewItem(string name) { throw new NotSupportedException(); }
+		public void Add(Subset item) { throw new NotSupportedException(); }
+
+		IList<Subset> IMetaCollection<Subset>.GetValues(IList<string> ids) { return (IList<Subset>)GetValues(ids); }
+
+		event Api.NotifyCollectionHandler<Api.SubsetsArray> Api.INotifyCollection<Api.SubsetsArray>.OnAdd {
+			add { throw new NotSupportedException(); }
+			remove { throw new NotSupportedException(); }
+		}
+
+		event Api.NotifyCollectionHandler<Api.SubsetsArray> Api.INotifyCollection<Api.SubsetsArray>.OnDelete {
+			add { throw new NotSupportedException(); }
+			remove { throw new NotSupportedException(); }
+		}
+	}
+
+	internal class CubeDimensionSpecificSubsets
+		: CubeDimensionSubsets<CubeDimensionSpecific>
+	{
+		internal CubeDimensionSpecificSubsets(CubeDimensionSpecific d) : base(d) { }
+
+		/// <summary>
+		/// The dimension parameter is unused, and the owning m_Dimension is passed in its place.
+		/// </summary>
+		protected override Api.CubeSubset CreateSubset(CubeDimensionSpecific dimension, SubsetInfo i)
+		{ return new CubeDimensionSpecificSubset(m_Dimension, m_Dimension.AliasGroups, i); }
+
+		public override string ContainingElementKind { get { return selroTo.ProxyObjects.Localization.SUBSET; } }
+		public override string TargetCollectionKind { get { return selroTo.ProxyObjects.Localization.CUBE_SUBSETS; } }
+	}
+
+	internal class CubeDimensionSharedWithOverrideSubsets
+		: CubeDimensionSubsets<CubeDimensionSharedWithOverride>
+	{
+		internal CubeDimensionSharedWithOverrideSubsets(CubeDimensionSharedWithOverride d) : base(d) { }
+
+		protected override Api.CubeSubset CreateSubset(CubeDimensionSharedWithOverride dimension, SubsetInfo i)
+		{ return new CubeDimensionSharedWithOverrideSubset(m_Dimension, m_Dimension.AliasGroups, i); }
+	}
+}

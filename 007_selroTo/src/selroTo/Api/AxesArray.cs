@@ -1,0 +1,36 @@
+namespace selroTo.Api
+{
+  using System;
+  using System.Collections.Generic;
+  using System.Runtime.InteropServices;
+
+  /// <summary>
+  /// Represent an indexed set of objects with the current type.
+  /// </summary>
+  [ComVisible(false)]
+  public interface AxesArray : MetaArray, IArray<Axis>
+  {
+    /// <summary>
+    /// Gets the object found at a specified location.
+    /// </summary>
+    new Axis this[int index] { get; }
+
+    /// <summary>
+    /// Gets the number of objects in the set.
+    /// </summary>
+    new int Count { get; }
+
+    /// <summary>
+    /// Returns array of objects of the current type
+    /// </summary>
+    /// <returns>Array of objects.</returns>
+    new Axis[] ToArray();
+
+    /// <summary>
+    /// Gets an <see cref="IEnumerator{T}"/> typed object that can be used to iterate
+    /// through all objects in the set.
+    /// </summary>
+    /// <returns></returns>
+    new IEnumerator<Axis> GetEnumerator();
+  }
+}

@@ -1,0 +1,17 @@
+namespace selroTo.Api
+{
+  using System.Runtime.InteropServices;
+
+  [ComVisible(false)]
+  public interface CubeAliases : IEditableMetaCollection<CubeAlias>
+  {
+    new CubeAlias MemberToAlias(string strMemberId);
+
+    new CubeMember AliasToMember(string strAlias);
+
+    /// <summary>
+    /// Creates a cube alias from an existing alias.
+    /// </summary>
+    CubeAlias NewItem(Alias alias);
+  }
+}

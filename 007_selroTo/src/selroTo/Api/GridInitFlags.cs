@@ -1,0 +1,26 @@
+namespace selroTo.Api
+{
+    using System;
+    using System.Runtime.InteropServices;
+    
+    /// <summary>
+    /// Summary description for GridInitFlags.
+    /// </summary>
+    [ComVisible(false)]
+    [Flags]
+    public enum GridInitFlags
+    {
+        /// <summary>
+        /// Flags combine: 0x0001 | 0x0004 = 5 means a hierarchy view that hides empty columns.
+        /// </summary>
+        HierarchyView   = 0x0001,
+        /// <summary>
+        /// Hides rows that have no data.
+        /// </summary>
+        HideEmptyRows     = 0x0002,
+        /// <summary>
+        /// Hides columns that have no data.
+        /// </summary>
+        HideEmptyColumns  = 0x0004,
+    };
+}

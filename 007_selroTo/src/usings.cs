@@ -1,0 +1,2 @@
+using System.Collections; // for enumerations
+using System.Collections.Generic; // for enumerations
