@@ -47,8 +47,6 @@ namespace XMLValidator
 			
 			XmlTextReader xmlFile = new XmlTextReader(m_sXMLPath);
 			XmlValidatingReader validatingReader = new XmlValidatingReader(xmlFile);
-			// Null resolver stops the reader fetching external DTDs or entities while validating.
-			validatingReader.XmlResolver = null;
 			validatingReader.Schemas.Add(schemaCollection);
 			validatingReader.ValidationType = ValidationType.Schema;
 		
