@@ -8,7 +8,7 @@ namespace obneDor
   [Guid("3C01CDCC-6730-4094-92E7-150FBE749296")]
   [ComDefaultInterface(typeof(_Factory))]
   [ComVisible(true)]
-  public class Factory
+  public class Factory : _Factory
   {
     [DllImport("oleaut32.dll")]
     private static extern int LoadTypeLib([MarshalAs(UnmanagedType.LPWStr)] string libPath, ref IntPtr ITypLib);
@@ -21,12 +21,12 @@ namespace obneDor
     
     #region COM Methods
 
-    public _Databases Databases { get { return selroTo.Api.Factory.Databases; } }
-    public _Servers Servers { get { return selroTo.Api.Factory.Servers; } }
+    public _Databases Databases { get { return (_Databases)selroTo.Api.Factory.Databases; } }
+    public _Servers Servers { get { return (_Servers)selroTo.Api.Factory.Servers; } }
 
     public string CreateDatabaseId(Provider provider, string fullHost, string databaseName, string userName)
     {
-        return selroTo.Api.Factory.CreateDatabaseId(provider, fullHost, databaseName, userName);
+        return selroTo.Api.Factory.CreateDatabaseId((selroTo.Api.Provider)provider, fullHost, databaseName, userName);
     }
 
     /// <summary>
@@ -37,20 +37,20 @@ namespace obneDor
     {
         selroTo.Api.Provider provCs;
         bool result = selroTo.Api.Factory.TryToParseDatabaseId(id, out provCs, out fullHost, out databaseName, out userName);
-        provider = (Provider)(result ? (int)provCs : (int)Provider.Unknown);
+        provider = (Provider)(result ? (int)provCs : (int)Provider.Provider_Unknown);
         return result;
     }
 
     public string CreateServerId(Provider provider, string fullHost)
     {
-        return selroTo.Api.Factory.CreateServerId(provider, fullHost);
+        return selroTo.Api.Factory.CreateServerId((selroTo.Api.Provider)provider, fullHost);
     }
 
     public bool TryToParseServerId(string id, out Provider provider, out string fullHost)
     {
         selroTo.Api.Provider provCs;
         bool result = selroTo.Api.Factory.TryToParseServerId(id, out provCs, out fullHost);
-        provider = provCs;
+        provider = (Provider)provCs;
         return result;
     }
 

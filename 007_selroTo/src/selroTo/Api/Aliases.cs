@@ -3,7 +3,7 @@ namespace selroTo.Api
   using System.Runtime.InteropServices;
 
   [ComVisible(false)]
-  public interface Aliases : IEditableMetaCollection<Alias>
+  public interface Aliases : IEditableMetaCollection<Alias>, INotifyCollection<AliasesArray>
   {    
     /// <summary>
     /// Member and alias lookups for the aliases in this collection.

@@ -8,7 +8,7 @@ namespace selroTo.Api
   /// Represent an indexed set of objects with the current type.
   /// </summary>
   [ComVisible(false)]
-  public interface CubeAliasGroupsArray : IArray<CubeAliasGroup>, MetaArray
+  public interface CubeAliasGroupsArray : IArray<CubeAliasGroup>, MetaArray, AliasGroupsArray
   {
     /// <summary>
     /// Gets the object found at a specified location.

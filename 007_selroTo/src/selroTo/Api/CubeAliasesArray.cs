@@ -8,7 +8,7 @@ namespace selroTo.Api
   /// Represent an indexed set of cube aliases.
   /// </summary>
   [ComVisible(false)]
-  public interface CubeAliasesArray : IArray<CubeAlias>, MetaArray
+  public interface CubeAliasesArray : IArray<CubeAlias>, MetaArray, AliasesArray
   {
     /// <summary>
     /// Gets the cube alias found at a specified location.

@@ -8,7 +8,7 @@ namespace selroTo.Api
   /// Represent an indexed set of cube dimensions.
   /// </summary>
   [ComVisible(false)]
-  public interface CubeDimensionsArray : MetaArray, IArray<CubeDimension>
+  public interface CubeDimensionsArray : MetaArray, IArray<CubeDimension>, DimensionsArray
   {
     /// <summary>
     /// Gets or sets the cube dimension at a specified location.

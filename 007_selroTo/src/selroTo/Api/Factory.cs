@@ -314,7 +314,7 @@ namespace selroTo.Api.FactoryHelper
                     ISource src = Activator.CreateInstance(srcType) as ISource;
                     if (src == null) continue;
                     
-                    ICollection<string> names = src.GetServers();
+                    System.Collections.Generic.ICollection<string> names = src.GetServers();
                     if (names == null) continue;
 
                     foreach (string name in names)

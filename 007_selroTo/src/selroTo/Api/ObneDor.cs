@@ -216,10 +216,10 @@ namespace selroTo.Api
 
       #region COM Methods
 
-      FactValueType _FactValue.Discriminator
+      obneDor.FactValueType _FactValue.Discriminator
       {
-          get { return discriminator; }
-          set { discriminator = value; }
+          get { return (obneDor.FactValueType)discriminator; }
+          set { discriminator = (FactValueType)value; }
       }
       /// <summary>
       /// COM callers get the same InvalidCastException as the explicit cast when the discriminator

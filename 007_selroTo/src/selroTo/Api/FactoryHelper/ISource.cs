@@ -14,7 +14,7 @@ namespace selroTo.Api.FactoryHelper
         /// Gets collection of servers
         /// </summary>
         /// <returns>Collection of servers</returns>
-	    ICollection<string> GetServers();
+	    System.Collections.Generic.ICollection<string> GetServers();
         /// <summary>
         /// Removes server from repository
         /// </summary>

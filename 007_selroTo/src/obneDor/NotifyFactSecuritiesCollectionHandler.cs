@@ -1,0 +1,11 @@
+namespace obneDor
+{
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Handler of the events that report items added to or deleted from a collection, with the
+    /// signature of _FactSecuritiesEvents.OnAdd and OnDelete.
+    /// </summary>
+    [ComVisible(true)]
+    public delegate void NotifyFactSecuritiesCollectionHandler([In, MarshalAs(UnmanagedType.Interface)] FactSecuritiesArray items);
+}

@@ -1,0 +1,11 @@
+namespace obneDor
+{
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Handler of the events that report items added to or deleted from a collection, with the
+    /// signature of _MembersEvents.OnAdd and OnDelete.
+    /// </summary>
+    [ComVisible(true)]
+    public delegate void NotifyMembersCollectionHandler([In, MarshalAs(UnmanagedType.Interface)] MembersArray items);
+}
