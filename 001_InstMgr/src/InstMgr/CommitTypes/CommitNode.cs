@@ -2,6 +2,38 @@ using System.Text;
 
 namespace InstMgr.CommitTypes
 {
+    /// <summary>
+    /// One change to commit; its child nodes are changes that follow from it.
+    /// </summary>
+    public abstract class CommitNode
+    {
+        protected System.Collections.Generic.List<CommitNode> nodes;
+        private CommitType type;
+
+        protected CommitNode () : this ( CommitType.Nothing ) { }
+        protected CommitNode ( CommitType type ) : this ( type, new System.Collections.Generic.List<CommitNode> () ) { }
+        protected CommitNode ( CommitType type, System.Collections.Generic.List<CommitNode> nodes ) { this.type = type; this.nodes = nodes; }
+
+        public virtual CommitType Type { get { return this.type; } set { this.type = value; } }
+        public abstract System.String Description { get; }
+        public System.Collections.Generic.IList<CommitNode> Nodes { get { return this.nodes; } }
+
+        /// <exception cref="CommitException">The change could not be applied.</exception>
+        public abstract void Commit ();
+
+        public void RemoveAllNodes () { this.nodes.Clear (); }
+
+        /// <summary>
+        /// Gives the node and its whole subtree the type.
+        /// </summary>
+        public void SetRecursiveType ( CommitType type )
+        {
+            this.Type = type;
+            foreach ( CommitNode node in this.nodes )
+                node.SetRecursiveType ( type );
+        }
+    }
+
     public class CommitException : System.Exception
     {
         private readonly CommitNode node;

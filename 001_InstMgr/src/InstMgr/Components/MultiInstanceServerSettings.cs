@@ -1044,6 +1044,7 @@ namespace InstMgr.Components
 			// treeImageList
 			// 
 			this.treeImageList.ImageStream = ((ImageListStreamer)(resources.GetObject("treeImageList.ImageStream")));
+			BlankImages.Fill(this.treeImageList, 6, 16);
 			this.treeImageList.TransparentColor = Color.Fuchsia;
 			this.treeImageList.Images.SetKeyName(0, "services.bmp");
 			this.treeImageList.Images.SetKeyName(1, "servicerunning.bmp");
@@ -1113,6 +1114,7 @@ namespace InstMgr.Components
 			// imageIcon
 			// 
 			this.imageIcon.ImageStream = ((ImageListStreamer)(resources.GetObject("imageIcon.ImageStream")));
+			BlankImages.Fill(this.imageIcon, 1, 32);
 			this.imageIcon.TransparentColor = Color.Fuchsia;
 			this.imageIcon.Images.SetKeyName(0, "services32.bmp");
 			// 

@@ -155,6 +155,7 @@ namespace InstMgr.Components
             // imageList
             // 
             this.imageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream"));
+            BlankImages.Fill(this.imageList, 4, 16);
             this.imageList.TransparentColor = System.Drawing.Color.Fuchsia;
             this.imageList.Images.SetKeyName(0, "services.bmp");
             this.imageList.Images.SetKeyName(1, "serverAdded.bmp");

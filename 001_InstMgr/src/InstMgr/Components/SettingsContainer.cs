@@ -476,6 +476,7 @@ namespace InstMgr.Components
             this.icons = new System.Windows.Forms.ImageList(this.components);
             this.SuspendLayout();
             this.icons.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("icons.ImageStream")));
+            BlankImages.Fill(this.icons, 3, 32);
             this.icons.TransparentColor = System.Drawing.Color.Fuchsia;
             this.icons.Images.SetKeyName(0, "ok.bmp");
             this.icons.Images.SetKeyName(1, "warning.bmp");
