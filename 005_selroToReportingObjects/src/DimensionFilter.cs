@@ -40,6 +40,11 @@ namespace selroTo.ReportingObjects
 			this.subsetName = subsetName;
 		}
 
+		public DimensionFilter(S subset)
+			: this(subset.Id)
+		{
+		}
+
 		/// <summary>
 		/// Only the type and parent member are set here. subsetName stays null and level stays 0.
 		/// </summary>

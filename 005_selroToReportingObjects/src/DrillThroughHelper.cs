@@ -30,7 +30,7 @@ namespace selroTo.ReportingObjects
 
             bool isBase = false;
             foreach (Member mem in m_fdpPoint)
-                if (mem.Type == MemberType.Mt_Base)
+                if (mem.Type == MemberType.Detail)
                 {
                     isBase = true;
                     break;
@@ -154,7 +154,7 @@ namespace selroTo.ReportingObjects
         {
             DataRow row = dt.NewRow();
 
-            bool isThisOriginal = drillThroughRecord.Type == DrillThroughRecordType.Final;
+            bool isThisOriginal = drillThroughRecord.Type == DrillThroughRecordType.OriginalPoint;
 
             for (int j = 0; j < drillThroughRecord.Details.Count; j++)
             {

@@ -160,7 +160,7 @@ namespace selroTo.ReportingObjects
 			m_strGridName = Guid.NewGuid().ToString();
 
 			if (gparams == null)
-				m_Params = new GridParams(GridInitFlags.GridInit_None, "", "");
+				m_Params = new GridParams(GridInitFlags.None, "", "");
 			else
 				m_Params = gparams;
 

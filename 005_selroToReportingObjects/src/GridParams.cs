@@ -22,7 +22,7 @@ namespace selroTo.ReportingObjects
 		public GridParams(GridInitFlags initFlags, string RowConstraints, string ColumnConstraints, bool DisplayRowMemberIDs, bool DisplayColumnMemberIDs)
 		{
 			// RASTER is forced on, so IsEmpty must accept it as the only flag.
-			m_nInitFlags = initFlags | GridInitFlags.GridInit_RASTER;
+			m_nInitFlags = initFlags | GridInitFlags.None;
 			m_strColumnConstraints = ColumnConstraints;
 			m_strRowConstraints = RowConstraints;
 			m_bDisplayRowMemberIDs = DisplayRowMemberIDs;
@@ -30,17 +30,17 @@ namespace selroTo.ReportingObjects
 		}
 
 		public GridParams(bool bHideEmptyRows, bool bHideEmptyCols, string RowConstraints, string ColumnConstraints, bool DisplayRowMemberIDs, bool DisplayColumnMemberIDs)
-		            : this(GridInitFlags.GridInit_None, RowConstraints, ColumnConstraints, DisplayRowMemberIDs, DisplayColumnMemberIDs)
+		            : this(GridInitFlags.None, RowConstraints, ColumnConstraints, DisplayRowMemberIDs, DisplayColumnMemberIDs)
 		{
 			if (bHideEmptyRows)
-				m_nInitFlags |= GridInitFlags.GridInit_IgnoreEmptyRows;
+				m_nInitFlags |= GridInitFlags.HideEmptyRows;
 			if (bHideEmptyCols)
-				m_nInitFlags |= GridInitFlags.GridInit_IgnoreEmptyCols;
+				m_nInitFlags |= GridInitFlags.HideEmptyColumns;
 		}
 
 		public GridParams(GridInitFlags initFlags, string RowConstraints, string ColumnConstraints)
 		{
-			m_nInitFlags = initFlags | GridInitFlags.GridInit_RASTER;
+			m_nInitFlags = initFlags | GridInitFlags.None;
 			m_strColumnConstraints = ColumnConstraints;
 			m_strRowConstraints = RowConstraints;
 			m_bDisplayRowMemberIDs = false;
@@ -63,8 +63,8 @@ namespace selroTo.ReportingObjects
 		{
 			get
 			{
-				return (m_nInitFlags == GridInitFlags.GridInit_RASTER ||
-					     m_nInitFlags == GridInitFlags.GridInit_None) &&
+				return (m_nInitFlags == GridInitFlags.None ||
+					     m_nInitFlags == GridInitFlags.None) &&
 					     m_strColumnConstraints == "" && m_strRowConstraints == "";
 			}
 		}
@@ -73,14 +73,14 @@ namespace selroTo.ReportingObjects
 		{
 			get
 			{
-				return (m_nInitFlags & GridInitFlags.GridInit_IgnoreEmptyRows) != 0;
+				return (m_nInitFlags & GridInitFlags.HideEmptyRows) != 0;
 			}
 			set
 			{
 				if (value)
-					m_nInitFlags |= GridInitFlags.GridInit_IgnoreEmptyRows;
+					m_nInitFlags |= GridInitFlags.HideEmptyRows;
 				else
-					m_nInitFlags &= ~GridInitFlags.GridInit_IgnoreEmptyRows;
+					m_nInitFlags &= ~GridInitFlags.HideEmptyRows;
 			}
 		}
 
@@ -88,14 +88,14 @@ namespace selroTo.ReportingObjects
 		{
 			get
 			{
-				return (m_nInitFlags & GridInitFlags.GridInit_IgnoreEmptyCols) != 0;
+				return (m_nInitFlags & GridInitFlags.HideEmptyColumns) != 0;
 			}
 			set
 			{
 				if (value)
-					m_nInitFlags |= GridInitFlags.GridInit_IgnoreEmptyCols;
+					m_nInitFlags |= GridInitFlags.HideEmptyColumns;
 				else
-					m_nInitFlags &= ~GridInitFlags.GridInit_IgnoreEmptyCols;
+					m_nInitFlags &= ~GridInitFlags.HideEmptyColumns;
 			}
 		}
 

@@ -27,7 +27,7 @@ namespace selroTo.ReportingObjects
 			foreach (ReportDimension rd in aDims)
 			{
 				if (rd.Position == ReportDimensionType.Page ||
-					rd.Position == ReportDimensionType.Unused)
+					rd.Position == ReportDimensionType.None)
 					continue;
 
 				m_Dims.Add(rd);

@@ -89,8 +89,8 @@ namespace selroTo.ReportingObjects
 			}
 			set 
 			{
-                // Assignments are ignored while the type is Null.
-                if (factValue.Discriminator != FactValueType.Null)
+                // Assignments are ignored while the type is Error.
+                if (factValue.Discriminator != FactValueType.Error)
                 {
                     try
                     {

@@ -286,7 +286,7 @@ namespace selroTo.ReportingObjects
                     case DimensionFilterType.Aggregate:
                         for(int i=0; i<m_Dimension.Members.Count; ++i)
                         {
-                            if(m_Dimension.Members[i].Type == MemberType.Consolidated)
+                            if(m_Dimension.Members[i].Type == MemberType.Aggregate)
                             {
                                 s.AddMember(m_Dimension.Members[i]);
                             }
@@ -296,7 +296,7 @@ namespace selroTo.ReportingObjects
                     case DimensionFilterType.Detailed:
                         for(int i=0; i<m_Dimension.Members.Count; ++i)
                         {
-                            if(m_Dimension.Members[i].Type == MemberType.Stored)
+                            if(m_Dimension.Members[i].Type == MemberType.Detail)
                             {
                                 s.AddMember(m_Dimension.Members[i]);
                             }

@@ -122,7 +122,7 @@ namespace selroTo.Excel {
           // The stacked index is 1-based: the first header row gives 1.
           int stackedIndex = rSelected.Row - rAreaHorizontal.Row + 1;
           foreach (ExcelReportDimension tmpErDim in op.PivotParams.Dimensions) {
-            if (tmpErDim.Position == ReportDimensionType.Horizontal
+            if (tmpErDim.Position == ReportDimensionType.Column
              && tmpErDim.iStackedIndex == stackedIndex) {
               pPivot = op.PivotParams;
               erDim = tmpErDim;
@@ -137,7 +137,7 @@ namespace selroTo.Excel {
           // gives 1.
           int stackedIndex = rSelected.Column - rAreaVertical.Column + 1;
           foreach (ExcelReportDimension tmpErDim in op.PivotParams.Dimensions) {
-            if (tmpErDim.Position == ReportDimensionType.Vertical
+            if (tmpErDim.Position == ReportDimensionType.Row
              && tmpErDim.iStackedIndex == stackedIndex) {
               pPivot = op.PivotParams;
               erDim = tmpErDim;
@@ -284,7 +284,7 @@ namespace selroTo.Excel {
       //we need a surrogat to create independent grid
       m_rs = new ReportSurrogate(pParams.Database.Connection, pParams.GridParams);
 
-      m_rs.CommonAxisPos = ReportDimensionType.Horizontal;
+      m_rs.CommonAxisPos = ReportDimensionType.Column;
       foreach (ReportDimension erd in pParams.Dimensions) {
         if (erd.Position == m_rs.CommonAxisPos) {
           m_rs.CommonAxis.Add(erd);
@@ -451,7 +451,7 @@ namespace selroTo.Excel {
     }
 
     public ReportDimensionType NonCommonPosition {
-      get { return CommonAxisPos == ReportDimensionType.Horizontal ? ReportDimensionType.Vertical : ReportDimensionType.Horizontal; }
+      get { return CommonAxisPos == ReportDimensionType.Column ? ReportDimensionType.Row : ReportDimensionType.Column; }
     }
 
     public Header CommonHeader {

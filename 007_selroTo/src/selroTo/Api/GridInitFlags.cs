@@ -11,6 +11,10 @@ namespace selroTo.Api
     public enum GridInitFlags
     {
         /// <summary>
+        /// No flag: a flat (raster) grid that keeps empty rows and columns.
+        /// </summary>
+        None            = 0x0000,
+        /// <summary>
         /// Flags combine: 0x0001 | 0x0004 = 5 means a hierarchy view that hides empty columns.
         /// </summary>
         HierarchyView   = 0x0001,
