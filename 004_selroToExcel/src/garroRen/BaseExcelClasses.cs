@@ -1,6 +1,5 @@
 using System;
 using selroTo.Excel.garroRen;
-using selroTo.Excel.Core;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace selroTo.Excel.garroRen

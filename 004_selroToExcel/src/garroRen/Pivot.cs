@@ -7,7 +7,6 @@ using XL = Microsoft.Office.Interop.Excel;
 
 using selroTo.Api;
 using selroTo.ReportingObjects;
-using selroTo.ReportingObjects.Common;
 
 namespace selroTo.Excel.garroRen {
 	public class Pivot:ICloneable {
@@ -141,16 +140,16 @@ namespace selroTo.Excel.garroRen {
 							D.Members=dim.Subsets[col.Groups["name"].Value].Members.List;
 							break;
 						case "details":
-							D.Filter.DimensionFilterType=DimensionFilterType.Details;
+							D.Filter.DimensionFilterType=DimensionFilterType.Detailed;
 							foreach(CubeMember cmBuf in dim.Members) {
-								if(cmBuf.Type==MemberType.General) {
+								if(cmBuf.Type==MemberType.Detail) {
 									sss.AddMember(cmBuf);
 								}
 							}
 							D.Members=sss.Members.List;
 							break;
 						case "aggregates":
-							D.Filter.DimensionFilterType=DimensionFilterType.Aggregates;
+							D.Filter.DimensionFilterType=DimensionFilterType.Aggregate;
 
 							foreach(CubeMember cmBuf in dim.Members) {
 								if(cmBuf.Type==MemberType.Aggregate) {
@@ -188,7 +187,7 @@ namespace selroTo.Excel.garroRen {
 					}
 				}
 				else {
-					D.Filter.DimensionFilterType=DimensionFilterType.Unnamed;
+					D.Filter.DimensionFilterType=DimensionFilterType.Specific;
 					string strToPars=col.Groups["unnamed"].Value;
 
 					List<CubeMember> lBufer=new List<CubeMember>();

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using selroTo;
-using selroTo.Core;
 using selroTo.ReportingObjects;
-using selroTo.XMLUtils;
 
 using System.Reflection;
 using System.Security.Permissions;
 using selroTo.Api;
-using selroTo.Security.Api;
 
 namespace selroTo.Excel.garroRen
 {
@@ -304,7 +301,7 @@ namespace selroTo.Excel.garroRen
 				if(reportDimension.Position == ReportDimensionType.Page)
 					reportDimension.PageMember = mbrsResolved[0];
 
-				reportDimension.Filter.DimensionFilterType = DimensionFilterType.IncludedAndExpanded;
+				reportDimension.Filter.DimensionFilterType = DimensionFilterType.Specific;
 				m_rDims.Add(reportDimension);
 				
 				t1++; iParam++;
