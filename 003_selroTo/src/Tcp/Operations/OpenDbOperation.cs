@@ -23,7 +23,7 @@ namespace selroTo.Tcp.Operations
 		{
 			result  = (OperationResult)reader.ReadOperationResult();
 			// The new context is sent only on success; on any other result NewContext stays null.
-			if (result == OperationResult.OPERATION_RESULT_OK)
+			if (result == OperationResult.NoError)
 			{
 				context = reader.ReadConnectionContext();
 			}
