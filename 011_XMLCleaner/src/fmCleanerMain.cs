@@ -60,6 +60,7 @@ namespace XMLCleaner
 		public fmCleanerMain()
 		{
 			InitializeComponent();
+			BlankImages.Fill(pictureBox1, pictureBox2, pictureBox3, pictureBox4, pictureBox5, pictureBox6, cbExportMeta, cbExportFact, cbValidate, cbClean, cbCreate, cbImportMeta, cbImportFact);
 			// Only SetCheckBoxes reads this array, so its order doesn't change which steps run or
 			// in what order. The run order comes from the argument order of RunProcesses.
 			cbaBoxes = new CheckBox[] { cbExportMeta, cbExportFact,cbValidate, cbClean, cbCreate, cbImportMeta, cbImportFact };
@@ -736,10 +737,10 @@ namespace XMLCleaner
 			cmbSourceDBPath.Items.Clear();
 			cmbDestServer.Items.Clear();
 			cmbDestDB.Items.Clear();
-			// Only Objectivity servers are listed. Both combos get the same list, so index 0 means
+			// Only selroTo servers are listed. Both combos get the same list, so index 0 means
 			// the same server in each.
 			foreach(selroTo.Api.Server serv in cMan.Servers)
-				if (serv.Provider == selroTo.Api.Provider.Objectivity)
+				if (serv.Provider == selroTo.Api.Provider.selroTo)
 				{
 					cmbSourceServer.Items.Add(serv);
 					cmbDestServer.Items.Add(serv);

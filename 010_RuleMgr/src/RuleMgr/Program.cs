@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Forms;
+
+namespace RuleMgr
+{
+  /// <summary>
+  /// The rule manager: edits the fact-security rules of the cubes of one database.
+  /// </summary>
+  public static class Program
+  {
+    [STAThread]
+    public static int Main(string[] args)
+    {
+      if (args.Length != 4)
+      {
+        Console.Error.WriteLine("usage: RuleMgr <server> <database> <user> <password>");
+        return 1;
+      }
+      Application.EnableVisualStyles();
+      Application.SetCompatibleTextRenderingDefault(false);
+      Application.Run(new MainForm(args[0], args[1], args[2], args[3]));
+      return 0;
+    }
+  }
+}
