@@ -13,7 +13,7 @@ namespace selroTo.Grid
     /// </summary>
     internal class QuerySlice : IDisposable
     {
-        private readonly Connection connection;
+        private readonly TcpConnection connection;
 
         private readonly ConnectionContext context;
 
@@ -29,7 +29,7 @@ namespace selroTo.Grid
         /// Constructing this object creates the slice on the server. The edges are not loaded here,
         /// so the edge properties stay null until SetEdges is called.
         /// </summary>
-        public QuerySlice(Connection connection, ConnectionContext context, uint cubeId, PageDimension[] pages, ColumnRowDimension[] columns, ColumnRowDimension[] rows, bool hierarchyView, string sliceName, bool hideEmptyRows, bool hideEmptyColumns, string rowConstraints, string columnConstraints)
+        public QuerySlice(TcpConnection connection, ConnectionContext context, uint cubeId, PageDimension[] pages, ColumnRowDimension[] columns, ColumnRowDimension[] rows, bool hierarchyView, string sliceName, bool hideEmptyRows, bool hideEmptyColumns, string rowConstraints, string columnConstraints)
         {
             this.connection = connection;
             this.context = context;

@@ -3,7 +3,6 @@ using selroTo.Api;
 using selroTo.Api.FactoryHelper;
 using selroTo.GarroRen;
 using System.Runtime.InteropServices;
-using selroTo.Api.Transactions;
 namespace selroTo.ProxyObjects
 {
 	[ComSourceInterfaces(typeof(obneDor._NotifyObject))]

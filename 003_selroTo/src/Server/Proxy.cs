@@ -141,7 +141,7 @@ namespace selroTo.Server
         /// OpenFile or CreateDatabase, or after a failed open, therefore raises "ConnectFirst"
         /// rather than a null reference.
         /// </summary>
-        private Connection Connection
+        private TcpConnection Connection
         {
             get
             {
@@ -1355,7 +1355,7 @@ namespace selroTo.Server
 
                 try
                 {
-                    Connection = new Connection(machineName, GetServerPort(machineName, instanceName));
+                    Connection = new TcpConnection(machineName, GetServerPort(machineName, instanceName));
                 }
                 catch (Exception e)
                 {
@@ -2561,7 +2561,7 @@ namespace selroTo.Server
 
             try
             {
-                Connection = new Connection(machineName, GetServerPort(machineName, instanceName));
+                Connection = new TcpConnection(machineName, GetServerPort(machineName, instanceName));
             }
             catch (Exception e)
             {

@@ -966,7 +966,7 @@ namespace selroTo.Server
 		#endregion
 		#region ISecurityAccess Members
 
-        public FactAccess GetAccessToPoint(Api.CubeAccessRightGroup item, Coordinate factPoint)
+        public FactAccess GetAccessToPoint(Api.CubeAccessRightGroup item, Api.Coordinate factPoint)
         {
             return GetAccessToPoint(item.Target, item.Principal, factPoint);
         }
@@ -975,7 +975,7 @@ namespace selroTo.Server
         /// The server returns access as text, parsed case-insensitively into FactAccess. Text that
         /// names no FactAccess value raises Failed.
         /// </summary>
-        public FactAccess GetAccessToPoint(Api.Meta target, Api.SecurityPrincipal principal, Coordinate factPoint)
+        public FactAccess GetAccessToPoint(Api.Meta target, Api.SecurityPrincipal principal, Api.Coordinate factPoint)
         {
             OlapFactSecurityPrivilegesOperation op = new OlapFactSecurityPrivilegesOperation(target.Name, principal.Name, new Variant(factPoint));
             op.Execute(Connection, ConnectionContext);
@@ -1000,7 +1000,7 @@ namespace selroTo.Server
 		/// per cube dimension, and null entries go as id 0. The query points live under a cloned
 		/// context with a fresh ObjectReference and are deleted in the finally block.
 		/// </summary>
-		public Api.FactDataArray BulkReadData(Api.Cube cube, Coordinates factPoints)
+		public Api.FactDataArray BulkReadData(Api.Cube cube, Api.Coordinates factPoints)
 		{
 			selroTo.GarroRen.Impl.FactDataArray result = new selroTo.GarroRen.Impl.FactDataArray();
 
@@ -1095,7 +1095,7 @@ namespace selroTo.Server
 		/// Only double and string results map to a value. An error result raises, and any other
 		/// variant type trips Trace.Assert and returns an empty FactValue.
 		/// </summary>
-		public Api.FactValue Read(string cubeName, Coordinate factPoint)
+		public Api.FactValue Read(string cubeName, Api.Coordinate factPoint)
         {
             OlapReadOperation op = new OlapReadOperation(cubeName, factPoint);
             op.Execute(Connection, ConnectionContext);
@@ -1118,7 +1118,7 @@ namespace selroTo.Server
         /// <summary>
         /// Needs the EditData license. An empty coordinate fails before any server call.
         /// </summary>
-        public void Write(string cubeName, Coordinate factPoint, FactValue factValue)
+        public void Write(string cubeName, Api.Coordinate factPoint, FactValue factValue)
         {
 
             CheckFeature(Feature.EditData);
@@ -1141,7 +1141,7 @@ namespace selroTo.Server
 		/// resolved with its dimension id as hint, and only this one point is sent. A drill to the
 		/// relational source needs a cube built from one.
 		/// </summary>
-		public Api.DrillThroughResult DrillThrough(Api.Cube apiCube, Coordinate factPoint, DrillThroughFlags flags, Api.IStringCollection drillThroughFields)
+		public Api.DrillThroughResult DrillThrough(Api.Cube apiCube, Api.Coordinate factPoint, DrillThroughFlags flags, Api.IStringCollection drillThroughFields)
         {
             Tcp.DTO.Cube cube = (Tcp.DTO.Cube)MetaObjectFromName(MetaType.Cube, apiCube.Name, true);
 

@@ -307,7 +307,7 @@ namespace selroTo.Server
             param.RecordFailCount = op.TotalRecordCountFail;
         }
 
-        internal void TransferCube(TransferCubeInfo transferParameters)
+        internal void TransferCube(Api.TransferCubeInfo transferParameters)
         {
             TransferCubeData data = new TransferCubeData(transferParameters);
 

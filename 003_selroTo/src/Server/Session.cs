@@ -12,7 +12,7 @@ namespace selroTo.Server
     /// </summary>
     internal class Session : IDisposable
     {
-        private Connection connection;
+        private TcpConnection connection;
         private Transaction transaction;
         private selroTo.Tcp.DTO.ConnectionContext context;
         private System.Collections.Hashtable grids;
@@ -24,7 +24,7 @@ namespace selroTo.Server
         }
         #endregion
 
-        public Connection Connection
+        public TcpConnection Connection
         {
             get
             {

@@ -221,6 +221,24 @@ namespace selroTo.GarroRen.Impl
 	}
 
 
+	/// <summary>
+	/// A cached object of level 1: its identity, its state, its wire form and a way to drop its cache.
+	/// </summary>
+	public interface IResettableObject : selroTo.GarroRen.Identity, IResettable, selroTo.Tcp.RW.IRead, selroTo.Tcp.RW.IWrite
+	{
+		selroTo.Api.Connection Connection { get; }
+		bool IsModified { get; set; }
+		void Dump(selroTo.Api.IDumpWriter dumpWriter, string offset);
+	}
+
+	/// <summary>
+	/// A cached collection of level 1, read through its source by id or position.
+	/// </summary>
+	internal interface IResettableMetaCollection<T> : selroTo.Api.IMetaCollection<T>, ICacheValue<T>
+		where T : selroTo.Api.Meta
+	{
+	}
+
 	internal interface IResettableMetaCollection2<T> : IResettableMetaCollection<T>,
 		ICacheValue<T>, IIdentityChanger, IDumpCollection, IKeyCollection<T>
 		where T : selroTo.Api.Meta
@@ -255,6 +273,13 @@ namespace selroTo.GarroRen.Impl
 		SharingType sharing { get; }
 
 		string shared_id { get; }
+	}
+
+	/// <summary>
+	/// A subset as the server lists it: its identity only, its members are read apart.
+	/// </summary>
+	public interface SubsetInfo : selroTo.GarroRen.Identity
+	{
 	}
 
 	/// <summary>

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.OleDb;
 using System.Linq;
-using selroTo.AdoArrays;
 using DSO = Microsoft.AnalysisServices;
-using selroTo.Extentions;
 using Microsoft.AnalysisServices;
 
 namespace selroTo.Arrays

@@ -12,7 +12,7 @@ namespace selroTo.Arrays
     /// </summary>
     [ComVisible(true), ComDefaultInterface(typeof(obneDor.SlicesArray))]
     public class SlicesArray :
-         selroTo.GarroRen.MetaArray<Api.Slice>, Api.SlicesArray, obneDor.SlicesArray
+         selroTo.Arrays.MetaArray<Api.Slice>, Api.SlicesArray, obneDor.SlicesArray
     {
         /// <summary>
         /// The COM-facing members only cast and forward to the typed MetaArray members, so
@@ -54,7 +54,7 @@ namespace selroTo.Arrays
     /// </summary>
     [ComVisible(true), ComDefaultInterface(typeof(obneDor.AxesArray))]
     public class AxesArray :
-         selroTo.GarroRen.MetaArray<Api.Axis>, Api.AxesArray, obneDor.AxesArray
+         selroTo.Arrays.MetaArray<Api.Axis>, Api.AxesArray, obneDor.AxesArray
     {
         /// <summary>
         /// Same forwarding pattern as SlicesArray: each COM member casts its argument or result and
@@ -86,7 +86,7 @@ namespace selroTo.Arrays
     /// </summary>
     [ComVisible(true), ComDefaultInterface(typeof(obneDor.SubsetsArray))]
     public class SubsetsArray :
-         selroTo.GarroRen.MetaArray<Api.Subset>, Api.SubsetsArray, obneDor.SubsetsArray
+         selroTo.Arrays.MetaArray<Api.Subset>, Api.SubsetsArray, obneDor.SubsetsArray
     {
         /// <summary>
         /// Same forwarding pattern as SlicesArray, over MetaArray&lt;Api.Subset&gt;.
@@ -117,7 +117,7 @@ namespace selroTo.Arrays
     /// </summary>
     [ComVisible(true), ComDefaultInterface(typeof(obneDor.CubeSubsetsArray))]
     public class CubeSubsetsArray :
-         selroTo.GarroRen.CubeMetaArray<Api.CubeSubset, Api.Subset>, Api.CubeSubsetsArray, obneDor.CubeSubsetsArray
+         selroTo.Arrays.CubeMetaArray<Api.CubeSubset, Api.Subset>, Api.CubeSubsetsArray, obneDor.CubeSubsetsArray
     {
         /// <summary>
         /// The element type is CubeSubset, but the class must also satisfy Api.SubsetsArray, so

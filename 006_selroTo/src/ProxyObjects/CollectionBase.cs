@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 
 using selroTo.Api;
-using selroTo.Api.Exceptions;
 using selroTo.Arrays;
 
 
@@ -57,7 +56,7 @@ namespace selroTo.ProxyObjects
         /// While the list holds fewer items than the map, the map values are returned. For example,
         /// with the list empty and the map holding 3 items, a map view of 3 items comes back.
         /// </summary>
-        public ICollection<MetaItem> CacheSnapshot
+        public System.Collections.Generic.ICollection<MetaItem> CacheSnapshot
         {
             get 
             {
@@ -380,7 +379,7 @@ namespace selroTo.ProxyObjects
 
 
 
-        bool ICollection<MetaItem>.IsReadOnly
+        bool System.Collections.Generic.ICollection<MetaItem>.IsReadOnly
         {
             get { return false; }
         }
@@ -548,21 +547,21 @@ namespace selroTo.ProxyObjects
 
         #region ICollection<MetaItem> Members
 
-        void ICollection<MetaItem>.Add(MetaItem item)
+        void System.Collections.Generic.ICollection<MetaItem>.Add(MetaItem item)
         {
             Add((CubeMetaItem)item);
         }
 
 
 
-        bool ICollection<MetaItem>.Contains(MetaItem item)
+        bool System.Collections.Generic.ICollection<MetaItem>.Contains(MetaItem item)
         {
             return Contains((CubeMetaItem)item);
         }
 
 
 
-        void ICollection<MetaItem>.CopyTo(MetaItem[] array, int arrayIndex)
+        void System.Collections.Generic.ICollection<MetaItem>.CopyTo(MetaItem[] array, int arrayIndex)
         {
             Sync();
 
@@ -571,14 +570,14 @@ namespace selroTo.ProxyObjects
 
 
 
-        bool ICollection<MetaItem>.IsReadOnly
+        bool System.Collections.Generic.ICollection<MetaItem>.IsReadOnly
         {
             get { return false; }
         }
 
 
 
-        bool ICollection<MetaItem>.Remove(MetaItem item)
+        bool System.Collections.Generic.ICollection<MetaItem>.Remove(MetaItem item)
         {
             return Remove((CubeMetaItem)item);
         }

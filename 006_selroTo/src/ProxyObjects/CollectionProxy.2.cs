@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 
 using selroTo.Api;
 using selroTo.Arrays;
-using selroTo.Collections;
-using selroTo.Common;
 using obneDor;
 using selroTo.GarroRen;
 

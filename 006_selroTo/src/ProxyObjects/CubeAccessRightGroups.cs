@@ -24,9 +24,9 @@ namespace selroTo.ProxyObjects
         /// Adapts a COM collection handler to the internal handler type, so add/delete
         /// notifications from the wrapped collection reach COM subscribers.
         /// </summary>
-        protected override NotifyCollectionHandler<selroTo.Api.CubeAccessRightGroupsArray> CreateThunk(obneDor.NotifyCubeAccessRightGroupsCollectionHandler h)
+        protected override selroTo.Api.NotifyCollectionHandler<selroTo.Api.CubeAccessRightGroupsArray> CreateThunk(obneDor.NotifyCubeAccessRightGroupsCollectionHandler h)
         {
-            return new NotifyCollectionHandler<selroTo.Api.CubeAccessRightGroupsArray>(new Thunk(h).Function);
+            return new selroTo.Api.NotifyCollectionHandler<selroTo.Api.CubeAccessRightGroupsArray>(new Thunk(h).Function);
         }
 
 

@@ -27,9 +27,9 @@ namespace selroTo.ProxyObjects
         /// Wraps the COM handler so that notifications raised on the wrapped collection are
         /// delivered with the COM array type.
         /// </summary>
-        protected override NotifyCollectionHandler<selroTo.Api.DimensionAccessRightGroupsArray> CreateThunk(obneDor.NotifyDimensionAccessRightGroupsCollectionHandler h)
+        protected override selroTo.Api.NotifyCollectionHandler<selroTo.Api.DimensionAccessRightGroupsArray> CreateThunk(obneDor.NotifyDimensionAccessRightGroupsCollectionHandler h)
         {
-            return new NotifyCollectionHandler<selroTo.Api.DimensionAccessRightGroupsArray>(new Thunk(h).Function);
+            return new selroTo.Api.NotifyCollectionHandler<selroTo.Api.DimensionAccessRightGroupsArray>(new Thunk(h).Function);
         }
 
 

@@ -25,9 +25,9 @@ namespace selroTo.ProxyObjects
         /// <summary>
         /// Converts the COM handler into the internal delegate used for add/delete notifications.
         /// </summary>
-        protected override NotifyCollectionHandler<selroTo.Api.FactSecuritiesArray> CreateThunk(obneDor.NotifyFactSecuritiesCollectionHandler h)
+        protected override selroTo.Api.NotifyCollectionHandler<selroTo.Api.FactSecuritiesArray> CreateThunk(obneDor.NotifyFactSecuritiesCollectionHandler h)
         {
-            return new NotifyCollectionHandler<selroTo.Api.FactSecuritiesArray>(new Thunk(h).Function);
+            return new selroTo.Api.NotifyCollectionHandler<selroTo.Api.FactSecuritiesArray>(new Thunk(h).Function);
         }
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using selroTo.Api;
-using selroTo.Api.Exceptions;
 using selroTo.Arrays;
 
 

@@ -1,8 +1,6 @@
 using System;
 
 using selroTo.Api;
-using selroTo.Collections;
-using selroTo.Common;
 using obneDor;
 using selroTo.Arrays;
 

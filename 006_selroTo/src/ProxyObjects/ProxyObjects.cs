@@ -6,7 +6,6 @@ using Api = selroTo.Api;
 using IDI = selroTo.GarroRen;
 using selroTo.GarroRen;
 using selroTo.ProxyObjects;
-using MsAxis = Microsoft.AnalysisServices.Axis;
 
 using AS = Microsoft.AnalysisServices;
 using ASA = Microsoft.AnalysisServices.AdomdClient;

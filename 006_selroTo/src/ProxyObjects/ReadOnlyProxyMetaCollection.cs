@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using selroTo.Api;
-using selroTo.Common;
 using selroTo.GarroRen;
-using selroTo.Collections;
 using obneDor;
 using selroTo.Arrays;
 

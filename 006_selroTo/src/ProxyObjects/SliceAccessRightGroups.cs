@@ -26,9 +26,9 @@ namespace selroTo.ProxyObjects
         /// <summary>
         /// Bridges the COM handler to the internal notification delegate for add and delete events.
         /// </summary>
-        protected override NotifyCollectionHandler<selroTo.Api.SliceAccessRightGroupsArray> CreateThunk(obneDor.NotifySliceAccessRightGroupsCollectionHandler h)
+        protected override selroTo.Api.NotifyCollectionHandler<selroTo.Api.SliceAccessRightGroupsArray> CreateThunk(obneDor.NotifySliceAccessRightGroupsCollectionHandler h)
         {
-            return new NotifyCollectionHandler<selroTo.Api.SliceAccessRightGroupsArray>(new Thunk(h).Function);
+            return new selroTo.Api.NotifyCollectionHandler<selroTo.Api.SliceAccessRightGroupsArray>(new Thunk(h).Function);
         }
 
 

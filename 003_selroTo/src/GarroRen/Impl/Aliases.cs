@@ -456,9 +456,9 @@ namespace selroTo.GarroRen.Impl {
     /// CubeDimensionSharedDirectAliasGroupAliases
     /// </summary>
     internal abstract class CubeDimensionSharedDirectAliasGroupAliases<D>
-        : ResettableSharedDirectMetaCollection2<CubeAlias, Alias, DatabaseDimensionAliasGroupAliases, CubeAliasesArray>
-        , CubeAliases
-            where D : ResettableObject, CubeDimension, ICubeMembersSource {
+        : ResettableSharedDirectMetaCollection2<Api.CubeAlias, Api.Alias, DatabaseDimensionAliasGroupAliases, Api.CubeAliasesArray>
+        , Api.CubeAliases
+            where D : ResettableObject, Api.CubeDimension, ICubeMembersSource {
 
         /// <summary>
         /// the aliased dimension
@@ -468,7 +468,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// constructor
         /// </summary>
-        internal CubeDimensionSharedDirectAliasGroupAliases(D dimension, Aliases ref_aliases)
+        internal CubeDimensionSharedDirectAliasGroupAliases(D dimension, Api.Aliases ref_aliases)
             : base((DatabaseDimensionAliasGroupAliases)ref_aliases, new Id2(MemberId)) {
             m_Dimension = dimension;}
 
@@ -476,48 +476,48 @@ namespace selroTo.GarroRen.Impl {
         /// Looks up by the second key, which here is the member Id; returns null rather than
         /// throwing when no alias exists.
         /// </summary>
-        public CubeAlias MemberToAlias(string strMemberId) {
+        public Api.CubeAlias MemberToAlias(string strMemberId) {
             CubeAlias ca;
             if(TryGetValue2(strMemberId, out ca)) {
                 return ca;}
             return null;}
 
-        public CubeMember AliasToMember(string strAlias) {
+        public Api.CubeMember AliasToMember(string strAlias) {
             CubeAlias ca;
             if(TryGetValue(strAlias, out ca)) {
                 return ca.Member;}
             return null;}
 
 
-        public CubeAlias NewItem(Alias aliasName) {
+        public Api.CubeAlias NewItem(Api.Alias aliasName) {
             return new CubeSharedDirectAlias(m_Dimension, aliasName);}
         
         #region Aliases
 
-        Member Aliases.AliasToMember(string strAlias) {
+        Api.Member Api.Aliases.AliasToMember(string strAlias) {
             return AliasToMember(strAlias);}
 
-        Alias Aliases.MemberToAlias(string strMemberId) {
+        Api.Alias Api.Aliases.MemberToAlias(string strMemberId) {
             return MemberToAlias(strMemberId);}
 
-        Alias IMetaCollection<Alias>.this[int index] {
+        Api.Alias IMetaCollection<Api.Alias>.this[int index] {
             get {
                 return this[index];}}
 
-        Alias IMetaCollection<Alias>.this[string id] {
+        Api.Alias IMetaCollection<Api.Alias>.this[string id] {
             get {
                 return this[id];}}
 
-        Alias IMetaCollection<Alias>.ItemEx(string id, out int index) {
+        Api.Alias IMetaCollection<Api.Alias>.ItemEx(string id, out int index) {
             return ItemEx(id, out index);}
 
-        int IMetaCollection<Alias>.IndexOf(Alias a) {
+        int IMetaCollection<Api.Alias>.IndexOf(Api.Alias a) {
             return IndexOf(a.Id);}
 
-        bool IMetaCollection<Alias>.Contains(Alias a) {
+        bool IMetaCollection<Api.Alias>.Contains(Api.Alias a) {
             return Contains(a.Id);}
 
-        IList<Alias> IMetaCollection<Alias>.List {
+        IList<Api.Alias> IMetaCollection<Api.Alias>.List {
             get {
                 LoadObjectList();
                 List<Alias> l = new List<Alias>(m_list.Count);
@@ -525,13 +525,13 @@ namespace selroTo.GarroRen.Impl {
                     l.Add(ca);}
                 return l;}}
 
-        void IMetaCollection<Alias>.CopyTo(IList<Alias> dst) {
+        void IMetaCollection<Api.Alias>.CopyTo(IList<Api.Alias> dst) {
             LoadObjectList();
             dst.Clear();
             foreach(CubeAlias ca in m_list) {
                 dst.Add(ca);}}
 
-        bool IMetaCollection<Alias>.TryGetValue(string id, out Alias a) {
+        bool IMetaCollection<Api.Alias>.TryGetValue(string id, out Api.Alias a) {
             CubeAlias ca;
             if(TryGetValue(id, out ca)) {
                 a = ca;
@@ -539,18 +539,18 @@ namespace selroTo.GarroRen.Impl {
             a = null;
             return false;}
 
-        IEnumerator<Alias> IEnumerable<Alias>.GetEnumerator() {
+        IEnumerator<Api.Alias> IEnumerable<Api.Alias>.GetEnumerator() {
             return new ProxyEnumerator<Alias, CubeAlias>(this.GetEnumerator());}
 
-        Alias Aliases.NewItem(Member member, string aliasName) {
+        Api.Alias Api.Aliases.NewItem(Api.Member member, string aliasName) {
             // The aliasName argument is not used; the new item is built from the member's existing
             // alias looked up by member Id.
             return NewItem(MemberToAlias(member.Id));}
 
-        public void Add(Alias item) {
+        public void Add(Api.Alias item) {
             ((IEditableMetaCollection<CubeAlias>)this).Add((CubeAlias)item);}
 
-        IList<Alias> IMetaCollection<Alias>.GetValues(IList<string> ids) {
+        IList<Api.Alias> IMetaCollection<Api.Alias>.GetValues(IList<string> ids) {
             IList<CubeAlias> values = GetValues(ids);
             List<Alias> l = new List<Alias>(values.Count);
             foreach(CubeAlias ca in values) {
@@ -558,7 +558,7 @@ namespace selroTo.GarroRen.Impl {
             return l;}
         #endregion
 
-        protected override CubeAlias CreateObject(Alias a) {
+        protected override Api.CubeAlias CreateObject(Api.Alias a) {
             return new CubeSharedDirectAlias(m_Dimension, a);}
 
         #region CollectionDescription
@@ -578,7 +578,7 @@ namespace selroTo.GarroRen.Impl {
         /// An item without an Id is first created on the server, then its Id is taken from the
         /// entry found by Name after the server call.
         /// </summary>
-        public override void Add(CubeAlias item) {
+        public override void Add(Api.CubeAlias item) {
             if(String.IsNullOrEmpty(item.Id)) {
                 try {
                     ((selroToConnection)Dimension.Connection).Proxy.AddItem(item);}
@@ -597,7 +597,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// Second key for this collection: an alias is keyed by the Id of the member it stands for.
         /// </summary>
-        protected static string MemberId(CubeAlias a) { return a.Member.Id; }
+        protected static string MemberId(Api.CubeAlias a) { return a.Member.Id; }
 
         #endregion
 
@@ -613,13 +613,13 @@ namespace selroTo.GarroRen.Impl {
 
         #region INotifyCollection
 
-        event NotifyCollectionHandler<AliasesArray> INotifyCollection<AliasesArray>.OnAdd {
+        event NotifyCollectionHandler<Api.AliasesArray> INotifyCollection<Api.AliasesArray>.OnAdd {
             add { 
                 throw new NotSupportedException();}
             remove {
                 throw new NotSupportedException();}}
 
-        event NotifyCollectionHandler<AliasesArray> INotifyCollection<AliasesArray>.OnDelete {
+        event NotifyCollectionHandler<Api.AliasesArray> INotifyCollection<Api.AliasesArray>.OnDelete {
             add { 
                 throw new NotSupportedException();}
             remove {

@@ -39,7 +39,7 @@ namespace selroTo.GarroRen.Impl
     /// Always exactly two axes, column first and then row, each built from the stored flags and
     /// constraints.
     /// </summary>
-    protected override ICollection<Axis> LoadObjectsMeta()
+    protected override System.Collections.Generic.ICollection<Axis> LoadObjectsMeta()
     {
       return new Axis[] {
         new Axis(this.m_slice, selroTo.Api.AxisType.Col, this.m_hideCol, m_colConstraint),

@@ -11,7 +11,7 @@ namespace selroTo.GarroRen.Impl
     /// Owns one TCP connection to the server. All protocol traffic goes through the Reader and
     /// Writer built over this socket.
     /// </summary>
-    public class Connection : IDisposable
+    public class TcpConnection : IDisposable
     {
         private Socket socket;
         private IPAddress hostAddress;
@@ -26,7 +26,7 @@ namespace selroTo.GarroRen.Impl
 
         private bool disposed;
 
-        public Connection(string fullHost, int port)
+        public TcpConnection(string fullHost, int port)
         {
             IPHostEntry hostEntry = Dns.GetHostEntry(fullHost);
 
@@ -73,7 +73,7 @@ namespace selroTo.GarroRen.Impl
             writer = new Writer(binaryWriter);
         }
 
-        ~Connection()
+        ~TcpConnection()
         {
             Dispose(false);
         }

@@ -34,7 +34,7 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        protected override ICollection<CubeAccessRightGroup> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<CubeAccessRightGroup> LoadObjectsMeta()
         {
             return ((selroToConnection)m_connection).Proxy.MetaObjects(CubeAccessRightGroup.CreateReadCreator(m_cube, m_principals), m_cube, true);
         }

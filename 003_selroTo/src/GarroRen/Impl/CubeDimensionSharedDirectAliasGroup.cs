@@ -11,16 +11,16 @@ namespace selroTo.GarroRen.Impl {
     /// </summary>
     internal abstract class CubeDimensionSharedDirectAliasGroup<D, A>
         : NotifyObject
-        , CubeAliasGroup
-            where D : ResettableObject, CubeDimension, ICubeMembersSource
-            where A : CubeAliases, Aliases {
+        , Api.CubeAliasGroup
+            where D : ResettableObject, Api.CubeDimension, ICubeMembersSource
+            where A : Api.CubeAliases, Api.Aliases {
 
         /// <summary>
         /// the aliased dimension
         /// </summary>
         protected D m_Dimension;
 
-        protected AliasGroup m_ReferencedAliasGroup;
+        protected Api.AliasGroup m_ReferencedAliasGroup;
 
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// constructor
         /// </summary>
-        internal CubeDimensionSharedDirectAliasGroup(D dim, AliasGroup ref_ag) {
+        internal CubeDimensionSharedDirectAliasGroup(D dim, Api.AliasGroup ref_ag) {
             m_Dimension = dim;
             m_ReferencedAliasGroup = ref_ag;}
 
@@ -83,16 +83,16 @@ namespace selroTo.GarroRen.Impl {
 
         #region AliasGroup
 
-        CubeAliases CubeAliasGroup.Aliases {
+        Api.CubeAliases Api.CubeAliasGroup.Aliases {
             get { return (CubeAliases)m_Aliases; }}
 
-        Aliases AliasGroup.Aliases {
+        Api.Aliases Api.AliasGroup.Aliases {
             get { return (Aliases)m_Aliases; }}
 
-        Dimension AliasGroup.Dimension {
+        Api.Dimension Api.AliasGroup.Dimension {
             get { return (Dimension)m_Dimension; }}
 
-        CubeDimension CubeAliasGroup.Dimension { 
+        Api.CubeDimension Api.CubeAliasGroup.Dimension { 
             get { return (CubeDimension)m_Dimension; }}
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace selroTo.GarroRen.Impl {
         /// </summary>
         /// <param name="strAlias"></param>
         /// <returns></returns>
-        public CubeMember AliasToMember(string strAlias) {
+        public Api.CubeMember AliasToMember(string strAlias) {
             // Without a matching alias, the string is treated as a member name of the cube
             // dimension.
             CubeMember member = ((CubeAliases)m_Aliases).AliasToMember(strAlias);
@@ -122,7 +122,7 @@ namespace selroTo.GarroRen.Impl {
                 return member;}
             return ((IMetaCollection<CubeMember>)m_Dimension.Members)[strAlias];}
 
-        Member AliasGroup.AliasToMember(string strAlias) {
+        Api.Member Api.AliasGroup.AliasToMember(string strAlias) {
             return this.AliasToMember(strAlias);}
 
         #endregion
@@ -138,7 +138,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// returns referenced alias group
         /// </summary>
-        public AliasGroup ReferencedAliasGroup {
+        public Api.AliasGroup ReferencedAliasGroup {
             get {
                 return m_ReferencedAliasGroup;}}
 
@@ -170,7 +170,7 @@ namespace selroTo.GarroRen.Impl {
         /// </summary>
         internal CubeDimensionSharedDirectAliasGroup(
             CubeDimensionSharedDirect dim,
-            AliasGroup ref_ag)
+            Api.AliasGroup ref_ag)
             : base(dim, ref_ag) {
             // Assigned after the base constructor, because the aliases collection reads Dimension
             // and ReferencedAliasGroup from this instance.

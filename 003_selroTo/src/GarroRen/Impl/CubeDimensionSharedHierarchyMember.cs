@@ -7,12 +7,12 @@ namespace selroTo.GarroRen.Impl
 	/// <summary>
 	/// Объект на основе которого реализуетя работа с иерархиями используя куб
 	/// </summary>
-	internal class CubeDimensionSharedHierarchyMember : NotifyObject, CubeMember, IResettable, IInlineDumpObject, InternalObject
+	internal class CubeDimensionSharedHierarchyMember : NotifyObject, Api.CubeMember, IResettable, IInlineDumpObject, InternalObject
 	{
-		protected CubeDimension m_Dimension;
-		private CubeMember m_parent;
+		protected Api.CubeDimension m_Dimension;
+		private Api.CubeMember m_parent;
 		private Arrays.CubeMembersArray m_parents;
-		protected Member m_ReferencedMember;
+		protected Api.Member m_ReferencedMember;
 		protected CubeDimensionSharedDirectChildrenMembers m_Children;
 
 		/// <summary>
@@ -22,7 +22,7 @@ namespace selroTo.GarroRen.Impl
 		/// <param name="parent">Родитель</param>
 		/// <param name="ags">Синомонимы куба</param>
 		/// <param name="ref_member">Ссылка</param>
-		public CubeDimensionSharedHierarchyMember(CubeDimension dimension, CubeMember parent, CubeAliasGroups ags, Member ref_member)
+		public CubeDimensionSharedHierarchyMember(Api.CubeDimension dimension, Api.CubeMember parent, Api.CubeAliasGroups ags, Api.Member ref_member)
 		{
 			m_parent = parent;
 			m_Dimension = dimension;
@@ -91,12 +91,12 @@ namespace selroTo.GarroRen.Impl
 
 		#region self referencing delegation
 
-		public CubeMember Parent
+		public Api.CubeMember Parent
 		{
 			get { return m_parent; }
 		}
 
-		Member Member.Parent
+		Api.Member Api.Member.Parent
 		{
 			get { return Parent; }
 		}
@@ -117,7 +117,7 @@ namespace selroTo.GarroRen.Impl
 		/// Through the Member interface, the referenced member's own parents are returned, not the
 		/// cube-scoped array.
 		/// </summary>
-		Api.MembersArray Member.Parents
+		Api.MembersArray Api.Member.Parents
 		{
 			get
 			{
@@ -137,12 +137,12 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Измерение
 		/// </summary>
-		public CubeDimension Dimension
+		public Api.CubeDimension Dimension
 		{
 			get { return m_Dimension; }
 		}
 
-		Dimension Member.Dimension
+		Api.Dimension Api.Member.Dimension
 		{
 			get { return Dimension; }
 		}
@@ -159,12 +159,12 @@ namespace selroTo.GarroRen.Impl
 		#endregion
 		#region ReferencedCubeMember Members
 
-		ReferencedCubeMembers CubeMember.Children
+		Api.ReferencedCubeMembers Api.CubeMember.Children
 		{
 			get { return Children; }
 		}
 
-		ReferencedMembers Member.Children
+		Api.ReferencedMembers Api.Member.Children
 		{
 			get { return Children; }
 		}
@@ -233,7 +233,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Элемент, на который ссылается объект
 		/// </summary>
-		public Member ReferencedMember
+		public Api.Member ReferencedMember
 		{
 			get { return m_ReferencedMember; }
 		}

@@ -107,7 +107,7 @@ namespace selroTo.GarroRen.Impl
             ((IResettable)m_ReferencedAlias).Reset();
             m_Member = m_Dimension.Members[m_ReferencedAlias.Member.Id];
         }
-        public void Dump(IDumpWriter dumpWriter, string offset)
+        public void Dump(selroTo.Api.IDumpWriter dumpWriter, string offset)
         {
             dumpWriter.Write(offset);
             dumpWriter.WriteLine(Text);

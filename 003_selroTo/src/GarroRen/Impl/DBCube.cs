@@ -14,7 +14,7 @@ namespace selroTo.GarroRen.Impl
     /// collections, and a per-cube cache of opened grids, and forwards data operations to the
     /// connection's proxy.
     /// </summary>
-    internal class DBCube : ResettableObject, Cube, IReadCreator
+    internal class DBCube : ResettableObject, Api.Cube, IReadCreator
     {
         private string m_strDescription = String.Empty;
         private string m_strFormula = String.Empty;
@@ -108,9 +108,9 @@ namespace selroTo.GarroRen.Impl
         {
             get { return this.sqlGeneratorDsnName.Length > 0; }
         }
-        selroTo.Api.Database Cube.Database { get { return this.Database; } }
-        selroTo.Api.CubeDimensions Cube.Dimensions { get { return this.Dimensions; } }
-        selroTo.Api.Slices Cube.Slices { get { return Slices; } }
+        selroTo.Api.Database Api.Cube.Database { get { return this.Database; } }
+        selroTo.Api.CubeDimensions Api.Cube.Dimensions { get { return this.Dimensions; } }
+        selroTo.Api.Slices Api.Cube.Slices { get { return Slices; } }
         public CubeType Type { get { return m_cubeType; } }
 
         public string Description
@@ -278,7 +278,7 @@ namespace selroTo.GarroRen.Impl
         public DrillThroughResult DrillThrough(selroTo.Api.Coordinate factPoint, DrillThroughFlags flags, IStringCollection drillThroughFields)
         { return ((selroToConnection)Connection).Proxy.DrillThrough(this, factPoint, flags, drillThroughFields); }
 
-        public FactData[] TableReadData(TableDimension[] tableDimensions)
+        public Api.FactData[] TableReadData(TableDimension[] tableDimensions)
         { return ((selroToConnection)Connection).Proxy.TableReadData(Name, ref tableDimensions); }
 
         /// <summary>

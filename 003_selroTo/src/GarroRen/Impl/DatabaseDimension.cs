@@ -127,32 +127,32 @@ namespace selroTo.GarroRen.Impl
 
     #region Api.Dimension Members
 
-    Api.Database Dimension.Database
+    Api.Database Api.Dimension.Database
     {
       get { return Database; }
     }
 
-    Api.Members Dimension.Members
+    Api.Members Api.Dimension.Members
     {
       get { return m_Members; }
     }
 
-    Api.ReferencedMembers Dimension.Roots
+    Api.ReferencedMembers Api.Dimension.Roots
     {
       get { return m_Roots; }
     }
 
-    Api.Subsets Dimension.Subsets
+    Api.Subsets Api.Dimension.Subsets
     {
       get { return m_Subsets; }
     }
 
-    Api.PropertyGroups Dimension.PropertyGroups
+    Api.PropertyGroups Api.Dimension.PropertyGroups
     {
       get { return m_PropertyGroups; }
     }
 
-    Api.AliasGroups Dimension.AliasGroups
+    Api.AliasGroups Api.Dimension.AliasGroups
     {
       get { return m_AliasGroups; }
     }

@@ -13,7 +13,7 @@ namespace selroTo.GarroRen.Impl {
     /// </summary>
     internal class DatabaseDimensionAliasGroup
         : ResettableObject
-        , AliasGroup
+        , Api.AliasGroup
         , IReadCreator {
 
         protected DatabaseDimension m_Dimension; 
@@ -41,10 +41,10 @@ namespace selroTo.GarroRen.Impl {
     
         #region AliasGroup
 
-        Aliases AliasGroup.Aliases {
+        Api.Aliases Api.AliasGroup.Aliases {
             get { return m_Aliases; }}
 
-        Dimension AliasGroup.Dimension { get { return Dimension; } }
+        Api.Dimension Api.AliasGroup.Dimension { get { return Dimension; } }
 
         /// <summary>
         /// translates a member to an alias parallel to the member dictionary 
@@ -66,7 +66,7 @@ namespace selroTo.GarroRen.Impl {
         /// </summary>
         /// <param name="strAlias"></param>
         /// <returns></returns>
-        public Member AliasToMember(string strAlias) {
+        public Api.Member AliasToMember(string strAlias) {
             Member member = m_Aliases.AliasToMember(strAlias);
             if(member != null) {
                 return member;}

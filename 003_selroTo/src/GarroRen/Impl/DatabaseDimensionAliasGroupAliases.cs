@@ -6,7 +6,7 @@ namespace selroTo.GarroRen.Impl {
     /// <summary>
     /// Aliases of one alias group, keyed by alias name and secondly by the aliased member id.
     /// </summary>
-    internal class DatabaseDimensionAliasGroupAliases : ResettableMetaCollection2<Alias, DatabaseAlias, AliasesArray>, Aliases
+    internal class DatabaseDimensionAliasGroupAliases : ResettableMetaCollection2<Api.Alias, DatabaseAlias, AliasesArray>, Api.Aliases
     {
         protected DatabaseDimension m_Dimension;
         protected DatabaseDimensionAliasGroup m_AliasGroup;
@@ -21,7 +21,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// Looks up by member id through the second key; null when the member has no alias.
         /// </summary>
-        public Alias MemberToAlias(string strMemberId)
+        public Api.Alias MemberToAlias(string strMemberId)
         {
             Alias a;
             if (TryGetValue2(strMemberId, out a))
@@ -30,7 +30,7 @@ namespace selroTo.GarroRen.Impl {
                 return null;
         }
 
-        public Member AliasToMember(string strAlias)
+        public Api.Member AliasToMember(string strAlias)
         {
             Alias a;
             if (TryGetValue(strAlias, out a))
@@ -51,7 +51,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// Builds an unsaved alias; it gets an Id only after Add sends it to the server.
         /// </summary>
-        public Alias NewItem(Member member, string aliasName)
+        public Api.Alias NewItem(Api.Member member, string aliasName)
         {
             return new DatabaseAlias(m_AliasGroup, m_Dimension.EnsureNewMember(member.Name), aliasName);
         }
@@ -59,7 +59,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// Second-key function: an alias is found by the id of its member.
         /// </summary>
-        protected static string MemberId(Alias a)
+        protected static string MemberId(Api.Alias a)
         {
             return a.Member.Id;
         }
@@ -68,7 +68,7 @@ namespace selroTo.GarroRen.Impl {
         {
             get { return m_Dimension; }
         }
-        protected override Alias CreateObject(DatabaseAlias ai)
+        protected override Api.Alias CreateObject(DatabaseAlias ai)
         { return ai; }
 
         protected override System.Collections.Generic.ICollection<DatabaseAlias> LoadObjectsMeta()
@@ -79,7 +79,7 @@ namespace selroTo.GarroRen.Impl {
         /// <summary>
         /// Only items without an Id are sent; already saved items are ignored silently.
         /// </summary>
-        public override void Add(Alias item)
+        public override void Add(Api.Alias item)
         {
             if (string.IsNullOrEmpty(item.Id))
             {

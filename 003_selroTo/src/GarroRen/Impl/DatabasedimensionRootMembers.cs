@@ -1,6 +1,5 @@
 using System;
 using selroTo.Api;
-using selroTo.Proxy;
 
 namespace selroTo.GarroRen.Impl
 {

@@ -53,12 +53,12 @@ namespace selroTo.GarroRen.Impl
     /// Opens a separate short-lived connection to host and port. Any failure is swallowed and
     /// yields an empty list rather than an exception.
     /// </summary>
-    protected override ICollection<DatabaseInfo> LoadObjectsMeta()
+    protected override System.Collections.Generic.ICollection<DatabaseInfo> LoadObjectsMeta()
     {
       GetDbNameListOperation operation = null;
       try
       {
-        using (Connection connection = new Connection(server.Host, server.Port))
+        using (TcpConnection connection = new TcpConnection(server.Host, server.Port))
         {
           operation = new GetDbNameListOperation();
           operation.Execute(connection, null);

@@ -36,7 +36,7 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        protected override ICollection<DimensionAccessRightGroup> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<DimensionAccessRightGroup> LoadObjectsMeta()
         {
             return ((selroToConnection)m_connection).Proxy.MetaObjects(DimensionAccessRightGroup.CreateReadCreator(m_Dimension, m_principals), m_Dimension, true);
         }

@@ -1,7 +1,6 @@
 using System;
 
 using selroTo.Arrays;
-using selroTo.Proxy;
 using selroTo.Tcp;
 using selroTo.Tcp.DTO;
 using selroTo.Tcp.RW;

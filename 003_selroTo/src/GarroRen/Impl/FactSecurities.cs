@@ -81,7 +81,7 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        protected override ICollection<FactSecurity> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<FactSecurity> LoadObjectsMeta()
         {
             return ((selroToConnection)m_connection).Proxy.MetaObjects(
                 FactSecurity.CreateReadCreator(m_cube), m_cube, true);

@@ -29,9 +29,9 @@ namespace selroTo.GarroRen.Impl
 			this.size = size;
 		}
 
-		protected selroTo.Proxy.selroToConnection Connection
+		protected selroToConnection Connection
 		{
-			get { return (selroTo.Proxy.selroToConnection)cube.Connection; }
+			get { return (selroToConnection)cube.Connection; }
 		}
 	
 		

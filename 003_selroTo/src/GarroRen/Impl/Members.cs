@@ -11,7 +11,7 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for DimensionMember.
     /// </summary>
-    internal class DatabaseDimensionMember : ResettableObject, Member, InternalMember
+    internal class DatabaseDimensionMember : ResettableObject, Api.Member, InternalMember
     {
         protected DatabaseDimension m_dimension;
         private DatabaseDimensionMember m_parent;
@@ -66,13 +66,13 @@ namespace selroTo.GarroRen.Impl
             ((IDumpCollection)this.Children).Dump(dumpWriter, offset + "|\t");
         }
 
-        Dimension Member.Dimension
+        Api.Dimension Api.Member.Dimension
         {
             get { return this.m_dimension; }
         }
 
   
-        public Member Parent
+        public Api.Member Parent
         {
             get { return this.m_parent; }
         }
@@ -87,7 +87,7 @@ namespace selroTo.GarroRen.Impl
                 return m_parents;
             }
         }
-        public ReferencedMembers Children
+        public Api.ReferencedMembers Children
         {
             get { return this.m_children; }
         }
@@ -299,18 +299,18 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for CubeDimensionSharedDirectMember.
     /// </summary>
-    internal class CubeDimensionSharedDirectMember : NotifyObject, CubeMember, InternalMember
+    internal class CubeDimensionSharedDirectMember : NotifyObject, Api.CubeMember, InternalMember
     {
         #region Fields
         protected CubeDimensionSharedDirect m_Dimension;
 
-        protected Member m_ReferencedMember;
+        protected Api.Member m_ReferencedMember;
         protected CubeDimensionSharedDirectChildrenMembers m_Children;
         private CubeDimensionSharedHierarchyMember m_parent;
         private selroTo.Arrays.CubeMembersArray m_parents;
         #endregion
 
-        public CubeDimensionSharedDirectMember(CubeDimensionSharedDirect dimension, CubeAliasGroups ags, Member ref_member)
+        public CubeDimensionSharedDirectMember(CubeDimensionSharedDirect dimension, Api.CubeAliasGroups ags, Api.Member ref_member)
         {
             this.m_Dimension = dimension;
             this.m_ReferencedMember = ref_member;
@@ -319,7 +319,7 @@ namespace selroTo.GarroRen.Impl
             this.m_parent = null;
         }
 
-        public CubeDimensionSharedDirectMember(CubeDimensionSharedDirect dimension, CubeDimensionSharedHierarchyMember parent, CubeAliasGroups ags, Member ref_member)
+        public CubeDimensionSharedDirectMember(CubeDimensionSharedDirect dimension, CubeDimensionSharedHierarchyMember parent, Api.CubeAliasGroups ags, Api.Member ref_member)
         {
             this.m_parent = parent;
             this.m_Dimension = dimension;
@@ -370,21 +370,21 @@ namespace selroTo.GarroRen.Impl
         #endregion //IResettable Members
         #region member Member
 
-        Dimension Member.Dimension
+        Api.Dimension Api.Member.Dimension
         {
             get { return this.Dimension; }
         }
 
-        CubeDimension CubeMember.Dimension
+        Api.CubeDimension Api.CubeMember.Dimension
         {
             get { return this.Dimension; }
         }
 
-        public CubeMember Parent
+        public Api.CubeMember Parent
         {
             get { return this.m_parent; }
         }
-        Member Member.Parent
+        Api.Member Api.Member.Parent
         {
             get { return Parent; }
         }
@@ -399,18 +399,18 @@ namespace selroTo.GarroRen.Impl
                 return m_parents;
             }
         }
-        selroTo.Api.MembersArray Member.Parents
+        selroTo.Api.MembersArray Api.Member.Parents
         {
             get
             {
                 return this.m_ReferencedMember.Parents;
             }
         }
-        ReferencedMembers Member.Children
+        Api.ReferencedMembers Api.Member.Children
         {
             get { return this.Children; }
         }
-        ReferencedCubeMembers CubeMember.Children
+        Api.ReferencedCubeMembers Api.CubeMember.Children
         {
             get { return this.Children; }
         }
@@ -479,11 +479,11 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for DatabaseMembers.
     /// </summary>
-    internal class DatabaseDimensionMembers : ResettableIncrementalMetaCollection<Member, DatabaseDimensionMember, selroTo.Api.MembersArray>, Members
+    internal class DatabaseDimensionMembers : ResettableIncrementalMetaCollection<Api.Member, DatabaseDimensionMember, selroTo.Api.MembersArray>, Api.Members
     {
         #region Fields
         protected DatabaseDimension m_dimension;
-        protected MemberAliasResolveAmongAllMembers<Member, AliasGroup> m_resolver;
+        protected MemberAliasResolveAmongAllMembers<Api.Member, Api.AliasGroup> m_resolver;
         #endregion
         private DatabaseDimensionAliasGroups m_ags;
         public DatabaseDimensionMembers(DatabaseDimension dimension, DatabaseDimensionAliasGroups ags) : base (dimension.Connection)
@@ -492,20 +492,20 @@ namespace selroTo.GarroRen.Impl
             this.m_ags = ags;
             this.m_resolver = new MemberAliasResolveAmongAllMembers<Member, AliasGroup>(this, ags);
         }
-        internal MemberAliasResolveAmongAllMembers<Member, AliasGroup> Resolver { get { return this.m_resolver; } }
+        internal MemberAliasResolveAmongAllMembers<Api.Member, Api.AliasGroup> Resolver { get { return this.m_resolver; } }
 
         #region interface selroTo.Api.Members
-        public Member Resolve(string idExpression)
+        public Api.Member Resolve(string idExpression)
         {
             return m_resolver.Resolve(idExpression);
         }
 
-        public bool TryResolve(string idExpression, out Member member)
+        public bool TryResolve(string idExpression, out Api.Member member)
         {
             return m_resolver.TryResolve(idExpression, out member);
         }
 
-        public Member TryResolve(string idExpression)
+        public Api.Member TryResolve(string idExpression)
         {
             return m_resolver.TryResolve(idExpression);
         }
@@ -525,22 +525,22 @@ namespace selroTo.GarroRen.Impl
         #endregion  // Overrides of MetaCollection
 
         #region MetaCollection class members
-        public Member NewItem(string name)
+        public Api.Member NewItem(string name)
         {
             return new DatabaseDimensionMember(m_dimension, name, this.m_ags);
         }
 
-        Member IRefMetaCollection<Member>.Add(string name)
+        Api.Member IRefMetaCollection<Api.Member>.Add(string name)
         {
             throw new NotSupportedException();
         }
 
-        public void InsertAt(int index, Member member)
+        public void InsertAt(int index, Api.Member member)
         {
             InsertBefore(this[index], member);
         }
 
-        public void InsertBefore(string beforeMemberId, Member member)
+        public void InsertBefore(string beforeMemberId, Api.Member member)
         {
             Member beforeMember = null;
             if (!String.IsNullOrEmpty(beforeMemberId))
@@ -552,7 +552,7 @@ namespace selroTo.GarroRen.Impl
             InsertBefore(beforeMember, member);
         }
 
-        public void InsertBefore(Member beforeMember, Member member)
+        public void InsertBefore(Api.Member beforeMember, Api.Member member)
         {
             // A member that already has an id is treated as existing and is neither re-sent nor
             // inserted again, which makes repeated adds of the same object a no-op.
@@ -577,7 +577,7 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        public override void  Add(Member item)
+        public override void  Add(Api.Member item)
         {
             InsertBefore(null, item);
         }
@@ -619,7 +619,7 @@ namespace selroTo.GarroRen.Impl
             return ((selroToConnection)this.m_connection).Proxy.MetaObjects<DatabaseDimensionMember>(DatabaseDimensionMember.CreateReadCreator(m_dimension, m_ags), m_dimension);
         }
 
-        protected override Member CreateObject(DatabaseDimensionMember mbi)
+        protected override Api.Member CreateObject(DatabaseDimensionMember mbi)
         {
             return mbi;
         }
@@ -632,11 +632,11 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for CubeDimensionSharedDirectMembers.
     /// </summary>
-    internal class CubeDimensionSharedDirectMembers : ResettableSharedDirectMetaCollection<CubeMember, Member, DatabaseDimensionMembers, selroTo.Api.CubeMembersArray>, CubeMembers
+    internal class CubeDimensionSharedDirectMembers : ResettableSharedDirectMetaCollection<Api.CubeMember, Api.Member, DatabaseDimensionMembers, selroTo.Api.CubeMembersArray>, Api.CubeMembers
     {
         #region Fields
         protected CubeDimensionSharedDirect m_Dimension;
-        protected MemberAliasResolveAmongAllMembers<CubeMember, CubeAliasGroup> m_resolver;
+        protected MemberAliasResolveAmongAllMembers<Api.CubeMember, Api.CubeAliasGroup> m_resolver;
         #endregion 
 
         internal CubeDimensionSharedDirectMembers(CubeDimensionSharedDirect dimension, CubeDimensionSharedDirectAliasGroups ags)
@@ -645,10 +645,10 @@ namespace selroTo.GarroRen.Impl
             this.m_Dimension = dimension;
             this.m_resolver = new MemberAliasResolveAmongAllMembers<CubeMember, CubeAliasGroup>(this, ags);
         }
-        public MemberAliasResolveAmongAllMembers<CubeMember, CubeAliasGroup> Resolver { get { return this.m_resolver; } }
+        public MemberAliasResolveAmongAllMembers<Api.CubeMember, Api.CubeAliasGroup> Resolver { get { return this.m_resolver; } }
 
         #region Default Implementation
-        Member IMetaCollection<Member>.this[int index]
+        Api.Member IMetaCollection<Api.Member>.this[int index]
         {
             get
             {
@@ -656,7 +656,7 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        Member IMetaCollection<Member>.this[string id]
+        Api.Member IMetaCollection<Api.Member>.this[string id]
         {
             get
             {
@@ -664,24 +664,24 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        Member IMetaCollection<Member>.ItemEx(string id, out int index)
+        Api.Member IMetaCollection<Api.Member>.ItemEx(string id, out int index)
         {
             return ItemEx(id, out index);
         }
 
-        int IMetaCollection<Member>.IndexOf(Member a)
+        int IMetaCollection<Api.Member>.IndexOf(Api.Member a)
         {
             // Lookups through the Member view go by id, so any Member with a matching id is found,
             // not only cube member wrappers.
             return IndexOf(a.Id);
         }
 
-        bool IMetaCollection<Member>.Contains(Member a)
+        bool IMetaCollection<Api.Member>.Contains(Api.Member a)
         {
             return Contains(a.Id);
         }
 
-        IList<Member> IMetaCollection<Member>.List
+        IList<Api.Member> IMetaCollection<Api.Member>.List
         {
             get
             {
@@ -694,14 +694,14 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        void IMetaCollection<Member>.CopyTo(IList<Member> dst)
+        void IMetaCollection<Api.Member>.CopyTo(IList<Api.Member> dst)
         {
             LoadObjectList();
             dst.Clear();
             foreach (CubeMember member in this.m_list) dst.Add(member);    
         }
 
-        bool IMetaCollection<Member>.TryGetValue(string id, out Member m)
+        bool IMetaCollection<Api.Member>.TryGetValue(string id, out Api.Member m)
         {
             CubeMember member;
             if (this.TryGetValue(id, out member))
@@ -713,54 +713,54 @@ namespace selroTo.GarroRen.Impl
             return false;
         }
 
-        IEnumerator<Member> IEnumerable<Member>.GetEnumerator()
+        IEnumerator<Api.Member> IEnumerable<Api.Member>.GetEnumerator()
         {
             return new ProxyEnumerator<Member, CubeMember>(this.GetEnumerator());
         }
 
-        IList<Member> IMetaCollection<Member>.GetValues(IList<string> ids)
+        IList<Api.Member> IMetaCollection<Api.Member>.GetValues(IList<string> ids)
         {
             return (IList<Member>)this.GetValues(ids);
         }
 
-        Member Members.NewItem(string name)
+        Api.Member Api.Members.NewItem(string name)
         {
             return NewItem(name);
         }
 
-        void IEditableMetaCollection<Member>.Add(Member item)
+        void IEditableMetaCollection<Api.Member>.Add(Api.Member item)
         {
             Add((CubeMember)item);
         }
 
-        void Members.InsertAt(int index, Member member)
+        void Api.Members.InsertAt(int index, Api.Member member)
         {
             throw new Exception("The method or operation is not implemented.");
         }
 
-        void Members.InsertBefore(Member beforeMember, Member member)
+        void Api.Members.InsertBefore(Api.Member beforeMember, Api.Member member)
         {
             throw new Exception("The method or operation is not implemented.");
         }
 
-        void Members.InsertBefore(string beforeMemberId, Member member)
+        void Api.Members.InsertBefore(string beforeMemberId, Api.Member member)
         {
             throw new Exception("The method or operation is not implemented.");
         }
 
         #endregion
         #region Own Implementation
-        public CubeMember Resolve(string idExpression)
+        public Api.CubeMember Resolve(string idExpression)
         {
             return m_resolver.Resolve(idExpression);
         }
 
-        public CubeMember TryResolve(string idExpression)
+        public Api.CubeMember TryResolve(string idExpression)
         {
             return m_resolver.TryResolve(idExpression);
         }
 
-        public bool TryResolve(string idExpression, out CubeMember member)
+        public bool TryResolve(string idExpression, out Api.CubeMember member)
         {
             return m_resolver.TryResolve(idExpression, out member);
         }
@@ -769,17 +769,17 @@ namespace selroTo.GarroRen.Impl
 
         #region Untersuchungsmethoden
 
-        Member IObjectResolve<Member>.Resolve(String idExpression)
+        Api.Member IObjectResolve<Api.Member>.Resolve(String idExpression)
         {
             return m_resolver.Resolve(idExpression);
         }
 
-        Member IObjectResolve<Member>.TryResolve(String idExpression)
+        Api.Member IObjectResolve<Api.Member>.TryResolve(String idExpression)
         {
             return m_resolver.TryResolve(idExpression);
         }
 
-        bool IObjectResolve<Member>.TryResolve(String idExpression, out Member member)
+        bool IObjectResolve<Api.Member>.TryResolve(String idExpression, out Api.Member member)
         {
             CubeMember m;
             if (m_resolver.TryResolve(idExpression, out m))
@@ -795,7 +795,7 @@ namespace selroTo.GarroRen.Impl
 
         #region Overrides of MetaCollection
 
-        protected override CubeMember CreateObject(Member m)
+        protected override Api.CubeMember CreateObject(Api.Member m)
         {
             // Each wrapper is created without a parent, so Parent on members built here is always
             // null.
@@ -816,7 +816,7 @@ namespace selroTo.GarroRen.Impl
         {
             get { return this.m_Dimension; }
         }
-        public override void Add(CubeMember item)
+        public override void Add(Api.CubeMember item)
         {
             // As with dimension members, only items without an id are sent to the server; an item
             // that has an id is left alone.
@@ -865,7 +865,7 @@ namespace selroTo.GarroRen.Impl
             add { throw new NotSupportedException(); }
             remove { throw new NotSupportedException(); }
         }
-        public CubeMember NewItem(String name)
+        public Api.CubeMember NewItem(String name)
         {
             CubeMember result;
             // No new member is created here; an existing member of that name is returned,
@@ -882,12 +882,12 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for DatabaseDimensionSubsetMembers.
     /// </summary>
-    internal class DatabaseDimensionSubsetMembers : ResettableMetaCollection<Member, DatabaseDimensionMember, selroTo.Api.MembersArray>, ReferencedMembers
+    internal class DatabaseDimensionSubsetMembers : ResettableMetaCollection<Api.Member, DatabaseDimensionMember, selroTo.Api.MembersArray>, Api.ReferencedMembers
     {
         #region Fields Methoden
         protected DatabaseDimensionSubset m_Subset;
         private DatabaseDimensionAliasGroups m_ags;
-        protected MemberAliasResolveAmongSetOfMembers<Member, AliasGroup> m_resolver;
+        protected MemberAliasResolveAmongSetOfMembers<Api.Member, Api.AliasGroup> m_resolver;
 
         internal DatabaseDimensionSubsetMembers(DatabaseDimensionSubset subset, DatabaseDimensionAliasGroups ags)
             : base(subset.Connection, true)
@@ -900,17 +900,17 @@ namespace selroTo.GarroRen.Impl
 
         #region Untersuchungsmethoden
 
-        public Member Resolve(string idExpression)
+        public Api.Member Resolve(string idExpression)
         {
             return m_resolver.Resolve(idExpression);
         }
 
-        public Member TryResolve(string idExpression)
+        public Api.Member TryResolve(string idExpression)
         {
             return m_resolver.TryResolve(idExpression);
         }
 
-        public bool TryResolve(string idExpression, out Member member)
+        public bool TryResolve(string idExpression, out Api.Member member)
         {
             return m_resolver.TryResolve(idExpression, out member);
         }
@@ -927,7 +927,7 @@ namespace selroTo.GarroRen.Impl
             get { return Localization.Database_SUBSET_MEMBERS; }
         }
 
-        public override void Add(Member item)
+        public override void Add(Api.Member item)
         {
             // A subset may only reference members that already exist in its dimension; anything
             // else is rejected before contacting the server.
@@ -965,7 +965,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         /// <param name="name">name of the member</param>
         /// <returns>the newly added instance</returns>
-        public Member Add(String name)
+        public Api.Member Add(String name)
         {
             Member m;
             // Adding a name that is already in the subset returns the existing member without a
@@ -990,12 +990,12 @@ namespace selroTo.GarroRen.Impl
         #endregion // Overrides of MetaCollection
         #region IDirectMemberCollection Implementierung
 
-        protected override ICollection<DatabaseDimensionMember> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<DatabaseDimensionMember> LoadObjectsMeta()
         {
             return ((selroToConnection)this.m_connection).Proxy.MetaObjects<DatabaseDimensionMember>(DatabaseDimensionMember.CreateReadCreator(m_Subset.Dimension, this.m_ags), (Meta)m_Subset, null, (Meta)m_Subset.Dimension);
         }
 
-        protected override Member CreateObject(DatabaseDimensionMember mbi)
+        protected override Api.Member CreateObject(DatabaseDimensionMember mbi)
         {
             // Members read for a subset are mapped onto the dimension's own member instances, so
             // the subset and the dimension share the same objects.

@@ -35,7 +35,7 @@ namespace selroTo.GarroRen.Impl
 	//=======================================================================
 	//interface of CubeAccessRightGroup
 	
-	internal class CubeAccessRightGroup : AccessRight, selroTo.Api.CubeAccessRightGroup
+	internal class CubeAccessRightGroup : AccessRight, selroTo.Api.CubeAccessRightGroup, IReadCreator
 	{
 		///<summary>
 		///Creates a new CubeAccessRightGroup
@@ -123,7 +123,7 @@ namespace selroTo.GarroRen.Impl
 	//=======================================================================
 	// Dimension AccessRight implementation
 	//=======================================================================
-	internal class DimensionAccessRightGroup : AccessRight, selroTo.Api.DimensionAccessRightGroup
+	internal class DimensionAccessRightGroup : AccessRight, selroTo.Api.DimensionAccessRightGroup, IReadCreator
 	{
 		///<summary>
 		///Creates a new DimensionAccessRightGroup

@@ -27,7 +27,7 @@ namespace selroTo.GarroRen.Impl
         /// <summary>
         /// Entries with an empty name, and entries that are neither group nor user, are skipped.
         /// </summary>
-        protected override ICollection<SecurityPrincipal> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<SecurityPrincipal> LoadObjectsMeta()
         {
             ArrayList list =
                 ((selroToConnection)m_connection).Proxy.MetaObjects(Api.MetaType.SecurityPrincipal);

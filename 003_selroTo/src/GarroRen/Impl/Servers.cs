@@ -41,7 +41,7 @@ namespace selroTo.GarroRen.Impl
         // new server object is created and added.
         if (!TryGetValue(fullHostOrServerId, out s) && !TryGetValue(id, out s))
         {
-          s = FactoryHelper.InstanceProvider.CreateServer(provider, fullHostOrServerId);
+          s = Api.FactoryHelper.InstanceProvider.CreateServerL1(provider, fullHostOrServerId);
           Add(s);
         }
 
@@ -66,7 +66,7 @@ namespace selroTo.GarroRen.Impl
         string id = Factory.CreateServerId(provider, fullHostOrServerId);
         if (!TryGetValue(fullHostOrServerId, out s) && !TryGetValue(id, out s))
         {
-          s = FactoryHelper.InstanceProvider.CreateServer(provider, fullHostOrServerId);
+          s = Api.FactoryHelper.InstanceProvider.CreateServerL1(provider, fullHostOrServerId);
           Add(s);
         }
 
@@ -95,7 +95,7 @@ namespace selroTo.GarroRen.Impl
         string id = Factory.CreateServerId(provider, fullHostOrServerId);
         if (!TryGetValue(fullHostOrServerId, out s) && !TryGetValue(id, out s))
         {
-          s = FactoryHelper.InstanceProvider.CreateServer(provider, fullHostOrServerId);
+          s = Api.FactoryHelper.InstanceProvider.CreateServerL1(provider, fullHostOrServerId);
           Add(s);
         }
 
@@ -111,9 +111,9 @@ namespace selroTo.GarroRen.Impl
       Reset();
     }
 
-    protected override ICollection<Api.Server> LoadObjectsMeta()
+    protected override System.Collections.Generic.ICollection<Api.Server> LoadObjectsMeta()
     {
-      return FactoryHelper.InstanceProvider.Servers;
+      return Api.FactoryHelper.InstanceProvider.ServersL1;
     }
 
     protected override Api.Server CreateObject(Api.Server m)
@@ -131,7 +131,7 @@ namespace selroTo.GarroRen.Impl
       Api.Server s;
       if (!TryGetValue(id, out s))
       {
-        s = FactoryHelper.InstanceProvider.RegisterServer(provider, fullHostName);
+        s = Api.FactoryHelper.InstanceProvider.RegisterServerL1(provider, fullHostName);
         if (s != null)
         {
           Add(s);
@@ -153,7 +153,7 @@ namespace selroTo.GarroRen.Impl
         string fullHostName;
         if (Factory.TryToParseServerId(serverId, out provider, out fullHostName))
         {
-          s = FactoryHelper.InstanceProvider.RegisterServer(provider, fullHostName);
+          s = Api.FactoryHelper.InstanceProvider.RegisterServerL1(provider, fullHostName);
           if (s != null)
           {
             Add(s);

@@ -1,8 +1,6 @@
 using System;
 using selroTo.Api;
 using selroTo;
-using selroTo.GarroRen.Meta;
-using selroTo.ResultManager;
 using selroTo.Tcp;
 using selroTo.Tcp.RW;
 

@@ -34,7 +34,7 @@ namespace selroTo.GarroRen.Impl
             }
         }
 
-        protected override ICollection<SliceAccessRightGroup> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<SliceAccessRightGroup> LoadObjectsMeta()
         {
             return ((selroToConnection)m_connection).Proxy.MetaObjects(SliceAccessRightGroup.CreateReadCreator(m_slice, m_principals), m_slice, true);
         }

@@ -21,13 +21,13 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Static cache shared across all Slices instances; it is filled once and filtered per cube.
     /// </summary>
-    private static ICollection<Slice> allSlices = null;
+    private static System.Collections.Generic.ICollection<Slice> allSlices = null;
 
     /// <summary>
     /// Keeps the slices whose CubeId matches this cube and attaches the cube to each one;
     /// Slice.Cube throws if the ids differ.
     /// </summary>
-    protected override ICollection<Slice> LoadObjectsMeta()
+    protected override System.Collections.Generic.ICollection<Slice> LoadObjectsMeta()
     {
       this.LoadSlices();
 

@@ -7,7 +7,7 @@ namespace selroTo.GarroRen.Impl
 	/// <summary>
 	/// Summary description for Source.
 	/// </summary>
-  internal class Source : FactoryHelper.ISource
+  internal class Source : Api.FactoryHelper.ISource
   {
     #region private data members
     /// <summary>
@@ -31,7 +31,7 @@ namespace selroTo.GarroRen.Impl
     /// Only value names containing "server" (any case) are read. Duplicate hosts are dropped by the
     /// collection's comparer.
     /// </summary>
-    public ICollection<string> GetServers()
+    public System.Collections.Generic.ICollection<string> GetServers()
     {
       Dictionary<string, object> servers = new Dictionary<string, object>(Comparer.Instance);
       using (Microsoft.Win32.RegistryKey okey = RegServersKey)

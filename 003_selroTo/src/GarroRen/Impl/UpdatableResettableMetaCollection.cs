@@ -30,7 +30,7 @@ namespace selroTo.GarroRen.Impl
             m_list = null;
         }
 
-        protected abstract ICollection<M> LoadObjectsMeta();
+        protected abstract System.Collections.Generic.ICollection<M> LoadObjectsMeta();
         protected abstract T CreateObject(M m);
 
         public bool TryGetCachedValue(string id, out T t)
@@ -238,7 +238,7 @@ namespace selroTo.GarroRen.Impl
         /// or its timestamp matches, otherwise a new one is made. Ids missing from the metadata are
         /// dropped.
         /// </summary>
-        public void LoadObjectList(ICollection<M> m)
+        public void LoadObjectList(System.Collections.Generic.ICollection<M> m)
         {
             m_list = new List<T>(m.Count);
             Dictionary<string, Tag> newMap = m_map;

@@ -103,4 +103,20 @@ namespace selroTo.GarroRen.Impl
 			return false;
 		}
 	}
+
+	/// <summary>
+	/// Logon types of advapi32 LogonUser.
+	/// </summary>
+	public enum Logon32
+	{
+		LOGON32_LOGON_NETWORK = 3
+	}
+
+	/// <summary>
+	/// Logon providers of advapi32 LogonUser.
+	/// </summary>
+	public enum Logon32Prov
+	{
+		LOGON32_PROVIDER_DEFAULT = 0
+	}
 }

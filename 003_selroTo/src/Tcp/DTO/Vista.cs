@@ -152,11 +152,11 @@ namespace selroTo.Tcp.DTO
 	public class RequestedPoint : IWrite, IRead
 	{
 		selroTo.Api.Cube cube;
-		DrillThroughRecord original;
+		GarroRen.Impl.DrillThroughRecord original;
 		uint[] memberIds = {};
-		DrillThroughRecords aggregates = new DrillThroughRecords();
-		DrillThroughRecords rollups = new DrillThroughRecords();
-		DrillThroughRecords values = new DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords aggregates = new DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords rollups = new DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords values = new DrillThroughRecords();
 
 		/// <summary>
 		/// The cube is kept so that Read can build records tied to it; without a cube given here,
@@ -174,25 +174,25 @@ namespace selroTo.Tcp.DTO
 			set { memberIds = value; }
 		}
 
-		public DrillThroughRecord Original
+		public GarroRen.Impl.DrillThroughRecord Original
 		{
 			get { return original; }
 			set { original = value; }
 		}
 
-		public DrillThroughRecords Aggregates
+		public GarroRen.Impl.DrillThroughRecords Aggregates
 		{
 			get { return aggregates; }
 			set { aggregates = value; }
 		}
 
-		public DrillThroughRecords Rollups
+		public GarroRen.Impl.DrillThroughRecords Rollups
 		{
 			get { return rollups; }
 			set { rollups = value; }
 		}
 
-		public DrillThroughRecords Values
+		public GarroRen.Impl.DrillThroughRecords Values
 		{
 			get { return values; }
 			set { values = value; }

@@ -10,7 +10,7 @@ namespace selroTo.Tcp.Operations
     {
         private readonly string message;
 
-        public BroadcastMessageOperation(Server server, string message)
+        public BroadcastMessageOperation(Api.Server server, string message)
             : this(server.Host, server.Port, message)
         {
         }

@@ -7,7 +7,7 @@ namespace selroTo.Tcp.Operations
     /// </summary>
     public class CancelAllCalculationsOperation : MonitorOperation
     {
-        public CancelAllCalculationsOperation(Server server)
+        public CancelAllCalculationsOperation(Api.Server server)
             : this(server.Host, server.Port)
         {
         }

@@ -10,7 +10,7 @@ namespace selroTo.Tcp.Operations
     {
         private UserSession session;
 
-        public CancelUserSessionCalculationOperation(Server server, UserSession session)
+        public CancelUserSessionCalculationOperation(Api.Server server, UserSession session)
             : this(server.Host, server.Port, session)
         {
         }

@@ -35,7 +35,7 @@ namespace selroTo.Tcp.Operations
 		/// Overrides the standard flow so it can send the database name from the caller's context.
 		/// It reads the reply directly, so Input is never used.
 		/// </summary>
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			connection.Writer.Write(Code);			
 			connection.Writer.Write(context.DatabaseName);			

@@ -10,7 +10,7 @@ namespace selroTo.Tcp.Operations
     {
         private readonly int delay;
 
-        public DisconnectAllSessionsOperation(Server server, int delay)
+        public DisconnectAllSessionsOperation(Api.Server server, int delay)
             : this(server.Host, server.Port, delay)
         {
         }

@@ -10,7 +10,7 @@ namespace selroTo.Tcp.Operations
     {
         private readonly GarroRen.Impl.UserSession userSession;
 
-        public DisconnectUserSessionOperation(Server server, UserSession userSession)
+        public DisconnectUserSessionOperation(Api.Server server, UserSession userSession)
             : this(server.Host, server.Port, userSession)
         {
         }

@@ -65,7 +65,7 @@ namespace selroTo.Tcp.Operations
             writer.Write(transferCubeData);
         }
 
-        public override void Execute(Connection connection, ConnectionContext context)
+        public override void Execute(TcpConnection connection, ConnectionContext context)
         {
             // The base call sends the request and reads the first count; a non-zero count means
             // the server has opened a transfer port.

@@ -64,7 +64,7 @@ namespace selroTo.Tcp.Operations
         /// Overridden so the meta type goes between the context and the body. The writer is flushed
         /// before any read so the request reaches the server before a reply is awaited.
         /// </summary>
-        public override void Execute(Connection connection, ConnectionContext context)
+        public override void Execute(TcpConnection connection, ConnectionContext context)
         {
             connection.Writer.Write(Code);
             connection.Writer.Write(context);

@@ -79,7 +79,7 @@ namespace selroTo.Tcp.Operations
         /// Frame layout is opcode, context, meta type, then subclass parameters. The server reads
         /// fields in this order, so reordering any write breaks the protocol.
         /// </summary>
-        public override void Execute(Connection connection, ConnectionContext context)
+        public override void Execute(TcpConnection connection, ConnectionContext context)
         {            
             connection.Writer.Write(Code);
             connection.Writer.Write(context);

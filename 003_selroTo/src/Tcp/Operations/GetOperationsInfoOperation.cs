@@ -24,15 +24,15 @@ namespace selroTo.Tcp.Operations
 
         private RetFlags retFlags;
 
-        private OperationsArray pendingOps;
-        private OperationsArray runningOps;
+        private Arrays.OperationsArray pendingOps;
+        private Arrays.OperationsArray runningOps;
 
-        public GetOperationsInfoOperation(Server server, OperationsArray pendingOps, OperationsArray runningOps)
+        public GetOperationsInfoOperation(Api.Server server, Arrays.OperationsArray pendingOps, Arrays.OperationsArray runningOps)
             : this(server.Host, server.Port, pendingOps, runningOps)
         {
         }
 
-        public GetOperationsInfoOperation(string hostName, int portNumber, OperationsArray pendingOps, OperationsArray runningOps)
+        public GetOperationsInfoOperation(string hostName, int portNumber, Arrays.OperationsArray pendingOps, Arrays.OperationsArray runningOps)
             : base(OperationCode.DO_GET_OPERATIONS_INFO, hostName, portNumber)
         {
             // Always All, so both sections may arrive; no constructor narrows it.

@@ -10,7 +10,7 @@ namespace selroTo.Tcp.Operations
     {
         private int sessionCount;
 
-        public GetSessionCountOperation(Server server)
+        public GetSessionCountOperation(Api.Server server)
             : this(server.Host, server.Port)
         {
         }

@@ -9,7 +9,7 @@ namespace selroTo.Tcp.Operations
     /// </summary>
     class GetUserSessionsOperation : MonitorOperation
     {
-        public GetUserSessionsOperation(Server server)
+        public GetUserSessionsOperation(Api.Server server)
             : this(server.Host, server.Port)
         {
         }
@@ -17,7 +17,7 @@ namespace selroTo.Tcp.Operations
         /// <summary>
         /// Starts empty, so UserSessions is never null even on failure.
         /// </summary>
-        private UserSessionsArray userSessions = new UserSessionsArray();
+        private GarroRen.Impl.UserSessionsArray userSessions = new UserSessionsArray();
         public GetUserSessionsOperation(string hostName, int portNumber)
             : base(OperationCode.DO_GET_USER_SESSIONS, hostName, portNumber)
         {
@@ -36,7 +36,7 @@ namespace selroTo.Tcp.Operations
                 userSessions = reader.ReadUserSessionArray();
         }
 
-        public UserSessionsArray UserSessions
+        public GarroRen.Impl.UserSessionsArray UserSessions
         {
             get { return userSessions; }
         }

@@ -10,7 +10,7 @@ namespace selroTo.Tcp.Operations
     {
         private ProxyObjects.UserThreadInfosArray userThreadInfos;
 
-        public GetUserThreadInfoOperation(Server server)
+        public GetUserThreadInfoOperation(Api.Server server)
             : this(server.Host, server.Port)
         {
         }

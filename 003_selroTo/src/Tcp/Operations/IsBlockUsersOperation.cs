@@ -8,7 +8,7 @@ namespace selroTo.Tcp.Operations
     /// </summary>
     class IsBlockUsersOperation : MonitorOperation
     {
-        public IsBlockUsersOperation(Server server)
+        public IsBlockUsersOperation(Api.Server server)
             : this(server.Host, server.Port)
         {
         }

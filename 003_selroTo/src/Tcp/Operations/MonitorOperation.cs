@@ -13,7 +13,7 @@ namespace selroTo.Tcp.Operations
 		/// Each monitor operation owns its own connection, opened from the host and port, instead
 		/// of sharing the caller's connection; Dispose closes it.
 		/// </summary>
-		private Connection connection;
+		private TcpConnection connection;
 		/// <summary>
 		/// Constructor of MonitorOperation class
 		/// </summary>
@@ -31,13 +31,13 @@ namespace selroTo.Tcp.Operations
         /// <param name="portNumber">Port number</param>
         protected MonitorOperation(OperationCode opCode, string hostName, Int32 portNumber) : base(opCode)
         {
-            connection = new Connection(hostName, portNumber);
+            connection = new TcpConnection(hostName, portNumber);
         }
 
 		/// <summary>
 		/// Get the Connection property.
 		/// </summary>
-		public Connection Connection
+		public TcpConnection Connection
 		{
 			get
 			{
@@ -49,7 +49,7 @@ namespace selroTo.Tcp.Operations
 		/// use this one instead of the other one.
 		/// </summary>
 		[Obsolete("Input parameters not use.")]		
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{		
 			// Both arguments are ignored; the request always goes over this operation's own
 			// connection.

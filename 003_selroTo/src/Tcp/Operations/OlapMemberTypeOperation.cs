@@ -1,4 +1,5 @@
 using System;
+using selroTo.Api;
 using selroTo.Tcp.DTO;
 using selroTo.GarroRen.Impl;
 using selroTo.Tcp.RW;

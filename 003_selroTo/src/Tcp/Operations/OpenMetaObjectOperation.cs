@@ -1,3 +1,4 @@
+using selroTo.Api;
 using selroTo.Tcp.DTO;
 using selroTo.GarroRen.Impl;
 using selroTo.Tcp.RW;

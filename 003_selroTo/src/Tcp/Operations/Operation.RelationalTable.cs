@@ -161,7 +161,7 @@ namespace selroTo.Tcp.Operations
 		/// This bypasses the base request framing and writes the code, context and raw parameter
 		/// bytes itself, so Output and Input stay empty.
 		/// </summary>
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			connection.Writer.Write(Code);
 			connection.Writer.Write(context);
@@ -266,7 +266,7 @@ namespace selroTo.Tcp.Operations
 			m_bServerSideError = true;
 		}
 
-		public DbExportMetadataOperation(Stream outStream, ExportMetaDataInfo exportParams, 
+		public DbExportMetadataOperation(Stream outStream, Api.ExportMetaDataInfo exportParams, 
 			SocketStream.CancelationFn fnCancelation, object objCancelationCtl)
 			: base(OperationCode.DO_EXPORTMETADATA)
 		{
@@ -308,7 +308,7 @@ namespace selroTo.Tcp.Operations
 			}
 		}
 
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			// The base call writes Output and runs Input, so Result already holds the server's
 			// acceptance before the port is read.
@@ -426,7 +426,7 @@ namespace selroTo.Tcp.Operations
 			}
 		}
 
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			base.Execute(connection, context);
 			if (!Result)
@@ -594,9 +594,9 @@ namespace selroTo.Tcp.Operations
 
 	public class DbImportFactDataOperation : DbBaseImportDataOperation
 	{
-		private ImportFactDataInfo importInfo;
+		private Api.ImportFactDataInfo importInfo;
 
-		public DbImportFactDataOperation(Stream inputStream, Stream logStream, ImportFactDataInfo importInfo,
+		public DbImportFactDataOperation(Stream inputStream, Stream logStream, Api.ImportFactDataInfo importInfo,
 			SocketStream.CancelationFn fnCancelation, object objCancelationCtl) 
 			: base(inputStream, logStream, importInfo.Delimiter, fnCancelation, objCancelationCtl, OperationCode.DO_DBIMPORT_FACTDATA)
 		{
@@ -692,7 +692,7 @@ namespace selroTo.Tcp.Operations
 		{
 		}
 
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			connection.Writer.Write(Code);
 			connection.Writer.Write(context);
@@ -888,7 +888,7 @@ namespace selroTo.Tcp.Operations
 			m_bServerSideError = true;
 		}
 
-		public DbExportTransLogOperation(Stream outStream, ExportTransactionLogInfo exportParams, 
+		public DbExportTransLogOperation(Stream outStream, Api.ExportTransactionLogInfo exportParams, 
 			SocketStream.CancelationFn fnCancelation, object objCancelationCtl)
 			: base(OperationCode.DO_EXPORTTRANSLOG)
 		{
@@ -922,7 +922,7 @@ namespace selroTo.Tcp.Operations
 			}
 		}
 
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			base.Execute(connection, context);
 			if (!Result)
@@ -1024,7 +1024,7 @@ namespace selroTo.Tcp.Operations
 			this.factPoint = factPoint;
 		}
 
-		public OlapReadOperation(string cubeName, Coordinate factPoint)
+		public OlapReadOperation(string cubeName, Api.Coordinate factPoint)
 			: base(OperationCode.DO_OLAPREAD)
 		{
 			this.cubeName = cubeName;

@@ -124,7 +124,7 @@ namespace selroTo.Tcp.Operations
 		/// Request frame: operation code, then context, then the operation's body. The flush must
 		/// come before Input, or the reply can block waiting for unsent data.
 		/// </summary>
-		public virtual void Execute(Connection connection, ConnectionContext context)
+		public virtual void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			connection.Writer.Write(this.Code);
 			connection.Writer.Write(context);

@@ -16,7 +16,7 @@ namespace selroTo.Tcp.Operations
 		/// </summary>
 		/// <param name="connection">Connection</param>
 		/// <param name="context">ConnectionContext</param>
-		public override void Execute(Connection connection, ConnectionContext context)
+		public override void Execute(TcpConnection connection, ConnectionContext context)
 		{
 			// No connection context is sent, so these requests are not scoped to an open database.
 			// Flushing before reading is required so the server sees the whole request.

@@ -11,7 +11,7 @@ namespace selroTo.Tcp.Operations
         private readonly bool blockUsers;
         private bool previousBlockUsers;
 
-        public SetBlockUsersOperation(Server server, bool blockUsers)
+        public SetBlockUsersOperation(Api.Server server, bool blockUsers)
             : this(server.Host, server.Port, blockUsers)
         {
         }

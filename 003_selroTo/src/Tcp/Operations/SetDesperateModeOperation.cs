@@ -10,7 +10,7 @@ namespace selroTo.Tcp.Operations
     {
         private readonly bool desperateMode;
 
-        public SetDesperateModeOperation(Server server, bool desperateMode)
+        public SetDesperateModeOperation(Api.Server server, bool desperateMode)
             : this(server.Host, server.Port, desperateMode)
         {
         }

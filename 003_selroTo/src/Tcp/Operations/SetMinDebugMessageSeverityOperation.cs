@@ -11,7 +11,7 @@ namespace selroTo.Tcp.Operations
     {
         private readonly MessageSeverity debugMessageSeverity;
 
-        public SetMinDebugMessageSeverityOperation(Server server, MessageSeverity debugMessageSeverity)
+        public SetMinDebugMessageSeverityOperation(Api.Server server, MessageSeverity debugMessageSeverity)
             : this(server.Host, server.Port, debugMessageSeverity)
         {
         }

@@ -28,7 +28,7 @@ namespace selroTo.Tcp.Operations
         /// Uses the dimension's internal id and appends with no insert-after member; the cast fails
         /// if the dimension is not an InternalObject.
         /// </summary>
-        public AddMemberToSubsetOperation(Subset subset, Member member) : base(OperationCode.DO_ADDMEMBERTOSUBSET)
+        public AddMemberToSubsetOperation(Subset subset, Api.Member member) : base(OperationCode.DO_ADDMEMBERTOSUBSET)
         {
             this.dimensionId = ((selroTo.GarroRen.InternalObject)subset.Dimension).InternalId;
             this.subsetName = subset.Name;

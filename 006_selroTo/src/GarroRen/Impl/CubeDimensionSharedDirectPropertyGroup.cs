@@ -9,9 +9,9 @@ namespace selroTo.GarroRen.Impl
     /// Cube view of a database property group. Identity comes from the referenced group, and each
     /// subclass must set m_Properties in its constructor, as Reset and MemberToProperty use it.
     /// </summary>
-    internal abstract class CubeDimensionSharedDirectPropertyGroup<D, A> : NotifyObject, CubePropertyGroup
-        where D : ResettableObject, CubeDimension, ICubeMembersSource
-        where A : CubeProperties, Properties
+    internal abstract class CubeDimensionSharedDirectPropertyGroup<D, A> : NotifyObject, Api.CubePropertyGroup
+        where D : ResettableObject, Api.CubeDimension, ICubeMembersSource
+        where A : Api.CubeProperties, Api.Properties
     {
         protected D m_Dimension;
         protected a.PropertyGroup m_ReferencedPropertyGroup;

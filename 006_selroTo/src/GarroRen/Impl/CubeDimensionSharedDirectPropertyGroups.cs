@@ -12,7 +12,7 @@ namespace selroTo.GarroRen.Impl
     /// Read-only cube view of the database dimension's property groups; each one is wrapped as it
     /// is created. Adding, NewItem and add/delete events throw.
     /// </summary>
-    internal class CubeDimensionSharedDirectPropertyGroups : ResettableSharedDirectMetaCollection<CubePropertyGroup, a.PropertyGroup, DatabaseDimensionPropertyGroups, CubePropertyGroupsArray>, CubePropertyGroups
+    internal class CubeDimensionSharedDirectPropertyGroups : ResettableSharedDirectMetaCollection<Api.CubePropertyGroup, a.PropertyGroup, DatabaseDimensionPropertyGroups, Api.CubePropertyGroupsArray>, Api.CubePropertyGroups
     {
         private CubeDimensionSharedDirect m_Dimension;
         internal CubeDimensionSharedDirectPropertyGroups(CubeDimensionSharedDirect d)
@@ -97,7 +97,7 @@ namespace selroTo.GarroRen.Impl
             return this.NewItem(name);
         }
 
-        protected override CubePropertyGroup CreateObject(D pg)
+        protected override Api.CubePropertyGroup CreateObject(D pg)
         {
             return new CubeDimensionSharedDirectPropertyGroup(m_Dimension, pg);
         }
@@ -106,9 +106,9 @@ namespace selroTo.GarroRen.Impl
 
         public override string TargetCollectionKind { get { return Localization.CUBE_PROPERTY_GROUPS; } }
 
-        public override void Add(CubePropertyGroup item) { throw new NotImplementedException(); }
+        public override void Add(Api.CubePropertyGroup item) { throw new NotImplementedException(); }
 
-        public CubePropertyGroup NewItem(string name) { throw new NotImplementedException(); }
+        public Api.CubePropertyGroup NewItem(string name) { throw new NotImplementedException(); }
 
         event a.NotifyCollectionHandler<a.PropertyGroupsArray> a.INotifyCollection<a.PropertyGroupsArray>.OnAdd { add { throw new NotImplementedException(); } remove { throw new NotImplementedException(); } }
 

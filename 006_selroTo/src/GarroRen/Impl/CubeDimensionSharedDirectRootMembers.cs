@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using selroTo;
 using selroTo.Arrays;
-using selroTo.Basics;
 using selroTo.Api;
 
 namespace selroTo.GarroRen.Impl
@@ -16,7 +15,7 @@ namespace selroTo.GarroRen.Impl
 		: ResettableSharedDirectMetaCollection<CubeMember, // element
 		Member,                                            // referenced element
 		DatabaseDimensionRootMembers,                      // referenced collection
-		CubeMembersArray>,                                 // referenced proxy array
+		Api.CubeMembersArray>,                                 // referenced proxy array
 		ReferencedCubeMembers
 	{
 		protected CubeDimensionSharedDirect		m_Dimension;

@@ -11,22 +11,22 @@ namespace selroTo.GarroRen.Impl
 	/// <remarks>
 	/// This class is different in the sense that it directly uses the member in grandparent to manageits parent and children members.
 	/// </remarks>
-	class CubeDimensionSharedWithOverrideDirectReferencedMember : Resettable, CubeMember, InternalMember
+	class CubeDimensionSharedWithOverrideDirectReferencedMember : Resettable, Api.CubeMember, InternalMember
 	{
 		protected	CubeDimensionSharedWithOverride	m_Dimension;
-		protected	Member							m_ReferencedMember;
+		protected	Api.Member							m_ReferencedMember;
 		protected	CubeDimensionSharedWithOverrideDirectReferencedChildrenMembers	m_Children;
 		/// <summary>
 		/// Never assigned after the constructor, so Parent always returns null.
 		/// </summary>
-		private		CubeMember						m_parent;
+		private		Api.CubeMember						m_parent;
 		/// <summary>
 		/// Constructor
 		/// </summary>
 		/// <param name="dimension">The grandparent dimension</param>
 		/// <param name="ags">The collection of alias groups for the cube</param>
 		/// <param name="ref_member">The reference member in the grandparent dimension</param>
-		internal CubeDimensionSharedWithOverrideDirectReferencedMember(CubeDimensionSharedWithOverride dimension, CubeDimensionSharedWithOverrideAliasGroups ags, Member ref_member)
+		internal CubeDimensionSharedWithOverrideDirectReferencedMember(CubeDimensionSharedWithOverride dimension, CubeDimensionSharedWithOverrideAliasGroups ags, Api.Member ref_member)
 			: base(dimension.Connection)
 		{
 			m_Dimension         = dimension;
@@ -151,7 +151,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Get the dimension the member belongs.
 		/// </summary>
-		Dimension Member.Dimension
+		Api.Dimension Api.Member.Dimension
 		{
 			get
 			{
@@ -164,7 +164,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Get the dimension the member belongs.
 		/// </summary>
-		CubeDimension CubeMember.Dimension
+		Api.CubeDimension Api.CubeMember.Dimension
 		{
 			get
 			{
@@ -273,7 +273,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Returns the children of the member.
 		/// </summary>
-		public ReferencedCubeMembers	Children
+		public Api.ReferencedCubeMembers	Children
 		{
 			get
 			{
@@ -286,7 +286,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Returns a member that is a parent of the current member.
 		/// </summary>
-		public CubeMember Parent
+		public Api.CubeMember Parent
 		{
 			get
 			{
@@ -331,17 +331,17 @@ namespace selroTo.GarroRen.Impl
 			}
 		}
 
-		MembersArray Member.Parents
+		Api.MembersArray Api.Member.Parents
 		{
 			get { return Parents; }
 		}
 
-		ReferencedMembers Member.Children
+		Api.ReferencedMembers Api.Member.Children
 		{
 			get { return Children; }
 		}
 
-		Member Member.Parent
+		Api.Member Api.Member.Parent
 		{
 			get { return Parent; }
 		}

@@ -12,7 +12,7 @@ namespace selroTo.GarroRen.Impl
 	/// This class is designed to be used in a way such that each referenced member is wrapped by a wrapper specific with regards to the dimension, i.e. different dimensions would result in different wrapper objects being created, even if they have the same member.
 	/// It is designed as a wrapper because what you see in the cube can have a member which has a different Id than the source dimension. In addition, dynamically adding meta data, e.g. the source dimension, would not be able to be retrieved if a cached member instance is shared among the Cube's Shred dimensions and the source dimension.
 	/// </remarks>
-	class CubeDimensionSharedWithOverrideMember : Resettable, CubeMember, InternalMember
+	class CubeDimensionSharedWithOverrideMember : Resettable, Api.CubeMember, InternalMember
 	{
 		/// <summary>
 		/// Id and internal id are taken from the cube's member info, not from the referenced
@@ -25,11 +25,11 @@ namespace selroTo.GarroRen.Impl
 		/// Name, type, weight, levels, dates and change state are all read from and written to this
 		/// source member, so edits here change the source member too.
 		/// </summary>
-		protected	Member							m_ReferencedMember;
+		protected	Api.Member							m_ReferencedMember;
 		/// <summary>
 		/// Never assigned after the constructor, so Parent always returns null.
 		/// </summary>
-		protected	CubeMember						m_parent;
+		protected	Api.CubeMember						m_parent;
 		protected	CubeDimensionSharedWithOverrideChildrenMembers	m_children;
 
 	/// <summary>
@@ -39,7 +39,7 @@ namespace selroTo.GarroRen.Impl
 	/// <param name="ags">The collection of alias groups for the cube</param>
 	/// <param name="mbi">The info of the cube's dimension member as a reference to the member in the source grandparent dimension</param>
 	/// <param name="ref_member">The reference member in the grandparent dimension</param>
-		internal CubeDimensionSharedWithOverrideMember(CubeDimensionSharedWithOverride dimension, CubeDimensionSharedWithOverrideAliasGroups ags, MemberInfo mbi, Member ref_member)
+		internal CubeDimensionSharedWithOverrideMember(CubeDimensionSharedWithOverride dimension, CubeDimensionSharedWithOverrideAliasGroups ags, MemberInfo mbi, Api.Member ref_member)
 			: base(dimension.Connection)
 		{
 			m_nId			= mbi.InternalId;
@@ -166,7 +166,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Get the dimension the member belongs.
 		/// </summary>
-		Dimension Member.Dimension
+		Api.Dimension Api.Member.Dimension
 		{
 			get
 			{
@@ -179,7 +179,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Get the dimension the member belongs.
 		/// </summary>
-		CubeDimension CubeMember.Dimension
+		Api.CubeDimension Api.CubeMember.Dimension
 		{
 			get
 			{
@@ -297,7 +297,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Returns the children of the member.
 		/// </summary>
-		public ReferencedCubeMembers	Children
+		public Api.ReferencedCubeMembers	Children
 		{
 			get
 			{
@@ -310,7 +310,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Returns a member that is a parent of the current member.
 		/// </summary>
-		public CubeMember Parent
+		public Api.CubeMember Parent
 		{
 			get
 			{
@@ -318,12 +318,12 @@ namespace selroTo.GarroRen.Impl
 			}
 		}
 
-		MembersArray Member.Parents
+		Api.MembersArray Api.Member.Parents
 		{
 			get { return Parents; }
 		}
 
-		ReferencedMembers Member.Children { get { return Children; } }
+		Api.ReferencedMembers Api.Member.Children { get { return Children; } }
 
 		/// <summary>
 		/// The depth or level number of the current member in the dimension hierarchy structure.
@@ -349,7 +349,7 @@ namespace selroTo.GarroRen.Impl
 		}
 
 
-		Member Member.Parent
+		Api.Member Api.Member.Parent
 		{
 			get { return Parent; }
 		}

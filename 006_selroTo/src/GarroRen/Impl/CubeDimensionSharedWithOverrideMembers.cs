@@ -238,13 +238,13 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Event when a mbr item is created.
 		/// </summary>
-		event selroTo.Api.NotifyCollectionHandler<MembersArray> Api.INotifyCollection<MembersArray>.OnAdd
+		event selroTo.Api.NotifyCollectionHandler<Api.MembersArray> Api.INotifyCollection<Api.MembersArray>.OnAdd
 		{
 			add { throw new NotSupportedException(); }
 			remove { throw new NotSupportedException(); }
 		}
 
-		event selroTo.Api.NotifyCollectionHandler<MembersArray> Api.INotifyCollection<MembersArray>.OnDelete
+		event selroTo.Api.NotifyCollectionHandler<Api.MembersArray> Api.INotifyCollection<Api.MembersArray>.OnDelete
 		{
 			add { throw new NotSupportedException(); }
 			remove { throw new NotSupportedException(); }
@@ -262,7 +262,7 @@ namespace selroTo.GarroRen.Impl
 		}
 
 
-		protected override ICollection<MemberInfo>	LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<MemberInfo>	LoadObjectsMeta()
 		{
 			return ((selroToConnection)m_connection).Proxy.CubeDimensionMembers(m_Dimension.Cube.Id, m_Dimension.Id);
 		}

@@ -91,7 +91,7 @@ namespace selroTo.GarroRen.Impl
 		IList<PropertyGroup> IMetaCollection<PropertyGroup>.GetValues(IList<string> ids) { return (IList<PropertyGroup>)GetValues(ids); }
 
 
-		protected override ICollection<PropertyGroupInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<PropertyGroupInfo> LoadObjectsMeta()
 		{ return ((selroToConnection)m_connection).Proxy.CubeDimPropertyGroups(m_Dimension.Cube.Id, m_Dimension.Id); }
 
 		public override string ContainingElementKind { get { return selroTo.ProxyObjects.Localization.PROPERTY_GROUP; } }

@@ -30,7 +30,7 @@ namespace selroTo.GarroRen.Impl
 
 
 
-		public override CubeMember Parent
+		public override Api.CubeMember Parent
 		{
 			get
 			{
@@ -43,7 +43,7 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Never assigned, so Parent always returns null.
 		/// </summary>
-		private CubeMember m_parent;
+		private Api.CubeMember m_parent;
 		private selroTo.Arrays.CubeMembersArray	m_parents;
 	}
 }

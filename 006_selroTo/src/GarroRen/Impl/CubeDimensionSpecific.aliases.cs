@@ -132,7 +132,7 @@ namespace selroTo.GarroRen.Impl
 
 	#region CLASS AliasCollection
 	
-	internal abstract partial class CubeDimensionSpecificAliasGroupAliases <D> : ResettableMetaCollection2<CubeAlias, AliasMemberInfo, CubeAliasesArray>, CubeAliases 
+	internal abstract partial class CubeDimensionSpecificAliasGroupAliases <D> : ResettableMetaCollection2<CubeAlias, AliasMemberInfo, Api.CubeAliasesArray>, CubeAliases 
 		where D : ResettableObject, CubeDimension, ICubeMembersSource 
 	{
 		protected D m_Dimension;
@@ -284,7 +284,7 @@ namespace selroTo.GarroRen.Impl
 		#endregion IMetaCollection
 
 		#region INotifyCollection Members
-		event NotifyCollectionHandler<AliasesArray> INotifyCollection<AliasesArray>.OnAdd
+		event NotifyCollectionHandler<Api.AliasesArray> INotifyCollection<Api.AliasesArray>.OnAdd
 		{
 			add
 			{
@@ -295,7 +295,7 @@ namespace selroTo.GarroRen.Impl
 		}
 
 
-		event NotifyCollectionHandler<AliasesArray> INotifyCollection<AliasesArray>.OnDelete
+		event NotifyCollectionHandler<Api.AliasesArray> INotifyCollection<Api.AliasesArray>.OnDelete
 		{
 			add
 			{
@@ -482,7 +482,7 @@ namespace selroTo.GarroRen.Impl
 
 	#region CLASS GroupCollection
 	internal abstract class CubeDimensionAliasGroups<D> 
-		: ResettableMetaCollection<CubeAliasGroup, AliasGroupInfo, CubeAliasGroupsArray>
+		: ResettableMetaCollection<CubeAliasGroup, AliasGroupInfo, Api.CubeAliasGroupsArray>
 		, CubeAliasGroups
 	 	where D : ResettableObject, CubeDimension, ICubeMembersSource
 	{	
@@ -585,7 +585,7 @@ namespace selroTo.GarroRen.Impl
 			return NewItem(name);
 		}
 
-		event NotifyCollectionHandler<AliasGroupsArray> INotifyCollection<AliasGroupsArray>.OnAdd
+		event NotifyCollectionHandler<Api.AliasGroupsArray> INotifyCollection<Api.AliasGroupsArray>.OnAdd
 		{
 			add
 			{
@@ -596,7 +596,7 @@ namespace selroTo.GarroRen.Impl
 		}
 
 
-		event NotifyCollectionHandler<AliasGroupsArray> INotifyCollection<AliasGroupsArray>.OnDelete
+		event NotifyCollectionHandler<Api.AliasGroupsArray> INotifyCollection<Api.AliasGroupsArray>.OnDelete
 		{
 			add
 			{

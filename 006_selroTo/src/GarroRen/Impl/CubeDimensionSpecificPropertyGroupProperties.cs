@@ -151,7 +151,7 @@ namespace selroTo.GarroRen.Impl
 			return new CubeSpecificProperty(m_PropertyGroup, pi, m_Dimension.EnsureMember(pi), pi.value);
 		}
 
-		protected override ICollection<PropertyMemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<PropertyMemberInfo> LoadObjectsMeta()
 		{
 			// Loads all values of this group at once, scoped by cube, dimension and group Ids.
 			return ((selroToConnection)m_connection).Proxy.CubeDimProperties(m_Dimension.Cube.Id, m_Dimension.Id, m_PropertyGroup.Id);

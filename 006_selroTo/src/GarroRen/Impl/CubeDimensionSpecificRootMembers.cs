@@ -158,7 +158,7 @@ namespace selroTo.GarroRen.Impl
         /// Roots are fetched per cube and dimension Id, so both Ids must be set before the first
         /// load.
         /// </summary>
-        protected override ICollection<MemberInfo> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
         {
             return ((selroToConnection)this.m_connection).Proxy.CubeDimRoots(this.m_Dimension.Cube.Id, this.m_Dimension.Id);
         }

@@ -14,21 +14,21 @@ namespace selroTo.GarroRen.Impl
 	/// </summary>
 	internal abstract class CubeDimensionSubsets<D>
 		: DimensionSubsets<D, Api.CubeSubset, Api.CubeSubsetsArray>
-		, CubeSubsets
-		, IEditableMetaCollection<CubeSubset>
-		, Subsets
-		, IEditableMetaCollection<Subset>
+		, Api.CubeSubsets
+		, IEditableMetaCollection<Api.CubeSubset>
+		, Api.Subsets
+		, IEditableMetaCollection<Api.Subset>
 		where D : ResettableObject, Api.CubeDimension
 	{
 		internal CubeDimensionSubsets(D d) :base(d){ }
 
-		Subset IMetaCollection<Subset>.this[int index] { get { return this[index]; } }
-		Subset IMetaCollection<Subset>.this[string id] { get { return this[id]; } }
-		Subset IMetaCollection<Subset>.ItemEx(string id, out int index) { return ItemEx(id, out index); }
-		int IMetaCollection<Subset>.IndexOf(Subset a) { return IndexOf(a.Id); }
-		bool IMetaCollection<Subset>.Contains(Subset a) { return Contains(a.Id); }
+		Api.Subset IMetaCollection<Api.Subset>.this[int index] { get { return this[index]; } }
+		Api.Subset IMetaCollection<Api.Subset>.this[string id] { get { return this[id]; } }
+		Api.Subset IMetaCollection<Api.Subset>.ItemEx(string id, out int index) { return ItemEx(id, out index); }
+		int IMetaCollection<Api.Subset>.IndexOf(Api.Subset a) { return IndexOf(a.Id); }
+		bool IMetaCollection<Api.Subset>.Contains(Api.Subset a) { return Contains(a.Id); }
 
-		IList<Subset> IMetaCollection<Subset>.List {
+		IList<Api.Subset> IMetaCollection<Api.Subset>.List {
 			get {
 				LoadObjectList();
 				List<Subset> l = new List<Subset>(m_list.Count);
@@ -37,13 +37,13 @@ namespace selroTo.GarroRen.Impl
 			}
 		}
 
-		void IMetaCollection<Subset>.CopyTo(IList<Subset> dst) {
+		void IMetaCollection<Api.Subset>.CopyTo(IList<Api.Subset> dst) {
 			LoadObjectList();
 			dst.Clear();
 			foreach (var i in m_list) dst.Add(i);
 		}
 
-		bool IMetaCollection<Subset>.TryGetValue(string id, out Subset s) {
+		bool IMetaCollection<Api.Subset>.TryGetValue(string id, out Api.Subset s) {
 			Api.CubeSubset cs;
 			if (TryGetValue(id, out cs)) {
 				s = cs;
@@ -55,7 +55,7 @@ namespace selroTo.GarroRen.Impl
 			}
 		}
 
-		IEnumerator<Subset> IEnumerable<Subset>.GetEnumerator()
+		IEnumerator<Api.Subset> IEnumerable<Api.Subset>.GetEnumerator()
 		{ return new selroTo.Arrays.ProxyEnumerator<Api.Subset, Api.CubeSubset>(GetEnumerator()); }
 
 
@@ -68,10 +68,10 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Creating or adding subsets through this collection throws.
 		/// </summary>
-		public new Subset NewItem(string name) { throw new NotSupportedException(); }
-		public void Add(Subset item) { throw new NotSupportedException(); }
+		public new Api.Subset NewItem(string name) { throw new NotSupportedException(); }
+		public void Add(Api.Subset item) { throw new NotSupportedException(); }
 
-		IList<Subset> IMetaCollection<Subset>.GetValues(IList<string> ids) { return (IList<Subset>)GetValues(ids); }
+		IList<Api.Subset> IMetaCollection<Api.Subset>.GetValues(IList<string> ids) { return (IList<Subset>)GetValues(ids); }
 
 		event Api.NotifyCollectionHandler<Api.SubsetsArray> Api.INotifyCollection<Api.SubsetsArray>.OnAdd {
 			add { throw new NotSupportedException(); }

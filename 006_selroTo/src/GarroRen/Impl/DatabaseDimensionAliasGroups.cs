@@ -32,7 +32,7 @@ namespace selroTo.GarroRen.Impl
 			return new DatabaseDimensionAliasGroup(m_dimension, name);
         }
 
-        protected override ICollection<AliasGroupInfo> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<AliasGroupInfo> LoadObjectsMeta()
         {
             return ((selroToConnection)m_connection).Proxy.AliasGroups(m_dimension.Id);
         }

@@ -5,7 +5,6 @@ using selroTo;
 
 using selroTo.Api;
 using selroTo.Arrays;
-using selroTo.Basics;
 
 namespace selroTo.GarroRen.Impl
 {
@@ -13,7 +12,7 @@ namespace selroTo.GarroRen.Impl
     /// Children of one member in a database dimension hierarchy; add and remove go to the server
     /// first, then update the local list.
     /// </summary>
-    class DatabaseDimensionChildrenMembers : ResettableMetaCollection<Member, MemberInfo, MembersArray>, ReferencedMembers
+    class DatabaseDimensionChildrenMembers : ResettableMetaCollection<Member, MemberInfo, Api.MembersArray>, ReferencedMembers
     {
 		protected DatabaseDimension m_dimension;
 		protected Member m_parent;
@@ -94,7 +93,7 @@ namespace selroTo.GarroRen.Impl
         /// Only consolidated members have children on the server; other types give an empty list
         /// without making a server call.
         /// </summary>
-        protected override ICollection<MemberInfo> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
         {
             if (m_parent.Type == MemberType.Consolidated)
                 return ((selroToConnection)this.m_connection).Proxy.Children(m_parent.Dimension.Id, m_parent.Id);

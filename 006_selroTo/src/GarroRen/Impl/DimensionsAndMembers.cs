@@ -195,7 +195,7 @@ namespace selroTo.GarroRen.Impl
 			return ((selroToConnection)m_connection).Proxy.CubeDimMember(m_Dimension.Cube.Id, m_Dimension.Id, memberId);
 		}
 
-		protected override ICollection<MemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
 		{
 			return ((selroToConnection)m_connection).Proxy.CubeDimensionMembers(m_Dimension.Cube.Id, m_Dimension.Id);
 		}
@@ -490,7 +490,7 @@ namespace selroTo.GarroRen.Impl
 
 		#endregion Members IMetaCollection<Member> implementation
 
-		protected override ICollection<MemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
 		{
 			// Only NODE members are asked for children; any other type yields an empty list with
 			// no server call.
@@ -697,7 +697,7 @@ namespace selroTo.GarroRen.Impl
 
 		#endregion Members IMetaCollection<Member> implementation
 
-		protected override ICollection<MemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
 		{
 			// Only NODE members have children fetched from the server; others load as empty.
 			if(m_Member.Type == MemberType.NODE)

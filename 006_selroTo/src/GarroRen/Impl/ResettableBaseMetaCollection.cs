@@ -75,7 +75,7 @@ namespace selroTo.GarroRen.Impl
 			}
 		}
 
-		protected abstract ICollection<M> LoadObjectsMeta();
+		protected abstract System.Collections.Generic.ICollection<M> LoadObjectsMeta();
 
 		protected abstract T CreateObject(M m);
 
