@@ -249,6 +249,17 @@ namespace selroTo.ProxyObjects
 		// ------------------ Copy the Server interface
 
 		/// <summary>
+		/// Sends a message to the client of one session
+		/// </summary>
+		public void SendClientMessage(Api.UserSession userSession, string message)
+		{
+			using (SendClientMessageOperation operation = new SendClientMessageOperation(this.Server, userSession, message))
+			{
+				operation.Execute();
+			}
+		}
+
+		/// <summary>
 		/// Broadcasts message to all users
 		/// </summary>
 		public bool BroadcastMessage(string message)

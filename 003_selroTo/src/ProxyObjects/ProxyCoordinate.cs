@@ -27,7 +27,7 @@ namespace selroTo.ProxyObjects
 		}
 
 		// ---------------- Extended indexer
-		public override CubeMember this[int index]
+		public override Api.CubeMember this[int index]
 		{
 			get { return base[index]; }
 			set

@@ -10,13 +10,13 @@ namespace selroTo.ProxyObjects
     [ComDefaultInterface(typeof(obneDor.CubeReferences))]
     public class ProxyCubeReferences : GarroRen.Impl.CubeReferences, obneDor.CubeReferences
     {
-        public override void Add(Cube item)
+        public override void Add(Api.Cube item)
         {
             MetaProxy.MustBeProxy(item);
             base.Add(item);
         }
         
-        public override Cube this[int index]
+        public override Api.Cube this[int index]
         {
             get { return base[index]; }
             // Checked before assignment, so a rejected value leaves the entry unchanged.

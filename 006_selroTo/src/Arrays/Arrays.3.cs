@@ -117,7 +117,7 @@ namespace selroTo.Arrays
     /// </summary>
     [ComVisible(true), ComDefaultInterface(typeof(obneDor.CubeSubsetsArray))]
     public class CubeSubsetsArray :
-         selroTo.Arrays.CubeMetaArray<Api.CubeSubset, Api.Subset>, Api.CubeSubsetsArray, obneDor.CubeSubsetsArray
+         selroTo.Arrays.CubeMetaArray<Api.CubeSubset, Api.Subset>, Api.CubeSubsetsArray, obneDor.CubeSubsetsArray, Api.SubsetsArray
     {
         /// <summary>
         /// The element type is CubeSubset, but the class must also satisfy Api.SubsetsArray, so

@@ -80,7 +80,7 @@ namespace selroTo.Arrays{
     
     [ComDefaultInterface( typeof( obneDor.ServersArray ) )]
     [ComVisible( true )]
-    public class ServersArray : MetaArray<Api.Server> , Api.ServersArray  {
+    public class ServersArray : MetaArray<Api.Server> , Api.ServersArray, obneDor.ServersArray {
 
         public ServersArray() {
         }
@@ -110,7 +110,7 @@ namespace selroTo.Arrays{
     
     [ComDefaultInterface( typeof( obneDor.DatabasesArray ) )]
     [ComVisible( true )]
-    public class DatabasesArray : MetaArray<Api.Database>, Api.DatabasesArray{
+    public class DatabasesArray : MetaArray<Api.Database>, Api.DatabasesArray, obneDor.DatabasesArray {
 
         #region obneDor.DatabasesArray Members
 
@@ -137,7 +137,7 @@ namespace selroTo.Arrays{
 
 	[ComDefaultInterface( typeof( obneDor.DatabasesInfoArray ) )]
 	[ComVisible( true )]
-	public class DatabasesInfoArray : MetaArray<Api.DatabaseInfo>, Api.DatabasesInfoArray {
+	public class DatabasesInfoArray : MetaArray<Api.DatabaseInfo>, Api.DatabasesInfoArray, obneDor.DatabasesInfoArray {
 
         #region obneDor.DatabasesInfoArray Members
 
@@ -164,7 +164,7 @@ namespace selroTo.Arrays{
 
 	[ComDefaultInterface( typeof( obneDor.AliasesArray ) )]
 	[ComVisible( true )]
-	public class AliasesArray : MetaArray<Api.Alias>, Api.AliasesArray {
+	public class AliasesArray : MetaArray<Api.Alias>, Api.AliasesArray, obneDor.AliasesArray {
 
         #region obneDor.AliasesArray Members
 
@@ -190,7 +190,7 @@ namespace selroTo.Arrays{
 	
 	[ComDefaultInterface( typeof( obneDor.CubeAliasesArray ) )]
 	[ComVisible( true )]
-	public class CubeAliasesArray : CubeMetaArray<Api.CubeAlias,Api.Alias>, Api.CubeAliasesArray {
+	public class CubeAliasesArray : CubeMetaArray<Api.CubeAlias,Api.Alias>, Api.CubeAliasesArray, obneDor.CubeAliasesArray {
 
         #region AliasesArray Members
 
@@ -235,7 +235,7 @@ namespace selroTo.Arrays{
 	
 	[ComDefaultInterface( typeof( obneDor.AliasGroupsArray ) )]
 	[ComVisible( true )]
-	public class AliasGroupsArray : MetaArray<Api.AliasGroup>, Api.AliasGroupsArray {
+	public class AliasGroupsArray : MetaArray<Api.AliasGroup>, Api.AliasGroupsArray, obneDor.AliasGroupsArray {
 
         #region obneDor.AliasGroupsArray Members
 
@@ -262,7 +262,7 @@ namespace selroTo.Arrays{
 
 	[ComDefaultInterface( typeof( obneDor.CubeAliasGroupsArray ) )]
 	[ComVisible( true )]
-	public class CubeAliasGroupsArray : CubeMetaArray<Api.CubeAliasGroup, Api.AliasGroup>, Api.CubeAliasGroupsArray{
+	public class CubeAliasGroupsArray : CubeMetaArray<Api.CubeAliasGroup, Api.AliasGroup>, Api.CubeAliasGroupsArray, obneDor.CubeAliasGroupsArray {
 
         #region AliasGroupsArray Members
 
@@ -309,7 +309,7 @@ namespace selroTo.Arrays{
 
 	[ComDefaultInterface( typeof( obneDor.CubesArray ) )]
 	[ComVisible( true )]
-	public class CubesArray : MetaArray<Api.Cube>, Api.CubesArray {
+	public class CubesArray : MetaArray<Api.Cube>, Api.CubesArray, obneDor.CubesArray {
 
 		public CubesArray()
 			: base() {
@@ -341,7 +341,7 @@ namespace selroTo.Arrays{
 
 	[ComDefaultInterface( typeof( obneDor.CubesCollection ) )]
 	[ComVisible( true )]
-	public class CubesCollection: MetaCollection< Api.Cube >, Api.CubesCollection {
+	public class CubesCollection: MetaCollection< Api.Cube >, Api.CubesCollection, obneDor.CubesCollection {
 
 		public CubesCollection()
 			: base() {
@@ -383,7 +383,7 @@ namespace selroTo.Arrays{
 
 	[ComDefaultInterface( typeof( obneDor.DimensionsArray ) )]
 	[ComVisible( true )]
-	public class DimensionsArray : MetaArray<Api.Dimension>, Api.DimensionsArray {
+	public class DimensionsArray : MetaArray<Api.Dimension>, Api.DimensionsArray, obneDor.DimensionsArray {
 
         #region obneDor.DimensionsArray Members
 
@@ -410,7 +410,7 @@ namespace selroTo.Arrays{
 
 	[ComDefaultInterface( typeof( obneDor.CubeDimensionsArray ) )]
 	[ComVisible( true )]
-	public class CubeDimensionsArray : CubeMetaArray< Api.CubeDimension, Api.Dimension >, Api.CubeDimensionsArray {
+	public class CubeDimensionsArray : CubeMetaArray< Api.CubeDimension, Api.Dimension >, Api.CubeDimensionsArray, obneDor.CubeDimensionsArray {
 
         #region DimensionsArray Members
 

@@ -5,7 +5,7 @@ namespace selroTo.ProxyObjects
 {
 	[ComVisible(true)]
 	[ComDefaultInterface(typeof(obneDor.CubeDimensionExportInfo))]
-	public class CubeDimensionExportInfo : selroTo.Api.CubeDimensionExportInfo
+	public class CubeDimensionExportInfo : selroTo.Api.CubeDimensionExportInfo, obneDor.CubeDimensionExportInfo
 	{
 		selroTo.Api.Cube cube;
 		selroTo.Api.CubeDimension dimension;

@@ -4,7 +4,7 @@ using Act = selroTo.Api;
 namespace selroTo.ProxyObjects
 {
     [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._NotifyObject)), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._CubeMember))]
-    public class CubeMember : Member, Act.CubeMember, IComparable
+    public class CubeMember : Member, Act.CubeMember, IComparable, obneDor._CubeMember
     {
         public CubeMember(CollectionProxy parentCollection) : base(parentCollection)
         {

@@ -180,7 +180,7 @@ namespace selroTo.ProxyObjects
 	[ComDefaultInterface(typeof(obneDor._CubeMembers))]
     public class CubeMembers : CubeProxyResolveCollection<CubeMember, selroTo.Arrays.CubeMembersArray, selroTo.Api.CubeMembers, selroTo.Api.CubeMembersArray, NotifyCubeMembersCollectionHandler, selroTo.Api.CubeMember,
         selroTo.Api.Member>,
-        selroTo.Api.CubeMembers
+        selroTo.Api.CubeMembers, _CubeMembers
 	{
 		protected Cube cube;
 		protected CubeDimension dimension;

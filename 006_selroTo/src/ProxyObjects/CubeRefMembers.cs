@@ -188,7 +188,7 @@ namespace selroTo.ProxyObjects
 	[ComSourceInterfaces(typeof(obneDor._CubeMembersEvents))]
 	public class ReferencedCubeMembers : CubeRefProxyResolveCollection<CubeMember, selroTo.Arrays.CubeMembersArray, selroTo.Api.ReferencedCubeMembers, selroTo.Api.CubeMembersArray, NotifyCubeMembersCollectionHandler, selroTo.Api.CubeMember,
         selroTo.Api.Member>,
-        selroTo.Api.ReferencedCubeMembers
+        selroTo.Api.ReferencedCubeMembers, _ReferencedCubeMembers
     {
         protected Cube cube;
         protected CubeDimension dimension;

@@ -26,7 +26,7 @@ namespace selroTo.ProxyObjects
 			pApi.Database>, 
 		pApi.Databases,
 		obneDor._Databases,
-		IL1CollectionAccessor<pApi.Database>
+		IL1CollectionAccessor<pApi.Database>, _MetaCollection
 	{
 		public Databases()
 			:base(new selroTo.GarroRen.Impl.Databases())

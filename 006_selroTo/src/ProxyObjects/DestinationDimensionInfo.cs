@@ -6,7 +6,7 @@ namespace selroTo.ProxyObjects
 {
 	[ComVisible(true)]
 	[ComDefaultInterface(typeof(obneDor.DestinationDimensionInfo))]
-	public class DestinationDimensionInfo : selroTo.Api.DestinationDimensionInfo
+	public class DestinationDimensionInfo : selroTo.Api.DestinationDimensionInfo, obneDor.DestinationDimensionInfo
 	{
 		selroTo.Api.Cube cube = null;
 		selroTo.Api.CubeDimension dimension;

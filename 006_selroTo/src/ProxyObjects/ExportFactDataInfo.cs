@@ -8,7 +8,7 @@ namespace selroTo.ProxyObjects
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
 	[ComDefaultInterface(typeof(obneDor._ExportFactDataInfo))]
 	public class ExportFactDataInfo : BaseExportParams,
-										selroTo.Api.ExportFactDataInfo
+										selroTo.Api.ExportFactDataInfo, obneDor._ExportFactDataInfo
 	{
 		selroTo.Api.Cube cube = null;
 		/// <summary>

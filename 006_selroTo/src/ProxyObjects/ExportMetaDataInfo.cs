@@ -10,7 +10,7 @@ namespace selroTo.ProxyObjects
 	[ComVisible(true)]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
 	[ComDefaultInterface(typeof(obneDor._ExportMetaDataInfo))]
-	public class ExportMetaDataInfo : BaseExportParams ,selroTo.Api.ExportMetaDataInfo
+	public class ExportMetaDataInfo : BaseExportParams ,selroTo.Api.ExportMetaDataInfo, obneDor._ExportMetaDataInfo
 	{
 		char delimiter = '\t';
 		/// <summary>
@@ -150,7 +150,7 @@ namespace selroTo.ProxyObjects
 	[ComVisible(true)]
 	[ComDefaultInterface(typeof(obneDor._XmlExportMetaDataInfo))]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
-	public class XmlExportMetaDataInfo : BaseExportParams ,selroTo.Api.XmlExportMetaDataInfo
+	public class XmlExportMetaDataInfo : BaseExportParams ,selroTo.Api.XmlExportMetaDataInfo, obneDor._XmlExportMetaDataInfo
 	{
 		ExportParams exportParams = new ExportParams();
 		public XmlExportMetaDataInfo()

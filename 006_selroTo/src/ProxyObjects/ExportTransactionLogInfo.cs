@@ -5,7 +5,7 @@ namespace selroTo.ProxyObjects
 	[ComVisible(true)]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
 	[ComDefaultInterface(typeof(obneDor._ExportMetaDataInfo))]
-	public class ExportTransactionLogInfo : BaseExportParams ,selroTo.Api.ExportTransactionLogInfo
+	public class ExportTransactionLogInfo : BaseExportParams ,selroTo.Api.ExportTransactionLogInfo, obneDor._ExportTransactionLogInfo
 	{
 		/// <summary>
 		/// Both bounds start at 0. The COM accessors read and write these same fields.

@@ -8,7 +8,7 @@ namespace selroTo.ProxyObjects
 	[ComVisible(true)]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
 	[ComDefaultInterface(typeof(obneDor._ImportFactDataInfo))]
-	public class ImportFactDataInfo : BaseImportParams ,selroTo.Api.ImportFactDataInfo
+	public class ImportFactDataInfo : BaseImportParams ,selroTo.Api.ImportFactDataInfo, obneDor._ImportFactDataInfo
 	{
 		selroTo.Api.Cube cube = null;
 		/// <summary>

@@ -9,7 +9,7 @@ namespace selroTo.ProxyObjects
 	[ComVisible(true)]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
 	[ComDefaultInterface(typeof(obneDor._ImportMetaDataInfo))]
-	public class ImportMetaDataInfo : BaseImportParams ,selroTo.Api.ImportMetaDataInfo
+	public class ImportMetaDataInfo : BaseImportParams ,selroTo.Api.ImportMetaDataInfo, obneDor._ImportMetaDataInfo
 	{
 		/// <summary>
 		/// Defaults to a tab until a caller sets another character.
@@ -79,7 +79,7 @@ namespace selroTo.ProxyObjects
 	[ComVisible(true)]
 	[ComDefaultInterface(typeof(obneDor._XmlImportMetaDataInfo))]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
-	public class XmlImportMetaDataInfo : BaseImportParams ,selroTo.Api.XmlImportMetaDataInfo
+	public class XmlImportMetaDataInfo : BaseImportParams ,selroTo.Api.XmlImportMetaDataInfo, obneDor._XmlImportMetaDataInfo
 	{
 		/// <summary>
 		/// Never null after construction. The COM setter below replaces the whole object.

@@ -4,7 +4,7 @@ using Act = selroTo.Api;
 namespace selroTo.ProxyObjects
 {
     [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._NotifyObject)), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._Member))]
-    public class Member : MetaProxy, Act.Member, IComparable
+    public class Member : MetaProxy, Act.Member, IComparable, obneDor._Member
     {
         public Member(CollectionProxy parentCollection) : base(parentCollection)
         {}

@@ -3,7 +3,7 @@ using Act = selroTo.Api;
 namespace selroTo.ProxyObjects
 {
     [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._Members)), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._MembersEvents))]
-    public class Members : ProxyResolveCollection<Member, Arrays.MembersArray, Act.Members, Act.MembersArray, obneDor.NotifyMembersCollectionHandler, Act.Member>, Act.Members
+    public class Members : ProxyResolveCollection<Member, Arrays.MembersArray, Act.Members, Act.MembersArray, obneDor.NotifyMembersCollectionHandler, Act.Member>, Act.Members, obneDor._Members
     {
         public Members() : base() {}
 

@@ -12,7 +12,7 @@ namespace selroTo.ProxyObjects {
     [ComDefaultInterface(typeof(_Properties))]
     [ComSourceInterfaces(typeof(_PropertiesEvents))]
     [ComVisible(true)]
-    public class Properties : ProxyMetaCollection<Property, selroTo.Arrays.PropertiesArray, selroTo.Api.Properties, selroTo.Api.PropertiesArray, NotifyPropertiesCollectionHandler, selroTo.Api.Property>, selroTo.Api.Properties {
+    public class Properties : ProxyMetaCollection<Property, selroTo.Arrays.PropertiesArray, selroTo.Api.Properties, selroTo.Api.PropertiesArray, NotifyPropertiesCollectionHandler, selroTo.Api.Property>, selroTo.Api.Properties, _Properties {
         private PropertyGroup propGroup;
         private Dimension dimension;
         /// <summary>

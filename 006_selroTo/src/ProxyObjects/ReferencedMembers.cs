@@ -4,7 +4,7 @@ using Act = selroTo.Api;
 namespace selroTo.ProxyObjects
 {
     [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._ReferencedMembers)), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._MembersEvents))]
-    public class ReferencedMembers : RefProxyResolveCollection<Member, Arrays.MembersArray, Act.ReferencedMembers, Act.MembersArray, obneDor.NotifyMembersCollectionHandler, Act.Member>, Act.ReferencedMembers
+    public class ReferencedMembers : RefProxyResolveCollection<Member, Arrays.MembersArray, Act.ReferencedMembers, Act.MembersArray, obneDor.NotifyMembersCollectionHandler, Act.Member>, Act.ReferencedMembers, obneDor._ReferencedMembers
     {
         public ReferencedMembers() : base() {}
 

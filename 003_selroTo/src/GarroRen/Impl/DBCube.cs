@@ -264,7 +264,7 @@ namespace selroTo.GarroRen.Impl
             return grid != null;
         }
 
-        public FactDataArray BulkReadData(selroTo.Api.Coordinates factPoints)
+        public Api.FactDataArray BulkReadData(selroTo.Api.Coordinates factPoints)
         { return ((selroToConnection)Connection).Proxy.BulkReadData(this, factPoints); }
 
         public FactValue Read(selroTo.Api.Coordinate factPoint)
@@ -275,7 +275,7 @@ namespace selroTo.GarroRen.Impl
         public void Write(selroTo.Api.Coordinate factPoint, FactValue factValue)
         { ((selroToConnection)Connection).Proxy.Write(Name, factPoint, factValue); }
 
-        public DrillThroughResult DrillThrough(selroTo.Api.Coordinate factPoint, DrillThroughFlags flags, IStringCollection drillThroughFields)
+        public Api.DrillThroughResult DrillThrough(selroTo.Api.Coordinate factPoint, DrillThroughFlags flags, IStringCollection drillThroughFields)
         { return ((selroToConnection)Connection).Proxy.DrillThrough(this, factPoint, flags, drillThroughFields); }
 
         public Api.FactData[] TableReadData(TableDimension[] tableDimensions)
@@ -338,7 +338,7 @@ namespace selroTo.GarroRen.Impl
         public int ExportFactData(selroTo.Api.ExportFactDataInfo exportInfo)
             { return ((selroToConnection)m_connection).Proxy.ExportFactData(exportInfo); }
 
-        public FactAccess GetAccessToPoint(selroTo.Api.Coordinate factPoint, SecurityPrincipal principal)
+        public FactAccess GetAccessToPoint(selroTo.Api.Coordinate factPoint, Api.SecurityPrincipal principal)
             { return ((selroToConnection)m_connection).Proxy.GetAccessToPoint(this, principal, factPoint); }
 
         public override void Reset()

@@ -9,7 +9,7 @@ namespace selroTo.GarroRen.Impl
   /// Lightweight name entry for a database listed on a server; Id and Name are both the database
   /// name.
   /// </summary>
-  public class DatabaseInfo : NotifyObject, selroTo.Api.DatabaseInfo
+  public class DatabaseInfo : NotifyObject, selroTo.Api.DatabaseInfo, Identity
   {
      #region Data
 		private selroTo.Api.Server server;

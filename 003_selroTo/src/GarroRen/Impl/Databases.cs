@@ -8,7 +8,7 @@ namespace selroTo.GarroRen.Impl
 	/// Cache of open database handles keyed by the id built from provider, server, database and
 	/// user.
 	/// </summary>
-	public class Databases : MetaCollection<Api.Database>, Api.Databases
+	public class Databases : Api.MetaCollection<Api.Database>, Api.Databases
   {
 		#region Databases Members
     public Databases()

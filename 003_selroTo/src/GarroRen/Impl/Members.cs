@@ -479,7 +479,7 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for DatabaseMembers.
     /// </summary>
-    internal class DatabaseDimensionMembers : ResettableIncrementalMetaCollection<Api.Member, DatabaseDimensionMember, selroTo.Api.MembersArray>, Api.Members
+    internal class DatabaseDimensionMembers : ResettableIncrementalMetaCollection<Api.Member, DatabaseDimensionMember, selroTo.Api.MembersArray>, Api.Members, IRefMetaCollection<Api.Member>
     {
         #region Fields
         protected DatabaseDimension m_dimension;

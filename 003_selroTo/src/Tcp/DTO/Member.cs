@@ -171,6 +171,17 @@ namespace selroTo.Tcp.DTO
 			}
 		}
 
+		/// <summary>
+		/// A member read from the server is its dimension's own, never shared.
+		/// </summary>
+		public selroTo.GarroRen.Impl.SharingType sharing
+		{
+			get
+			{
+				return selroTo.GarroRen.Impl.SharingType.NoSharing;
+			}
+		}
+
 		double selroTo.GarroRen.Impl.MemberInfo.weight
 		{
 			get

@@ -109,7 +109,7 @@ namespace selroTo.GarroRen.Impl
 
 		#region BaseMember Members
 
-		public String Name { get { return this.m_refMember.Name; } }
+		public override String Name { get { return this.m_refMember.Name; } set { } }
 
 		/// <summary>
 		/// Renaming goes to the wrapped member, so every node wrapping that member sees the new
@@ -134,24 +134,31 @@ namespace selroTo.GarroRen.Impl
 			get { return this.m_refMember.Id; }
 		}
 
-		public MetaType MetaType
+		public override MetaType MetaType
 		{
 			get { return this.m_refMember.MetaType; }
+			set { }
 		}
 		#endregion
 
 		#region Identity Members
-		public UInt32 InternalId
+		public override UInt32 InternalId
 		{
 			get { return ((InternalObject)this.m_refMember).InternalId; }
+			set { }
 		}
 		#endregion
 
 		#region InternalObject Members
 
-		public DateTime LastUpdated
+		public override DateTime LastUpdated
 		{
 			get { return this.m_refMember.LastUpdated; }
+			set { }
+		}
+
+		public override void LoadIdFromName()
+		{
 		}
 
 		#endregion

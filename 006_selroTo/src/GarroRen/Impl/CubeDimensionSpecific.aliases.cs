@@ -169,6 +169,11 @@ namespace selroTo.GarroRen.Impl
 			return this.MemberToAlias(strMemberId);
 		}
 
+		Alias Aliases.NewItem(Member member, string aliasName)
+		{
+			return this.NewItem(this.MemberToAlias(member.Id));
+		}
+
 		Alias IMetaCollection<Alias>.this[int index] { get { return this[index]; } }
 		Alias IMetaCollection<Alias>.this[string id] { get { return this[id]; } }
 		Alias IMetaCollection<Alias>.ItemEx(string id, out int index) { return this.ItemEx(id, out index); }

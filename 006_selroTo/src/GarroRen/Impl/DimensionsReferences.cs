@@ -7,7 +7,7 @@ namespace selroTo.GarroRen.Impl
 	/// Collection of dimension references for one cube; only dimensions that belong to that cube
 	/// can be added.
 	/// </summary>
-	public class DimensionsReferences : MetaCollection<selroTo.Api.DimensionReference>, selroTo.Api.DimensionsReferences
+	public class DimensionsReferences : Api.MetaCollection<selroTo.Api.DimensionReference>, selroTo.Api.DimensionsReferences
 	{
 		protected Cube cube;
 

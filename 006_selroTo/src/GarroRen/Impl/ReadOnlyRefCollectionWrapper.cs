@@ -4,7 +4,7 @@ using System;
 namespace selroTo.GarroRen.Impl
 {
 
-	internal partial class ReadOnlyRefCollectionWrapper<T, C, ARRAY> : Api.IRefMetaCollection<T>
+	internal partial class ReadOnlyRefCollectionWrapper<T, C, ARRAY> : Api.IRefMetaCollection<T>, Api.INotifyCollection<ARRAY>
 		where T : Api.Meta
 		where C : Api.IEditableMetaCollection<T>
 		where ARRAY : Api.MetaArray
@@ -154,7 +154,7 @@ namespace selroTo.GarroRen.Impl
 		{
 		}
 	}
-	internal class ReadOnlyRefCubeMemberCollection : ReadOnlyResolveRefCollectionWrapper<Api.CubeMember, Api.CubeMembers, Api.CubeMembersArray>, Api.ReferencedCubeMembers
+	internal partial class ReadOnlyRefCubeMemberCollection : ReadOnlyResolveRefCollectionWrapper<Api.CubeMember, Api.CubeMembers, Api.CubeMembersArray>, Api.ReferencedCubeMembers
 	{
 		public ReadOnlyRefCubeMemberCollection(Api.CubeMembers wrappedCollection)
 			: base(wrappedCollection)

@@ -10,7 +10,7 @@ namespace selroTo.GarroRen.Impl
 	/// occupies.
 	/// </summary>
 	internal abstract class ResettableBaseMetaCollection<T, M, ARRAY>
-		: ResettableCollection, IResettableMetaCollection<T>
+		: ResettableCollection, IResettableMetaCollection<T>, INotifyCollection<ARRAY>
 		where T : class, Meta
 		where M : Meta
 		where ARRAY : MetaArray

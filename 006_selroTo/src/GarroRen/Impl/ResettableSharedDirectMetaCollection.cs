@@ -9,7 +9,7 @@ namespace selroTo.GarroRen.Impl
 	/// Positions mirror the source; null slots in m_list mean not yet wrapped.
 	/// </summary>
 	internal abstract class ResettableSharedDirectMetaCollection<T, M, S, ARRAY>
-		: IResettableMetaCollection<T>, IKeyCollection<T>
+		: IResettableMetaCollection<T>, IKeyCollection<T>, IDumpCollection, INotifyCollection, INotifyCollection<ARRAY>
 		where T : class, Meta
 		where M : Meta
         where S: class, IMetaCollection<M>

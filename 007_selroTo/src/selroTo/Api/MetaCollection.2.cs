@@ -161,7 +161,7 @@ namespace selroTo.Api
     /// <summary>
     /// Appends the item; an id already held throws ArgumentException.
     /// </summary>
-    public void Add(T item)
+    public virtual void Add(T item)
     {
       Insert(m_list.Count, item);
     }
