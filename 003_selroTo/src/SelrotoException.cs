@@ -9,6 +9,11 @@ namespace selroTo
 	/// </summary>
 	public class SelrotoException : Exception
 	{
+		public SelrotoException(string message)
+			: this(message, null, null)
+		{
+		}
+
 		public SelrotoException(string message, XmlQualifiedName code)
 			: this(message, code, null)
 		{

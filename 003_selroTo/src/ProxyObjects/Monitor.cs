@@ -72,7 +72,7 @@ namespace selroTo.ProxyObjects
 				// Like DesperateMode, this is never read from the server. Normal is assumed until
 				// it is set.
 				if (this.severity == null)
-					this.severity = MessageSeverity.Normal;
+					this.severity = MessageSeverity.Info;
 				return this.severity.Value;
 			}
 			set

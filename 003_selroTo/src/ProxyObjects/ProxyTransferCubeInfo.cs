@@ -24,8 +24,8 @@ namespace selroTo.ProxyObjects
         {
             // The two TransferMethod enums must match, since the value is passed through without a
             // cast.
-            get { return this.TransferMethod; }
-            set { this.TransferMethod = value; }
+            get { return (obneDor.TransferMethod)this.TransferMethod; }
+            set { this.TransferMethod = (selroTo.Api.TransferMethod)value; }
         }
 
         obneDor.CubeReference obneDor.TransferCubeInfo.SourceCube

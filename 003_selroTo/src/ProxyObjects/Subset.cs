@@ -234,12 +234,12 @@ namespace selroTo.ProxyObjects
 
 		MetaType _Meta.MetaType
 		{
-			get { return base.MetaType; }
+			get { return (obneDor.MetaType)base.MetaType; }
 		}
 
 		MetaType _Subset.MetaType
 		{
-			get { return base.MetaType; }
+			get { return (obneDor.MetaType)base.MetaType; }
 		}
 		#endregion
 	}
@@ -413,12 +413,12 @@ namespace selroTo.ProxyObjects
 
 		MetaType _Meta.MetaType
 		{
-			get { return base.MetaType; }
+			get { return (obneDor.MetaType)base.MetaType; }
 		}
 
 		MetaType _CubeSubset.MetaType
 		{
-			get { return base.MetaType; }
+			get { return (obneDor.MetaType)base.MetaType; }
 		}
 		#endregion
 	}

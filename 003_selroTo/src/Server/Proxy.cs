@@ -440,12 +440,12 @@ namespace selroTo.Server
         /// </summary>
         private void OpenMetaObject(MetaType metaType, uint objectId, bool checkSecurity)
         {
-            OpenMetaObject(metaType, objectId, checkSecurity, SecurityLevel.Owner, true, true);
+            OpenMetaObject(metaType, objectId, checkSecurity, SecurityLevel.Full, true, true);
         }
 
         private void OpenMetaObject(MetaType metaType, uint objectId)
         {
-            OpenMetaObject(metaType, objectId, true, SecurityLevel.Owner, true, true);
+            OpenMetaObject(metaType, objectId, true, SecurityLevel.Full, true, true);
         }
 
         #region New EditMetaObject
@@ -546,7 +546,7 @@ namespace selroTo.Server
                 {
                     case OperationResult.MetadataNotFound:
                         {
-                            MetaObjectDoesNotExist(MetaType.Security, metaObjectSecurity.Name);
+                            MetaObjectDoesNotExist(MetaType.MetaSecurity, metaObjectSecurity.Name);
                             break;
                         }
                     default:
@@ -701,12 +701,12 @@ namespace selroTo.Server
 
         private ArrayList MetaObjects(MetaType metaType, uint startItem, uint itemCount, uint hint)
         {
-            return MetaObjects(metaType, startItem, itemCount, hint, 0, MetaType.NewDB);
+            return MetaObjects(metaType, startItem, itemCount, hint, 0, MetaType.Database);
         }
 
         private ArrayList MetaObjects(MetaType metaType, uint startItem, uint itemCount)
         {
-            return MetaObjects(metaType, startItem, itemCount, 0, 0, MetaType.NewDB);
+            return MetaObjects(metaType, startItem, itemCount, 0, 0, MetaType.Database);
         }
 
         /// <summary>
@@ -918,7 +918,7 @@ namespace selroTo.Server
         {
             System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
             System.Reflection.AssemblyName assemblyName = assembly.GetName();
-            Version assemblyVersion = assemblyName.Version;
+            System.Version assemblyVersion = assemblyName.Version;
             return (((UInt64)(UInt16)(assemblyVersion.Major)) << 48) |
                    (((UInt64)(UInt16)(assemblyVersion.Minor)) << 32) |
                    (((UInt64)(UInt16)(assemblyVersion.Build)) << 16) |
@@ -1716,7 +1716,7 @@ namespace selroTo.Server
         {
             try
             {
-                IdFromNameOperation op = new IdFromNameOperation(MetaType.NONE, 0, ConnectionContext.DatabaseName);
+                IdFromNameOperation op = new IdFromNameOperation(MetaType.UnDefined, 0, ConnectionContext.DatabaseName);
                 op.Execute(Connection, ConnectionContext);
             }
             catch (EndOfStreamException)
@@ -1785,7 +1785,7 @@ namespace selroTo.Server
                     if (IsSecureDatabase)
                     {
                         Tcp.DTO.SecurityGroup noSecurity = new Tcp.DTO.SecurityGroup();
-                        noSecurity.Type = PrincipalType.NoSecurity;
+                        noSecurity.Type = PrincipalType.Neither;
                         noSecurity.UniqueKey = noSecurityId;
 
                         // Let the server create it for us
@@ -2305,7 +2305,7 @@ namespace selroTo.Server
 
                     if (Overlap(index1, indexRange))
                     {
-                        selroTo.Tcp.DTO.Member member = (global::selroTo.Tcp.DTO.Member)MetaObjectFromId(MetaType.CubeMember, label.MemberId, querySlice.ColumnEdge.Dimensions[j].DimensionId);
+                        selroTo.Tcp.DTO.Member member = (global::selroTo.Tcp.DTO.Member)MetaObjectFromId(MetaType.Member, label.MemberId, querySlice.ColumnEdge.Dimensions[j].DimensionId);
 
                         GridDimensionMember gridDimensionMember = new GridDimensionMember();
                         gridDimensionMember.memberID = member.Name;
@@ -2359,7 +2359,7 @@ namespace selroTo.Server
 
                     if (Overlap(index1, indexRange))
                     {
-                        selroTo.Tcp.DTO.Member member = (global::selroTo.Tcp.DTO.Member)MetaObjectFromId(MetaType.CubeMember, label.MemberId, querySlice.RowEdge.Dimensions[j].DimensionId);
+                        selroTo.Tcp.DTO.Member member = (global::selroTo.Tcp.DTO.Member)MetaObjectFromId(MetaType.Member, label.MemberId, querySlice.RowEdge.Dimensions[j].DimensionId);
 
                         GridDimensionMember gridDimensionMember = new GridDimensionMember();
                         gridDimensionMember.memberID = member.Name;
@@ -2537,7 +2537,7 @@ namespace selroTo.Server
         private void AddNoSecurityRecord()
         {
             var noSecurity = new Tcp.DTO.SecurityGroup();
-            noSecurity.Type = PrincipalType.NoSecurity;
+            noSecurity.Type = PrincipalType.Neither;
             noSecurity.UniqueKey = noSecurityId;
 
             // Let the server create it for us
@@ -2663,7 +2663,7 @@ namespace selroTo.Server
         /// </summary>
         private bool CancelationCallbackThunk(Object obj)
         {
-            CancelationParameter parameter = obj as CancelationParameter;
+            ProxyObjects.CancelationParameter parameter = obj as ProxyObjects.CancelationParameter;
 
             if (null == parameter)
             {
@@ -2842,7 +2842,7 @@ namespace selroTo.Server
 
         internal List<T> MetaObjects<T>(IReadCreator readerCreator) where T : Api.Meta, IRead
         {
-            return MetaObjects<T>(readerCreator, 0, Proxy.maxItemCount, 0, 0, 0, MetaType.NewDB);
+            return MetaObjects<T>(readerCreator, 0, Proxy.maxItemCount, 0, 0, 0, MetaType.Database);
         }
 
         internal List<T> MetaObjects<T>(IReadCreator readerCreator, Api.Meta parent) where T : Api.Meta, IRead

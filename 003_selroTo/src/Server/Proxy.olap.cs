@@ -199,9 +199,9 @@ namespace selroTo.Server
             {
                 // The server's copy of the member is fetched by name, with the dimension id as
                 // hint, and sent back as the delete payload.
-                BaseMetaData resultMetaData = MetaObjectFromName(MetaType.CubeMember, member.Name, true, dimensionId);
+                BaseMetaData resultMetaData = MetaObjectFromName(MetaType.Member, member.Name, true, dimensionId);
 
-                EditMetaObject(MetaType.CubeMember, MetaOperation.Deleted, dimensionId, resultMetaData);
+                EditMetaObject(MetaType.Member, MetaOperation.Deleted, dimensionId, resultMetaData);
 
                 if (!InTransaction)
                 {
@@ -509,7 +509,7 @@ namespace selroTo.Server
 		{
 			MustBeAdministratorOrOperationalAdministrator();
 
-			ArrayList metaObjectSecurities = MetaObjects(MetaType.Security, 0, maxItemCount, ((InternalObject)cube).InternalId, 0, cube.MetaType);
+			ArrayList metaObjectSecurities = MetaObjects(MetaType.MetaSecurity, 0, maxItemCount, ((InternalObject)cube).InternalId, 0, cube.MetaType);
 			Tcp.DTO.MetaObjectSecurity[] securities = new MetaObjectSecurity[metaObjectSecurities.Count];
 			for (int i = 0; i < metaObjectSecurities.Count; ++i)
 			{
@@ -537,7 +537,7 @@ namespace selroTo.Server
 		internal Tcp.DTO.MetaObjectSecurity[] DimensionSecurities(Api.Dimension dim, GarroRen.Impl.SecurityPrincipals principals)
 		{
 			MustBeAdministratorOrOperationalAdministrator();
-			ArrayList metaObjectSecurities = MetaObjects(MetaType.Security, 0, maxItemCount, ((InternalObject)dim).InternalId, 0, dim.MetaType);
+			ArrayList metaObjectSecurities = MetaObjects(MetaType.MetaSecurity, 0, maxItemCount, ((InternalObject)dim).InternalId, 0, dim.MetaType);
 			Tcp.DTO.MetaObjectSecurity[] securities = new MetaObjectSecurity[metaObjectSecurities.Count];
 			for (int i = 0; i < metaObjectSecurities.Count; ++i)
 			{
@@ -567,7 +567,7 @@ namespace selroTo.Server
 		{
 			MustBeAdministratorOrOperationalAdministrator();
 
-			ArrayList metaObjectSecurities = MetaObjects(MetaType.Security, 0, maxItemCount, ((InternalObject)slice).InternalId, 0, slice.MetaType);
+			ArrayList metaObjectSecurities = MetaObjects(MetaType.MetaSecurity, 0, maxItemCount, ((InternalObject)slice).InternalId, 0, slice.MetaType);
 			Tcp.DTO.MetaObjectSecurity[] securities = new MetaObjectSecurity[metaObjectSecurities.Count];
 			for (int i = 0; i < metaObjectSecurities.Count; ++i)
 			{
@@ -1025,7 +1025,7 @@ namespace selroTo.Server
 					OperationFailed();
 				}
 
-				Coordinate coordinate = factPoints[i];
+				Api.Coordinate coordinate = factPoints[i];
 				uint[] pointIds = new uint[ coordinate.Count ];
 
 				for( int j = 0; j < pointIds.Length; ++j )
@@ -1037,7 +1037,7 @@ namespace selroTo.Server
 			}
 
 			Tcp.DTO.ConnectionContext connCtxt = (ConnectionContext)ConnectionContext.Clone();
-			connCtxt.ObjectReference = ApplicationUniqueId.Next;
+			connCtxt.ObjectReference = Registry.ApplicationUniqueId.Next;
 
 			// Init read data of points
             NewQueryPointsOperation newQueryPointsOperation = new NewQueryPointsOperation(((InternalObject)cube).InternalId, cubeDimensionIds);
@@ -1104,8 +1104,8 @@ namespace selroTo.Server
 
             switch (op.FactData.Type)
             {
-                case selroTo.Tcp.DTO.VariantType.VT_R8: value = (double)((selroTo.Tcp.DTO.Variant)op.FactData); break;
-                case selroTo.Tcp.DTO.VariantType.VT_BSTR: value = (String)((selroTo.Tcp.DTO.Variant)op.FactData); break;
+                case selroTo.Tcp.DTO.VariantType.VT_R8: value = (selroTo.Api.FactValue)(double)((selroTo.Tcp.DTO.Variant)op.FactData); break;
+                case selroTo.Tcp.DTO.VariantType.VT_BSTR: value = (selroTo.Api.FactValue)(String)((selroTo.Tcp.DTO.Variant)op.FactData); break;
                 case selroTo.Tcp.DTO.VariantType.VT_ERROR: OperationFailed(); break;
                 default:
                     Trace.Assert(false);
@@ -1121,14 +1121,14 @@ namespace selroTo.Server
         public void Write(string cubeName, Api.Coordinate factPoint, FactValue factValue)
         {
 
-            CheckFeature(Feature.EditData);
+            CheckFeature(License.Service.Feature.EditData);
 
             if (factPoint.Count == 0)
             {
                 OperationFailed();
             }
 
-            OlapWriteOperation op = new OlapWriteOperation(cubeName, factValue, factPoint);
+            OlapWriteOperation op = new OlapWriteOperation(cubeName, (Variant)factValue, factPoint);
             op.Execute(Connection, ConnectionContext);
         }
 
@@ -1179,7 +1179,7 @@ namespace selroTo.Server
             
             for (int i = 0; i < factPoint.Count; ++i)
             {
-                coordinateFlags.Points[0][i] = ObjectIdFromName(MetaType.CubeMember, factPoint[i].Name, coordinateFlags.DimensionIds[i]);
+                coordinateFlags.Points[0][i] = ObjectIdFromName(MetaType.Member, factPoint[i].Name, coordinateFlags.DimensionIds[i]);
             }
 
             DrillThroughOperation op = new DrillThroughOperation(apiCube, coordinateFlags, flags.ToRelationalSource);

@@ -93,7 +93,7 @@ namespace selroTo.Server
                 xmlDoc.Save(xmlWriter);
             }
 			bool bInternal;
-			System.IO.Stream outputStream = Operation.CreateOutputStream(exportParams.OutputStream, exportParams.OutputFile, out bInternal);
+			System.IO.Stream outputStream = Tcp.Operations.Operation.CreateOutputStream(exportParams.OutputStream, exportParams.OutputFile, out bInternal);
 			try
 			{
 				DbExportToXMLOperation op = new DbExportToXMLOperation(memoryStream.ToArray(), outputStream, new selroTo.Tcp.RW.SocketStream.CancelationFn(CancelationCallbackThunk), exportParams);
@@ -124,7 +124,7 @@ namespace selroTo.Server
                 throw new ArgumentException("exportParams should be issued by selroTo provider");
 
 			bool bInternal;
-			System.IO.Stream outputSteam = Operation.CreateOutputStream(detailedExportParams.OutputStream, detailedExportParams.OutputFile, out bInternal);
+			System.IO.Stream outputSteam = Tcp.Operations.Operation.CreateOutputStream(detailedExportParams.OutputStream, detailedExportParams.OutputFile, out bInternal);
 			try
 			{
 				DbExportMetadataOperation op = new DbExportMetadataOperation(outputSteam, detailedExportParams, new selroTo.Tcp.RW.SocketStream.CancelationFn(CancelationCallbackThunk), detailedExportParams);
@@ -147,7 +147,7 @@ namespace selroTo.Server
         public void ExportTransactionLog(ExportTransactionLogInfo exportParams)
         {
 			bool bInternal;
-			System.IO.Stream outputStream = Operation.CreateOutputStream(exportParams.OutputStream, exportParams.OutputFile, out bInternal);
+			System.IO.Stream outputStream = Tcp.Operations.Operation.CreateOutputStream(exportParams.OutputStream, exportParams.OutputFile, out bInternal);
 			try
 			{
 				DbExportTransLogOperation op = new DbExportTransLogOperation(outputStream, exportParams, new selroTo.Tcp.RW.SocketStream.CancelationFn(CancelationCallbackThunk), exportParams);
@@ -176,9 +176,9 @@ namespace selroTo.Server
         public void ImportMetaData(ImportMetaDataInfo importParams)
         {
 			bool bInternal1;
-			System.IO.Stream outputStream = Operation.CreateOutputStream(importParams.LogStream, importParams.LogFile, out bInternal1);
+			System.IO.Stream outputStream = Tcp.Operations.Operation.CreateOutputStream(importParams.LogStream, importParams.LogFile, out bInternal1);
 			bool bInternal2;
-			System.IO.Stream inputStream = Operation.CreateInputStream(importParams.InputStream, importParams.InputFile, out bInternal2);
+			System.IO.Stream inputStream = Tcp.Operations.Operation.CreateInputStream(importParams.InputStream, importParams.InputFile, out bInternal2);
 			
 			try
 			{
@@ -219,9 +219,9 @@ namespace selroTo.Server
             }
 
 			bool bInternal1;
-			System.IO.Stream outputStream = Operation.CreateOutputStream(importParams.LogStream, importParams.LogFile, out bInternal1);
+			System.IO.Stream outputStream = Tcp.Operations.Operation.CreateOutputStream(importParams.LogStream, importParams.LogFile, out bInternal1);
 			bool bInternal2;
-			System.IO.Stream inputStream = Operation.CreateInputStream(importParams.InputStream, importParams.InputFile, out bInternal2);
+			System.IO.Stream inputStream = Tcp.Operations.Operation.CreateInputStream(importParams.InputStream, importParams.InputFile, out bInternal2);
 			try
 			{
 				DbImportFromXMLOperation op = new DbImportFromXMLOperation(memoryStream.ToArray(), inputStream, outputStream, new selroTo.Tcp.RW.SocketStream.CancelationFn(CancelationCallbackThunk), importParams);
@@ -326,7 +326,7 @@ namespace selroTo.Server
             int recordCount = 0;
 
 			bool bInternal;
-			System.IO.Stream outputStream = Operation.CreateOutputStream(exportInfo.OutputStream, exportInfo.OutputFile, out bInternal);
+			System.IO.Stream outputStream = Tcp.Operations.Operation.CreateOutputStream(exportInfo.OutputStream, exportInfo.OutputFile, out bInternal);
 			try
 			{
 				ExportCubeOperation op = new ExportCubeOperation(exportInfo.Cube.Name, data, outputStream);
@@ -355,9 +355,9 @@ namespace selroTo.Server
         internal int ImportFactData(ImportFactDataInfo importInfo)
         {
 			bool bInternal1;
-			System.IO.Stream outputStream = Operation.CreateOutputStream(importInfo.LogStream, importInfo.LogFile, out bInternal1);
+			System.IO.Stream outputStream = Tcp.Operations.Operation.CreateOutputStream(importInfo.LogStream, importInfo.LogFile, out bInternal1);
 			bool bInternal2;
-			System.IO.Stream inputStream = Operation.CreateInputStream(importInfo.InputStream, importInfo.InputFile, out bInternal2);
+			System.IO.Stream inputStream = Tcp.Operations.Operation.CreateInputStream(importInfo.InputStream, importInfo.InputFile, out bInternal2);
 
 			try
 			{

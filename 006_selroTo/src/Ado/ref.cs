@@ -224,7 +224,7 @@ namespace selroTo.GarroRen.Impl
 	/// <summary>
 	/// A cached object of level 1: its identity, its state, its wire form and a way to drop its cache.
 	/// </summary>
-	public interface IResettableObject : selroTo.GarroRen.Identity, IResettable, selroTo.Tcp.RW.IRead, selroTo.Tcp.RW.IWrite
+	internal interface IResettableObject : selroTo.GarroRen.Identity, IResettable, selroTo.Tcp.RW.IRead, selroTo.Tcp.RW.IWrite, RWHelper
 	{
 		selroTo.Api.Connection Connection { get; }
 		bool IsModified { get; set; }

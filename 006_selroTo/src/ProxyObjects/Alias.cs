@@ -118,9 +118,9 @@ namespace selroTo.ProxyObjects
 			{ get { return ( obneDor._AliasGroup ) this.Group; } }
 
 		obneDor.MetaType obneDor._Meta.MetaType
-			{ get { return MetaType; } }
+			{ get { return (obneDor.MetaType)MetaType; } }
 
-		obneDor.MetaType obneDor._Alias.MetaType { get { return MetaType; } }
+		obneDor.MetaType obneDor._Alias.MetaType { get { return (obneDor.MetaType)MetaType; } }
 		#endregion
 	}
 }

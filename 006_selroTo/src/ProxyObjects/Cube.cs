@@ -787,7 +787,7 @@ namespace selroTo.ProxyObjects
 		obneDor._Database obneDor._Cube.Database { get { return Database; } }
 		obneDor._CubeDimensions obneDor._Cube.Dimensions { get { return Dimensions; } }
 		obneDor._Slices obneDor._Cube.Slices { get { return Slices; } }
-		obneDor.CubeType obneDor._Cube.Type { get { return Type; } }
+		obneDor.CubeType obneDor._Cube.Type { get { return (obneDor.CubeType)Type; } }
 
 		obneDor.FactAccess obneDor._Cube.GetAccessToPoint ( obneDor.Coordinate factPoint, obneDor.SecurityPrincipal Principal )
 			{ return ( obneDor.FactAccess ) GetAccessToPoint( ( selroTo.Api.Coordinate ) factPoint, ( selroTo.Api.SecurityPrincipal ) Principal ); }
@@ -822,8 +822,8 @@ namespace selroTo.ProxyObjects
 			{ return ( obneDor._ImportFactDataInfo ) PrepareImportFactDataParam( loadAllDims ); }
 		int obneDor._Cube.ImportFactData ( obneDor._ImportFactDataInfo importInfo )
 			{ return ImportFactData ( ( selroTo.Api.ImportFactDataInfo ) importInfo ); }
-		obneDor.MetaType obneDor._Meta.MetaType { get { return MetaType; } }
-		obneDor.MetaType obneDor._Cube.MetaType { get { return MetaType; } }
+		obneDor.MetaType obneDor._Meta.MetaType { get { return (obneDor.MetaType)MetaType; } }
+		obneDor.MetaType obneDor._Cube.MetaType { get { return (obneDor.MetaType)MetaType; } }
 		#endregion
 	}
 }

@@ -72,9 +72,9 @@ namespace selroTo.ProxyObjects
 			{ get { return ( obneDor._CubeAliasGroup ) this.Group; } }
 
 		obneDor.MetaType obneDor._Meta.MetaType
-			{ get { return MetaType; } }
+			{ get { return (obneDor.MetaType)MetaType; } }
 
-		obneDor.MetaType obneDor._CubeAlias.MetaType { get { return MetaType; } }
+		obneDor.MetaType obneDor._CubeAlias.MetaType { get { return (obneDor.MetaType)MetaType; } }
 		#endregion
 	}
 }

@@ -128,11 +128,11 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return Type;
+                return (obneDor.MemberType)Type;
             }
             set
             {
-                Type = value;
+                Type = (selroTo.Api.MemberType)value;
             }
         }
 
@@ -140,12 +140,12 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor.MetaType obneDor._CubeMember.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor._ReferencedCubeMembers obneDor._CubeMember.Children

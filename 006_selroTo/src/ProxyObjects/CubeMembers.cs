@@ -229,7 +229,7 @@ namespace selroTo.ProxyObjects
             }
             public void Function(selroTo.Api.CubeMembersArray items)
             {
-                inner(items);
+                inner((obneDor.CubeMembersArray)items);
             }
         }
         #endregion Thunk
@@ -246,13 +246,13 @@ namespace selroTo.ProxyObjects
 		// Collection Functions
 		bool _CubeMembers.ContainsItem(_CubeMember t)
 		{
-			return Contains(t);
+			return Contains((selroTo.Api.CubeMember)t);
 		}
 
 
 		int _CubeMembers.IndexOfItem(_CubeMember t)
 		{
-			return IndexOf(t);
+			return IndexOf((selroTo.Api.CubeMember)t);
 		}
 
 		_CubeMember _CubeMembers.ItemEx(string Id, out int idx)
@@ -265,7 +265,7 @@ namespace selroTo.ProxyObjects
 		{
 			selroTo.Api.CubeMember ot;
 			bool ret = TryGetValue(Id, out ot);
-			t = ot;
+			t = (obneDor._CubeMember)ot;
 			return ret;
 		}
 
@@ -309,13 +309,13 @@ namespace selroTo.ProxyObjects
 		{
 			selroTo.Api.CubeMember ot;
 			bool ret = TryResolve(idExpression, out ot);
-			Item = ot;
+			Item = (obneDor._CubeMember)ot;
 			return ret;
 		}
 
 		void _CubeMembers.Add(_CubeMember Item)
 		{
-			Add(Item);
+			Add((selroTo.Api.CubeMember)Item);
 		}
 
 

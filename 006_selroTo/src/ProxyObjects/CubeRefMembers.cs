@@ -215,7 +215,7 @@ namespace selroTo.ProxyObjects
 			}
             public void Function(selroTo.Api.CubeMembersArray items)
 			{
-				inner(items);
+				inner((obneDor.CubeMembersArray)items);
 			}
 		}
 		#endregion Thunk
@@ -229,13 +229,13 @@ namespace selroTo.ProxyObjects
 		// Collection Functions
 		bool _ReferencedCubeMembers.ContainsItem(_CubeMember t)
 		{
-			return Contains(t);
+			return Contains((selroTo.Api.CubeMember)t);
 		}
 
 
 		int _ReferencedCubeMembers.IndexOfItem(_CubeMember t)
 		{
-			return IndexOf(t);
+			return IndexOf((selroTo.Api.CubeMember)t);
 		}
 
 		_CubeMember _ReferencedCubeMembers.ItemEx(string Id, out int idx)
@@ -248,7 +248,7 @@ namespace selroTo.ProxyObjects
 		{
 			selroTo.Api.CubeMember ot;
 			bool ret = TryGetValue(Id, out ot);
-			t = ot;
+			t = (obneDor._CubeMember)ot;
 			return ret;
 		}
 
@@ -293,13 +293,13 @@ namespace selroTo.ProxyObjects
 		{
 			selroTo.Api.CubeMember ot;
 			bool ret = TryResolve(idExpression, out ot);
-			Item = ot;
+			Item = (obneDor._CubeMember)ot;
 			return ret;
 		}
 
 		void _ReferencedCubeMembers.Add(_CubeMember Item)
 		{
-			Add(Item);
+			Add((selroTo.Api.CubeMember)Item);
 		}
 
 		_CubeMember _ReferencedCubeMembers.AddByName(string name)
@@ -400,7 +400,7 @@ namespace selroTo.ProxyObjects
 			}
             public void Function(selroTo.Api.CubeMembersArray items)
 			{
-				inner(items);
+				inner((obneDor.CubeMembersArray)items);
 			}
 		}
 		#endregion Thunk
@@ -415,13 +415,13 @@ namespace selroTo.ProxyObjects
 		// Collection Functions
 		bool _ReferencedCubeMembers.ContainsItem(_CubeMember t)
 		{
-			return Contains(t);
+			return Contains((selroTo.Api.CubeMember)t);
 		}
 
 
 		int _ReferencedCubeMembers.IndexOfItem(_CubeMember t)
 		{
-			return IndexOf(t);
+			return IndexOf((selroTo.Api.CubeMember)t);
 		}
 
 		_CubeMember _ReferencedCubeMembers.ItemEx(string Id, out int idx)
@@ -434,7 +434,7 @@ namespace selroTo.ProxyObjects
 		{
 			selroTo.Api.CubeMember ot;
 			bool ret = TryGetValue(Id, out ot);
-			t = ot;
+			t = (obneDor._CubeMember)ot;
 			return ret;
 		}
 
@@ -474,13 +474,13 @@ namespace selroTo.ProxyObjects
 		{
 			selroTo.Api.CubeMember ot;
 			bool ret = TryResolve(idExpression, out ot);
-			Item = ot;
+			Item = (obneDor._CubeMember)ot;
 			return ret;
 		}
 
 		void _ReferencedCubeMembers.Add(_CubeMember Item)
 		{
-			Add(Item);
+			Add((selroTo.Api.CubeMember)Item);
 		}
 
 		_CubeMember _ReferencedCubeMembers.AddByName(string name)

@@ -585,13 +585,13 @@ namespace selroTo.ProxyObjects
             // side; other values throw.
             switch (level)
             {
-                case OM.CacheLevel.CACHE_LEVEL_0:
+                case OM.CacheLevel.Level_1:
                     ((OM.IDumpObject)WrappedObject).Dump(dumpWriter, level);
                     break;
-                case OM.CacheLevel.CACHE_LEVEL_1:
+                case OM.CacheLevel.Level_2:
                     Dump(dumpWriter, string.Empty);
                     break;
-                case OM.CacheLevel.CACHE_LEVEL_2:
+                case OM.CacheLevel.Joined:
                     dumpWriter.WriteLine("Pivot dump (cache_1   <->   cache_2).");
                     dumpWriter.WriteLine(string.Empty);
                     DumpHelper.DumpObjects(dumpWriter

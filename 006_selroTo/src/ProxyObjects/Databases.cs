@@ -69,7 +69,7 @@ namespace selroTo.ProxyObjects
 					}
 					else 
 					{
-						Console.WriteLine(String.Format(CultureInfo.InvariantCulture, "'{0}' <- '{1}'", ID, strServer + " " + strDB) );
+						Console.WriteLine(String.Format(CultureInfo.InvariantCulture, "'{0}' <- '{1}'", key, strServer + " " + strDB) );
 
 						// The original strUserName, not the resolved userName, goes to the open
 						// call. Only the cache key uses the Windows account name.

@@ -137,11 +137,11 @@ namespace selroTo.ProxyObjects
 		{
 			get
 			{
-				return Operation;
+				return (obneDor.ImportOperation)Operation;
 			}
 			set
 			{
-				Operation = value;
+				Operation = (selroTo.Api.ImportOperation)value;
 			}
 		}
 

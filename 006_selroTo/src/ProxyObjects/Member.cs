@@ -256,11 +256,11 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return Type;
+                return (obneDor.MemberType)Type;
             }
             set
             {
-                Type = value;
+                Type = (selroTo.Api.MemberType)value;
             }
         }
 
@@ -268,12 +268,12 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor.MetaType obneDor._Member.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor._ReferencedMembers obneDor._Member.Children

@@ -261,12 +261,12 @@ namespace selroTo.ProxyObjects
 			return new CubePropertyGroup(dimension, this, wrappedCubePropertyGroups);
 		}
 		/// <summary>
-		/// Hides the base NewItem only to return the general PropertyGroup type; creation is left
-		/// to the base collection.
+		/// Hides the base NewItem only to return the general PropertyGroup type; the wrapped
+		/// collection creates the group, which is handed out wrapped.
 		/// </summary>
 		public new selroTo.Api.PropertyGroup NewItem(string name)
 		{
-			return  base.NewItem(name);
+			return new CubePropertyGroup(dimension, this, (selroTo.Api.CubePropertyGroup)WrappedObject.NewItem(name));
 		}
 
 		#region IProx_ApiCubePropertyGroups Members

@@ -193,7 +193,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -203,7 +203,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Slice.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -358,7 +358,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -368,7 +368,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Axis.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -483,7 +483,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -493,7 +493,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._SlicingCondition.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion

@@ -119,12 +119,12 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return this.MetaType; }
+            get { return (obneDor.MetaType)this.MetaType; }
         }
 
         obneDor.MetaType obneDor._SecurityGroup.MetaType
         {
-            get { return this.MetaType; }
+            get { return (obneDor.MetaType)this.MetaType; }
         }
 
         #endregion

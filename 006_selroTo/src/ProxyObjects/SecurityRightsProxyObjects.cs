@@ -75,18 +75,18 @@ namespace selroTo.ProxyObjects
 		}
 		obneDor.PrincipalType obneDor._SecurityUser.Type
 		{
-			get { return this.Type; }
+			get { return (obneDor.PrincipalType)this.Type; }
 		}
 
 
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._SecurityUser.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 	}
 	
@@ -159,7 +159,7 @@ namespace selroTo.ProxyObjects
 		}
 		obneDor.PrincipalType obneDor._SecurityGroupUser.Type
 		{
-			get { return this.Type; }
+			get { return (obneDor.PrincipalType)this.Type; }
 		}
 
 		obneDor._SecurityGroup obneDor._SecurityGroupUser.Group
@@ -174,12 +174,12 @@ namespace selroTo.ProxyObjects
 		
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._SecurityGroupUser.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 	}
 
@@ -289,12 +289,12 @@ namespace selroTo.ProxyObjects
 
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._AccessRight.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 	}
 
@@ -444,12 +444,12 @@ namespace selroTo.ProxyObjects
 
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._CubeAccessRightGroup.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 	}
 
@@ -578,12 +578,12 @@ namespace selroTo.ProxyObjects
 		
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._DimensionAccessRightGroup.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 	}
 
@@ -712,12 +712,12 @@ namespace selroTo.ProxyObjects
 		
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._SliceAccessRightGroup.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 	}
 	/// <summary>
@@ -833,12 +833,12 @@ namespace selroTo.ProxyObjects
 		
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._FactSecurity.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 	}
 
@@ -1015,12 +1015,12 @@ namespace selroTo.ProxyObjects
 		
 		obneDor.MetaType obneDor._Meta.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.MetaType obneDor._Server.MetaType
 		{
-			get { return this.MetaType; }
+			get { return (obneDor.MetaType)this.MetaType; }
 		}
 
 		obneDor.ServerStatus obneDor._Server.Status

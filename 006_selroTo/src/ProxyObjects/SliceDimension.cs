@@ -533,7 +533,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return this.MetaType;
+                return (obneDor.MetaType)this.MetaType;
             }
         }
 
@@ -541,7 +541,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return this.MetaType;
+                return (obneDor.MetaType)this.MetaType;
             }
         }
 
@@ -549,7 +549,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return this.MetaType;
+                return (obneDor.MetaType)this.MetaType;
             }
         }
 

@@ -477,13 +477,13 @@ namespace selroTo.GarroRen.Impl {
         /// throwing when no alias exists.
         /// </summary>
         public Api.CubeAlias MemberToAlias(string strMemberId) {
-            CubeAlias ca;
+            Api.CubeAlias ca;
             if(TryGetValue2(strMemberId, out ca)) {
                 return ca;}
             return null;}
 
         public Api.CubeMember AliasToMember(string strAlias) {
-            CubeAlias ca;
+            Api.CubeAlias ca;
             if(TryGetValue(strAlias, out ca)) {
                 return ca.Member;}
             return null;}
@@ -520,19 +520,19 @@ namespace selroTo.GarroRen.Impl {
         IList<Api.Alias> IMetaCollection<Api.Alias>.List {
             get {
                 LoadObjectList();
-                List<Alias> l = new List<Alias>(m_list.Count);
-                foreach(CubeAlias ca in m_list) {
+                List<Api.Alias> l = new List<Api.Alias>(m_list.Count);
+                foreach(Api.CubeAlias ca in m_list) {
                     l.Add(ca);}
                 return l;}}
 
         void IMetaCollection<Api.Alias>.CopyTo(IList<Api.Alias> dst) {
             LoadObjectList();
             dst.Clear();
-            foreach(CubeAlias ca in m_list) {
+            foreach(Api.CubeAlias ca in m_list) {
                 dst.Add(ca);}}
 
         bool IMetaCollection<Api.Alias>.TryGetValue(string id, out Api.Alias a) {
-            CubeAlias ca;
+            Api.CubeAlias ca;
             if(TryGetValue(id, out ca)) {
                 a = ca;
                 return true;}
@@ -540,7 +540,7 @@ namespace selroTo.GarroRen.Impl {
             return false;}
 
         IEnumerator<Api.Alias> IEnumerable<Api.Alias>.GetEnumerator() {
-            return new ProxyEnumerator<Alias, CubeAlias>(this.GetEnumerator());}
+            return new ProxyEnumerator<Api.Alias, Api.CubeAlias>(this.GetEnumerator());}
 
         Api.Alias Api.Aliases.NewItem(Api.Member member, string aliasName) {
             // The aliasName argument is not used; the new item is built from the member's existing
@@ -548,12 +548,12 @@ namespace selroTo.GarroRen.Impl {
             return NewItem(MemberToAlias(member.Id));}
 
         public void Add(Api.Alias item) {
-            ((IEditableMetaCollection<CubeAlias>)this).Add((CubeAlias)item);}
+            ((IEditableMetaCollection<Api.CubeAlias>)this).Add((Api.CubeAlias)item);}
 
         IList<Api.Alias> IMetaCollection<Api.Alias>.GetValues(IList<string> ids) {
-            IList<CubeAlias> values = GetValues(ids);
-            List<Alias> l = new List<Alias>(values.Count);
-            foreach(CubeAlias ca in values) {
+            IList<Api.CubeAlias> values = GetValues(ids);
+            List<Api.Alias> l = new List<Api.Alias>(values.Count);
+            foreach(Api.CubeAlias ca in values) {
                 l.Add(ca);}
             return l;}
         #endregion

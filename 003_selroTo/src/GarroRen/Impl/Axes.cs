@@ -42,7 +42,7 @@ namespace selroTo.GarroRen.Impl
     protected override System.Collections.Generic.ICollection<Axis> LoadObjectsMeta()
     {
       return new Axis[] {
-        new Axis(this.m_slice, selroTo.Api.AxisType.Col, this.m_hideCol, m_colConstraint),
+        new Axis(this.m_slice, selroTo.Api.AxisType.Column, this.m_hideCol, m_colConstraint),
         new Axis(this.m_slice, selroTo.Api.AxisType.Row, this.m_hideRow, m_rowConstraint) 
        };
     }

@@ -36,7 +36,7 @@ namespace selroTo.GarroRen.Impl
 
         protected override System.Collections.Generic.ICollection<CubeAccessRightGroup> LoadObjectsMeta()
         {
-            return ((selroToConnection)m_connection).Proxy.MetaObjects(CubeAccessRightGroup.CreateReadCreator(m_cube, m_principals), m_cube, true);
+            return ((selroToConnection)m_connection).Proxy.MetaObjects<CubeAccessRightGroup>(CubeAccessRightGroup.CreateReadCreator(m_cube, m_principals), m_cube, true);
         }
 
         protected override Api.CubeAccessRightGroup CreateObject(CubeAccessRightGroup m)
@@ -79,12 +79,12 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public Api.CubeAccessRightGroup NewItem(string groupName)
         {
-            return new Impl.CubeAccessRightGroup(((Api.SecurityGroup)m_cube.Database.Security.Groups[groupName]), m_cube, selroTo.Api.MetaAccess.Allow, 0);
+            return new Impl.CubeAccessRightGroup(((Api.SecurityGroup)m_cube.Database.Security.Groups[groupName]), m_cube, selroTo.Api.MetaAccess.Read, 0);
         }
 
         public Api.CubeAccessRightGroup NewItem(Api.SecurityGroup group)
         {
-            return new Impl.CubeAccessRightGroup(group, m_cube, selroTo.Api.MetaAccess.Allow, 0);
+            return new Impl.CubeAccessRightGroup(group, m_cube, selroTo.Api.MetaAccess.Read, 0);
         }
     }
 }

@@ -84,16 +84,16 @@ namespace selroTo.GarroRen.Impl {
         #region AliasGroup
 
         Api.CubeAliases Api.CubeAliasGroup.Aliases {
-            get { return (CubeAliases)m_Aliases; }}
+            get { return (Api.CubeAliases)m_Aliases; }}
 
         Api.Aliases Api.AliasGroup.Aliases {
-            get { return (Aliases)m_Aliases; }}
+            get { return (Api.Aliases)m_Aliases; }}
 
         Api.Dimension Api.AliasGroup.Dimension {
-            get { return (Dimension)m_Dimension; }}
+            get { return (Api.Dimension)m_Dimension; }}
 
         Api.CubeDimension Api.CubeAliasGroup.Dimension { 
-            get { return (CubeDimension)m_Dimension; }}
+            get { return (Api.CubeDimension)m_Dimension; }}
 
         /// <summary>
         /// translates a member to an alias parallel to the member dictionary 
@@ -102,7 +102,7 @@ namespace selroTo.GarroRen.Impl {
         /// <param name="strMemberId"></param>
         /// <returns></returns>
         public string MemberToAlias(string strMemberId) {
-            CubeAlias a = ((CubeAliases)m_Aliases).MemberToAlias(strMemberId);
+            Api.CubeAlias a = ((Api.CubeAliases)m_Aliases).MemberToAlias(strMemberId);
             if(a != null) {
                 return a.Id;}
             return strMemberId;}
@@ -117,10 +117,10 @@ namespace selroTo.GarroRen.Impl {
         public Api.CubeMember AliasToMember(string strAlias) {
             // Without a matching alias, the string is treated as a member name of the cube
             // dimension.
-            CubeMember member = ((CubeAliases)m_Aliases).AliasToMember(strAlias);
+            Api.CubeMember member = ((Api.CubeAliases)m_Aliases).AliasToMember(strAlias);
             if(member != null) {
                 return member;}
-            return ((IMetaCollection<CubeMember>)m_Dimension.Members)[strAlias];}
+            return ((IMetaCollection<Api.CubeMember>)m_Dimension.Members)[strAlias];}
 
         Api.Member Api.AliasGroup.AliasToMember(string strAlias) {
             return this.AliasToMember(strAlias);}

@@ -329,7 +329,7 @@ namespace selroTo.GarroRen.Impl
     /// </summary>
     public void Dump(IDumpWriter dumpWriter, CacheLevel level)
     {
-      if (level == CacheLevel.L1)
+      if (level == CacheLevel.Level_1)
       {
         Dump(dumpWriter, string.Empty);
         return;
@@ -366,7 +366,7 @@ namespace selroTo.GarroRen.Impl
     /// connected here.
     /// </summary>
     internal DB(string strId, string strName, Api.Connection connection)
-      : base(connection, MetaType.DATABASE)
+      : base(connection, MetaType.Database)
 		{
 			m_strId = strId;
 			m_strName = strName;
@@ -381,7 +381,7 @@ namespace selroTo.GarroRen.Impl
       string strFile,
       string strUserName,
       string strPassword)
-      : base(new selroToConnection(isNewDb, strServer, strDB, strFile, strUserName, strPassword, null), MetaType.DATABASE)
+      : base(new selroToConnection(isNewDb, strServer, strDB, strFile, strUserName, strPassword, null), MetaType.Database)
     {
       // Connects before the id is built, so a failed connect throws from the constructor before
       // any member is set.
@@ -392,7 +392,7 @@ namespace selroTo.GarroRen.Impl
       if (string.IsNullOrEmpty(strDB))
         strDB = Path.GetFileNameWithoutExtension(strFile);
 
-      m_strId = selroTo.Api.Factory.CreateDatabaseId(Api.Provider.SELROTO, strServer, strDB, strUserName);
+      m_strId = selroTo.Api.Factory.CreateDatabaseId(Api.Provider.selroTo, strServer, strDB, strUserName);
       m_strName = strDB;
       m_Dimensions = new DatabaseDimensions(this);
       m_Cubes = new DatabaseCubes(this);

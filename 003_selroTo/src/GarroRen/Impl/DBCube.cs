@@ -236,10 +236,10 @@ namespace selroTo.GarroRen.Impl
                     , ref pages
                     , ref columns
                     , ref rows
-                    , (initFlags & GridInitFlags.SynchronousInit) == GridInitFlags.SynchronousInit
+                    , (initFlags & GridInitFlags.HierarchyView) == GridInitFlags.HierarchyView
                     , sliceName
-                    , (initFlags & GridInitFlags.ResetAggregationCache) == GridInitFlags.ResetAggregationCache
-                    , (initFlags & GridInitFlags.ResetGridCache) == GridInitFlags.ResetGridCache
+                    , (initFlags & GridInitFlags.HideEmptyRows) == GridInitFlags.HideEmptyRows
+                    , (initFlags & GridInitFlags.HideEmptyColumns) == GridInitFlags.HideEmptyColumns
                     , rowConstraints
                     , columnConstraints);
 

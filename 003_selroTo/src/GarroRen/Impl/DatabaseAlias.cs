@@ -16,7 +16,7 @@ namespace selroTo.GarroRen.Impl
         protected String            m_strName;
 		protected DatabaseDimensionAliasGroup    m_group;
         protected selroTo.Api.Member              m_Member;
-        protected MetaType          m_metaType = MetaType.ALIAS;
+        protected MetaType          m_metaType = MetaType.Alias;
         protected DateTime          m_lastUpdated = DateTime.Now;
         private Tcp.DTO.Member member;
         internal DatabaseAlias(DatabaseDimensionAliasGroup group, selroTo.Api.Member m, String aliasName)

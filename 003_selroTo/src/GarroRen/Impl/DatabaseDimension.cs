@@ -11,7 +11,7 @@ namespace selroTo.GarroRen.Impl
   /// Dimension of a DB with lazily loaded members, roots, subsets, property groups, alias groups
   /// and access rights.
   /// </summary>
-  internal class DatabaseDimension : ResettableObject, Api.Dimension
+  internal class DatabaseDimension : ResettableObject, Api.Dimension, selroTo.Tcp.RW.IReadCreator
   {
     #region Data
 		protected string		                m_strDescription = string.Empty;
@@ -28,7 +28,7 @@ namespace selroTo.GarroRen.Impl
     #endregion
 
     internal DatabaseDimension(DB db, string name)
-      : base(db.Connection, name, MetaType.DIMENSION)
+      : base(db.Connection, name, MetaType.Dimension)
     {
       m_Database = db;
 
@@ -108,12 +108,12 @@ namespace selroTo.GarroRen.Impl
       selroTo.Arrays.MembersArray res = new selroTo.Arrays.MembersArray();
       for (int idx = 0; idx < Members.Count; idx++)
       {
-        Member member = Members[idx];
+        Api.Member member = Members[idx];
         MembersArray parents = member.Parents;
         if (parents.Count == 0 && level == 0)
           res.Add(member);
         else
-          foreach (Member par in parents)
+          foreach (Api.Member par in parents)
           {
             if (par.Level == level - 1)
             {
@@ -350,7 +350,7 @@ namespace selroTo.GarroRen.Impl
     /// property mask of 1 matches the max level flag that InputReader handles.
     /// </summary>
     protected DatabaseDimension(DB db)
-     : base(db.Connection, MetaType.DIMENSION)
+     : base(db.Connection, MetaType.Dimension)
     {
       m_Database = db;      
       this.propertyMask = 1;

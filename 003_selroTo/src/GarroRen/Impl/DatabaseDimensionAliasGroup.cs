@@ -25,18 +25,18 @@ namespace selroTo.GarroRen.Impl {
         /// <param name="dim"> the dimension that may have several <C>AliasGroups</C></param>
         /// <param name="name"> the alias groups's designator</param>
         internal DatabaseDimensionAliasGroup(DatabaseDimension dim, string name)
-            : base(dim.Connection, name, MetaType.AliasesGroups) {
+            : base(dim.Connection, name, MetaType.AliasGroup) {
             m_Dimension = dim;
             m_Aliases = new DatabaseDimensionAliasGroupAliases(dim, this);
         }
 
         internal DatabaseDimensionAliasGroup(DatabaseDimension dim, AliasGroupInfo agi)
-            : base(dim.Connection, agi, MetaType.AliasesGroups) {
+            : base(dim.Connection, agi, MetaType.AliasGroup) {
             m_Dimension = dim;
             m_Aliases = new DatabaseDimensionAliasGroupAliases(dim, this);}
 
         protected DatabaseDimensionAliasGroup(DatabaseDimension dim) :
-            base(dim.Connection, MetaType.AliasesGroups) {
+            base(dim.Connection, MetaType.AliasGroup) {
             m_Dimension = dim;}
     
         #region AliasGroup
@@ -54,7 +54,7 @@ namespace selroTo.GarroRen.Impl {
         /// <returns></returns>
         public string MemberToAlias(string strMemberId) {
             // Falls back to the member Id itself when the member has no alias.
-            Alias a = m_Aliases.MemberToAlias(strMemberId);
+            Api.Alias a = m_Aliases.MemberToAlias(strMemberId);
             if(a != null) {
                 return a.Id;}
             return strMemberId;}
@@ -67,7 +67,7 @@ namespace selroTo.GarroRen.Impl {
         /// <param name="strAlias"></param>
         /// <returns></returns>
         public Api.Member AliasToMember(string strAlias) {
-            Member member = m_Aliases.AliasToMember(strAlias);
+            Api.Member member = m_Aliases.AliasToMember(strAlias);
             if(member != null) {
                 return member;}
             // A miss in the aliases is looked up as a member name in the dimension, so an unknown

@@ -23,7 +23,7 @@ namespace selroTo.GarroRen.Impl {
         /// </summary>
         public Api.Alias MemberToAlias(string strMemberId)
         {
-            Alias a;
+            Api.Alias a;
             if (TryGetValue2(strMemberId, out a))
                 return a;
             else
@@ -32,7 +32,7 @@ namespace selroTo.GarroRen.Impl {
 
         public Api.Member AliasToMember(string strAlias)
         {
-            Alias a;
+            Api.Alias a;
             if (TryGetValue(strAlias, out a))
                 return a.Member;
             return null;
@@ -106,14 +106,14 @@ namespace selroTo.GarroRen.Impl {
         /// </summary>
         public override void RemoveAt(int nIndex)
         {
-            Alias a = this[nIndex];
+            Api.Alias a = this[nIndex];
             ((selroToConnection)Connection).Proxy.Delete((DatabaseAlias)a, m_Dimension);
             base.RemoveAt(nIndex);
         }
 
         public override void RemoveAt(string id)
         {
-            Alias a;
+            Api.Alias a;
             if (!TryGetValue(id, out a))
                 return;
             ((selroToConnection)Connection).Proxy.Delete((DatabaseAlias)a, m_Dimension);

@@ -100,7 +100,7 @@ namespace selroTo.GarroRen.Impl
       writer.Write(this.defaultPageMemberId);
 
       writer.Write(this.subsetType);
-      writer.Write((ICollection<InternalObject>) (object)this.m_Members);
+      writer.Write((System.Collections.Generic.ICollection<InternalObject>) (object)this.m_Members);
       base.Write(writer);
     }
 

@@ -45,7 +45,7 @@ namespace selroTo.GarroRen.Impl
       get { return name; }
     }
 
-    public MetaType     MetaType {get { return MetaType.DB_INFO;}}
+    public MetaType     MetaType {get { return MetaType.Database;}}
 
     public DateTime LastUpdated {	get { return m_lastUpdated; }	}
 		#endregion

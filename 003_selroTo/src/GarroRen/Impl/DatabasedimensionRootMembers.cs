@@ -121,7 +121,7 @@ namespace selroTo.GarroRen.Impl
 		/// <returns></returns>
 		protected override System.Collections.Generic.ICollection<DimensionHierarchyMember> LoadObjectsMeta()
 		{
-			return ((selroToConnection)this.Connection).Proxy.MetaObjects(DimensionHierarchyMember.CreateReadCreator(m_dimension, null, m_ags), (selroTo.Api.Meta)m_dimension, MetaType.MemberHierarchy);
+			return ((selroToConnection)this.Connection).Proxy.MetaObjects<DimensionHierarchyMember>(DimensionHierarchyMember.CreateReadCreator(m_dimension, null, m_ags), (selroTo.Api.Meta)m_dimension, MetaType.Hierarchy);
 		}
 
 		/// <summary>

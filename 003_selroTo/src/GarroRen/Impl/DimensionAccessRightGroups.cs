@@ -38,7 +38,7 @@ namespace selroTo.GarroRen.Impl
 
         protected override System.Collections.Generic.ICollection<DimensionAccessRightGroup> LoadObjectsMeta()
         {
-            return ((selroToConnection)m_connection).Proxy.MetaObjects(DimensionAccessRightGroup.CreateReadCreator(m_Dimension, m_principals), m_Dimension, true);
+            return ((selroToConnection)m_connection).Proxy.MetaObjects<DimensionAccessRightGroup>(DimensionAccessRightGroup.CreateReadCreator(m_Dimension, m_principals), m_Dimension, true);
         }
 
         protected override Api.DimensionAccessRightGroup CreateObject(DimensionAccessRightGroup m)
@@ -84,12 +84,12 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public Api.DimensionAccessRightGroup NewItem(string groupName)
         {
-            return new Impl.DimensionAccessRightGroup(((Api.SecurityGroup)m_Dimension.Database.Security.Groups[groupName]), m_Dimension, selroTo.Api.MetaAccess.Allow, 0);
+            return new Impl.DimensionAccessRightGroup(((Api.SecurityGroup)m_Dimension.Database.Security.Groups[groupName]), m_Dimension, selroTo.Api.MetaAccess.Read, 0);
         }
 
         public Api.DimensionAccessRightGroup NewItem(Api.SecurityGroup group)
         {
-            return new Impl.DimensionAccessRightGroup(group, m_Dimension, selroTo.Api.MetaAccess.Allow, 0);
+            return new Impl.DimensionAccessRightGroup(group, m_Dimension, selroTo.Api.MetaAccess.Read, 0);
         }
     }
 }

@@ -183,7 +183,7 @@ namespace selroTo.GarroRen.Impl
 
 		public override uint InternalId
 		{
-			get { return m_refMember.InternalId; }
+			get { return ((InternalObject)m_refMember).InternalId; }
 			set { }
 		}
 		public override DateTime LastUpdated
@@ -211,7 +211,7 @@ namespace selroTo.GarroRen.Impl
 		{
 			writer.Write(m_dimension.InternalId);
 			writer.Write(m_weight);
-			writer.Write(Type == Api.MemberType.Consolidated);
+			writer.Write(Type == Api.MemberType.Aggregate);
 			writer.Write(isNew);
 			writer.Write(isPersistent);
 			base.Write(writer);

@@ -83,7 +83,7 @@ namespace selroTo.GarroRen.Impl
 
         protected override System.Collections.Generic.ICollection<FactSecurity> LoadObjectsMeta()
         {
-            return ((selroToConnection)m_connection).Proxy.MetaObjects(
+            return ((selroToConnection)m_connection).Proxy.MetaObjects<FactSecurity>(
                 FactSecurity.CreateReadCreator(m_cube), m_cube, true);
         }
 
@@ -105,7 +105,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public Api.FactSecurity NewItem(string name, string rule)
         {
-            return NewItem(name, rule, FactDataState.Importable);
+            return NewItem(name, rule, FactDataState.Unlock);
         }
     }
 }

@@ -20,35 +20,35 @@ namespace selroTo.GarroRen.Impl
         /// Builds the rule from a transfer record, taking its rule string and state.
         /// </summary>
         public FactSecurity(DBCube cube, DataSecurity rule)
-            : base(cube.Connection, rule, MetaType.FactSecurity)
+            : base(cube.Connection, rule, MetaType.DataSecurity)
         {
             m_cube = cube;
             m_strRule = rule.SecurityString;
-            m_nState = rule.State;
+            m_nState = (selroTo.Api.FactDataState)rule.State;
         }
         public FactSecurity(DBCube cube)
-            : base(cube.Connection, MetaType.FactSecurity)
+            : base(cube.Connection, MetaType.DataSecurity)
         {
             m_cube = cube;
             m_strRule = string.Empty;
-            m_nState = FactDataState.Importable;
+            m_nState = FactDataState.Unlock;
         }
         public FactSecurity(DBCube cube, string id, string name, uint intId)
-            : base(cube.Connection, id, name, intId, MetaType.FactSecurity)
+            : base(cube.Connection, id, name, intId, MetaType.DataSecurity)
         {
             m_cube = cube;
             m_strRule = string.Empty;
-            m_nState = FactDataState.Importable;
+            m_nState = FactDataState.Unlock;
         }
         public FactSecurity(DBCube cube, string name)
-            : base(cube.Connection, name, MetaType.FactSecurity)
+            : base(cube.Connection, name, MetaType.DataSecurity)
         {
             m_cube = cube;
             m_strRule = string.Empty;
-            m_nState = FactDataState.Importable;
+            m_nState = FactDataState.Unlock;
         }
         public FactSecurity(DBCube cube, string name, string rule, FactDataState state)
-            : base(cube.Connection, name, MetaType.FactSecurity)
+            : base(cube.Connection, name, MetaType.DataSecurity)
         {
             m_cube = cube;
             m_strRule = rule;

@@ -159,7 +159,7 @@ namespace selroTo.GarroRen.Impl
 
 		public MetaType MetaType
 		{
-			get { return MetaType.Grid; }
+			get { return MetaType.UnDefined; }
 		}
 		public DateTime LastUpdated
 		{

@@ -11,7 +11,7 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for DimensionMember.
     /// </summary>
-    internal class DatabaseDimensionMember : ResettableObject, Api.Member, InternalMember
+    internal class DatabaseDimensionMember : ResettableObject, Api.Member, InternalMember, IReadCreator
     {
         protected DatabaseDimension m_dimension;
         private DatabaseDimensionMember m_parent;
@@ -130,9 +130,9 @@ namespace selroTo.GarroRen.Impl
 
         public int CompareTo(Object obj)
         {
-            if (obj is Member)
+            if (obj is Api.Member)
             {
-                Member member = (Member)obj;
+                Api.Member member = (Api.Member)obj;
                 // Members are ordered by ordinal string comparison of their ids; comparing with
                 // any non-Member object throws.
                 return this.m_strId.CompareTo(member.Id);
@@ -203,12 +203,12 @@ namespace selroTo.GarroRen.Impl
 
         public override void Write(Writer writer)
         {
-            // The field order here must mirror Read: weight, element flag, new flag and persistent
+            // The field order here must mirror Read: weight, aggregate flag, new flag and persistent
             // flag, then the base fields; Write leads with the dimension id where Read leads with
             // a parent count.
             writer.Write(this.Dimension.InternalId);
             writer.Write(this.m_fWeight);
-            writer.Write(this.m_Type == MemberType.Element);
+            writer.Write(this.m_Type == MemberType.Aggregate);
             writer.Write(this.isNew);
             writer.Write(this.isPersistent);
 
@@ -231,9 +231,9 @@ namespace selroTo.GarroRen.Impl
             #endregion
 
             #region member Art des Elements ermitteln (C:consolidated;E:Leaf)
-            // True on the wire means a leaf element, false means a consolidated member; Write
-            // encodes the same rule as Type == Element.
-            this.m_Type = (reader.ReadBoolean()) ? MemberType.Element : MemberType.Consolidator;
+            // True on the wire means a consolidated member, false a leaf element, as in the member
+            // record of Tcp.DTO; Write encodes the same rule as Type == Aggregate.
+            this.m_Type = (reader.ReadBoolean()) ? MemberType.Aggregate : MemberType.Detail;
             #endregion
 
             #region member war Element neu bzw. wurde es gespeichert
@@ -490,7 +490,7 @@ namespace selroTo.GarroRen.Impl
         {
             this.m_dimension = dimension;
             this.m_ags = ags;
-            this.m_resolver = new MemberAliasResolveAmongAllMembers<Member, AliasGroup>(this, ags);
+            this.m_resolver = new MemberAliasResolveAmongAllMembers<Api.Member, Api.AliasGroup>(this, ags);
         }
         internal MemberAliasResolveAmongAllMembers<Api.Member, Api.AliasGroup> Resolver { get { return this.m_resolver; } }
 
@@ -542,7 +542,7 @@ namespace selroTo.GarroRen.Impl
 
         public void InsertBefore(string beforeMemberId, Api.Member member)
         {
-            Member beforeMember = null;
+            Api.Member beforeMember = null;
             if (!String.IsNullOrEmpty(beforeMemberId))
             {
                 // An unknown or empty anchor id leaves beforeMember null, so the member is
@@ -579,19 +579,19 @@ namespace selroTo.GarroRen.Impl
 
         public override void  Add(Api.Member item)
         {
-            InsertBefore(null, item);
+            InsertBefore((Api.Member)null, item);
         }
 
         public override void RemoveAt(int nIndex)
         {
-            Member member = this.List[nIndex];
+            Api.Member member = this.List[nIndex];
             ((selroToConnection)this.Connection).Proxy.Delete((DatabaseDimensionMember)member, m_dimension);
             base.RemoveAt(nIndex);
         }
 
         public override void RemoveAt(String id)
         {
-            Member member;
+            Api.Member member;
             if (this.TryGetValue(id, out member))
             {
                 ((selroToConnection)this.Connection).Proxy.Delete((DatabaseDimensionMember)member, m_dimension);
@@ -643,7 +643,7 @@ namespace selroTo.GarroRen.Impl
             : base(dimension.ReferencedDimension.Members)
         {
             this.m_Dimension = dimension;
-            this.m_resolver = new MemberAliasResolveAmongAllMembers<CubeMember, CubeAliasGroup>(this, ags);
+            this.m_resolver = new MemberAliasResolveAmongAllMembers<Api.CubeMember, Api.CubeAliasGroup>(this, ags);
         }
         public MemberAliasResolveAmongAllMembers<Api.CubeMember, Api.CubeAliasGroup> Resolver { get { return this.m_resolver; } }
 
@@ -686,10 +686,10 @@ namespace selroTo.GarroRen.Impl
             get
             {
                 LoadObjectList();
-                List<Member> res = new List<Member>(this.m_list.Count);
+                List<Api.Member> res = new List<Api.Member>(this.m_list.Count);
                 // A new list is built on each access, so changes to it do not affect this
                 // collection.
-                foreach (CubeMember member in this.m_list) res.Add(member);
+                foreach (Api.CubeMember member in this.m_list) res.Add(member);
                 return res;
             }
         }
@@ -698,12 +698,12 @@ namespace selroTo.GarroRen.Impl
         {
             LoadObjectList();
             dst.Clear();
-            foreach (CubeMember member in this.m_list) dst.Add(member);    
+            foreach (Api.CubeMember member in this.m_list) dst.Add(member);    
         }
 
         bool IMetaCollection<Api.Member>.TryGetValue(string id, out Api.Member m)
         {
-            CubeMember member;
+            Api.CubeMember member;
             if (this.TryGetValue(id, out member))
             {
                 m = member;
@@ -715,12 +715,12 @@ namespace selroTo.GarroRen.Impl
 
         IEnumerator<Api.Member> IEnumerable<Api.Member>.GetEnumerator()
         {
-            return new ProxyEnumerator<Member, CubeMember>(this.GetEnumerator());
+            return new ProxyEnumerator<Api.Member, Api.CubeMember>(this.GetEnumerator());
         }
 
         IList<Api.Member> IMetaCollection<Api.Member>.GetValues(IList<string> ids)
         {
-            return (IList<Member>)this.GetValues(ids);
+            return (IList<Api.Member>)this.GetValues(ids);
         }
 
         Api.Member Api.Members.NewItem(string name)
@@ -730,7 +730,7 @@ namespace selroTo.GarroRen.Impl
 
         void IEditableMetaCollection<Api.Member>.Add(Api.Member item)
         {
-            Add((CubeMember)item);
+            Add((Api.CubeMember)item);
         }
 
         void Api.Members.InsertAt(int index, Api.Member member)
@@ -781,7 +781,7 @@ namespace selroTo.GarroRen.Impl
 
         bool IObjectResolve<Api.Member>.TryResolve(String idExpression, out Api.Member member)
         {
-            CubeMember m;
+            Api.CubeMember m;
             if (m_resolver.TryResolve(idExpression, out m))
             {
                 member = m;
@@ -799,7 +799,7 @@ namespace selroTo.GarroRen.Impl
         {
             // Each wrapper is created without a parent, so Parent on members built here is always
             // null.
-            return new CubeDimensionSharedDirectMember(this.m_Dimension, (CubeAliasGroups)this.m_Dimension.AliasGroups, m);
+            return new CubeDimensionSharedDirectMember(this.m_Dimension, (Api.CubeAliasGroups)this.m_Dimension.AliasGroups, m);
         }
 
         public override string ContainingElementKind
@@ -838,17 +838,17 @@ namespace selroTo.GarroRen.Impl
 
         public override void RemoveAt(int nIndex)
         {
-            CubeMember member = this.List[nIndex];
-            ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete((Member)member);
+            Api.CubeMember member = this.List[nIndex];
+            ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete((Api.Member)member);
             base.RemoveAt(nIndex);
         }
 
         public override void RemoveAt(String id)
         {
-            CubeMember member;
+            Api.CubeMember member;
             if (this.TryGetValue(id, out member))
             {
-                ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete((Member)member);
+                ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete((Api.Member)member);
                 base.RemoveAt(id);
             }
         }
@@ -867,7 +867,7 @@ namespace selroTo.GarroRen.Impl
         }
         public Api.CubeMember NewItem(String name)
         {
-            CubeMember result;
+            Api.CubeMember result;
             // No new member is created here; an existing member of that name is returned,
             // otherwise null.
             if (this.TryGetValue(name, out result))
@@ -894,7 +894,7 @@ namespace selroTo.GarroRen.Impl
         {
             this.m_Subset = subset;
             this.m_ags = ags;
-            this.m_resolver = new MemberAliasResolveAmongSetOfMembers<Member, AliasGroup>(this, ags);
+            this.m_resolver = new MemberAliasResolveAmongSetOfMembers<Api.Member, Api.AliasGroup>(this, ags);
         }
         #endregion
 
@@ -944,14 +944,14 @@ namespace selroTo.GarroRen.Impl
 
         public override void RemoveAt(int nIndex)
         {
-            Member member = this[nIndex];
+            Api.Member member = this[nIndex];
             ((selroToConnection)this.Connection).Proxy.DeleteReference(this.m_Subset, member);
             base.RemoveAt(nIndex);
         }
 
         public override void RemoveAt(String id)
         {
-            Member member;
+            Api.Member member;
             if (TryGetValue(id, out member))
             {
                 ((selroToConnection)Connection).Proxy.DeleteReference(this.m_Subset, member);
@@ -967,7 +967,7 @@ namespace selroTo.GarroRen.Impl
         /// <returns>the newly added instance</returns>
         public Api.Member Add(String name)
         {
-            Member m;
+            Api.Member m;
             // Adding a name that is already in the subset returns the existing member without a
             // second server call, so duplicates are not created.
             if (TryGetValue(name, out m))

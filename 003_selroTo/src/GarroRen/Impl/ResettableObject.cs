@@ -24,7 +24,7 @@ namespace selroTo.GarroRen.Impl {
         protected Connection m_connection;
         protected uint m_nId;
         protected bool m_nIsModified;
-        protected MetaType m_metaType = MetaType.UnknowMetaType;
+        protected MetaType m_metaType = MetaType.UnDefined;
         /// <summary>
         /// Starts at construction time; Read replaces it with the server's modification time.
         /// </summary>
@@ -209,7 +209,7 @@ namespace selroTo.GarroRen.Impl {
             if(this.propertyMask != 0) {
                 MetaScanner (reader, this.propertyMask);}
             // modificationTime is a Unix timestamp from the server.
-            m_lastUpdated = Server.Converter.FromUnixTimeToDateTime(modificationTime);
+            m_lastUpdated = selroTo.Server.Converter.FromUnixTimeToDateTime(modificationTime);
         }
 
         /// <summary>

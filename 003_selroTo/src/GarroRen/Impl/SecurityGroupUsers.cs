@@ -61,7 +61,7 @@ namespace selroTo.GarroRen.Impl
             if (m_source.Count == 0)
             {
                 selroToConnection connection = (selroToConnection)m_group.Database.Connection;
-                ArrayList list =connection.Proxy.MetaObjects(MetaType.SecurityPrincipal);
+                ArrayList list =connection.Proxy.MetaObjects(MetaType.SecurityGroup);
                 for (int i = 0; i < list.Count; i++)
                 {
                     Tcp.DTO.SecurityGroup dataSecurityGroup = (Tcp.DTO.SecurityGroup)list[i];

@@ -30,7 +30,7 @@ namespace selroTo.GarroRen.Impl
         protected override System.Collections.Generic.ICollection<SecurityPrincipal> LoadObjectsMeta()
         {
             ArrayList list =
-                ((selroToConnection)m_connection).Proxy.MetaObjects(Api.MetaType.SecurityPrincipal);
+                ((selroToConnection)m_connection).Proxy.MetaObjects(Api.MetaType.SecurityGroup);
             List<SecurityPrincipal> securityPrincipals = new List<SecurityPrincipal>();
             for (int i = 0; i < list.Count; i++)
             {

@@ -55,7 +55,7 @@ namespace selroTo.GarroRen.Impl
 
     public MetaType MetaType
     {
-      get { return MetaType.ProgramObject; }
+      get { return MetaType.UnDefined; }
     }
 
     public selroTo.Api.DatabasesInfo Databases
@@ -162,7 +162,7 @@ namespace selroTo.GarroRen.Impl
           catch
           {
             port = portFailed;
-            status = ServerStatus.Failed;
+            status = ServerStatus.NotAvailable;
           }
          }
         return port;

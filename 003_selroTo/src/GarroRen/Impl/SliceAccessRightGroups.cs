@@ -36,7 +36,7 @@ namespace selroTo.GarroRen.Impl
 
         protected override System.Collections.Generic.ICollection<SliceAccessRightGroup> LoadObjectsMeta()
         {
-            return ((selroToConnection)m_connection).Proxy.MetaObjects(SliceAccessRightGroup.CreateReadCreator(m_slice, m_principals), m_slice, true);
+            return ((selroToConnection)m_connection).Proxy.MetaObjects<SliceAccessRightGroup>(SliceAccessRightGroup.CreateReadCreator(m_slice, m_principals), m_slice, true);
         }
 
         protected override Api.SliceAccessRightGroup CreateObject(SliceAccessRightGroup m)
@@ -82,12 +82,12 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public Api.SliceAccessRightGroup NewItem(string groupName)
         {
-            return new Impl.SliceAccessRightGroup(((Api.SecurityGroup)m_slice.Cube.Database.Security.Groups[groupName]), m_slice, selroTo.Api.MetaAccess.Allow, 0);
+            return new Impl.SliceAccessRightGroup(((Api.SecurityGroup)m_slice.Cube.Database.Security.Groups[groupName]), m_slice, selroTo.Api.MetaAccess.Read, 0);
         }
 
         public Api.SliceAccessRightGroup NewItem(Api.SecurityGroup group)
         {
-            return new Impl.SliceAccessRightGroup(group, m_slice, selroTo.Api.MetaAccess.Allow, 0);
+            return new Impl.SliceAccessRightGroup(group, m_slice, selroTo.Api.MetaAccess.Read, 0);
         }
     }
 }

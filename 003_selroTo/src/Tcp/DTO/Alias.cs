@@ -10,10 +10,10 @@ namespace selroTo.Tcp.DTO
   /// </summary>
   public class Alias : MemberMetaData
   {
-    public Alias() : base(MetaType.MetaTypeDataAlias) {
+    public Alias() : base(MetaType.Alias) {
     }
 
-    public Alias(uint propertyMask) : base(propertyMask, MetaType.MetaTypeDataAlias) {
+    public Alias(uint propertyMask) : base(propertyMask, MetaType.Alias) {
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace selroTo.Tcp.DTO
   {
     private uint dimensionId;
 
-    public AliasGroup() : base(MetaType.MetaTypeAliasGroup) {
+    public AliasGroup() : base(MetaType.AliasGroup) {
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace selroTo.Tcp.DTO
     /// <summary>
     /// Creates an unitialized MetaData item of type MetaTypeDataNone
     /// </summary>
-    public BaseMetaData() : this(0, MetaType.MetaTypeDataNone) {
+    public BaseMetaData() : this(0, MetaType.UnDefined) {
     }
 
     protected BaseMetaData(MetaType metaType) : this(0,metaType) {

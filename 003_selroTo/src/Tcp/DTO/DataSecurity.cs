@@ -7,20 +7,20 @@ namespace selroTo.Tcp.DTO
 {
   public class DataSecurity : BaseSecurity, Identity
   {
-    public DataSecurity() : base(MetaType.MetaTypeSecurityDataItem){
+    public DataSecurity() : base(MetaType.DataSecurity){
     }
 
-    public DataSecurity(uint propertyMask) : base(propertyMask, MetaType.MetaTypeSecurityDataItem) {
+    public DataSecurity(uint propertyMask) : base(propertyMask, MetaType.DataSecurity) {
     }
 
     /// <summary>
     /// The fact security's internal id becomes UniqueKey, which is what InternalId exposes.
     /// </summary>
-    public DataSecurity(FactSecurity factSecurity) : base(MetaType.MetaTypeSecurityDataItem) {
+    public DataSecurity(FactSecurity factSecurity) : base(MetaType.DataSecurity) {
       securityString = String.Empty;
       Name = factSecurity.Name;
       SecurityString = factSecurity.Rule;
-      State = factSecurity.State;
+      State = (selroTo.Api.SecurityLevel)factSecurity.State;
       UniqueKey = ((InternalObject)factSecurity).InternalId;
     }
 

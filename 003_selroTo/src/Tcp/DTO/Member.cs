@@ -29,7 +29,7 @@ namespace selroTo.Tcp.DTO
 		/// maxLevel is null unless the server sends meta flag 1, or a derived class passes a value
 		/// in.
 		/// </summary>
-		protected Member(int ? maxLevel, uint propertyMask) : base(propertyMask, MetaType.MetaType_Member)
+		protected Member(int ? maxLevel, uint propertyMask) : base(propertyMask, MetaType.Member)
 		{
 			this.maxLevel = maxLevel;
 		}
@@ -150,7 +150,7 @@ namespace selroTo.Tcp.DTO
 		{
 			get
 			{
-				return this.IsAggregate ? MemberType.MemberType_Aggregate : MemberType.MemberType_Regular;
+				return this.IsAggregate ? MemberType.Aggregate : MemberType.Detail;
 			}
 		}
 

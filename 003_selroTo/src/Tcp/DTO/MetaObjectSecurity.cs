@@ -5,10 +5,10 @@ namespace selroTo.Tcp.DTO
 {
   public class MetaObjectSecurity : BaseSecurity, Identity
   {
-    public MetaObjectSecurity() : base(MetaType.MetaTypeSecurityMetaDataItem){
+    public MetaObjectSecurity() : base(MetaType.MetaSecurity){
     }
 
-    public MetaObjectSecurity(uint propertyMask) : base(propertyMask, MetaType.MetaTypeSecurityMetaDataItem) {
+    public MetaObjectSecurity(uint propertyMask) : base(propertyMask, MetaType.MetaSecurity) {
     }
 
     public MetaObjectSecurity(AccessRight accessRight) : this(){

@@ -11,7 +11,7 @@ namespace selroTo.Tcp.DTO
 	/// </summary>
 	public class PropertyGroup : BaseMetaData
 	{
-		public PropertyGroup() : base(MetaType.MetaType_Group)
+		public PropertyGroup() : base(MetaType.PropertyGroup)
 		{
 		}
 
@@ -19,7 +19,7 @@ namespace selroTo.Tcp.DTO
 		/// The cast assumes every Api dimension is also an InternalObject, and throws
 		/// InvalidCastException otherwise.
 		/// </summary>
-		public PropertyGroup(selroTo.Api.PropertyGroup group) : base(MetaType.MetaType_Group)
+		public PropertyGroup(selroTo.Api.PropertyGroup group) : base(MetaType.PropertyGroup)
 		{
 			this.Name = group.Name;
 			this.DimensionId = ((selroTo.GarroRen.InternalObject)group.Dimension).InternalId;

@@ -12,7 +12,7 @@ namespace selroTo.Tcp.DTO
 	/// </summary>
 	public class SecurityGroup : BaseMetaData, selroTo.GarroRen.Identity
 	{
-		public SecurityGroup() : base(MetaType.MetaType_Security)
+		public SecurityGroup() : base(MetaType.SecurityGroup)
 		{
 		}
 		
@@ -50,7 +50,7 @@ namespace selroTo.Tcp.DTO
 			this.ParentGroupId = ((selroTo.GarroRen.InternalObject)user.Group).InternalId;
 			this.UserId = ((selroTo.GarroRen.InternalObject)user.User).InternalId;
 			this.UniqueKey = ((selroTo.GarroRen.InternalObject)user).InternalId;
-			this.Type = PrincipalType.PrincipalType_User;
+			this.Type = PrincipalType.User;
 		}
 
 		public uint Password
@@ -179,7 +179,7 @@ namespace selroTo.Tcp.DTO
 		/// </summary>
 		private uint parentGroupId = 0xffffffff;
 		private uint userId;
-		private PrincipalType type = PrincipalType.PrincipalType_Group;
+		private PrincipalType type = PrincipalType.Group;
 		private uint password;
 		private bool expanded;
 	}

@@ -108,20 +108,20 @@ namespace selroTo.Tcp.DTO
 			{
 				case ValueType.DOUBLE:
 				{
-					returnValue.Discriminator = FactValueType.FactValueType_Double;
+					returnValue.Discriminator = FactValueType.Double;
 					returnValue.DoubleValue = (double)val;					
 					break;
 				}
 				case ValueType.STRING:
 				{
-					returnValue.Discriminator = FactValueType.FactValueType_String;
+					returnValue.Discriminator = FactValueType.String;
 					returnValue.StringValue = (string)val;					
 					break;
 				}
 				// A missing cell is reported to the API as the double 0, not as an error.
 				case ValueType.MISSING:
 				{
-					returnValue.Discriminator = FactValueType.FactValueType_Double;
+					returnValue.Discriminator = FactValueType.Double;
 					returnValue.DoubleValue = 0;					
 					break;
 				}
@@ -129,7 +129,7 @@ namespace selroTo.Tcp.DTO
 				// rendered as text.
 				default:
 				{
-					returnValue.Discriminator = FactValueType.FactValueType_Error;
+					returnValue.Discriminator = FactValueType.Error;
 					returnValue.StringValue = ErrLong2String(BitConverter.ToInt32(val.bytes,0));
 					break;
 				}
@@ -223,11 +223,11 @@ namespace selroTo.Tcp.DTO
 		{
 			switch (val.Discriminator)
 			{
-				case FactValueType.FactValueType_Double:
+				case FactValueType.Double:
 				{
 					return new Value((double)val);				
 				}
-				case FactValueType.FactValueType_String:
+				case FactValueType.String:
 				{
 					return new Value((string)val);				
 				}

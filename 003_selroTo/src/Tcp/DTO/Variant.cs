@@ -157,11 +157,11 @@ namespace selroTo.Tcp.DTO
 		{
 			switch (val.Discriminator)
 			{
-				case FactValueType.FactValueType_Double:
+				case FactValueType.Double:
 				{
 					return new Variant(val.DoubleValue);					
 				}
-				case FactValueType.FactValueType_String:
+				case FactValueType.String:
 				{
 					return new Variant(val.StringValue);					
 				}

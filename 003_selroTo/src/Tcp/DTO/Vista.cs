@@ -154,9 +154,9 @@ namespace selroTo.Tcp.DTO
 		selroTo.Api.Cube cube;
 		GarroRen.Impl.DrillThroughRecord original;
 		uint[] memberIds = {};
-		GarroRen.Impl.DrillThroughRecords aggregates = new DrillThroughRecords();
-		GarroRen.Impl.DrillThroughRecords rollups = new DrillThroughRecords();
-		GarroRen.Impl.DrillThroughRecords values = new DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords aggregates = new GarroRen.Impl.DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords rollups = new GarroRen.Impl.DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords values = new GarroRen.Impl.DrillThroughRecords();
 
 		/// <summary>
 		/// The cube is kept so that Read can build records tied to it; without a cube given here,
@@ -165,7 +165,7 @@ namespace selroTo.Tcp.DTO
 		public RequestedPoint(selroTo.Api.Cube cube)
 		{
 			this.cube = cube;
-			original = new DrillThroughRecord(cube);
+			original = new GarroRen.Impl.DrillThroughRecord(cube);
 		}
 
 		public uint[] MemberIds
@@ -214,10 +214,10 @@ namespace selroTo.Tcp.DTO
 		public void Read(Reader reader)
 		{
 			MemberIds = reader.ReadUInt32Array();
-			Original = reader.ReadDrillThroughRecord(cube);
-			Aggregates = reader.ReadDrillThroughRecordArray(cube);
-			Rollups = reader.ReadDrillThroughRecordArray(cube);
-			Values = reader.ReadDrillThroughRecordArray(cube);
+			Original = (selroTo.GarroRen.Impl.DrillThroughRecord)reader.ReadDrillThroughRecord(cube);
+			Aggregates = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
+			Rollups = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
+			Values = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
 		}
 	}
 

@@ -17,7 +17,7 @@ namespace selroTo.Tcp.Operations
         /// <summary>
         /// Starts empty, so UserSessions is never null even on failure.
         /// </summary>
-        private GarroRen.Impl.UserSessionsArray userSessions = new UserSessionsArray();
+        private GarroRen.Impl.UserSessionsArray userSessions = new GarroRen.Impl.UserSessionsArray();
         public GetUserSessionsOperation(string hostName, int portNumber)
             : base(OperationCode.DO_GET_USER_SESSIONS, hostName, portNumber)
         {
@@ -33,7 +33,7 @@ namespace selroTo.Tcp.Operations
 
             // The session array follows only a success status.
             if (Success)
-                userSessions = reader.ReadUserSessionArray();
+                userSessions = (selroTo.GarroRen.Impl.UserSessionsArray)reader.ReadUserSessionArray();
         }
 
         public GarroRen.Impl.UserSessionsArray UserSessions

@@ -17,7 +17,7 @@ namespace selroTo.Tcp.Operations
 
         public MetaObjectFromNameOperation(T metaObject, uint hint, uint hint2, uint hint3)
             : base(OperationCode.DO_RETRIEVE_OBJECT_BYNAME,
-            ((Meta)metaObject).MetaType == MetaType.MemberHier ? MetaType.Dimension : ((Meta)metaObject).MetaType,
+            ((Meta)metaObject).MetaType == MetaType.Hierarchy ? MetaType.Dimension : ((Meta)metaObject).MetaType,
             hint,
             hint2,
             hint3,

@@ -12,7 +12,7 @@ namespace selroTo.Tcp.Operations
 		
 		public MetaObjectFromNameOperation(selroTo.Api.MetaType metaType, string objectName, uint hint, uint hint2, uint hint3, uint propertyMask) 
 			: 	
-			base(OperationCode.DO_METAOBJECTFROMNAME, ((metaType == selroTo.Api.MetaType.META_INDICATOR) ? selroTo.Api.MetaType.META_GROUP : metaType), hint, hint2, hint3, propertyMask)
+			base(OperationCode.DO_METAOBJECTFROMNAME, ((metaType == selroTo.Api.MetaType.Property) ? selroTo.Api.MetaType.PropertyGroup : metaType), hint, hint2, hint3, propertyMask)
 		{			
 			this.objectName = objectName;
 		}

@@ -266,7 +266,7 @@ namespace selroTo.Tcp.Operations
 			m_bServerSideError = true;
 		}
 
-		public DbExportMetadataOperation(Stream outStream, Api.ExportMetaDataInfo exportParams, 
+		public DbExportMetadataOperation(Stream outStream, ProxyObjects.ExportMetaDataInfo exportParams, 
 			SocketStream.CancelationFn fnCancelation, object objCancelationCtl)
 			: base(OperationCode.DO_EXPORTMETADATA)
 		{
@@ -614,13 +614,13 @@ namespace selroTo.Tcp.Operations
 			int end = -1;
 			if (importInfo != null)
 			{
-				writer.Write(importInfo.Cube.InternalId);
+				writer.Write(((GarroRen.InternalObject)importInfo.Cube).InternalId);
 				writer.Write((ushort)importInfo.Operation);
 				if (importInfo.DestinationDimensions.Count > 0)
 				{
-					foreach (DestinationDimensionInfo dim in importInfo.DestinationDimensions)
+					foreach (Api.DestinationDimensionInfo dim in importInfo.DestinationDimensions)
 					{
-						writer.Write(dim.Dimension.InternalId);
+						writer.Write(((GarroRen.InternalObject)dim.Dimension).InternalId);
 						writer.Write((int)dim.ImportType);
 						if (dim.ExludeMembers.Count != 0)
 						{
@@ -628,9 +628,9 @@ namespace selroTo.Tcp.Operations
 							// no members are excluded.
 							writer.Write((byte)0);
 							writer.Write(dim.ExludeMembers.Count);
-							foreach (Meta member in dim.ExludeMembers)
+							foreach (Meta member in (System.Collections.IEnumerable)dim.ExludeMembers)
 							{
-								writer.Write(((CubeMember)member).Id);
+								writer.Write(((Api.CubeMember)member).Id);
 							}
 						}
 						else
@@ -1028,8 +1028,8 @@ namespace selroTo.Tcp.Operations
 			: base(OperationCode.DO_OLAPREAD)
 		{
 			this.cubeName = cubeName;
-			this.factPoint = new string[((IArray<CubeMember>)factPoint).Count];
-			for (int i = 0; i < ((IArray<CubeMember>)factPoint).Count; i++)
+			this.factPoint = new string[((IArray<Api.CubeMember>)factPoint).Count];
+			for (int i = 0; i < ((IArray<Api.CubeMember>)factPoint).Count; i++)
 			{
 				// The coordinate is sent as member names, so this overload loses nothing compared
 				// with passing names directly.

@@ -48,7 +48,7 @@ namespace selroTo.GarroRen.Impl
 		/// </summary>
 		Api.MembersArray Member.Parents
 		{
-			get { return this.m_refMember.Parents; }
+			get { return (selroTo.Api.MembersArray)this.m_refMember.Parents; }
 		}
 
 		public CubeMember Parent

@@ -45,7 +45,7 @@ namespace selroTo.GarroRen.Impl
                 // The list must be loaded before m_list is read, or the copy could come out empty.
                 LoadObjectList();
                 List<a.PropertyGroup> l = new List<a.PropertyGroup>(m_list.Count);
-                foreach (CubePropertyGroup t in m_list)
+                foreach (Api.CubePropertyGroup t in m_list)
                     l.Add(t);
                 return l;
             }
@@ -55,7 +55,7 @@ namespace selroTo.GarroRen.Impl
         {
             LoadObjectList();
             dst.Clear();
-            foreach (CubePropertyGroup t in m_list)
+            foreach (Api.CubePropertyGroup t in m_list)
             {
                 dst.Add(t);
             }
@@ -63,7 +63,7 @@ namespace selroTo.GarroRen.Impl
 
         bool IMetaCollection<a.PropertyGroup>.TryGetValue(string id, out a.PropertyGroup pg)
         {
-            CubePropertyGroup pgc;
+            Api.CubePropertyGroup pgc;
             if (this.TryGetValue(id, out pgc))
             {
                 pg = pgc;
@@ -77,7 +77,7 @@ namespace selroTo.GarroRen.Impl
         {
             // The enumerator is wrapped so that callers of the base interface receive cube groups
             // under the base type.
-            return new ProxyEnumerator<D, CubePropertyGroup>(GetEnumerator());
+            return new ProxyEnumerator<D, Api.CubePropertyGroup>(GetEnumerator());
         }
 
         IList<selroTo.Api.PropertyGroup> selroTo.Api.IMetaCollection<selroTo.Api.PropertyGroup>.GetValues(IList<string> ids)
@@ -89,7 +89,7 @@ namespace selroTo.GarroRen.Impl
 
         void a.IEditableMetaCollection<D>.Add(D item)
         {
-            Add((CubePropertyGroup)item);
+            Add((Api.CubePropertyGroup)item);
         }
 
         a.PropertyGroup a.PropertyGroups.NewItem(string name)

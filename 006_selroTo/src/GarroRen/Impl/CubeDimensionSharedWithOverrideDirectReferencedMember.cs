@@ -333,7 +333,7 @@ namespace selroTo.GarroRen.Impl
 
 		Api.MembersArray Api.Member.Parents
 		{
-			get { return Parents; }
+			get { return (selroTo.Api.MembersArray)Parents; }
 		}
 
 		Api.ReferencedMembers Api.Member.Children

@@ -234,9 +234,9 @@ namespace selroTo.GarroRen.Impl
 		{
 			// Only the id is compared, ordinal to the culture rules of string.CompareTo, so
 			// wrappers from different dimensions with the same id compare equal.
-			if (obj is Member)
+			if (obj is Api.Member)
 			{
-				Member m = (Member)obj;
+				Api.Member m = (Api.Member)obj;
 				return	m_strId.CompareTo(m.Id);
 			}
 			// Any non-member argument, including null, throws rather than sorting first.
@@ -320,7 +320,7 @@ namespace selroTo.GarroRen.Impl
 
 		Api.MembersArray Api.Member.Parents
 		{
-			get { return Parents; }
+			get { return (selroTo.Api.MembersArray)Parents; }
 		}
 
 		Api.ReferencedMembers Api.Member.Children { get { return Children; } }

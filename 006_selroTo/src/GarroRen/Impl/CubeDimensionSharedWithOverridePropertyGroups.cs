@@ -94,8 +94,8 @@ namespace selroTo.GarroRen.Impl
 		protected override System.Collections.Generic.ICollection<PropertyGroupInfo> LoadObjectsMeta()
 		{ return ((selroToConnection)m_connection).Proxy.CubeDimPropertyGroups(m_Dimension.Cube.Id, m_Dimension.Id); }
 
-		public override string ContainingElementKind { get { return selroTo.ProxyObjects.Localization.PROPERTY_GROUP; } }
-		public override string TargetCollectionKind { get { return selroTo.ProxyObjects.Localization.CUBE_PROPERTY_GROUPS; } }
+		public override string ContainingElementKind { get { return Localization.PROPERTY_GROUP; } }
+		public override string TargetCollectionKind { get { return Localization.CUBE_PROPERTY_GROUPS; } }
 
 		/// <summary>
 		/// Routes through the explicit interface so both Add paths share the same server call.

@@ -20,7 +20,7 @@ namespace selroTo.GarroRen.Impl
 		protected	string	m_strName;
 		protected	CubeMember m_Member;
 		protected	CubeAliasGroup m_group;
-		protected	MetaType		m_metaType = MetaType.AliasValue;
+		protected	MetaType		m_metaType = MetaType.Alias;
 		protected DateTime	m_lastUpdated = DateTime.Now;
 		internal CubeSpecificAlias(AliasMemberInfo ai, CubeMember m)
 		{

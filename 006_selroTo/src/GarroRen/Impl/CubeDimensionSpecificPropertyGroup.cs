@@ -15,7 +15,7 @@ namespace selroTo.GarroRen.Impl
 		protected A m_Properties;
 
 		protected internal CubeDimensionSpecificPropertyGroup(D dim, PropertyGroupInfo pgi)
-			: base(dim.Connection, pgi, selroTo.Api.MetaType.CubePropertyGroup) {
+			: base(dim.Connection, pgi, selroTo.Api.MetaType.PropertyGroup) {
 			m_Dimension = dim;
 		}
 

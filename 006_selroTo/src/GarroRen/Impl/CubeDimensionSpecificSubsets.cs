@@ -31,7 +31,7 @@ namespace selroTo.GarroRen.Impl
 		IList<Api.Subset> IMetaCollection<Api.Subset>.List {
 			get {
 				LoadObjectList();
-				List<Subset> l = new List<Subset>(m_list.Count);
+				List<Api.Subset> l = new List<Api.Subset>(m_list.Count);
 				foreach (var i in m_list) l.Add(i);
 				return l;
 			}
@@ -62,8 +62,8 @@ namespace selroTo.GarroRen.Impl
 		protected override SubsetInfo[] LoadSubsetsMeta()
 		{ return ((selroToConnection)m_connection).Proxy.CubeDimSubsets(m_Dimension.Cube.Id, m_Dimension.Id); }
 
-		public override string ContainingElementKind { get { return selroTo.ProxyObjects.Localization.SUBSET; } }
-		public override string TargetCollectionKind { get { return selroTo.ProxyObjects.Localization.CUBE_SUBSETS; } }
+		public override string ContainingElementKind { get { return Localization.SUBSET; } }
+		public override string TargetCollectionKind { get { return Localization.CUBE_SUBSETS; } }
 
 		/// <summary>
 		/// Creating or adding subsets through this collection throws.
@@ -71,7 +71,7 @@ namespace selroTo.GarroRen.Impl
 		public new Api.Subset NewItem(string name) { throw new NotSupportedException(); }
 		public void Add(Api.Subset item) { throw new NotSupportedException(); }
 
-		IList<Api.Subset> IMetaCollection<Api.Subset>.GetValues(IList<string> ids) { return (IList<Subset>)GetValues(ids); }
+		IList<Api.Subset> IMetaCollection<Api.Subset>.GetValues(IList<string> ids) { return (IList<Api.Subset>)GetValues(ids); }
 
 		event Api.NotifyCollectionHandler<Api.SubsetsArray> Api.INotifyCollection<Api.SubsetsArray>.OnAdd {
 			add { throw new NotSupportedException(); }
@@ -95,8 +95,8 @@ namespace selroTo.GarroRen.Impl
 		protected override Api.CubeSubset CreateSubset(CubeDimensionSpecific dimension, SubsetInfo i)
 		{ return new CubeDimensionSpecificSubset(m_Dimension, m_Dimension.AliasGroups, i); }
 
-		public override string ContainingElementKind { get { return selroTo.ProxyObjects.Localization.SUBSET; } }
-		public override string TargetCollectionKind { get { return selroTo.ProxyObjects.Localization.CUBE_SUBSETS; } }
+		public override string ContainingElementKind { get { return Localization.SUBSET; } }
+		public override string TargetCollectionKind { get { return Localization.CUBE_SUBSETS; } }
 	}
 
 	internal class CubeDimensionSharedWithOverrideSubsets

@@ -192,7 +192,7 @@ namespace selroTo.GarroRen.Impl
 		/// <returns>A collection of found mbr, return empty collection (count = 0) if target has no entity of mbrs.</returns>
 		IList<Member>	IMetaCollection<Member>.GetValues(IList<string> ids)
 		{
-			return	GetValues(ids);
+			return	new List<Member>(GetValues(ids));
 		}
 
 

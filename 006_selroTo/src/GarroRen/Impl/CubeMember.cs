@@ -22,7 +22,7 @@ namespace selroTo.GarroRen.Impl
                 return m_nLevel;
             }
         }
-        public CubeMember(D dimension, MemberInfo mbi) : base(dimension.Connection, mbi, selroTo.Api.MetaType.mtCube)
+        public CubeMember(D dimension, MemberInfo mbi) : base(dimension.Connection, mbi, selroTo.Api.MetaType.Member)
         {
             m_Dimension = dimension;
             Init(mbi);
@@ -32,7 +32,7 @@ namespace selroTo.GarroRen.Impl
         /// A member built from a name alone skips Init. Its type, level and weight keep their
         /// default values until Reset reads them from the server.
         /// </summary>
-        public CubeMember(D dimension, string name) : base(dimension.Connection, name, selroTo.Api.MetaType.mtCube)
+        public CubeMember(D dimension, string name) : base(dimension.Connection, name, selroTo.Api.MetaType.Member)
         {
             m_Dimension = dimension;
         }

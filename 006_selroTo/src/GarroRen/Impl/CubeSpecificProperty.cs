@@ -18,7 +18,7 @@ namespace selroTo.GarroRen.Impl
 
 		protected selroTo.Api.CubePropertyGroup group;
 
-		protected selroTo.Api.MetaType m_metaType = selroTo.Api.MetaType.CubeProperty;
+		protected selroTo.Api.MetaType m_metaType = selroTo.Api.MetaType.Property;
 		protected DateTime m_lastUpdated = DateTime.Now;
 
 		// constructor

@@ -366,7 +366,7 @@ namespace selroTo.GarroRen.Impl
 
         selroTo.Api.MembersArray selroTo.Api.Dimension.FindMembersByLevel(int level)
         {
-            return this.FindMembersByLevel(level);
+            return (selroTo.Api.MembersArray)this.FindMembersByLevel(level);
         }
 
         selroTo.Api.AliasGroups selroTo.Api.Dimension.AliasGroups

@@ -95,7 +95,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
         {
-            if (m_parent.Type == MemberType.Consolidated)
+            if (m_parent.Type == MemberType.Aggregate)
                 return ((selroToConnection)this.m_connection).Proxy.Children(m_parent.Dimension.Id, m_parent.Id);
             else
                 return new MemberInfo[0];

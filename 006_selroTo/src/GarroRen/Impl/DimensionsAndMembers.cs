@@ -494,7 +494,7 @@ namespace selroTo.GarroRen.Impl
 		{
 			// Only NODE members are asked for children; any other type yields an empty list with
 			// no server call.
-			if(m_Member.Type == MemberType.NODE)
+			if(m_Member.Type == MemberType.Aggregate)
 			{
 				return ((selroToConnection)m_connection).Proxy.CubeDimMemberChildren(m_Member.Dimension.Cube.Id, m_Member.Dimension.Id, m_Member.Id);
 			}
@@ -700,7 +700,7 @@ namespace selroTo.GarroRen.Impl
 		protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
 		{
 			// Only NODE members have children fetched from the server; others load as empty.
-			if(m_Member.Type == MemberType.NODE)
+			if(m_Member.Type == MemberType.Aggregate)
 			{
 				return ((selroToConnection)m_connection).Proxy.CubeDimMemberChildren(m_Member.Dimension.Cube.Id, m_Member.Dimension.Id, m_Member.Id);
 			}

@@ -12,7 +12,7 @@ namespace selroTo.GarroRen.Impl
 		private bool editable = false;
 		private Coordinate coordinate;
 		private DrillThroughDetails details = new DrillThroughDetails();
-		private DrillThroughRecordType type = DrillThroughRecordType.Reference;
+		private DrillThroughRecordType type = DrillThroughRecordType.OriginalPoint;
 		private FactValue factValue = new FactValue();
 
 		public DrillThroughRecord(Cube cube)

@@ -42,7 +42,7 @@ namespace selroTo.GarroRen.Impl
     /// </summary>
     [System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor.UserSession)),
      System.Runtime.InteropServices.ComVisible(true)]
-    public class UserSession : selroTo.Api.UserSession, obneDor.UserSession
+    public partial class UserSession : selroTo.Api.UserSession, obneDor.UserSession
     {
         /// <summary>
         /// The "s" sortable pattern prints local time without an offset, for example
@@ -158,7 +158,7 @@ namespace selroTo.GarroRen.Impl
         }
 
         public Axis(Slice m_slice, selroTo.Api.AxisType type, bool hideEntries, string expression)
-            : base(m_slice.Connection, type.ToString(), type.ToString(), (uint)type, selroTo.Api.MetaType.SLICE_AXIS)
+            : base(m_slice.Connection, type.ToString(), type.ToString(), (uint)type, selroTo.Api.MetaType.UnDefined)
         {
             this.m_slice = m_slice;
             m_type = type;
@@ -266,13 +266,13 @@ namespace selroTo.GarroRen.Impl
     internal class SlicingCondition : ResettableObject, selroTo.Api.SlicingCondition, selroTo.Api.Meta, selroTo.Api.INotifyObject, InternalObject
     {
         public SlicingCondition(Slice slice)
-            : base(slice.Connection, selroTo.Api.MetaType.SLICE_AXIS)
+            : base(slice.Connection, selroTo.Api.MetaType.UnDefined)
         {
             // The format string has no placeholder, so every page condition gets the same fixed id
             // and name whatever the slice id is.
             m_strName = m_strId = string.Format("page condition", slice.Id);
             this.m_slice = slice;
-            this.m_dimensions = new SliceDimensions(slice, selroTo.Api.AxisType.PAGE);
+            this.m_dimensions = new SliceDimensions(slice, selroTo.Api.AxisType.Page);
         }
 
         public Slice Slice

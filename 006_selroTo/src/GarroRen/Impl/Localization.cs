@@ -11,8 +11,8 @@ namespace selroTo.GarroRen.Impl
 		/// <summary>
 		/// Provider allowed to work with this implementation.
 		/// </summary>
-		public static string[] PROVIDERS = new string[] { Api.Provider.SelroToAdo+", Version="+ "7.1.3.49"+", Culture=neutral, PublicKeyToken=9816a6fb814b0b7d",
-															Api.Provider.TcpAdo+", Version="+ "7.1.3.49"+", Culture=neutral, PublicKeyToken=9816a6fb814b0b7d" };
+		public static string[] PROVIDERS = new string[] { Api.Provider.selroToAdo+", Version="+ "7.1.3.49"+", Culture=neutral, PublicKeyToken=9816a6fb814b0b7d",
+															Api.Provider.selroTo+", Version="+ "7.1.3.49"+", Culture=neutral, PublicKeyToken=9816a6fb814b0b7d" };
 
 		public static readonly string SERVER = "server";
 		public static readonly string SERVERS = "servers";

@@ -436,7 +436,7 @@ namespace selroTo.GarroRen.Impl
         {
             // Only rollup members have children on the server. Any other type gives an empty
             // collection and makes no server call.
-            if (m_Member.Type == selroTo.Api.MemberType.mtRollup)
+            if (m_Member.Type == selroTo.Api.MemberType.Aggregate)
                 return ((selroToConnection)m_connection).Proxy.CubeDimMemberChildren(m_Member.Dimension.Cube.Id, m_Member.Dimension.Id, m_Member.Id);
 
             return new MemberInfo[0];
@@ -694,7 +694,7 @@ namespace selroTo.GarroRen.Impl
         {
             // Only rollup members have children on the server. Any other type gives an empty
             // collection.
-            if (m_Member.Type == selroTo.Api.MemberType.mtRollup)
+            if (m_Member.Type == selroTo.Api.MemberType.Aggregate)
                 return ((selroToConnection)m_connection).Proxy.CubeDimMemberChildren(m_Member.Dimension.Cube.Id, m_Member.Dimension.Id, m_Member.Id);
 
             return new MemberInfo[0];

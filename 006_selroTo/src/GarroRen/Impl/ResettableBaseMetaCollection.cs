@@ -30,7 +30,7 @@ namespace selroTo.GarroRen.Impl
 		{
 			// Lookups go through Comparer.Instance, so ids are matched by that comparer rather
 			// than by ordinal string equality.
-			this.m_map = new Dictionary<string, Tag>(Comparer.Instance);
+			this.m_map = new Dictionary<string, Tag>(Api.Comparer.Instance);
 			this.m_list = null;
 			this.allowDuplicated = allowDuplicated;
 		}
