@@ -44,6 +44,18 @@ namespace selroTo.GarroRen.Impl
 
     }
 
+    /// <summary>
+    /// A dimension as the server lists it, with its keys, description and depth.
+    /// </summary>
+    internal DatabaseDimension(DB db, Api.Old.DimensionInfo di)
+      : this(db, di.Name)
+    {
+      m_strId = di.Id;
+      m_nId = di.InternalId;
+      m_strDescription = di.description;
+      m_MaxLevel = di.max_level;
+    }
+
     public override void Reset()
     {
       // -1 marks MaxLevel as not loaded, so the next read asks the server again.
