@@ -105,7 +105,7 @@ namespace selroTo.GarroRen.Impl
     }
 
     uint defaultPageMemberId = 0;
-    Tcp.DTO.SubsetType subsetType;
+    SubsetType subsetType;
     uint reserved = 0;
     /// <summary>
     /// The dimension id and member array are read and discarded; the dimension comes from the
