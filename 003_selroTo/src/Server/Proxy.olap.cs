@@ -1121,7 +1121,7 @@ namespace selroTo.Server
         public void Write(string cubeName, Api.Coordinate factPoint, FactValue factValue)
         {
 
-            CheckFeature(License.Service.Feature.EditData);
+            CheckFeature(Feature.EditData);
 
             if (factPoint.Count == 0)
             {
