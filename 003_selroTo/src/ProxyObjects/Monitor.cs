@@ -72,7 +72,7 @@ namespace selroTo.ProxyObjects
 				// Like DesperateMode, this is never read from the server. Normal is assumed until
 				// it is set.
 				if (this.severity == null)
-					this.severity = MessageSeverity.Normal;
+					this.severity = MessageSeverity.Info;
 				return this.severity.Value;
 			}
 			set
@@ -247,6 +247,17 @@ namespace selroTo.ProxyObjects
 		}
 
 		// ------------------ Copy the Server interface
+
+		/// <summary>
+		/// Sends a message to the client of one session
+		/// </summary>
+		public void SendClientMessage(Api.UserSession userSession, string message)
+		{
+			using (SendClientMessageOperation operation = new SendClientMessageOperation(this.Server, userSession, message))
+			{
+				operation.Execute();
+			}
+		}
 
 		/// <summary>
 		/// Broadcasts message to all users

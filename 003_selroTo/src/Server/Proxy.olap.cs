@@ -199,9 +199,9 @@ namespace selroTo.Server
             {
                 // The server's copy of the member is fetched by name, with the dimension id as
                 // hint, and sent back as the delete payload.
-                BaseMetaData resultMetaData = MetaObjectFromName(MetaType.CubeMember, member.Name, true, dimensionId);
+                BaseMetaData resultMetaData = MetaObjectFromName(MetaType.Member, member.Name, true, dimensionId);
 
-                EditMetaObject(MetaType.CubeMember, MetaOperation.Deleted, dimensionId, resultMetaData);
+                EditMetaObject(MetaType.Member, MetaOperation.Deleted, dimensionId, resultMetaData);
 
                 if (!InTransaction)
                 {
@@ -509,7 +509,7 @@ namespace selroTo.Server
 		{
 			MustBeAdministratorOrOperationalAdministrator();
 
-			ArrayList metaObjectSecurities = MetaObjects(MetaType.Security, 0, maxItemCount, ((InternalObject)cube).InternalId, 0, cube.MetaType);
+			ArrayList metaObjectSecurities = MetaObjects(MetaType.MetaSecurity, 0, maxItemCount, ((InternalObject)cube).InternalId, 0, cube.MetaType);
 			Tcp.DTO.MetaObjectSecurity[] securities = new MetaObjectSecurity[metaObjectSecurities.Count];
 			for (int i = 0; i < metaObjectSecurities.Count; ++i)
 			{
@@ -537,7 +537,7 @@ namespace selroTo.Server
 		internal Tcp.DTO.MetaObjectSecurity[] DimensionSecurities(Api.Dimension dim, GarroRen.Impl.SecurityPrincipals principals)
 		{
 			MustBeAdministratorOrOperationalAdministrator();
-			ArrayList metaObjectSecurities = MetaObjects(MetaType.Security, 0, maxItemCount, ((InternalObject)dim).InternalId, 0, dim.MetaType);
+			ArrayList metaObjectSecurities = MetaObjects(MetaType.MetaSecurity, 0, maxItemCount, ((InternalObject)dim).InternalId, 0, dim.MetaType);
 			Tcp.DTO.MetaObjectSecurity[] securities = new MetaObjectSecurity[metaObjectSecurities.Count];
 			for (int i = 0; i < metaObjectSecurities.Count; ++i)
 			{
@@ -567,7 +567,7 @@ namespace selroTo.Server
 		{
 			MustBeAdministratorOrOperationalAdministrator();
 
-			ArrayList metaObjectSecurities = MetaObjects(MetaType.Security, 0, maxItemCount, ((InternalObject)slice).InternalId, 0, slice.MetaType);
+			ArrayList metaObjectSecurities = MetaObjects(MetaType.MetaSecurity, 0, maxItemCount, ((InternalObject)slice).InternalId, 0, slice.MetaType);
 			Tcp.DTO.MetaObjectSecurity[] securities = new MetaObjectSecurity[metaObjectSecurities.Count];
 			for (int i = 0; i < metaObjectSecurities.Count; ++i)
 			{
@@ -966,7 +966,7 @@ namespace selroTo.Server
 		#endregion
 		#region ISecurityAccess Members
 
-        public FactAccess GetAccessToPoint(Api.CubeAccessRightGroup item, Coordinate factPoint)
+        public FactAccess GetAccessToPoint(Api.CubeAccessRightGroup item, Api.Coordinate factPoint)
         {
             return GetAccessToPoint(item.Target, item.Principal, factPoint);
         }
@@ -975,7 +975,7 @@ namespace selroTo.Server
         /// The server returns access as text, parsed case-insensitively into FactAccess. Text that
         /// names no FactAccess value raises Failed.
         /// </summary>
-        public FactAccess GetAccessToPoint(Api.Meta target, Api.SecurityPrincipal principal, Coordinate factPoint)
+        public FactAccess GetAccessToPoint(Api.Meta target, Api.SecurityPrincipal principal, Api.Coordinate factPoint)
         {
             OlapFactSecurityPrivilegesOperation op = new OlapFactSecurityPrivilegesOperation(target.Name, principal.Name, new Variant(factPoint));
             op.Execute(Connection, ConnectionContext);
@@ -1000,7 +1000,7 @@ namespace selroTo.Server
 		/// per cube dimension, and null entries go as id 0. The query points live under a cloned
 		/// context with a fresh ObjectReference and are deleted in the finally block.
 		/// </summary>
-		public Api.FactDataArray BulkReadData(Api.Cube cube, Coordinates factPoints)
+		public Api.FactDataArray BulkReadData(Api.Cube cube, Api.Coordinates factPoints)
 		{
 			selroTo.GarroRen.Impl.FactDataArray result = new selroTo.GarroRen.Impl.FactDataArray();
 
@@ -1025,7 +1025,7 @@ namespace selroTo.Server
 					OperationFailed();
 				}
 
-				Coordinate coordinate = factPoints[i];
+				Api.Coordinate coordinate = factPoints[i];
 				uint[] pointIds = new uint[ coordinate.Count ];
 
 				for( int j = 0; j < pointIds.Length; ++j )
@@ -1037,7 +1037,7 @@ namespace selroTo.Server
 			}
 
 			Tcp.DTO.ConnectionContext connCtxt = (ConnectionContext)ConnectionContext.Clone();
-			connCtxt.ObjectReference = ApplicationUniqueId.Next;
+			connCtxt.ObjectReference = Registry.ApplicationUniqueId.Next;
 
 			// Init read data of points
             NewQueryPointsOperation newQueryPointsOperation = new NewQueryPointsOperation(((InternalObject)cube).InternalId, cubeDimensionIds);
@@ -1095,7 +1095,7 @@ namespace selroTo.Server
 		/// Only double and string results map to a value. An error result raises, and any other
 		/// variant type trips Trace.Assert and returns an empty FactValue.
 		/// </summary>
-		public Api.FactValue Read(string cubeName, Coordinate factPoint)
+		public Api.FactValue Read(string cubeName, Api.Coordinate factPoint)
         {
             OlapReadOperation op = new OlapReadOperation(cubeName, factPoint);
             op.Execute(Connection, ConnectionContext);
@@ -1104,8 +1104,8 @@ namespace selroTo.Server
 
             switch (op.FactData.Type)
             {
-                case selroTo.Tcp.DTO.VariantType.VT_R8: value = (double)((selroTo.Tcp.DTO.Variant)op.FactData); break;
-                case selroTo.Tcp.DTO.VariantType.VT_BSTR: value = (String)((selroTo.Tcp.DTO.Variant)op.FactData); break;
+                case selroTo.Tcp.DTO.VariantType.VT_R8: value = (selroTo.Api.FactValue)(double)((selroTo.Tcp.DTO.Variant)op.FactData); break;
+                case selroTo.Tcp.DTO.VariantType.VT_BSTR: value = (selroTo.Api.FactValue)(String)((selroTo.Tcp.DTO.Variant)op.FactData); break;
                 case selroTo.Tcp.DTO.VariantType.VT_ERROR: OperationFailed(); break;
                 default:
                     Trace.Assert(false);
@@ -1118,7 +1118,7 @@ namespace selroTo.Server
         /// <summary>
         /// Needs the EditData license. An empty coordinate fails before any server call.
         /// </summary>
-        public void Write(string cubeName, Coordinate factPoint, FactValue factValue)
+        public void Write(string cubeName, Api.Coordinate factPoint, FactValue factValue)
         {
 
             CheckFeature(Feature.EditData);
@@ -1128,7 +1128,7 @@ namespace selroTo.Server
                 OperationFailed();
             }
 
-            OlapWriteOperation op = new OlapWriteOperation(cubeName, factValue, factPoint);
+            OlapWriteOperation op = new OlapWriteOperation(cubeName, (Variant)factValue, factPoint);
             op.Execute(Connection, ConnectionContext);
         }
 
@@ -1141,7 +1141,7 @@ namespace selroTo.Server
 		/// resolved with its dimension id as hint, and only this one point is sent. A drill to the
 		/// relational source needs a cube built from one.
 		/// </summary>
-		public Api.DrillThroughResult DrillThrough(Api.Cube apiCube, Coordinate factPoint, DrillThroughFlags flags, Api.IStringCollection drillThroughFields)
+		public Api.DrillThroughResult DrillThrough(Api.Cube apiCube, Api.Coordinate factPoint, DrillThroughFlags flags, Api.IStringCollection drillThroughFields)
         {
             Tcp.DTO.Cube cube = (Tcp.DTO.Cube)MetaObjectFromName(MetaType.Cube, apiCube.Name, true);
 
@@ -1179,7 +1179,7 @@ namespace selroTo.Server
             
             for (int i = 0; i < factPoint.Count; ++i)
             {
-                coordinateFlags.Points[0][i] = ObjectIdFromName(MetaType.CubeMember, factPoint[i].Name, coordinateFlags.DimensionIds[i]);
+                coordinateFlags.Points[0][i] = ObjectIdFromName(MetaType.Member, factPoint[i].Name, coordinateFlags.DimensionIds[i]);
             }
 
             DrillThroughOperation op = new DrillThroughOperation(apiCube, coordinateFlags, flags.ToRelationalSource);

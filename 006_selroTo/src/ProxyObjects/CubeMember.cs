@@ -4,7 +4,7 @@ using Act = selroTo.Api;
 namespace selroTo.ProxyObjects
 {
     [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._NotifyObject)), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._CubeMember))]
-    public class CubeMember : Member, Act.CubeMember, IComparable
+    public class CubeMember : Member, Act.CubeMember, IComparable, obneDor._CubeMember
     {
         public CubeMember(CollectionProxy parentCollection) : base(parentCollection)
         {
@@ -128,11 +128,11 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return Type;
+                return (obneDor.MemberType)Type;
             }
             set
             {
-                Type = value;
+                Type = (selroTo.Api.MemberType)value;
             }
         }
 
@@ -140,12 +140,12 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor.MetaType obneDor._CubeMember.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor._ReferencedCubeMembers obneDor._CubeMember.Children

@@ -8,7 +8,7 @@ namespace selroTo.ProxyObjects
 	[ComVisible(true)]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
 	[ComDefaultInterface(typeof(obneDor._ImportFactDataInfo))]
-	public class ImportFactDataInfo : BaseImportParams ,selroTo.Api.ImportFactDataInfo
+	public class ImportFactDataInfo : BaseImportParams ,selroTo.Api.ImportFactDataInfo, obneDor._ImportFactDataInfo
 	{
 		selroTo.Api.Cube cube = null;
 		/// <summary>
@@ -137,11 +137,11 @@ namespace selroTo.ProxyObjects
 		{
 			get
 			{
-				return Operation;
+				return (obneDor.ImportOperation)Operation;
 			}
 			set
 			{
-				Operation = value;
+				Operation = (selroTo.Api.ImportOperation)value;
 			}
 		}
 

@@ -4,7 +4,7 @@ using Act = selroTo.Api;
 namespace selroTo.ProxyObjects
 {
     [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._NotifyObject)), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._Member))]
-    public class Member : MetaProxy, Act.Member, IComparable
+    public class Member : MetaProxy, Act.Member, IComparable, obneDor._Member
     {
         public Member(CollectionProxy parentCollection) : base(parentCollection)
         {}
@@ -256,11 +256,11 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return Type;
+                return (obneDor.MemberType)Type;
             }
             set
             {
-                Type = value;
+                Type = (selroTo.Api.MemberType)value;
             }
         }
 
@@ -268,12 +268,12 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor.MetaType obneDor._Member.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         obneDor._ReferencedMembers obneDor._Member.Children

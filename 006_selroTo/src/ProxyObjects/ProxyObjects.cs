@@ -6,7 +6,6 @@ using Api = selroTo.Api;
 using IDI = selroTo.GarroRen;
 using selroTo.GarroRen;
 using selroTo.ProxyObjects;
-using MsAxis = Microsoft.AnalysisServices.Axis;
 
 using AS = Microsoft.AnalysisServices;
 using ASA = Microsoft.AnalysisServices.AdomdClient;
@@ -194,7 +193,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -204,7 +203,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Slice.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -359,7 +358,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -369,7 +368,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Axis.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -484,7 +483,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._Meta.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion
@@ -494,7 +493,7 @@ namespace selroTo.ProxyObjects
 
         obneDor.MetaType obneDor._SlicingCondition.MetaType
         {
-            get { return MetaType; }
+            get { return (obneDor.MetaType)MetaType; }
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace selroTo.GarroRen.Impl
     /// collections, and a per-cube cache of opened grids, and forwards data operations to the
     /// connection's proxy.
     /// </summary>
-    internal class DBCube : ResettableObject, Cube, IReadCreator
+    internal class DBCube : ResettableObject, Api.Cube, IReadCreator
     {
         private string m_strDescription = String.Empty;
         private string m_strFormula = String.Empty;
@@ -108,9 +108,9 @@ namespace selroTo.GarroRen.Impl
         {
             get { return this.sqlGeneratorDsnName.Length > 0; }
         }
-        selroTo.Api.Database Cube.Database { get { return this.Database; } }
-        selroTo.Api.CubeDimensions Cube.Dimensions { get { return this.Dimensions; } }
-        selroTo.Api.Slices Cube.Slices { get { return Slices; } }
+        selroTo.Api.Database Api.Cube.Database { get { return this.Database; } }
+        selroTo.Api.CubeDimensions Api.Cube.Dimensions { get { return this.Dimensions; } }
+        selroTo.Api.Slices Api.Cube.Slices { get { return Slices; } }
         public CubeType Type { get { return m_cubeType; } }
 
         public string Description
@@ -236,10 +236,10 @@ namespace selroTo.GarroRen.Impl
                     , ref pages
                     , ref columns
                     , ref rows
-                    , (initFlags & GridInitFlags.SynchronousInit) == GridInitFlags.SynchronousInit
+                    , (initFlags & GridInitFlags.HierarchyView) == GridInitFlags.HierarchyView
                     , sliceName
-                    , (initFlags & GridInitFlags.ResetAggregationCache) == GridInitFlags.ResetAggregationCache
-                    , (initFlags & GridInitFlags.ResetGridCache) == GridInitFlags.ResetGridCache
+                    , (initFlags & GridInitFlags.HideEmptyRows) == GridInitFlags.HideEmptyRows
+                    , (initFlags & GridInitFlags.HideEmptyColumns) == GridInitFlags.HideEmptyColumns
                     , rowConstraints
                     , columnConstraints);
 
@@ -264,7 +264,7 @@ namespace selroTo.GarroRen.Impl
             return grid != null;
         }
 
-        public FactDataArray BulkReadData(selroTo.Api.Coordinates factPoints)
+        public Api.FactDataArray BulkReadData(selroTo.Api.Coordinates factPoints)
         { return ((selroToConnection)Connection).Proxy.BulkReadData(this, factPoints); }
 
         public FactValue Read(selroTo.Api.Coordinate factPoint)
@@ -275,10 +275,10 @@ namespace selroTo.GarroRen.Impl
         public void Write(selroTo.Api.Coordinate factPoint, FactValue factValue)
         { ((selroToConnection)Connection).Proxy.Write(Name, factPoint, factValue); }
 
-        public DrillThroughResult DrillThrough(selroTo.Api.Coordinate factPoint, DrillThroughFlags flags, IStringCollection drillThroughFields)
+        public Api.DrillThroughResult DrillThrough(selroTo.Api.Coordinate factPoint, DrillThroughFlags flags, IStringCollection drillThroughFields)
         { return ((selroToConnection)Connection).Proxy.DrillThrough(this, factPoint, flags, drillThroughFields); }
 
-        public FactData[] TableReadData(TableDimension[] tableDimensions)
+        public Api.FactData[] TableReadData(TableDimension[] tableDimensions)
         { return ((selroToConnection)Connection).Proxy.TableReadData(Name, ref tableDimensions); }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace selroTo.GarroRen.Impl
         public int ExportFactData(selroTo.Api.ExportFactDataInfo exportInfo)
             { return ((selroToConnection)m_connection).Proxy.ExportFactData(exportInfo); }
 
-        public FactAccess GetAccessToPoint(selroTo.Api.Coordinate factPoint, SecurityPrincipal principal)
+        public FactAccess GetAccessToPoint(selroTo.Api.Coordinate factPoint, Api.SecurityPrincipal principal)
             { return ((selroToConnection)m_connection).Proxy.GetAccessToPoint(this, principal, factPoint); }
 
         public override void Reset()

@@ -13,7 +13,7 @@ namespace selroTo.GarroRen.Impl {
     /// </summary>
     internal class DatabaseDimensionAliasGroup
         : ResettableObject
-        , AliasGroup
+        , Api.AliasGroup
         , IReadCreator {
 
         protected DatabaseDimension m_Dimension; 
@@ -25,26 +25,26 @@ namespace selroTo.GarroRen.Impl {
         /// <param name="dim"> the dimension that may have several <C>AliasGroups</C></param>
         /// <param name="name"> the alias groups's designator</param>
         internal DatabaseDimensionAliasGroup(DatabaseDimension dim, string name)
-            : base(dim.Connection, name, MetaType.AliasesGroups) {
+            : base(dim.Connection, name, MetaType.AliasGroup) {
             m_Dimension = dim;
             m_Aliases = new DatabaseDimensionAliasGroupAliases(dim, this);
         }
 
         internal DatabaseDimensionAliasGroup(DatabaseDimension dim, AliasGroupInfo agi)
-            : base(dim.Connection, agi, MetaType.AliasesGroups) {
+            : base(dim.Connection, agi, MetaType.AliasGroup) {
             m_Dimension = dim;
             m_Aliases = new DatabaseDimensionAliasGroupAliases(dim, this);}
 
         protected DatabaseDimensionAliasGroup(DatabaseDimension dim) :
-            base(dim.Connection, MetaType.AliasesGroups) {
+            base(dim.Connection, MetaType.AliasGroup) {
             m_Dimension = dim;}
     
         #region AliasGroup
 
-        Aliases AliasGroup.Aliases {
+        Api.Aliases Api.AliasGroup.Aliases {
             get { return m_Aliases; }}
 
-        Dimension AliasGroup.Dimension { get { return Dimension; } }
+        Api.Dimension Api.AliasGroup.Dimension { get { return Dimension; } }
 
         /// <summary>
         /// translates a member to an alias parallel to the member dictionary 
@@ -54,7 +54,7 @@ namespace selroTo.GarroRen.Impl {
         /// <returns></returns>
         public string MemberToAlias(string strMemberId) {
             // Falls back to the member Id itself when the member has no alias.
-            Alias a = m_Aliases.MemberToAlias(strMemberId);
+            Api.Alias a = m_Aliases.MemberToAlias(strMemberId);
             if(a != null) {
                 return a.Id;}
             return strMemberId;}
@@ -66,8 +66,8 @@ namespace selroTo.GarroRen.Impl {
         /// </summary>
         /// <param name="strAlias"></param>
         /// <returns></returns>
-        public Member AliasToMember(string strAlias) {
-            Member member = m_Aliases.AliasToMember(strAlias);
+        public Api.Member AliasToMember(string strAlias) {
+            Api.Member member = m_Aliases.AliasToMember(strAlias);
             if(member != null) {
                 return member;}
             // A miss in the aliases is looked up as a member name in the dimension, so an unknown

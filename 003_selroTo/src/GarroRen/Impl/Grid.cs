@@ -29,9 +29,9 @@ namespace selroTo.GarroRen.Impl
 			this.size = size;
 		}
 
-		protected selroTo.Proxy.selroToConnection Connection
+		protected selroToConnection Connection
 		{
-			get { return (selroTo.Proxy.selroToConnection)cube.Connection; }
+			get { return (selroToConnection)cube.Connection; }
 		}
 	
 		
@@ -159,7 +159,7 @@ namespace selroTo.GarroRen.Impl
 
 		public MetaType MetaType
 		{
-			get { return MetaType.Grid; }
+			get { return MetaType.UnDefined; }
 		}
 		public DateTime LastUpdated
 		{

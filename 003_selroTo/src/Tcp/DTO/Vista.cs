@@ -152,11 +152,11 @@ namespace selroTo.Tcp.DTO
 	public class RequestedPoint : IWrite, IRead
 	{
 		selroTo.Api.Cube cube;
-		DrillThroughRecord original;
+		GarroRen.Impl.DrillThroughRecord original;
 		uint[] memberIds = {};
-		DrillThroughRecords aggregates = new DrillThroughRecords();
-		DrillThroughRecords rollups = new DrillThroughRecords();
-		DrillThroughRecords values = new DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords aggregates = new GarroRen.Impl.DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords rollups = new GarroRen.Impl.DrillThroughRecords();
+		GarroRen.Impl.DrillThroughRecords values = new GarroRen.Impl.DrillThroughRecords();
 
 		/// <summary>
 		/// The cube is kept so that Read can build records tied to it; without a cube given here,
@@ -165,7 +165,7 @@ namespace selroTo.Tcp.DTO
 		public RequestedPoint(selroTo.Api.Cube cube)
 		{
 			this.cube = cube;
-			original = new DrillThroughRecord(cube);
+			original = new GarroRen.Impl.DrillThroughRecord(cube);
 		}
 
 		public uint[] MemberIds
@@ -174,25 +174,25 @@ namespace selroTo.Tcp.DTO
 			set { memberIds = value; }
 		}
 
-		public DrillThroughRecord Original
+		public GarroRen.Impl.DrillThroughRecord Original
 		{
 			get { return original; }
 			set { original = value; }
 		}
 
-		public DrillThroughRecords Aggregates
+		public GarroRen.Impl.DrillThroughRecords Aggregates
 		{
 			get { return aggregates; }
 			set { aggregates = value; }
 		}
 
-		public DrillThroughRecords Rollups
+		public GarroRen.Impl.DrillThroughRecords Rollups
 		{
 			get { return rollups; }
 			set { rollups = value; }
 		}
 
-		public DrillThroughRecords Values
+		public GarroRen.Impl.DrillThroughRecords Values
 		{
 			get { return values; }
 			set { values = value; }
@@ -214,10 +214,10 @@ namespace selroTo.Tcp.DTO
 		public void Read(Reader reader)
 		{
 			MemberIds = reader.ReadUInt32Array();
-			Original = reader.ReadDrillThroughRecord(cube);
-			Aggregates = reader.ReadDrillThroughRecordArray(cube);
-			Rollups = reader.ReadDrillThroughRecordArray(cube);
-			Values = reader.ReadDrillThroughRecordArray(cube);
+			Original = (selroTo.GarroRen.Impl.DrillThroughRecord)reader.ReadDrillThroughRecord(cube);
+			Aggregates = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
+			Rollups = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
+			Values = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
 		}
 	}
 

@@ -20,7 +20,7 @@ namespace selroTo.GarroRen.Impl
 		protected	string	m_strName;
 		protected	CubeMember m_Member;
 		protected	CubeAliasGroup m_group;
-		protected	MetaType		m_metaType = MetaType.AliasValue;
+		protected	MetaType		m_metaType = MetaType.Alias;
 		protected DateTime	m_lastUpdated = DateTime.Now;
 		internal CubeSpecificAlias(AliasMemberInfo ai, CubeMember m)
 		{
@@ -132,7 +132,7 @@ namespace selroTo.GarroRen.Impl
 
 	#region CLASS AliasCollection
 	
-	internal abstract partial class CubeDimensionSpecificAliasGroupAliases <D> : ResettableMetaCollection2<CubeAlias, AliasMemberInfo, CubeAliasesArray>, CubeAliases 
+	internal abstract partial class CubeDimensionSpecificAliasGroupAliases <D> : ResettableMetaCollection2<CubeAlias, AliasMemberInfo, Api.CubeAliasesArray>, CubeAliases 
 		where D : ResettableObject, CubeDimension, ICubeMembersSource 
 	{
 		protected D m_Dimension;
@@ -167,6 +167,11 @@ namespace selroTo.GarroRen.Impl
 		Alias Aliases.MemberToAlias(string strMemberId)
 		{
 			return this.MemberToAlias(strMemberId);
+		}
+
+		Alias Aliases.NewItem(Member member, string aliasName)
+		{
+			return this.NewItem(this.MemberToAlias(member.Id));
 		}
 
 		Alias IMetaCollection<Alias>.this[int index] { get { return this[index]; } }
@@ -284,7 +289,7 @@ namespace selroTo.GarroRen.Impl
 		#endregion IMetaCollection
 
 		#region INotifyCollection Members
-		event NotifyCollectionHandler<AliasesArray> INotifyCollection<AliasesArray>.OnAdd
+		event NotifyCollectionHandler<Api.AliasesArray> INotifyCollection<Api.AliasesArray>.OnAdd
 		{
 			add
 			{
@@ -295,7 +300,7 @@ namespace selroTo.GarroRen.Impl
 		}
 
 
-		event NotifyCollectionHandler<AliasesArray> INotifyCollection<AliasesArray>.OnDelete
+		event NotifyCollectionHandler<Api.AliasesArray> INotifyCollection<Api.AliasesArray>.OnDelete
 		{
 			add
 			{
@@ -482,7 +487,7 @@ namespace selroTo.GarroRen.Impl
 
 	#region CLASS GroupCollection
 	internal abstract class CubeDimensionAliasGroups<D> 
-		: ResettableMetaCollection<CubeAliasGroup, AliasGroupInfo, CubeAliasGroupsArray>
+		: ResettableMetaCollection<CubeAliasGroup, AliasGroupInfo, Api.CubeAliasGroupsArray>
 		, CubeAliasGroups
 	 	where D : ResettableObject, CubeDimension, ICubeMembersSource
 	{	
@@ -585,7 +590,7 @@ namespace selroTo.GarroRen.Impl
 			return NewItem(name);
 		}
 
-		event NotifyCollectionHandler<AliasGroupsArray> INotifyCollection<AliasGroupsArray>.OnAdd
+		event NotifyCollectionHandler<Api.AliasGroupsArray> INotifyCollection<Api.AliasGroupsArray>.OnAdd
 		{
 			add
 			{
@@ -596,7 +601,7 @@ namespace selroTo.GarroRen.Impl
 		}
 
 
-		event NotifyCollectionHandler<AliasGroupsArray> INotifyCollection<AliasGroupsArray>.OnDelete
+		event NotifyCollectionHandler<Api.AliasGroupsArray> INotifyCollection<Api.AliasGroupsArray>.OnDelete
 		{
 			add
 			{

@@ -195,7 +195,7 @@ namespace selroTo.GarroRen.Impl
 			return ((selroToConnection)m_connection).Proxy.CubeDimMember(m_Dimension.Cube.Id, m_Dimension.Id, memberId);
 		}
 
-		protected override ICollection<MemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
 		{
 			return ((selroToConnection)m_connection).Proxy.CubeDimensionMembers(m_Dimension.Cube.Id, m_Dimension.Id);
 		}
@@ -490,11 +490,11 @@ namespace selroTo.GarroRen.Impl
 
 		#endregion Members IMetaCollection<Member> implementation
 
-		protected override ICollection<MemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
 		{
 			// Only NODE members are asked for children; any other type yields an empty list with
 			// no server call.
-			if(m_Member.Type == MemberType.NODE)
+			if(m_Member.Type == MemberType.Aggregate)
 			{
 				return ((selroToConnection)m_connection).Proxy.CubeDimMemberChildren(m_Member.Dimension.Cube.Id, m_Member.Dimension.Id, m_Member.Id);
 			}
@@ -697,10 +697,10 @@ namespace selroTo.GarroRen.Impl
 
 		#endregion Members IMetaCollection<Member> implementation
 
-		protected override ICollection<MemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta()
 		{
 			// Only NODE members have children fetched from the server; others load as empty.
-			if(m_Member.Type == MemberType.NODE)
+			if(m_Member.Type == MemberType.Aggregate)
 			{
 				return ((selroToConnection)m_connection).Proxy.CubeDimMemberChildren(m_Member.Dimension.Cube.Id, m_Member.Dimension.Id, m_Member.Id);
 			}

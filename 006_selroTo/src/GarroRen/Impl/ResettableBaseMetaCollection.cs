@@ -10,7 +10,7 @@ namespace selroTo.GarroRen.Impl
 	/// occupies.
 	/// </summary>
 	internal abstract class ResettableBaseMetaCollection<T, M, ARRAY>
-		: ResettableCollection, IResettableMetaCollection<T>
+		: ResettableCollection, IResettableMetaCollection<T>, INotifyCollection<ARRAY>
 		where T : class, Meta
 		where M : Meta
 		where ARRAY : MetaArray
@@ -30,7 +30,7 @@ namespace selroTo.GarroRen.Impl
 		{
 			// Lookups go through Comparer.Instance, so ids are matched by that comparer rather
 			// than by ordinal string equality.
-			this.m_map = new Dictionary<string, Tag>(Comparer.Instance);
+			this.m_map = new Dictionary<string, Tag>(Api.Comparer.Instance);
 			this.m_list = null;
 			this.allowDuplicated = allowDuplicated;
 		}
@@ -75,7 +75,7 @@ namespace selroTo.GarroRen.Impl
 			}
 		}
 
-		protected abstract ICollection<M> LoadObjectsMeta();
+		protected abstract System.Collections.Generic.ICollection<M> LoadObjectsMeta();
 
 		protected abstract T CreateObject(M m);
 
