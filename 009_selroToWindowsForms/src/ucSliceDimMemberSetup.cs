@@ -99,7 +99,7 @@ namespace selroTo.Windows.Forms
             reportDimension = RDimSelected();
             if (reportDimension != null)
             {
-                reportDimension.Filter.DimensionFilterType = DimensionFilterType.fAll;
+                reportDimension.Filter.DimensionFilterType = DimensionFilterType.All;
                 RefreshPivotDisplay();
             }
         }
@@ -112,7 +112,7 @@ namespace selroTo.Windows.Forms
             reportDimension = RDimSelected();
             if (reportDimension != null)
             {
-                reportDimension.Filter.DimensionFilterType = DimensionFilterType.fDetail;
+                reportDimension.Filter.DimensionFilterType = DimensionFilterType.Detailed;
                 RefreshPivotDisplay();
             }
         }
@@ -125,7 +125,7 @@ namespace selroTo.Windows.Forms
             reportDimension = RDimSelected();
             if (reportDimension != null)
             {
-                reportDimension.Filter.DimensionFilterType = DimensionFilterType.fAgg;
+                reportDimension.Filter.DimensionFilterType = DimensionFilterType.Aggregate;
                 RefreshPivotDisplay();
             }
         }
@@ -205,7 +205,7 @@ namespace selroTo.Windows.Forms
                 {
                     // The filter type is switched to a named set first, and then the member list
                     // is replaced as a whole.
-                    reportDimension.Filter.DimensionFilterType = DimensionFilterType.fNamedSet;
+                    reportDimension.Filter.DimensionFilterType = DimensionFilterType.Specific;
                     System.Collections.Generic.List<CubeMember> l = new System.Collections.Generic.List<CubeMember>(frmMultiMember.SelectedMembers.Length);
                     foreach(Member m in frmMultiMember.SelectedMembers)
                     {
