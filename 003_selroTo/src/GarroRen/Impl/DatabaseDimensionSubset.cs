@@ -100,12 +100,12 @@ namespace selroTo.GarroRen.Impl
       writer.Write(this.defaultPageMemberId);
 
       writer.Write(this.subsetType);
-      writer.Write((ICollection<InternalObject>) (object)this.m_Members);
+      writer.Write((System.Collections.Generic.ICollection<InternalObject>) (object)this.m_Members);
       base.Write(writer);
     }
 
     uint defaultPageMemberId = 0;
-    Tcp.DTO.SubsetType subsetType;
+    SubsetType subsetType;
     uint reserved = 0;
     /// <summary>
     /// The dimension id and member array are read and discarded; the dimension comes from the
