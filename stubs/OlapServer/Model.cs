@@ -289,7 +289,8 @@ namespace OlapServer
                 {
                     string[] at = Split((string)cell.Attribute("at"));
                     Member[] point = c.Dims.Select((d, i) => db.Find(d, at[i])).ToArray();
-                    c.Cells[Cube.Key(point)] = cell.Attribute("text") != null ? (object)(string)cell.Attribute("text") : double.Parse((string)cell.Attribute("value"), Inv);
+                    object value = cell.Attribute("text") != null ? (object)(string)cell.Attribute("text") : double.Parse((string)cell.Attribute("value"), Inv);
+                    keyless.Add(() => c.Cells[Cube.Key(point)] = value);
                 }
             }
             foreach (XElement xp in x.Elements("principal"))

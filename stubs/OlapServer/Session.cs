@@ -206,10 +206,10 @@ namespace OlapServer
                     all = d == null ? null : d.Subsets;
                     break;
                 case MetaType.Alias:
-                    all = d == null ? null : d.AliasGroups.Where(g => hint2 == 0 || g.Id == hint2).SelectMany(g => g.Entries);
-                    break;
                 case MetaType.Property:
-                    all = d == null ? null : d.PropertyGroups.Where(g => hint2 == 0 || g.Id == hint2).SelectMany(g => g.Entries);
+                    // under a dimension and group, or under a group alone (hint1)
+                    all = (d != null ? (type == MetaType.Alias ? d.AliasGroups : d.PropertyGroups).Where(g => hint2 == 0 || g.Id == hint2) :
+                        db.Dims.SelectMany(x => type == MetaType.Alias ? x.AliasGroups : x.PropertyGroups).Where(g => g.Id == hint1)).SelectMany(g => g.Entries);
                     break;
                 case MetaType.SecurityGroup:
                     all = db.Principals;
@@ -256,7 +256,7 @@ namespace OlapServer
                         rec.Name = c.Name;
                         rec.UniqueKey = c.Id;
                         rec.MetaType = MetaType.Cube;
-                        rec.CubeDimensions = c.Dims.Select(d => new CubeDimension(d.Id, true)).ToArray();
+                        rec.CubeDimensions = c.Dims.Select(d => new Dto.CubeDimension(d.Id, true)).ToArray();
                         rec.AccessDenied = Access(MetaType.Cube, c.Id) < 1;
                         rec.Write(w);
                         break;
@@ -410,6 +410,19 @@ namespace OlapServer
         }
 
         #endregion
+
+        /// <summary>
+        /// The name at a place (from 1) of a list: a flag, then the name as a text or a variant.
+        /// </summary>
+        void Nth(IEnumerable<Obj> list, uint index, bool variant = false)
+        {
+            Obj o = list == null || index == 0 ? null : list.Skip((int)index - 1).FirstOrDefault();
+            w.Write(o != null);
+            if (o != null && variant)
+                new Variant(o.Name).Write(w);
+            else if (o != null)
+                w.Write(o.Name);
+        }
 
         bool Handle(OperationCode op)
         {
@@ -620,27 +633,132 @@ namespace OlapServer
                             w.Write(links[index].Member.Name);
                         break;
                     }
+                // the lists read by index, which counts from 1
+                case OperationCode.DO_OLAPDIMENSION:
+                    Nth(LoggedIn(db) ? db.Dims : null, r.ReadUInt32());
+                    break;
+                case OperationCode.OLAP_CUBEDIMCNT:
+                    {
+                        Cube c = C(r.ReadString());
+                        w.Write(c == null ? uint.MaxValue : (uint)c.Dims.Count);
+                        break;
+                    }
+                case OperationCode.DO_OLAPCUBEDIMENSION:
+                    {
+                        Cube c = C(r.ReadString());
+                        Nth(c == null ? null : c.Dims, r.ReadUInt32());
+                        break;
+                    }
+                case OperationCode.DO_OLAPMEMBER:
+                    {
+                        Dim d = D(r.ReadString());
+                        Nth(d == null ? null : d.Members, r.ReadUInt32());
+                        break;
+                    }
+                case OperationCode.OLAP_ROOTCNT:
+                    {
+                        Dim d = D(r.ReadString());
+                        w.Write(d == null ? uint.MaxValue : (uint)d.Members.Count(m => m.Parents.Count == 0));
+                        break;
+                    }
+                case OperationCode.OLAP_ROOT:
+                    {
+                        Dim d = D(r.ReadString());
+                        Nth(d == null ? null : d.Members.Where(m => m.Parents.Count == 0), r.ReadUInt32());
+                        break;
+                    }
+                case OperationCode.DO_OLAPMEMBERTYPE:
+                    {
+                        Member m = M(D(r.ReadString()), r.ReadString());
+                        w.Write(m != null);
+                        if (m != null)
+                            w.Write((m.IsLeaf ? MemberType.Detail : MemberType.Aggregate).ToString());
+                        break;
+                    }
+                case OperationCode.OLAP_WEIGHT:
+                    {
+                        Dim d = D(r.ReadString());
+                        Member parent = M(d, r.ReadString()), child = M(d, r.ReadString());
+                        Link link = child == null ? null : child.Parents.Find(l => l.Member == parent);
+                        w.Write(link == null ? -999.0 : link.Weight);
+                        break;
+                    }
                 case OperationCode.OLAP_ALIASGROUP:
                     {
                         Dim d = D(r.ReadString());
-                        int index = (int)r.ReadUInt32();
-                        bool ok = d != null && index < d.AliasGroups.Count;
-                        w.Write(ok);
-                        if (ok)
-                            w.Write(d.AliasGroups[index].Name);
+                        Nth(d == null ? null : d.AliasGroups, r.ReadUInt32());
                         break;
                     }
-                case OperationCode.OLAP_PROPGRP:
+                case OperationCode.OLAP_ALIAS:
                     {
                         Dim d = D(r.ReadString());
-                        int index = (int)r.ReadUInt32();
-                        (d != null && index < d.PropertyGroups.Count ? new Variant(d.PropertyGroups[index].Name) : new Variant()).Write(w);
+                        string group = r.ReadString();
+                        Group g = d == null ? null : d.AliasGroups.Find(x => Database.Same(x.Name, group));
+                        Nth(g == null ? null : g.Entries, r.ReadUInt32());
+                        break;
+                    }
+                case OperationCode.DO_OLAPALIASTOMEMBER:
+                    {
+                        Dim d = D(r.ReadString());
+                        string group = r.ReadString(), alias = r.ReadString();
+                        Entry e = d == null ? null : d.AliasGroups.Where(g => Database.Same(g.Name, group)).SelectMany(g => g.Entries).FirstOrDefault(x => Database.Same(x.Name, alias));
+                        w.Write(e != null);
+                        if (e != null)
+                            w.Write(e.Member.Name);
                         break;
                     }
                 case OperationCode.OLAP_PROPGRPCNT:
                     {
                         Dim d = D(r.ReadString());
                         (d != null ? new Variant(d.PropertyGroups.Count) : new Variant()).Write(w);
+                        break;
+                    }
+                case OperationCode.OLAP_PROPGRP:
+                    {
+                        Dim d = D(r.ReadString());
+                        int index = (int)r.ReadUInt32() - 1;
+                        (d != null && index >= 0 && index < d.PropertyGroups.Count ? new Variant(d.PropertyGroups[index].Name) : new Variant()).Write(w);
+                        break;
+                    }
+                case OperationCode.OLAP_MEMBERPROPERTY:
+                    {
+                        Dim d = D(r.ReadString());
+                        Member m = M(d, r.ReadString());
+                        string group = r.ReadString();
+                        Group g = d == null ? null : d.PropertyGroups.Find(x => Database.Same(x.Name, group));
+                        Entry e = g == null ? null : g.Entries.Find(x => x.Member == m);
+                        // no value is an empty text
+                        (m == null || g == null ? new Variant() : new Variant(e == null ? "" : e.Value)).Write(w);
+                        break;
+                    }
+                case OperationCode.OLAP_SUBSETCNT:
+                    {
+                        Dim d = D(r.ReadString());
+                        w.Write(d != null);
+                        if (d != null)
+                            new Variant(d.Subsets.Count).Write(w);
+                        break;
+                    }
+                case OperationCode.OLAP_SUBSET:
+                    {
+                        Dim d = D(r.ReadString());
+                        Nth(d == null ? null : d.Subsets, r.ReadUInt32(), true);
+                        break;
+                    }
+                case OperationCode.OLAP_SUBSETMEMCNT:
+                case OperationCode.OLAP_SUBSETMEMBER:
+                    {
+                        Dim d = D(r.ReadString());
+                        string name = r.ReadString();
+                        Subset s = d == null ? null : d.Subsets.Find(x => Database.Same(x.Name, name));
+                        if (op == OperationCode.OLAP_SUBSETMEMBER)
+                        {
+                            Nth(s == null ? null : s.Members, r.ReadUInt32(), true);
+                            break;
+                        }
+                        w.Write(s != null);
+                        if (s != null)
+                            new Variant(s.Members.Count).Write(w);
                         break;
                     }
 
@@ -806,7 +924,8 @@ namespace OlapServer
                 case OperationCode.OLAP_FACTSECURITYPRIV:
                     {
                         Cube c = C(r.ReadString());
-                        Dto.SecurityGroup principal = db == null ? null : db.Principal(r.ReadString());
+                        string name = r.ReadString();
+                        Dto.SecurityGroup principal = db == null ? null : db.Principal(name);
                         // the point: a text array
                         r.ReadVariantType();
                         string[] names = new string[r.ReadInt32()];
@@ -818,7 +937,8 @@ namespace OlapServer
                     }
                 case OperationCode.OLAP_CANADDDIMENSIONSANDCUBES:
                     {
-                        Dto.SecurityGroup principal = db == null ? null : db.Principal(r.ReadString());
+                        string name = r.ReadString();
+                        Dto.SecurityGroup principal = db == null ? null : db.Principal(name);
                         (principal == null ? new Variant() : new Variant(db.IsAdmin(principal.UniqueKey))).Write(w);
                         break;
                     }

@@ -28,6 +28,13 @@ namespace selroTo.GarroRen.Impl
 
         public TcpConnection(string fullHost, int port)
         {
+            // A full host "host:port" names the server's port.
+            int colon = fullHost.LastIndexOf(':'), hostPort;
+            if (colon > 0 && int.TryParse(fullHost.Substring(colon + 1), out hostPort))
+            {
+                port = hostPort;
+                fullHost = fullHost.Substring(0, colon);
+            }
             IPHostEntry hostEntry = Dns.GetHostEntry(fullHost);
 
             // Find an IPv4 address
