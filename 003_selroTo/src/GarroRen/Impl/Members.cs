@@ -299,7 +299,7 @@ namespace selroTo.GarroRen.Impl
     /// <summary>
     /// Summary description for CubeDimensionSharedDirectMember.
     /// </summary>
-    internal class CubeDimensionSharedDirectMember : NotifyObject, Api.CubeMember, InternalMember
+    internal class CubeDimensionSharedDirectMember : NotifyObject, Api.CubeMember, InternalMember, InternalObject
     {
         #region Fields
         protected CubeDimensionSharedDirect m_Dimension;
