@@ -12,6 +12,12 @@ namespace BackEnd.Tests.Olap
   [Collection("OlapServer")]
   public class OlapJobTests
   {
+    static OlapJobTests()
+    {
+      // Factory.Servers keeps its servers in the registry
+      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "olap-registry"));
+    }
+
     private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
     {
       return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);
@@ -56,6 +62,58 @@ namespace BackEnd.Tests.Olap
         sales.Write(europe, (FactValue)1.0);
         Assert.Equal(350.0, sales.Read(europe).DoubleValue);
         db.Close();
+      }
+    }
+  
+    [Fact(Skip = "Factory.Servers loads selroToAdo too (InstanceProvider.ServersL1), which is not built yet")]
+    public void ServersAreAddedByHostAndPortAndListTheirDatabases()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Server added = Factory.Servers.Add(Provider.selroTo, server.Host);
+        Assert.Same(added, Factory.Servers[Factory.CreateServerId(Provider.selroTo, server.Host)]);
+        Assert.Equal(new[] { "Sales", "Secure" }, added.Databases.Select(d => d.Name).OrderBy(n => n));
+      }
+    }
+
+    /// <summary>
+    /// The provider's server, as Factory.Servers makes it, lists the server's databases.
+    /// </summary>
+    [Fact]
+    public void AServerListsItsDatabases()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Server tcp = selroTo.Api.FactoryHelper.InstanceProvider.CreateServerL1(Provider.selroTo, server.Host);
+        Assert.Equal(new[] { "Sales", "Secure" }, tcp.Databases.Select(d => d.Name).OrderBy(n => n));
+      }
+    }
+
+    [Fact]
+    public void DatabasesAreCreatedSavedClosedAndReconnected()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database sales = Open(server, "Sales");
+        string file = Path.Combine(server.Data, "Plan.xml");
+        Database plan = Factory.Databases.Create(Provider.selroTo, server.Host, "Plan", file, "", "");
+        Assert.Equal("Plan", plan.Name);
+        plan.Dimensions.Add(plan.Dimensions.NewItem("Year"));
+        plan.Save();
+        Assert.Contains("Year", File.ReadAllText(file));
+        Factory.Databases.Close(plan.Id);
+
+        Cube cube = sales.Cubes["Sales"];
+        Coordinate at = cube.CreateCoordinate(new[] { "Canada", "Pears", "Mar", "Cost" }, false);
+        cube.Write(at, (FactValue)42.0);
+        sales.Save();
+
+        // the server goes away and comes back with what was saved
+        server.Stop();
+        server.Start();
+        sales.Connection.EnsureConnect();
+        Assert.Equal(42.0, cube.Read(at).DoubleValue);
+        sales.Close();
       }
     }
   }

@@ -585,6 +585,8 @@ namespace selroTo.GarroRen.Impl
                     throw;
                 }
 
+                // The list is read again so that it holds the new dimension.
+                Reset();
                 ((ResettableObject)item).Id = this[db_d.Name].Id;
 
                 // An empty id after the round trip means the server did not keep the dimension.

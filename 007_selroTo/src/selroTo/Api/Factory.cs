@@ -58,7 +58,8 @@ namespace selroTo.Api
                 throw new NullReferenceException();
 
             StringBuilder id = new StringBuilder();
-            if (fullHost.IndexOf(':') == -1)
+            // A full host "host:port" is not an id: only an id is returned as it is.
+            if (!regex.IsMatch(fullHost))
             {
                 id.Append(provider.ToString()).Append(':');
                 id.Append(fullHost.ToLower().Trim()).Append(':');
