@@ -116,5 +116,59 @@ namespace BackEnd.Tests.Olap
         sales.Close();
       }
     }
+  
+    private static string[] Names<T>(System.Collections.Generic.IEnumerable<T> items) where T : Meta
+    {
+      return items.Select(m => m.Name).ToArray();
+    }
+
+    [Fact]
+    public void DimensionsAndMembersAreBrowsedAndEdited()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Open(server, "Sales");
+        Assert.Equal(new[] { "Region", "Product", "Month", "Measure" }, Names(db.Dimensions));
+        Dimension region = db.Dimensions["Region"];
+        Assert.Equal(new[] { "World", "Europe", "America", "France", "Germany", "USA", "Canada" }, Names(region.Members));
+        Assert.Equal(new[] { "World" }, Names(region.Roots));
+        Assert.Equal(new[] { "France", "Germany" }, Names(region.Members["Europe"].Children));
+        Member france = region.Members["France"];
+        Assert.Equal("Europe", france.Parents[0].Name);
+        Assert.Equal(2, france.Level);
+        Assert.Equal(2, region.MaxLevel);
+        Assert.Equal(MemberType.Detail, france.Type);
+        Assert.Equal(MemberType.Aggregate, region.Members["Europe"].Type);
+        Assert.Equal(4, region.FindMembersByLevel(2).Count);
+        Assert.Equal(-1.0, db.Dimensions["Measure"].Members["Cost"].Weight);
+
+        AliasGroup codes = region.AliasGroups["Codes"];
+        Assert.Equal(new[] { "FR", "DE", "US", "CA" }, Names(codes.Aliases));
+        Assert.Equal("France", codes.AliasToMember("FR").Name);
+        Assert.Equal("DE", codes.MemberToAlias("Germany"));
+        PropertyGroup manager = region.PropertyGroups["Manager"];
+        Assert.Equal(new[] { "Europe=Ann", "America=Bob" }, manager.Properties.Select(p => p.Member.Name + "=" + p.Value));
+        Assert.Equal(new[] { "Germany", "USA" }, Names(region.Subsets["Big markets"].Members));
+
+        // a new dimension with a hierarchy; a member renamed, one deleted, then the dimension
+        db.Dimensions.Add(db.Dimensions.NewItem("Channel"));
+        Dimension channel = db.Dimensions["Channel"];
+        foreach (string name in new[] { "All", "Shop", "Web" })
+          channel.Members.Add(channel.Members.NewItem(name));
+        channel.Members["All"].Children.Add(channel.Members["Shop"]);
+        channel.Members["All"].Children.Add(channel.Members["Web"]);
+        Member web = channel.Members["Web"];
+        web.Rename("Online");
+        web.ApplyChanges();
+        channel.Members.Remove("Shop");
+        db.Refresh();
+        channel = db.Dimensions["Channel"];
+        Assert.Equal(new[] { "All", "Online" }, Names(channel.Members));
+        Assert.Equal(new[] { "Online" }, Names(channel.Members["All"].Children));
+        db.Dimensions.Remove("Channel");
+        Assert.Equal(4, db.Dimensions.Count);
+        db.Close();
+      }
+    }
   }
 }

@@ -47,6 +47,7 @@ namespace selroTo.GarroRen.Impl
         protected void Init(MemberInfo mbi)
         {
             this.m_Type = mbi.type;
+            this.maxLevel = mbi.level;
         }
 
         public DatabaseDimension Dimension
@@ -120,7 +121,7 @@ namespace selroTo.GarroRen.Impl
 
         public int Level
         {
-            get { return 0; }
+            get { return this.maxLevel; }
         }
         
         public int MaxLevel
@@ -423,7 +424,7 @@ namespace selroTo.GarroRen.Impl
         
         public int Level
         {
-            get { return 0; }
+            get { return this.m_ReferencedMember.Level; }
         }
         
         public int MaxLevel

@@ -627,7 +627,7 @@ namespace selroTo.GarroRen.Impl
     /// full ordered list is loaded into m_list on first enumeration, counting or indexing. m_map
     /// may hold more objects than m_list, and only listed objects carry a valid idx.
     /// </summary>
-    internal abstract class ResettableIncrementalMetaCollection<T, M, ARRAY> : ResettableCollection, IResettableMetaCollection<T>, Api.INotifyCollection<ARRAY>
+    internal abstract class ResettableIncrementalMetaCollection<T, M, ARRAY> : ResettableCollection, IResettableMetaCollection<T>, Api.INotifyCollection<ARRAY>, IIdentityChanger
         where T : class, Api.Meta
         where M : Identity
         where ARRAY : Api.MetaArray
