@@ -462,7 +462,9 @@ namespace OlapServer
                         string name = r.ReadString(), password = r.ReadString();
                         Dto.SecurityGroup user = db == null ? null : db.Principals.Find(p => p.Type == PrincipalType.User && p.Name != "" && Database.Same(p.Name, name));
                         bool valid = user != null && user.Password == Database.Hash(password);
-                        if (valid)
+                        // the first user checked is the one logged in (a later check, as for a
+                        // password change, does not log in another)
+                        if (valid && !users.ContainsKey(db))
                             users[db] = user.UniqueKey;
                         w.Write(valid ? user.UniqueKey : 0u);
                         break;
@@ -1033,7 +1035,7 @@ namespace OlapServer
                     {
                         Dto.Cube rec = (Dto.Cube)record;
                         List<Dim> dims = rec.CubeDimensions.Select(cd => db.Dims.Find(x => x.Id == cd.DimensionId)).ToList();
-                        if (edit != MetaOperation.Deleted && (dims.Count == 0 || dims.Contains(null)))
+                        if (edit != MetaOperation.Deleted && dims.Contains(null))
                             return OperationResult.MetadataNoDimExistsException;
                         return Named(db.Cubes, edit, rec, () => new Cube(), c =>
                         {

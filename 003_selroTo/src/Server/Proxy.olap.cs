@@ -617,7 +617,8 @@ namespace selroTo.Server
 
 			Tcp.DTO.SecurityGroup data = new Tcp.DTO.SecurityGroup(principal);
 
-			data.UniqueKey = GenerateUniqueKey();
+			// The new principal keeps its key: memberships and rights name it by that key.
+			principal.InternalId = data.UniqueKey = GenerateUniqueKey();
 
 			EditMetaObject(MetaType.SecurityGroup, MetaOperation.Added, 0, data);
 

@@ -3,7 +3,9 @@ namespace BackEnd.Tests.Olap
   using System;
   using System.IO;
   using System.Linq;
+  using selroTo;
   using selroTo.Api;
+  using selroTo.GarroRen;
   using Xunit;
 
   /// <summary>
@@ -168,6 +170,104 @@ namespace BackEnd.Tests.Olap
         db.Dimensions.Remove("Channel");
         Assert.Equal(4, db.Dimensions.Count);
         db.Close();
+      }
+    }
+  
+    [Fact]
+    public void CubesAreListedWithTheirDimensionsAndANewCubeTakesValues()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Open(server, "Sales");
+        Assert.Equal(new[] { "Sales", "Budget" }, Names(db.Cubes));
+        Cube budget = db.Cubes["Budget"];
+        Assert.Equal(CubeType.AlphaNumeric, budget.Type);
+        Assert.Equal(new[] { "Region", "Month" }, Names(budget.Dimensions));
+        Assert.Equal("to be planned", budget.Read(budget.CreateCoordinate(new[] { "USA", "Mar" }, false)).StringValue);
+
+        db.Cubes.Add(db.Cubes.NewItem("Plan", CubeType.NumericOnly));
+        Cube plan = db.Cubes["Plan"];
+        plan.Dimensions.Add(plan.Dimensions.NewItem("Region"));
+        plan.Dimensions.Add(plan.Dimensions.NewItem("Month"));
+        db.Refresh();
+        plan = db.Cubes["Plan"];
+        Assert.Equal(new[] { "Region", "Month" }, Names(plan.Dimensions));
+        plan.Write(plan.CreateCoordinate(new[] { "USA", "Feb" }, false), (FactValue)5.0);
+        plan.Write(plan.CreateCoordinate(new[] { "Canada", "Mar" }, false), (FactValue)2.5);
+        Assert.Equal(7.5, plan.Read(plan.CreateCoordinate(new[] { "America", "Q1" }, false)).DoubleValue);
+        db.Close();
+      }
+    }
+
+    [Fact]
+    public void SecuredDatabaseKeepsUsersGroupsAndRights()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        // ann reads through her group's rights, but may not write
+        Cube ledger = Open(server, "Secure", "ann", "ann12345").Cubes["Ledger"];
+        Coordinate cash = ledger.CreateCoordinate(new[] { "Cash", "H1" }, false);
+        Assert.Equal(750.0, ledger.Read(ledger.CreateCoordinate(new[] { "Net", "Year" }, false)).DoubleValue);
+        ledger.Write(cash, (FactValue)999.0);
+        Assert.Equal(100.0, ledger.Read(cash).DoubleValue);
+
+        Database admin = Open(server, "Secure", "admin", "admin123");
+        admin.Security.Users.Add(admin.Security.Users.NewItem("bob", "bob12345"));
+        admin.Security.Groups.Add(admin.Security.Groups.NewItem("Writers", ""));
+        Assert.Equal(new[] { "admin", "ann", "bob" }, Names(admin.Security.Users));
+
+        // a user without rights is refused
+        Database bob = Open(server, "Secure", "bob", "bob12345");
+        SelrotoException refused = Assert.Throws<SelrotoException>(() => bob.Cubes["Ledger"].Read(bob.Cubes["Ledger"].CreateCoordinate(new[] { "Cash", "H1" }, false)));
+        Assert.Equal("Failed", refused.Code.Name);
+        Factory.Databases.Close(bob.Id);
+
+        admin.Security.Groups["Writers"].Users.Add("bob");
+        Assert.True(admin.Security.Groups["Writers"].ContainUser("bob"));
+        CubeAccessRightGroup write = admin.Cubes["Ledger"].Groups.NewItem("Writers");
+        admin.Cubes["Ledger"].Groups.Add(write);
+        write.Access = MetaAccess.Add;
+        write.ApplyChanges();
+        foreach (string dimension in new[] { "Account", "Period" })
+          admin.Dimensions[dimension].Groups.Add(admin.Dimensions[dimension].Groups.NewItem("Writers"));
+        ((SecurityUser)admin.Security.Users["bob"]).ChangePassword("bob12345", "bob98765");
+
+        Assert.Throws<garroRenException>(() => Open(server, "Secure", "bob", "bob12345"));
+        ledger = Open(server, "Secure", "bob", "bob98765").Cubes["Ledger"];
+        cash = ledger.CreateCoordinate(new[] { "Cash", "H1" }, false);
+        ledger.Write(cash, (FactValue)111.0);
+        Assert.Equal(111.0, ledger.Read(cash).DoubleValue);
+        Assert.Equal(new[] { "Readers:Read", "Writers:Add" }, admin.Cubes["Ledger"].Groups.Select(g => g.Principal.Name + ":" + g.Access));
+      }
+    }
+
+    [Fact]
+    public void AWrongPasswordIsRefused()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Secure", "ann", "wrong"));
+        Assert.Equal("InvalidCredential", ((SelrotoException)e.InnerException).Code.Name);
+      }
+    }
+
+    [Fact]
+    public void AnUnknownDatabaseIsRefused()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Nowhere"));
+        Assert.Equal("DatabaseNotOpen", ((SelrotoException)e.InnerException).Code.Name);
+      }
+    }
+
+    [Fact]
+    public void AnUnknownMemberIsRefused()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Cube sales = Open(server, "Sales").Cubes["Sales"];
+        Assert.Throws<ArgumentException>(() => sales.CreateCoordinate(new[] { "Atlantis", "Apples", "Jan", "Revenue" }, false));
       }
     }
   }
