@@ -24,7 +24,6 @@ namespace OlapServer
             OperationCode.DO_CLIENTTYPE, OperationCode.DO_CREATEDB, OperationCode.DO_SAVEDB, OperationCode.DO_GETDBNAMELIST,
             OperationCode.DO_RESTOREDBLISTS, OperationCode.DO_SETLOGTRANSACTIONS, OperationCode.DO_CLOSEDB
         };
-        const ulong Version = (7UL << 48) | (1UL << 32) | (3UL << 16) | 49;
         const int AccessError = unchecked((int)0x80000040);
 
         readonly Server server;
@@ -437,9 +436,6 @@ namespace OlapServer
                     r.ReadUInt64();
                     w.Write(true);
                     break;
-                case OperationCode.DO_GETCLIENTSOFTWAREVERSION:
-                    w.Write(Version);
-                    break;
                 case OperationCode.DO_OPENDB:
                     {
                         Database d = string.IsNullOrEmpty(ctx.FileName) ? db : server.Open(ctx.FileName);
@@ -480,14 +476,6 @@ namespace OlapServer
                     // no replication server
                     w.Write(false);
                     w.Write(RtResult.NoError);
-                    break;
-                case OperationCode.DO_GETUPDEINFO:
-                    w.Write(true);
-                    new RtInfo().Write(w);
-                    break;
-                case OperationCode.DO_ISRTCONNECTIONOPEN:
-                    r.ReadRtConnectType();
-                    w.Write(false);
                     break;
                 case OperationCode.DO_SETIGNORERESCHAR:
                     r.ReadBoolean();
@@ -557,22 +545,6 @@ namespace OlapServer
                         w.Write(o != null);
                         if (o != null)
                             Record(type, o, 0);
-                        break;
-                    }
-                case OperationCode.DO_METAOBJECTSFROMIDS:
-                    {
-                        MetaType type = r.ReadMetaType();
-                        uint[] ids = r.ReadUInt32Array();
-                        uint hint1 = r.ReadUInt32(), hint2 = r.ReadUInt32();
-                        List<object> list = Scope(type, MetaType.Database, hint1, hint2, 0);
-                        List<object> found = list == null ? null : ids.Select(id => list.Find(x => IdOf(x) == id)).ToList();
-                        bool ok = found != null && !found.Contains(null);
-                        w.Write(ok);
-                        if (ok)
-                        {
-                            w.Write(found.Count);
-                            found.ForEach(o => Record(type, o, 0));
-                        }
                         break;
                     }
                 case OperationCode.DO_IDFROMNAME:

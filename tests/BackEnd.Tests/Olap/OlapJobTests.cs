@@ -151,6 +151,9 @@ namespace BackEnd.Tests.Olap
         PropertyGroup manager = region.PropertyGroups["Manager"];
         Assert.Equal(new[] { "Europe=Ann", "America=Bob" }, manager.Properties.Select(p => p.Member.Name + "=" + p.Value));
         Assert.Equal(new[] { "Germany", "USA" }, Names(region.Subsets["Big markets"].Members));
+        region.Subsets.Add(region.Subsets.NewItem("Small"));
+        region.Subsets["Small"].Members.Add("Canada");
+        region.Subsets["Small"].Members.Add("France");
 
         // a new dimension with a hierarchy; a member renamed, one deleted, then the dimension
         db.Dimensions.Add(db.Dimensions.NewItem("Channel"));
@@ -165,6 +168,7 @@ namespace BackEnd.Tests.Olap
         channel.Members.Remove("Shop");
         db.Refresh();
         channel = db.Dimensions["Channel"];
+        Assert.Equal(new[] { "Canada", "France" }, Names(db.Dimensions["Region"].Subsets["Small"].Members));
         Assert.Equal(new[] { "All", "Online" }, Names(channel.Members));
         Assert.Equal(new[] { "Online" }, Names(channel.Members["All"].Children));
         db.Dimensions.Remove("Channel");
@@ -238,6 +242,10 @@ namespace BackEnd.Tests.Olap
         ledger.Write(cash, (FactValue)111.0);
         Assert.Equal(111.0, ledger.Read(cash).DoubleValue);
         Assert.Equal(new[] { "Readers:Read", "Writers:Add" }, admin.Cubes["Ledger"].Groups.Select(g => g.Principal.Name + ":" + g.Access));
+        Cube secured = admin.Cubes["Ledger"];
+        Assert.Equal(FactAccess.Read, secured.GetAccessToPoint(secured.CreateCoordinate(new[] { "Cash", "H1" }, false), admin.Security.Groups["Readers"]));
+        Assert.False(admin.Security.Users["ann"].CanAddDimensionsAndCubes);
+        Assert.True(admin.Security.Users["admin"].CanAddDimensionsAndCubes);
       }
     }
 
