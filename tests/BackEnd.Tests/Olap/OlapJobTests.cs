@@ -1,0 +1,282 @@
+namespace BackEnd.Tests.Olap
+{
+  using System;
+  using System.IO;
+  using System.Linq;
+  using selroTo;
+  using selroTo.Api;
+  using selroTo.GarroRen;
+  using Xunit;
+
+  /// <summary>
+  /// The API's jobs through Factory and the TCP provider, against the OlapServer stand-in.
+  /// </summary>
+  [Collection("OlapServer")]
+  public class OlapJobTests
+  {
+    static OlapJobTests()
+    {
+      // Factory.Servers keeps its servers in the registry
+      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "olap-registry"));
+    }
+
+    private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
+    {
+      return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);
+    }
+
+    [Fact]
+    public void CellsAreReadWrittenAndConsolidatedByWeight()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Open(server, "Sales");
+        Cube sales = db.Cubes["Sales"];
+        Coordinate revenue = sales.CreateCoordinate(new[] { "France", "Apples", "Jan", "Revenue" }, false);
+        Assert.Equal(120.0, sales.Read(revenue).DoubleValue);
+
+        sales.Write(revenue, (FactValue)200.0);
+        Assert.Equal(200.0, sales.Read(revenue).DoubleValue);
+        // Profit = Revenue - Cost; Europe = France + Germany; All Products = Apples + Pears
+        Assert.Equal(128.0, sales.Read(sales.CreateCoordinate(new[] { "France", "Apples", "Jan", "Profit" }, false)).DoubleValue);
+
+        Coordinates points = sales.CreateCoordinates();
+        points.Add(sales.CreateCoordinate(new[] { "Europe", "All Products", "Jan", "Revenue" }, false));
+        points.Add(sales.CreateCoordinate(new[] { "USA", "Pears", "Feb", "Cost" }, false));
+        FactDataArray bulk = sales.BulkReadData(points);
+        Assert.Equal(680.0, bulk[0].FactValue.DoubleValue);
+        Assert.True(bulk[0].Aggregate);
+        Assert.False(bulk[0].Editable);
+        Assert.Equal(144.0, bulk[1].FactValue.DoubleValue);
+        Assert.True(bulk[1].Editable);
+
+        FactData[] table = sales.TableReadData(new[]
+        {
+          new TableDimension { fieldPosition = AxisType.Row, memberNames = new[] { "France", "Germany" } },
+          new TableDimension { fieldPosition = AxisType.Page, memberNames = new[] { "Apples" } },
+          new TableDimension { fieldPosition = AxisType.Page, memberNames = new[] { "Jan" } },
+          new TableDimension { fieldPosition = AxisType.Column, memberNames = new[] { "Revenue", "Cost", "Profit" } }
+        });
+        Assert.Equal(new[] { 200.0, 72, 128, 150, 90, 60 }, table.Select(f => f.FactValue.DoubleValue));
+
+        // a consolidated cell takes no value
+        Coordinate europe = sales.CreateCoordinate(new[] { "Europe", "Apples", "Jan", "Revenue" }, false);
+        sales.Write(europe, (FactValue)1.0);
+        Assert.Equal(350.0, sales.Read(europe).DoubleValue);
+        db.Close();
+      }
+    }
+  
+    [Fact(Skip = "Factory.Servers loads selroToAdo too (InstanceProvider.ServersL1), which is not built yet")]
+    public void ServersAreAddedByHostAndPortAndListTheirDatabases()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Server added = Factory.Servers.Add(Provider.selroTo, server.Host);
+        Assert.Same(added, Factory.Servers[Factory.CreateServerId(Provider.selroTo, server.Host)]);
+        Assert.Equal(new[] { "Sales", "Secure" }, added.Databases.Select(d => d.Name).OrderBy(n => n));
+      }
+    }
+
+    /// <summary>
+    /// The provider's server, as Factory.Servers makes it, lists the server's databases.
+    /// </summary>
+    [Fact]
+    public void AServerListsItsDatabases()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Server tcp = selroTo.Api.FactoryHelper.InstanceProvider.CreateServerL1(Provider.selroTo, server.Host);
+        Assert.Equal(new[] { "Sales", "Secure" }, tcp.Databases.Select(d => d.Name).OrderBy(n => n));
+      }
+    }
+
+    [Fact]
+    public void DatabasesAreCreatedSavedClosedAndReconnected()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database sales = Open(server, "Sales");
+        string file = Path.Combine(server.Data, "Plan.xml");
+        Database plan = Factory.Databases.Create(Provider.selroTo, server.Host, "Plan", file, "", "");
+        Assert.Equal("Plan", plan.Name);
+        plan.Dimensions.Add(plan.Dimensions.NewItem("Year"));
+        plan.Save();
+        Assert.Contains("Year", File.ReadAllText(file));
+        Factory.Databases.Close(plan.Id);
+
+        Cube cube = sales.Cubes["Sales"];
+        Coordinate at = cube.CreateCoordinate(new[] { "Canada", "Pears", "Mar", "Cost" }, false);
+        cube.Write(at, (FactValue)42.0);
+        sales.Save();
+
+        // the server goes away and comes back with what was saved
+        server.Stop();
+        server.Start();
+        sales.Connection.EnsureConnect();
+        Assert.Equal(42.0, cube.Read(at).DoubleValue);
+        sales.Close();
+      }
+    }
+  
+    private static string[] Names<T>(System.Collections.Generic.IEnumerable<T> items) where T : Meta
+    {
+      return items.Select(m => m.Name).ToArray();
+    }
+
+    [Fact]
+    public void DimensionsAndMembersAreBrowsedAndEdited()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Open(server, "Sales");
+        Assert.Equal(new[] { "Region", "Product", "Month", "Measure" }, Names(db.Dimensions));
+        Dimension region = db.Dimensions["Region"];
+        Assert.Equal(new[] { "World", "Europe", "America", "France", "Germany", "USA", "Canada" }, Names(region.Members));
+        Assert.Equal(new[] { "World" }, Names(region.Roots));
+        Assert.Equal(new[] { "France", "Germany" }, Names(region.Members["Europe"].Children));
+        Member france = region.Members["France"];
+        Assert.Equal("Europe", france.Parents[0].Name);
+        Assert.Equal(2, france.Level);
+        Assert.Equal(2, region.MaxLevel);
+        Assert.Equal(MemberType.Detail, france.Type);
+        Assert.Equal(MemberType.Aggregate, region.Members["Europe"].Type);
+        Assert.Equal(4, region.FindMembersByLevel(2).Count);
+        Assert.Equal(-1.0, db.Dimensions["Measure"].Members["Cost"].Weight);
+
+        AliasGroup codes = region.AliasGroups["Codes"];
+        Assert.Equal(new[] { "FR", "DE", "US", "CA" }, Names(codes.Aliases));
+        Assert.Equal("France", codes.AliasToMember("FR").Name);
+        Assert.Equal("DE", codes.MemberToAlias("Germany"));
+        PropertyGroup manager = region.PropertyGroups["Manager"];
+        Assert.Equal(new[] { "Europe=Ann", "America=Bob" }, manager.Properties.Select(p => p.Member.Name + "=" + p.Value));
+        Assert.Equal(new[] { "Germany", "USA" }, Names(region.Subsets["Big markets"].Members));
+        region.Subsets.Add(region.Subsets.NewItem("Small"));
+        region.Subsets["Small"].Members.Add("Canada");
+        region.Subsets["Small"].Members.Add("France");
+
+        // a new dimension with a hierarchy; a member renamed, one deleted, then the dimension
+        db.Dimensions.Add(db.Dimensions.NewItem("Channel"));
+        Dimension channel = db.Dimensions["Channel"];
+        foreach (string name in new[] { "All", "Shop", "Web" })
+          channel.Members.Add(channel.Members.NewItem(name));
+        channel.Members["All"].Children.Add(channel.Members["Shop"]);
+        channel.Members["All"].Children.Add(channel.Members["Web"]);
+        Member web = channel.Members["Web"];
+        web.Rename("Online");
+        web.ApplyChanges();
+        channel.Members.Remove("Shop");
+        db.Refresh();
+        channel = db.Dimensions["Channel"];
+        Assert.Equal(new[] { "Canada", "France" }, Names(db.Dimensions["Region"].Subsets["Small"].Members));
+        Assert.Equal(new[] { "All", "Online" }, Names(channel.Members));
+        Assert.Equal(new[] { "Online" }, Names(channel.Members["All"].Children));
+        db.Dimensions.Remove("Channel");
+        Assert.Equal(4, db.Dimensions.Count);
+        db.Close();
+      }
+    }
+  
+    [Fact]
+    public void CubesAreListedWithTheirDimensionsAndANewCubeTakesValues()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Open(server, "Sales");
+        Assert.Equal(new[] { "Sales", "Budget" }, Names(db.Cubes));
+        Cube budget = db.Cubes["Budget"];
+        Assert.Equal(CubeType.AlphaNumeric, budget.Type);
+        Assert.Equal(new[] { "Region", "Month" }, Names(budget.Dimensions));
+        Assert.Equal("to be planned", budget.Read(budget.CreateCoordinate(new[] { "USA", "Mar" }, false)).StringValue);
+
+        db.Cubes.Add(db.Cubes.NewItem("Plan", CubeType.NumericOnly));
+        Cube plan = db.Cubes["Plan"];
+        plan.Dimensions.Add(plan.Dimensions.NewItem("Region"));
+        plan.Dimensions.Add(plan.Dimensions.NewItem("Month"));
+        db.Refresh();
+        plan = db.Cubes["Plan"];
+        Assert.Equal(new[] { "Region", "Month" }, Names(plan.Dimensions));
+        plan.Write(plan.CreateCoordinate(new[] { "USA", "Feb" }, false), (FactValue)5.0);
+        plan.Write(plan.CreateCoordinate(new[] { "Canada", "Mar" }, false), (FactValue)2.5);
+        Assert.Equal(7.5, plan.Read(plan.CreateCoordinate(new[] { "America", "Q1" }, false)).DoubleValue);
+        db.Close();
+      }
+    }
+
+    [Fact]
+    public void SecuredDatabaseKeepsUsersGroupsAndRights()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        // ann reads through her group's rights, but may not write
+        Cube ledger = Open(server, "Secure", "ann", "ann12345").Cubes["Ledger"];
+        Coordinate cash = ledger.CreateCoordinate(new[] { "Cash", "H1" }, false);
+        Assert.Equal(750.0, ledger.Read(ledger.CreateCoordinate(new[] { "Net", "Year" }, false)).DoubleValue);
+        ledger.Write(cash, (FactValue)999.0);
+        Assert.Equal(100.0, ledger.Read(cash).DoubleValue);
+
+        Database admin = Open(server, "Secure", "admin", "admin123");
+        admin.Security.Users.Add(admin.Security.Users.NewItem("bob", "bob12345"));
+        admin.Security.Groups.Add(admin.Security.Groups.NewItem("Writers", ""));
+        Assert.Equal(new[] { "admin", "ann", "bob" }, Names(admin.Security.Users));
+
+        // a user without rights is refused
+        Database bob = Open(server, "Secure", "bob", "bob12345");
+        SelrotoException refused = Assert.Throws<SelrotoException>(() => bob.Cubes["Ledger"].Read(bob.Cubes["Ledger"].CreateCoordinate(new[] { "Cash", "H1" }, false)));
+        Assert.Equal("Failed", refused.Code.Name);
+        Factory.Databases.Close(bob.Id);
+
+        admin.Security.Groups["Writers"].Users.Add("bob");
+        Assert.True(admin.Security.Groups["Writers"].ContainUser("bob"));
+        CubeAccessRightGroup write = admin.Cubes["Ledger"].Groups.NewItem("Writers");
+        admin.Cubes["Ledger"].Groups.Add(write);
+        write.Access = MetaAccess.Add;
+        write.ApplyChanges();
+        foreach (string dimension in new[] { "Account", "Period" })
+          admin.Dimensions[dimension].Groups.Add(admin.Dimensions[dimension].Groups.NewItem("Writers"));
+        ((SecurityUser)admin.Security.Users["bob"]).ChangePassword("bob12345", "bob98765");
+
+        Assert.Throws<garroRenException>(() => Open(server, "Secure", "bob", "bob12345"));
+        ledger = Open(server, "Secure", "bob", "bob98765").Cubes["Ledger"];
+        cash = ledger.CreateCoordinate(new[] { "Cash", "H1" }, false);
+        ledger.Write(cash, (FactValue)111.0);
+        Assert.Equal(111.0, ledger.Read(cash).DoubleValue);
+        Assert.Equal(new[] { "Readers:Read", "Writers:Add" }, admin.Cubes["Ledger"].Groups.Select(g => g.Principal.Name + ":" + g.Access));
+        Cube secured = admin.Cubes["Ledger"];
+        Assert.Equal(FactAccess.Read, secured.GetAccessToPoint(secured.CreateCoordinate(new[] { "Cash", "H1" }, false), admin.Security.Groups["Readers"]));
+        Assert.False(admin.Security.Users["ann"].CanAddDimensionsAndCubes);
+        Assert.True(admin.Security.Users["admin"].CanAddDimensionsAndCubes);
+      }
+    }
+
+    [Fact]
+    public void AWrongPasswordIsRefused()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Secure", "ann", "wrong"));
+        Assert.Equal("InvalidCredential", ((SelrotoException)e.InnerException).Code.Name);
+      }
+    }
+
+    [Fact]
+    public void AnUnknownDatabaseIsRefused()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Nowhere"));
+        Assert.Equal("DatabaseNotOpen", ((SelrotoException)e.InnerException).Code.Name);
+      }
+    }
+
+    [Fact]
+    public void AnUnknownMemberIsRefused()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Cube sales = Open(server, "Sales").Cubes["Sales"];
+        Assert.Throws<ArgumentException>(() => sales.CreateCoordinate(new[] { "Atlantis", "Apples", "Jan", "Revenue" }, false));
+      }
+    }
+  }
+}
