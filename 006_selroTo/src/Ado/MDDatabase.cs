@@ -201,10 +201,10 @@ namespace selroTo.Ado
 		static private MemberType GetType(int type, long cc)
 		{
 			if (type != MDMEMBER_TYPE_REGULAR && type != MDMEMBER_TYPE_ALL)
-				return MemberType.Regular;
+				return MemberType.Detail;
 
 			if (cc == 0)
-				return MemberType.Regular;
+				return MemberType.Detail;
 			
 			
 			return MemberType.Aggregate;
@@ -380,7 +380,7 @@ namespace selroTo.Ado
 		{
 			get
 			{
-				return MemberType.Regular;
+				return MemberType.Detail;
 			}
 		}
 

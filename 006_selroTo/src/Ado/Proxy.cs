@@ -1967,15 +1967,15 @@ namespace selroTo.Ado
                 TableDimension dim = tableDimensions[i];
                 switch (dim.fieldPosition)
                 {
-                        case AxisType.Columns:
+                        case AxisType.Column:
                         cols_dims.Add(dim);
                         break;
 
-                    case AxisType.Rows:
+                    case AxisType.Row:
                         rows_dims.Add(dim);
                         break;
 
-                    case AxisType.WhereClause:
+                    case AxisType.Page:
                         page_dims.Add(dim);
                         break;
                 }
@@ -2178,7 +2178,7 @@ namespace selroTo.Ado
         }
 
         /// <summary>
-        /// Uses Windows integrated security; userName and password are not used. The ADOMD
+        /// Uses Windows integrated security unless a user name is given, then that user and password. The ADOMD
         /// connection must open first, because AMO then joins the same server session through its
         /// session id.
         /// </summary>
@@ -2186,7 +2186,10 @@ namespace selroTo.Ado
         {
             StringBuilder constring = new StringBuilder(256);
             constring.AppendFormat("Data Source=\"{0}\";Catalog=\"{1}\"", fullHost, DatabaseName);
-            constring.AppendFormat(";Integrated Security=\"SSPI\"", DatabaseName);
+            if (string.IsNullOrEmpty(userName))
+                constring.AppendFormat(";Integrated Security=\"SSPI\"", DatabaseName);
+            else
+                constring.AppendFormat(";User ID=\"{0}\";Password=\"{1}\"", userName, password);
 
             adomd_connection.ConnectionString = constring.ToString();
             adomd_connection.Open();
@@ -2368,6 +2371,51 @@ namespace selroTo.Ado
         }
 
         internal void AddItem(selroTo.Api.Property group)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void AddItem(selroTo.Api.Meta item)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void AddItem(selroTo.Api.Member member, uint beforeMemberId)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void Delete(selroTo.Api.Meta item)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void ApplyChanges(selroTo.Api.Meta item)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void AddToHierarchy(selroTo.Api.Member member)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void AddReferenceItem(selroTo.Api.Subset subset, selroTo.Api.Member member)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void TransferCube(selroTo.Api.TransferCubeInfo transferCube)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal int ImportFactData(selroTo.Api.ImportFactDataInfo importInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal int ExportFactData(selroTo.Api.ExportFactDataInfo exportInfo)
         {
             throw new NotSupportedException();
         }

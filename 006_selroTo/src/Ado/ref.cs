@@ -94,6 +94,11 @@ namespace selroTo.Api.Old
 	{
 		string value { get; }
 	}
+
+	public interface SliceInfo
+		: selroTo.GarroRen.Identity
+	{
+	}
 }
 
 

@@ -33,8 +33,8 @@ namespace selroTo.GarroRen.Impl
         protected override ICollection<Axis> LoadObjectsMeta()
         {
             return new Axis[] {
-                new Axis(m_slice, selroTo.Api.AxisType.COL, m_hideCol, m_colConstraint),
-                new Axis(m_slice, selroTo.Api.AxisType.ROW, m_hideRow, m_rowConstraint)
+                new Axis(m_slice, selroTo.Api.AxisType.Column, m_hideCol, m_colConstraint),
+                new Axis(m_slice, selroTo.Api.AxisType.Row, m_hideRow, m_rowConstraint)
             };
         }
 

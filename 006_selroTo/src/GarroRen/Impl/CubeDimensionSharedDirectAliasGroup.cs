@@ -3,6 +3,8 @@ namespace selroTo.GarroRen.Impl
 	using System;
 
 	using selroTo.Api;
+	using NotifyObject = selroTo.ProxyObjects.NotifyObject;
+	using DumpHelper = selroTo.ProxyObjects.DumpHelper;
 
 	/// <summary>
 	/// For cube dimensions AliasGroups are read-only

@@ -6,7 +6,8 @@ namespace selroTo.GarroRen.Impl
 
 	using selroTo.Api;
 	using selroTo.Arrays;
-	using selroTo.GarroRen.Collections;
+	using AliasesArray = selroTo.Api.AliasesArray;
+	using CubeAliasesArray = selroTo.Api.CubeAliasesArray;
 
 	/// <remarks>A bit more specific than Object2  or NonEditableObject2  or  SlimObjectCollection<T>  .   
 	/// Also, quite like direct member collections</remarks>

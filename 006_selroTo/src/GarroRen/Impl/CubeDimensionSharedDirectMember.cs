@@ -3,6 +3,13 @@ namespace selroTo.GarroRen.Impl
 	using System;
 	using selroTo.ProxyObjects;
 	using selroTo.Api;
+	using Member = selroTo.Api.Member;
+	using CubeMember = selroTo.Api.CubeMember;
+	using CubeDimension = selroTo.Api.CubeDimension;
+	using Dimension = selroTo.Api.Dimension;
+	using ReferencedMembers = selroTo.Api.ReferencedMembers;
+	using ReferencedCubeMembers = selroTo.Api.ReferencedCubeMembers;
+	using CubeAliasGroups = selroTo.Api.CubeAliasGroups;
 
 	/// <summary>
 	/// View of a database member inside a shared cube dimension. Identity, type, weight and changes

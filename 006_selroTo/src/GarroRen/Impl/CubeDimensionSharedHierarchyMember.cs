@@ -2,8 +2,16 @@ using System;
 using selroTo;
 using selroTo.ProxyObjects;
 using selroTo.Arrays;
-using selroTo.Basics;
 using selroTo.Api;
+using Member = selroTo.Api.Member;
+using CubeMember = selroTo.Api.CubeMember;
+using CubeDimension = selroTo.Api.CubeDimension;
+using Dimension = selroTo.Api.Dimension;
+using ReferencedMembers = selroTo.Api.ReferencedMembers;
+using ReferencedCubeMembers = selroTo.Api.ReferencedCubeMembers;
+using CubeAliasGroups = selroTo.Api.CubeAliasGroups;
+using MembersArray = selroTo.Api.MembersArray;
+using CubeMembersArray = selroTo.Api.CubeMembersArray;
 
 namespace selroTo.GarroRen.Impl
 {

@@ -229,7 +229,7 @@ namespace selroTo.GarroRen.Impl
                 strDB = System.IO.Path.GetFileNameWithoutExtension( strFile );
             }
 
-            m_strId = Api.Factory.CreateDatabaseId( Api.Provider.SelroTo, strServer, strDB, strUserName );
+            m_strId = Api.Factory.CreateDatabaseId( Api.Provider.selroToAdo, strServer, strDB, strUserName );
             m_strName = strDB;
             m_Dimensions = new DatabaseDimensions( this );
             m_Cubes = new DatabaseCubes( this );
@@ -271,7 +271,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public void Dump( Api.IDumpWriter dumpWriter, Api.CacheLevel level )
         {
-            if( level != Api.CacheLevel.L1 ) {
+            if( level != Api.CacheLevel.Level_1 ) {
                 throw new ArgumentException( "Can only dump cache of level#1" );
             } else {
                 this.Dump( dumpWriter, string.Empty );

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using selroTo.Api;
 using selroTo.Api.Old;
 using selroTo.ProxyObjects;
+using Cube = selroTo.Api.Cube;
+using DestinationDimensionInfo = selroTo.Api.DestinationDimensionInfo;
+using CubeDimensionExportInfo = selroTo.Api.CubeDimensionExportInfo;
 
 namespace selroTo.GarroRen.Impl
 {
@@ -21,7 +24,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         /// <param name="db">database</param>
         /// <param name="ci">CubeInfo</param>
-        internal DBCube(DB db, CubeInfo ci) : base(db.Connection, ci, MetaType.mGrid)
+        internal DBCube(DB db, CubeInfo ci) : base(db.Connection, ci, MetaType.Cube)
         {
             // Only this constructor copies description, formula, dependencies and flags from the
             // server info; a free cube starts with empty strings and false flags.
@@ -42,7 +45,7 @@ namespace selroTo.GarroRen.Impl
         /// <param name="db">database</param>
         /// <param name="name">name</param>
         /// <param name="type">type</param>
-        internal DBCube(DB db, string name, CubeType type): base(db.Connection, name, MetaType.mGrid)
+        internal DBCube(DB db, string name, CubeType type): base(db.Connection, name, MetaType.Cube)
         {
             // A free cube has no server Id yet; DatabaseCubes.Add sends it to the server and then
             // fills the Id from the reloaded list.
@@ -279,8 +282,8 @@ namespace selroTo.GarroRen.Impl
                 // initFlags = gifWriteEnabled | gifZeroSuppressionOnRows sends false, true, true
                 // for load-from-slice, write and zero suppression.
                 GridMetrics metrics = ((selroToConnection)m_connection).Proxy.GridInit(
-                    gridName, this.Name, ref pages, ref columns, ref rows, ((initFlags & GridInitFlags.gifLoadFromSliceData) == GridInitFlags.gifLoadFromSliceData),
-                    sliceName, (initFlags & GridInitFlags.gifWriteEnabled) == GridInitFlags.gifWriteEnabled, (initFlags & GridInitFlags.gifZeroSuppressionOnRows) == GridInitFlags.gifZeroSuppressionOnRows,
+                    gridName, this.Name, ref pages, ref columns, ref rows, ((initFlags & GridInitFlags.HierarchyView) == GridInitFlags.HierarchyView),
+                    sliceName, (initFlags & GridInitFlags.HideEmptyRows) == GridInitFlags.HideEmptyRows, (initFlags & GridInitFlags.HideEmptyColumns) == GridInitFlags.HideEmptyColumns,
                     rowConstraints, columnConstraints);
 
                 grid = new Grid(this, gridName, metrics);
@@ -315,7 +318,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         /// <param name="factPoints">coordinates collection</param>
         /// <returns>data</returns>
-        public FactDataArray BulkReadData(selroTo.Api.Coordinates factPoints)
+        public Api.FactDataArray BulkReadData(selroTo.Api.Coordinates factPoints)
         {
             return ((selroToConnection)m_connection).Proxy.BulkReadData(this, factPoints);
         }
@@ -347,7 +350,7 @@ namespace selroTo.GarroRen.Impl
         /// <param name="flags">Define if all fact data should be extracted or data at the specified point is enough</param>
         /// <param name="drillThroughFields">Additional fields to be retrieved in resulting dataset</param>
         /// <returns>derill though result data set</returns>
-        public DrillThroughResult DrillThrough(selroTo.Api.Coordinate factPoint, DrillThroughFlags flags, IStringCollection drillThroughFields)
+        public Api.DrillThroughResult DrillThrough(selroTo.Api.Coordinate factPoint, DrillThroughFlags flags, IStringCollection drillThroughFields)
         {
             return ((selroToConnection)m_connection).Proxy.DrillThrough(this, factPoint, flags, drillThroughFields);
         }
@@ -460,7 +463,7 @@ namespace selroTo.GarroRen.Impl
         /// <param name="factPoint">point coordinate</param>
         /// <param name="principal">security group ID or user ID</param>
         /// <returns>FactAccess</returns>
-        public FactAccess GetAccessToPoint(selroTo.Api.Coordinate factPoint, SecurityPrincipal principal)
+        public FactAccess GetAccessToPoint(selroTo.Api.Coordinate factPoint, Api.SecurityPrincipal principal)
         {
             return ((selroToConnection)m_connection).Proxy.GetAccessToPoint(this, principal, factPoint);
         }
@@ -507,7 +510,7 @@ namespace selroTo.GarroRen.Impl
 
         #endregion
 
-        public CubeAccessRightGroups Groups
+        public Api.CubeAccessRightGroups Groups
         {
             get { throw new NotImplementedException(); }
         }

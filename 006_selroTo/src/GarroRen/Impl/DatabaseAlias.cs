@@ -1,6 +1,7 @@
 using System;
 using selroTo.Api;
 using selroTo.ProxyObjects;
+using Member = selroTo.Api.Member;
 
 namespace selroTo.GarroRen.Impl
 {

@@ -8,7 +8,7 @@ namespace selroTo.GarroRen.Impl
 		protected DatabaseDimensionAliasGroupAliases m_Aliases;
 
 		internal DatabaseDimensionAliasGroup(DatabaseDimension dim, string name)
-			: base(dim.Connection, name, MetaType.DimensionAliasgroup)
+			: base(dim.Connection, name, MetaType.AliasGroup)
 		{
 			m_Dimension = dim;
 			// The aliases collection is built with this group as its owner, so it must be created
@@ -105,7 +105,7 @@ namespace selroTo.GarroRen.Impl
 		#region creating from ado
 
 		internal DatabaseDimensionAliasGroup(DatabaseDimension dim, AliasGroupInfo agi)
-			: base(dim.Connection, agi, MetaType.DimensionAliasgroup)
+			: base(dim.Connection, agi, MetaType.AliasGroup)
 		{
 			m_Dimension = dim;
 			m_Aliases = new DatabaseDimensionAliasGroupAliases(dim, this);

@@ -91,7 +91,7 @@ namespace selroTo.GarroRen.Impl
             return new DatabaseAlias(m_AliasGroup, ai, m_Dimension.EnsureMember(ai));
         }
 
-        protected override ICollection<AliasMemberInfo> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<AliasMemberInfo> LoadObjectsMeta()
         {
             return (((selroToConnection)m_connection).Proxy.Aliases(m_Dimension.Id, m_AliasGroup.Id));
         }

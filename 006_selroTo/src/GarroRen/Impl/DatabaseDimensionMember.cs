@@ -18,7 +18,7 @@ namespace selroTo.GarroRen.Impl
 		private int maxLevel = 0;
 
 		public DatabaseDimensionMember(DatabaseDimension dimension, MemberInfo mbi, DatabaseDimensionAliasGroups ags)
-			: base(dimension.Connection, mbi, MetaType.DIMENSION_MEMBER)
+			: base(dimension.Connection, mbi, MetaType.Member)
 		{
 			m_dimension = dimension;
 			m_children = new DatabaseDimensionChildrenMembers(m_dimension, this, ags);
@@ -26,7 +26,7 @@ namespace selroTo.GarroRen.Impl
 		}
 
 		public DatabaseDimensionMember(DatabaseDimension dimension, string name, DatabaseDimensionAliasGroups ags)
-			: base(dimension.Connection, name, MetaType.DIMENSION_MEMBER)
+			: base(dimension.Connection, name, MetaType.Member)
 		{
 			m_dimension = dimension;
 			m_children = new DatabaseDimensionChildrenMembers(m_dimension, this, ags);
@@ -37,7 +37,7 @@ namespace selroTo.GarroRen.Impl
 		/// until Reset.
 		/// </summary>
 		public DatabaseDimensionMember(DatabaseDimension dimension, DatabaseDimensionMember parent, DatabaseDimensionAliasGroups ags)
-			: base(dimension.Connection, MetaType.DIMENSION_MEMBER)
+			: base(dimension.Connection, MetaType.Member)
 		{
 			m_dimension = dimension;
 			m_parent = parent;

@@ -8,7 +8,7 @@ namespace selroTo.GarroRen.Impl
 	/// Every member of a database dimension, loaded from the server, with alias resolution over all
 	/// members.
 	/// </summary>
-	class DatabaseDimensionMembers : ResettableIncrementalMetaCollection<Member, MemberInfo, MembersArray>, Api.Members
+	class DatabaseDimensionMembers : ResettableIncrementalMetaCollection<Member, MemberInfo, MembersArray>, Api.Members, IRefMetaCollection<Member>
 	{
 		protected DatabaseDimension m_dimension;
 		protected MemberAliasResolveAmongAllMembers<Member, AliasGroup> m_resolver;
@@ -119,7 +119,7 @@ namespace selroTo.GarroRen.Impl
 		/// </summary>
 		public override void Add(Member item)
 		{
-			this.InsertBefore(null, item);
+			this.InsertBefore((Member)null, item);
 		}
 
 		/// <summary>

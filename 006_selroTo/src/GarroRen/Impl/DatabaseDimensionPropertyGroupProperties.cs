@@ -78,7 +78,7 @@ namespace selroTo.GarroRen.Impl
 			return new DatabaseProperty(m_PropertyGroup, pi, m_Dimension.EnsureMember(pi), pi.value);
 		}
 
-		protected override ICollection<PropertyMemberInfo> LoadObjectsMeta()
+		protected override System.Collections.Generic.ICollection<PropertyMemberInfo> LoadObjectsMeta()
 		{
             return ((selroToConnection)m_connection).Proxy.Properties(m_Dimension.Id, m_PropertyGroup.Id);
 		}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using selroTo;
 using selroTo.Api;
 using selroTo.Arrays;
-using selroTo.Basics;
+using MembersArray = selroTo.Api.MembersArray;
 
 namespace selroTo.GarroRen.Impl
 {
@@ -94,7 +94,7 @@ namespace selroTo.GarroRen.Impl
         #endregion
 
         #region RefreshableCollection
-        protected override ICollection<MemberInfo> LoadObjectsMeta() { return ((selroToConnection)m_connection).Proxy.Roots(m_dimension.Id); }
+        protected override System.Collections.Generic.ICollection<MemberInfo> LoadObjectsMeta() { return ((selroToConnection)m_connection).Proxy.Roots(m_dimension.Id); }
 
         protected override Member CreateObject(MemberInfo mbi) { return new DimensionHierarchyMember(m_dimension, null, m_ags, m_dimension.EnsureMember(mbi)); }
         #endregion

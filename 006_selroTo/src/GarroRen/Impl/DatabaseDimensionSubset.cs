@@ -6,14 +6,14 @@ namespace selroTo.GarroRen.Impl
     internal class DatabaseDimensionSubset : ResettableObject, selroTo.Api.Subset
     {
         public DatabaseDimensionSubset(DatabaseDimension dimension, DatabaseDimensionAliasGroups ags, SubsetInfo i)
-            : base(dimension.Connection, i, selroTo.Api.MetaType.SUBSET)
+            : base(dimension.Connection, i, selroTo.Api.MetaType.Subset)
         {
             m_Dimension = dimension;
             m_Members = new DatabaseDimensionSubsetMembers(this, ags);
         }
 
         public DatabaseDimensionSubset(DatabaseDimension dimension, DatabaseDimensionAliasGroups ags, string name)
-            : base(dimension.Connection, name, selroTo.Api.MetaType.SUBSET)
+            : base(dimension.Connection, name, selroTo.Api.MetaType.Subset)
         {
             m_Dimension = dimension;
             m_Members = new DatabaseDimensionSubsetMembers(this, ags);

@@ -9,7 +9,7 @@ namespace selroTo.GarroRen.Impl
     /// Lightweight listing entry for a database on a server; Id and Name are the same string and
     /// nothing is opened.
     /// </summary>
-    public class DatabaseInfo : NotifyObject, Api.DatabaseInfo
+    public class DatabaseInfo : NotifyObject, Api.DatabaseInfo, Identity
     {
         public DatabaseInfo()
         {
@@ -29,7 +29,7 @@ namespace selroTo.GarroRen.Impl
             get { return name; }
         }
         public Api.MetaType MetaType {
-            get { return Api.MetaType.DatabaseInfo; }
+            get { return Api.MetaType.Database; }
         }
         public DateTime LastUpdated {
             get {
@@ -63,7 +63,7 @@ namespace selroTo.GarroRen.Impl
     /// Open databases keyed by id; m_map holds each id's position in m_list, so every removal from
     /// the list has to shift the stored positions.
     /// </summary>
-    public class Databases: MetaCollection<Api.Database>, Api.Databases
+    public class Databases: Api.MetaCollection<Api.Database>, Api.Databases
     {
         public Databases() {}
 
@@ -181,7 +181,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         protected void DecreaseMapIndexes( int threshold )
         {
-            foreach( MetaCollection<Api.Database>.Tag tag in m_map.Values ) {
+            foreach( Api.MetaCollection<Api.Database>.Tag tag in m_map.Values ) {
                 if( tag.idx >= threshold ) {
                     --tag.idx;
                 }
@@ -300,7 +300,7 @@ namespace selroTo.GarroRen.Impl
         /// Uses a new proxy instance rather than an open database connection, so no database has to
         /// be open to list the names.
         /// </summary>
-        protected override ICollection<DatabaseInfo> LoadObjectsMeta()
+        protected override System.Collections.Generic.ICollection<DatabaseInfo> LoadObjectsMeta()
         {
             List<DatabaseInfo> retVal = new List<DatabaseInfo>();
 

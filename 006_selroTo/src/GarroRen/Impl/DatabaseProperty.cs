@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 
 using selroTo;
-using selroTo.ProxyObjects;
 using selroTo.Api;
 
 using a = selroTo.Api;

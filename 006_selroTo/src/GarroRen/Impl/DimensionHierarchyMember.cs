@@ -1,9 +1,7 @@
 using System;
 using selroTo;
-using selroTo.ProxyObjects;
 using selroTo.Arrays;
 using selroTo.Api;
-using selroTo.Basics;
 using selroTo.GarroRen;
 using selroTo.GarroRen.Impl;
 
@@ -16,6 +14,12 @@ namespace selroTo.GarroRen.Impl
 	{
 		public int Level { get { int retVal = 0; for (Member cur = ((Member)this).Parent; cur != null; cur = cur.Parent) retVal++; return retVal; } }
 		public abstract string[] ParentsIds { get; }
+		// What CubeDimensionHierarchyMember overrides (selroTo compiles it over its own base): the member's own data.
+		public virtual string Name { get { return ((Member)this).Name; } set { } }
+		public virtual MetaType MetaType { get { return ((Member)this).MetaType; } set { } }
+		public virtual uint InternalId { get { return ((InternalObject)this).InternalId; } set { } }
+		public virtual DateTime LastUpdated { get { return ((Member)this).LastUpdated; } set { } }
+		public virtual void LoadIdFromName() { }
 	}
 
     /// <summary>

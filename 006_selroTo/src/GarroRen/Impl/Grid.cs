@@ -2,7 +2,6 @@ using System;
 using selroTo.ProxyObjects;
 using selroTo.Arrays;
 using selroTo.Api;
-using selroTo.Basics;
 using selroTo.GarroRen;
 using selroTo.GarroRen.Impl;
 
@@ -115,7 +114,7 @@ namespace selroTo.GarroRen.Impl
 
         public string Name { get { return name; } }
 
-        public MetaType MetaType { get { return MetaType.Grid; } }
+        public MetaType MetaType { get { return MetaType.UnDefined; } }
 
         public DateTime LastUpdated { get { return m_lastUpdated; } }
         #endregion

@@ -53,7 +53,7 @@ namespace selroTo.GarroRen.Impl
 
         public string Name { get { return name; } }
 
-        public a.MetaType MetaType { get { return a.MetaType.Server; } }
+        public a.MetaType MetaType { get { return a.MetaType.UnDefined; } }
 
         public a.DatabasesInfo Databases { get { return databases; } }
 

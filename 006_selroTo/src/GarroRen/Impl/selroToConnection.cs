@@ -40,7 +40,7 @@ namespace selroTo.GarroRen.Impl
 			m_ReconnectDelegate = reconnect;
 		}
 
-        private selroTo.Api.Provider provider = Api.Provider.ODBC;
+        private selroTo.Api.Provider provider = Api.Provider.selroToAdo;
 
 		public void Connect()
 		{
@@ -90,7 +90,7 @@ namespace selroTo.GarroRen.Impl
 		public string UserName { get { return m_strUserName; } }   
 		public ISelroto pc { get { return m_PC; } }
 
-        obneDor.Provider obneDor.Connection.Provider { get { return Provider; } }
+        obneDor.Provider obneDor.Connection.Provider { get { return (obneDor.Provider)Provider; } }
         
 		/// <summary>
 		/// Получить значение флажка IsSecureDatabase
