@@ -157,8 +157,9 @@ namespace selroTo.Ado
 			if (_sharing == selroTo.GarroRen.Impl.SharingType.ShareDirect)
 				return null;
 
+			// A property name carries no hierarchy, so it stands unchanged in the global dimension.
 			if (_sharing == selroTo.GarroRen.Impl.SharingType.ShareWithOverride)
-				return Proxy.ChangeId(propertyGroupId, _shared_hierarhy_id);
+				return Proxy.ChangeId(propertyGroupId, _shared_hierarhy_id) ?? propertyGroupId;
 
 			return null;
 		}

@@ -1367,7 +1367,8 @@ namespace selroTo.Ado
             {
                 // The MDX SUBSET start is zero-based. Example: start 10 with count 5 returns items
                 // 10 through 14.
-                mdx_builder.AppendFormat("SELECT SUBSET([{0}], {2}, {3})" + OBLIGATORY_PROPSET + "ON 0, {{}} ON 1 FROM [{1}]", EscapeBracketed(subsetName), EscapeBracketed(cubeName), startItem, itemCount);
+                // A negative count (callers pass -1 for all) leaves the count out: to the set's end.
+                mdx_builder.AppendFormat("SELECT SUBSET([{0}], {2}" + (itemCount < 0 ? "" : ", {3}") + ")" + OBLIGATORY_PROPSET + "ON 0, {{}} ON 1 FROM [{1}]", EscapeBracketed(subsetName), EscapeBracketed(cubeName), startItem, itemCount);
             }
                     
             using (AdomdCommand cmd = adomd_connection.CreateCommand())
@@ -2438,7 +2439,7 @@ namespace selroTo.Ado
                 }
                 for (int j = 0; j < factPoints[i].Count; j++)
                 {
-                    memberIds[j] = factPoints[i][j].Name;
+                    memberIds[j] = factPoints[i][j].Id;
                 }
                 rv.Add(ReadFactData(s, cube.Name, memberIds));
             }
@@ -2446,8 +2447,7 @@ namespace selroTo.Ado
         }
 
         /// <summary>
-        /// Sends "UPDATE CUBE [c] SET (m1,m2) = value" with the value's string form inserted as
-        /// written.
+        /// Sends "UPDATE CUBE [c] SET (m1,m2) = value" with the value's number written invariantly.
         /// </summary>
         public void Write(string cubeName, Coordinate factPoint, FactValue factValue)
         {
@@ -2465,7 +2465,7 @@ namespace selroTo.Ado
                 s.Append(factPoint[i]);
             }
             s.Append(") = ");
-            s.Append(factValue.ToString());
+            s.Append(((double)factValue).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             using (AdomdCommand cmd = adomd_connection.CreateCommand())
             {
@@ -2488,7 +2488,7 @@ namespace selroTo.Ado
             string[] memberIds = new string[factPoint.Count];
             for (int i = 0; i < factPoint.Count; i++)
             {
-                memberIds[i] = factPoint[i].Name;
+                memberIds[i] = factPoint[i].Id;
             }
 
             return ReadFactValue(s, cubeName, memberIds);
