@@ -229,7 +229,7 @@ namespace selroTo.Ado
 		public MemberInfo(AdomdClient.Member m, CubeDimensionSharingInfo share)
 		{
 			_id = m.UniqueName;
-			_name = m.Name;
+			_name = m.Caption; // as the rowsets give it (a cell set member's Name is its unique name)
 			int t = (int) m.Type;
 			_type = GetType(t, m.ChildCount);
 
@@ -374,7 +374,7 @@ namespace selroTo.Ado
 		public MeasureInfo(AdomdClient.Member m)
 		{
 			_id = m.UniqueName;
-			_name = m.Name;
+			_name = m.Caption;
 		}
 
 		public MemberType type

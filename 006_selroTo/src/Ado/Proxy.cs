@@ -1480,8 +1480,8 @@ namespace selroTo.Ado
         }
 
         /// <summary>
-        /// Produces "SELECT [NON EMPTY] {cols} ON 0, [NON EMPTY] {rows} ON 1 FROM [cube] WHERE
-        /// (pages)". Columns are always axis 0 and rows axis 1, which the grid readers rely on.
+        /// Produces "SELECT [NON EMPTY] {cols} ON 0, [NON EMPTY] {rows} ON 1 FROM [cube] [WHERE
+        /// (pages)]". Columns are always axis 0 and rows axis 1, which the grid readers rely on.
         /// </summary>
         private string ConstructMDX(string cubeName, TableDimension[] page_dims, TableDimension[] cols_dims, TableDimension[] rows_dims, bool hideEmptyColumns, bool hideEmptyRows)
         {
@@ -1514,11 +1514,14 @@ namespace selroTo.Ado
             // WHERE
             mdx_builder.Append(" FROM [");
             mdx_builder.Append(EscapeBracketed(cubeName));
-            mdx_builder.Append("] WHERE (");
-
-            AppendSlicingConditionMDX(mdx_builder, page_dims);
-            
-            mdx_builder.Append(")");
+            mdx_builder.Append("]");
+            // No page dimension, no WHERE: an empty slicer "()" is not MDX.
+            if (page_dims.Length > 0)
+            {
+                mdx_builder.Append(" WHERE (");
+                AppendSlicingConditionMDX(mdx_builder, page_dims);
+                mdx_builder.Append(")");
+            }
             
             return mdx_builder.ToString();
         }

@@ -15,7 +15,7 @@ namespace selroTo.ProxyObjects {
     
     [ComDefaultInterface(typeof(obneDor._Servers))]
 
-    public class Servers: ProxyMetaCollection<Server, selroTo.Arrays.ServersArray, Api.Servers, Api.ServersArray, obneDor.NotifyServersCollectionHandler, Api.Server>, Api.Servers, obneDor._MetaCollection, obneDor._Servers {
+    public class Servers: ProxyMetaCollection<Server, selroTo.Arrays.ServersArray, Api.Servers, Api.ServersArray, obneDor.NotifyServersCollectionHandler, Api.Server>, Api.Servers, obneDor._MetaCollection, obneDor._Servers, Api.FactoryHelper.IL1CollectionAccessor<Api.Server> {
 
 		
 		public Servers()

@@ -30,7 +30,7 @@ namespace BackEnd.Tests.Ado
       ManualResetEvent ready = new ManualResetEvent(false);
       process = new Process { StartInfo = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --model \"{2}\"", Path.Combine(bin, "XmlaServer.exe"), port, model))
         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true } };
-      process.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.StartsWith("XMLA stand-in")) ready.Set(); };
+      process.OutputDataReceived += (s, e) => { if (e.Data != null) { Log.Enqueue(e.Data); if (e.Data.StartsWith("XMLA stand-in")) ready.Set(); } };
       process.Start();
       process.BeginOutputReadLine();
       process.BeginErrorReadLine();
@@ -40,6 +40,8 @@ namespace BackEnd.Tests.Ado
 
     /// <summary>The data source the ADO provider is given as its host.</summary>
     public string Host { get; private set; }
+
+    public readonly System.Collections.Concurrent.ConcurrentQueue<string> Log = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
     public void Dispose()
     {
