@@ -1367,7 +1367,8 @@ namespace selroTo.Ado
             {
                 // The MDX SUBSET start is zero-based. Example: start 10 with count 5 returns items
                 // 10 through 14.
-                mdx_builder.AppendFormat("SELECT SUBSET([{0}], {2}, {3})" + OBLIGATORY_PROPSET + "ON 0, {{}} ON 1 FROM [{1}]", EscapeBracketed(subsetName), EscapeBracketed(cubeName), startItem, itemCount);
+                // A negative count (callers pass -1 for all) leaves the count out: to the set's end.
+                mdx_builder.AppendFormat("SELECT SUBSET([{0}], {2}" + (itemCount < 0 ? "" : ", {3}") + ")" + OBLIGATORY_PROPSET + "ON 0, {{}} ON 1 FROM [{1}]", EscapeBracketed(subsetName), EscapeBracketed(cubeName), startItem, itemCount);
             }
                     
             using (AdomdCommand cmd = adomd_connection.CreateCommand())
@@ -1479,8 +1480,8 @@ namespace selroTo.Ado
         }
 
         /// <summary>
-        /// Produces "SELECT [NON EMPTY] {cols} ON 0, [NON EMPTY] {rows} ON 1 FROM [cube] WHERE
-        /// (pages)". Columns are always axis 0 and rows axis 1, which the grid readers rely on.
+        /// Produces "SELECT [NON EMPTY] {cols} ON 0, [NON EMPTY] {rows} ON 1 FROM [cube] [WHERE
+        /// (pages)]". Columns are always axis 0 and rows axis 1, which the grid readers rely on.
         /// </summary>
         private string ConstructMDX(string cubeName, TableDimension[] page_dims, TableDimension[] cols_dims, TableDimension[] rows_dims, bool hideEmptyColumns, bool hideEmptyRows)
         {
@@ -1513,11 +1514,14 @@ namespace selroTo.Ado
             // WHERE
             mdx_builder.Append(" FROM [");
             mdx_builder.Append(EscapeBracketed(cubeName));
-            mdx_builder.Append("] WHERE (");
-
-            AppendSlicingConditionMDX(mdx_builder, page_dims);
-            
-            mdx_builder.Append(")");
+            mdx_builder.Append("]");
+            // No page dimension, no WHERE: an empty slicer "()" is not MDX.
+            if (page_dims.Length > 0)
+            {
+                mdx_builder.Append(" WHERE (");
+                AppendSlicingConditionMDX(mdx_builder, page_dims);
+                mdx_builder.Append(")");
+            }
             
             return mdx_builder.ToString();
         }
@@ -1967,15 +1971,15 @@ namespace selroTo.Ado
                 TableDimension dim = tableDimensions[i];
                 switch (dim.fieldPosition)
                 {
-                        case AxisType.Columns:
+                        case AxisType.Column:
                         cols_dims.Add(dim);
                         break;
 
-                    case AxisType.Rows:
+                    case AxisType.Row:
                         rows_dims.Add(dim);
                         break;
 
-                    case AxisType.WhereClause:
+                    case AxisType.Page:
                         page_dims.Add(dim);
                         break;
                 }
@@ -2178,7 +2182,7 @@ namespace selroTo.Ado
         }
 
         /// <summary>
-        /// Uses Windows integrated security; userName and password are not used. The ADOMD
+        /// Uses Windows integrated security unless a user name is given, then that user and password. The ADOMD
         /// connection must open first, because AMO then joins the same server session through its
         /// session id.
         /// </summary>
@@ -2186,7 +2190,10 @@ namespace selroTo.Ado
         {
             StringBuilder constring = new StringBuilder(256);
             constring.AppendFormat("Data Source=\"{0}\";Catalog=\"{1}\"", fullHost, DatabaseName);
-            constring.AppendFormat(";Integrated Security=\"SSPI\"", DatabaseName);
+            if (string.IsNullOrEmpty(userName))
+                constring.AppendFormat(";Integrated Security=\"SSPI\"", DatabaseName);
+            else
+                constring.AppendFormat(";User ID=\"{0}\";Password=\"{1}\"", userName, password);
 
             adomd_connection.ConnectionString = constring.ToString();
             adomd_connection.Open();
@@ -2372,6 +2379,51 @@ namespace selroTo.Ado
             throw new NotSupportedException();
         }
 
+        internal void AddItem(selroTo.Api.Meta item)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void AddItem(selroTo.Api.Member member, uint beforeMemberId)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void Delete(selroTo.Api.Meta item)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void ApplyChanges(selroTo.Api.Meta item)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void AddToHierarchy(selroTo.Api.Member member)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void AddReferenceItem(selroTo.Api.Subset subset, selroTo.Api.Member member)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal void TransferCube(selroTo.Api.TransferCubeInfo transferCube)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal int ImportFactData(selroTo.Api.ImportFactDataInfo importInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        internal int ExportFactData(selroTo.Api.ExportFactDataInfo exportInfo)
+        {
+            throw new NotSupportedException();
+        }
+
         /// <summary>
         /// The member id array is sized from the first point and reused, so all points must have
         /// the same number of members. The builder is shared because ReadFactData empties it before
@@ -2390,7 +2442,7 @@ namespace selroTo.Ado
                 }
                 for (int j = 0; j < factPoints[i].Count; j++)
                 {
-                    memberIds[j] = factPoints[i][j].Name;
+                    memberIds[j] = factPoints[i][j].Id;
                 }
                 rv.Add(ReadFactData(s, cube.Name, memberIds));
             }
@@ -2398,8 +2450,7 @@ namespace selroTo.Ado
         }
 
         /// <summary>
-        /// Sends "UPDATE CUBE [c] SET (m1,m2) = value" with the value's string form inserted as
-        /// written.
+        /// Sends "UPDATE CUBE [c] SET (m1,m2) = value" with the value's number written invariantly.
         /// </summary>
         public void Write(string cubeName, Coordinate factPoint, FactValue factValue)
         {
@@ -2417,7 +2468,7 @@ namespace selroTo.Ado
                 s.Append(factPoint[i]);
             }
             s.Append(") = ");
-            s.Append(factValue.ToString());
+            s.Append(((double)factValue).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             using (AdomdCommand cmd = adomd_connection.CreateCommand())
             {
@@ -2440,7 +2491,7 @@ namespace selroTo.Ado
             string[] memberIds = new string[factPoint.Count];
             for (int i = 0; i < factPoint.Count; i++)
             {
-                memberIds[i] = factPoint[i].Name;
+                memberIds[i] = factPoint[i].Id;
             }
 
             return ReadFactValue(s, cubeName, memberIds);
