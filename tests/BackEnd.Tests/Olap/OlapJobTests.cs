@@ -67,7 +67,7 @@ namespace BackEnd.Tests.Olap
       }
     }
   
-    [Fact(Skip = "Factory.Servers loads selroToAdo too (InstanceProvider.ServersL1), which is not built yet")]
+    [Fact]
     public void ServersAreAddedByHostAndPortAndListTheirDatabases()
     {
       using (OlapServerProcess server = new OlapServerProcess())
