@@ -1,5 +1,6 @@
 // Example of selroTo.Api: opens a database through Factory.Databases, lists its cubes and dimensions, reads and writes a cell.
 using System;
+using System.Linq;
 using selroTo.Api;
 
 namespace ApiExample
@@ -7,16 +8,22 @@ namespace ApiExample
     static class Program
     {
         /// <summary>
-        /// ApiExample.exe HOST[:PORT] DATABASE [USER PASSWORD], e.g. 127.0.0.1:34323 Sales
+        /// ApiExample.exe [selroTo|selroToAdo] HOST[:PORT] DATABASE [USER PASSWORD], e.g. 127.0.0.1:34323 Sales
         /// </summary>
         static int Main(string[] args)
         {
+            Provider provider = Provider.selroTo;
+            if (args.Length > 0 && Enum.IsDefined(typeof(Provider), args[0]))
+            {
+                provider = (Provider)Enum.Parse(typeof(Provider), args[0]);
+                args = args.Skip(1).ToArray();
+            }
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: ApiExample.exe HOST[:PORT] DATABASE [USER PASSWORD]");
+                Console.Error.WriteLine("usage: ApiExample.exe [selroTo|selroToAdo] HOST[:PORT] DATABASE [USER PASSWORD]");
                 return 2;
             }
-            Database db = Factory.Databases.Open(Provider.selroTo, args[0], args[1], args.Length > 2 ? args[2] : "", args.Length > 3 ? args[3] : "");
+            Database db = Factory.Databases.Open(provider, args[0], args[1], args.Length > 2 ? args[2] : "", args.Length > 3 ? args[3] : "");
             Cube first = null;
             foreach (Cube cube in db.Cubes)
             {
@@ -36,7 +43,7 @@ namespace ApiExample
                     foreach (CubeMember member in first.Dimensions[i].Members)
                         if (member.Children.Count == 0)
                         {
-                            names[i] = member.Name;
+                            names[i] = member.Id;
                             break;
                         }
                 Coordinate at = first.CreateCoordinate(names, false);
