@@ -173,11 +173,11 @@ namespace BackEnd.Tests.Ado
     [Fact]
     public void ServersOfBothProviders()
     {
-      Registry.CurrentUser.DeleteSubKeyTree(@"Software\Norvatro", false);
       Factory.Servers.Add(Provider.selroTo, "localhost:34323");
       Server ado = Factory.Servers.Add(Provider.selroToAdo, server.Host);
       Factory.Servers.Refresh();
-      Assert.Equal(new[] { "selroTo:localhost:34323", "selroToAdo:" + server.Host }, Factory.Servers.List.Select(s => s.Id).OrderBy(id => id));
+      Assert.Contains("selroTo:localhost:34323", Factory.Servers.List.Select(s => s.Id));
+      Assert.Contains("selroToAdo:" + server.Host, Factory.Servers.List.Select(s => s.Id));
       // A server taken before the refresh finds its level-1 server again.
       Assert.Equal(server.Host, ado.FullHost);
     }

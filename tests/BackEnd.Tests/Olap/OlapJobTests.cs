@@ -75,6 +75,7 @@ namespace BackEnd.Tests.Olap
         Server added = Factory.Servers.Add(Provider.selroTo, server.Host);
         Assert.Same(added, Factory.Servers[Factory.CreateServerId(Provider.selroTo, server.Host)]);
         Assert.Equal(new[] { "Sales", "Secure" }, added.Databases.Select(d => d.Name).OrderBy(n => n));
+        Factory.Servers.Remove(added);
       }
     }
 
