@@ -1,0 +1,29 @@
+namespace BackEnd.Tests.Reporting
+{
+  using System;
+  using BackEnd.Tests.Olap;
+  using selroTo.Api;
+
+  /// <summary>
+  /// Test fixture: the OlapServer stand-in with its sample database Sales opened through Factory.
+  /// </summary>
+  public sealed class SalesDatabase : IDisposable
+  {
+    private readonly OlapServerProcess server = new OlapServerProcess();
+
+    public SalesDatabase()
+    {
+      Db = Factory.Databases.Open(Provider.selroTo, server.Host, "Sales", "", "");
+    }
+
+    public Database Db { get; private set; }
+
+    public Cube Sales { get { return Db.Cubes["Sales"]; } }
+
+    public void Dispose()
+    {
+      Db.Close();
+      server.Dispose();
+    }
+  }
+}
