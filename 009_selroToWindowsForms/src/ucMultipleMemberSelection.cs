@@ -218,10 +218,10 @@ namespace selroTo.Windows.Forms
                     l.Name = ((Member)l.Tag).Id;
                     if (lvi != null)
                     {
-                        // Offsetting by i keeps the dropped items in their dragged order, placed
-                        // before the item under the pointer. With no item under the pointer they
-                        // are appended.
-                        lvSelectedMembers.Items.Insert(lvi.Index + i, l);
+                        // Each goes just before the item under the pointer, whose index grows with
+                        // every insert, so the dropped items keep their dragged order. With no item
+                        // under the pointer they are appended.
+                        lvSelectedMembers.Items.Insert(lvi.Index, l);
                         i++;
                     }
                     else

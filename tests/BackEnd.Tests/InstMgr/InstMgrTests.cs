@@ -19,6 +19,7 @@ namespace BackEnd.Tests.InstMgr
     /// InstMgr's jobs through its main window, against the service-manager stand-in (a temp folder)
     /// and Mono's registry (a temp folder).
     /// </summary>
+    [Collection("Forms")]
     public class InstMgrTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "instmgr-" + Guid.NewGuid().ToString("N"));

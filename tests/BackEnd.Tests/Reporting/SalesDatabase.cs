@@ -18,6 +18,8 @@ namespace BackEnd.Tests.Reporting
 
     public Database Db { get; private set; }
 
+    public string Host { get { return server.Host; } }
+
     public Cube Sales { get { return Db.Cubes["Sales"]; } }
 
     public void Dispose()
