@@ -319,12 +319,22 @@ namespace BackEnd.Tests.Forms
       Click(pick, "bnOK");
       Assert.Equal(DialogResult.OK, pick.DialogResult);
       Assert.Equal(3, pick.Cube.Dimensions.IndexOf(pick.SelectedDimension.Id) + 1);
+      fmOLAPDimension all = Show(new fmOLAPDimension(sales.Db));
+      Find<ListView>(all, "lvDimensions").Items[3].Selected = true;
+      Click(all, "bnOK");
+      Assert.Equal(4, all.Cube == null ? sales.Db.Dimensions.IndexOf(all.SelectedDimension) + 1 : 0);
 
       fmDrillThrough drill = Show(new fmDrillThrough(sales.Sales.CreateCoordinate(new[] { "France", "Apples", "Jan", "Revenue" }, false)));
       Find<CheckBox>(drill, "cbExpress").Checked = true;
+      ListView fields = Find<ListView>(drill, "lvSelectedItems");
+      fields.Items[3].Selected = true;
+      Click(drill, "bnUp");
+      Click(drill, "bnUnselect");
+      fields.Items[1].Selected = true;
+      Click(drill, "bnRemoveSelected");
       Click(drill, "bnOK");
       Assert.Equal(DialogResult.OK, drill.DialogResult);
-      Assert.Equal("True False Region,Product,Month,Measure", drill.DrillThrough.IsExpress + " " + drill.DrillThrough.IsToRelational + " " + string.Join(",", drill.DrillThrough.DisplayOrder));
+      Assert.Equal("True False Region,Measure,Month", drill.DrillThrough.IsExpress + " " + drill.DrillThrough.IsToRelational + " " + string.Join(",", drill.DrillThrough.DisplayOrder));
 
       // the first level breaks the connection (the stand-in leaves the session on an operation it does not serve)
       Database secure = Factory.Databases.Open(Provider.selroTo, sales.Host, "Secure", "admin", "admin123");
