@@ -24,8 +24,14 @@ namespace BackEnd.Tests.Reporting
 
     public void Dispose()
     {
-      Db.Close();
-      server.Dispose();
+      try
+      {
+        Db.Close();
+      }
+      finally
+      {
+        server.Dispose();
+      }
     }
   }
 }
