@@ -87,6 +87,11 @@ namespace OlapServer
         /// The base cells: member keys joined by ',' to a double or a string.
         /// </summary>
         public readonly Dictionary<string, object> Cells = new Dictionary<string, object>();
+        /// <summary>
+        /// The saved views and the fact-security rules (Session.Jobs5a.cs).
+        /// </summary>
+        public readonly List<Slice> Slices = new List<Slice>();
+        public readonly List<Dto.DataSecurity> Rules = new List<Dto.DataSecurity>();
 
         public static string Key(Member[] at)
         {
@@ -220,6 +225,7 @@ namespace OlapServer
          *   </dimension>
          *   <cube name="Sales" type="NumericOnly" description="" dimensions="Region;Product">
          *     <cell at="France;Apples" value="12.5"/>                       or text="..."
+         *     <slice .../> <rule .../>                                      see Slice.Save
          *   </cube>
          *   <principal type="User" name="ann" password="clear text"/>       saved as hash="..."
          *   <principal type="Group" name="Readers" description=""/>
@@ -331,6 +337,7 @@ namespace OlapServer
                 });
                 db.Rights.Add(r);
             }
+            Slice.Load(db, x, keyless);
             if (!(bool?)x.Attribute("secured") ?? true)
                 db.Principals.Add(new Dto.SecurityGroup { Type = PrincipalType.Neither, UniqueKey = NoSecurity });
             IEnumerable<uint> keys = db.Dims.SelectMany(d => new Obj[] { d }.Concat(d.Members).Concat(d.AliasGroups).Concat(d.PropertyGroups)
@@ -378,12 +385,13 @@ namespace OlapServer
                     new XAttribute("dimensions", string.Join(";", c.Dims.Select(d => d.Name))),
                     c.Cells.Select(cell => new XElement("cell",
                         new XAttribute("at", string.Join(";", cell.Key.Split(',').Select((k, i) => c.Dims[i].Members.First(m => m.Id == uint.Parse(k)).Name))),
-                        cell.Value is string ? new XAttribute("text", cell.Value) : new XAttribute("value", ((double)cell.Value).ToString("R", Inv)))))),
+                        cell.Value is string ? new XAttribute("text", cell.Value) : new XAttribute("value", ((double)cell.Value).ToString("R", Inv)))),
+                    Slice.Save(this, c))),
                 Principals.Where(p => p.Name != "").Select(p => new XElement("principal", new XAttribute("id", p.UniqueKey), new XAttribute("type", p.Type),
                     new XAttribute("name", p.Name), new XAttribute("description", p.Description ?? ""), new XAttribute("hash", p.Password))),
                 Principals.Where(p => p.Name == "" && p.UniqueKey != NoSecurity).Select(p => new XElement("membership", new XAttribute("id", p.UniqueKey),
                     new XAttribute("group", principal(p.ParentGroupId)), new XAttribute("user", principal(p.UserId)))),
-                Rights.Select(r => new XElement("right", new XAttribute("type", r.TargetType), new XAttribute("level", r.Level), new XAttribute("principal", principal(r.Principal)),
+                Rights.Where(r => r.TargetType != MetaType.Slice).Select(r => new XElement("right", new XAttribute("type", r.TargetType), new XAttribute("level", r.Level), new XAttribute("principal", principal(r.Principal)),
                     new XAttribute("on", r.TargetType == MetaType.Cube ? Cubes.Find(c => c.Id == r.Target).Name : Dims.Find(d => d.Id == r.Target).Name))));
             Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path)));
             x.Save(Path);

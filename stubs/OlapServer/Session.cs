@@ -13,7 +13,7 @@ using Dto = selroTo.Tcp.DTO;
 
 namespace OlapServer
 {
-    class Session
+    partial class Session
     {
         /// <summary>
         /// The requests sent without a connection context (ServerOperation, and DO_CLOSEDB with
@@ -71,12 +71,14 @@ namespace OlapServer
                         db = ctx == null ? null : server.Find(ctx.DatabaseName);
                         if (log)
                             Console.WriteLine(op + (db == null ? "" : " " + db.Name));
+                        Journal(op);
                         if (!Handle(op))
                         {
                             // nothing tells the length of an unknown request: the stream is lost
                             Console.Error.WriteLine("OlapServer: operation not served: " + op);
                             return;
                         }
+                        Journaled(op);
                     }
                     w.Flush();
                 }
@@ -216,8 +218,13 @@ namespace OlapServer
                 case MetaType.MetaSecurity:
                     all = db.Rights.Where(x => x.Target == hint1 && x.TargetType == from);
                     break;
+                case MetaType.Slice:
+                    all = Slices();
+                    break;
+                case MetaType.DataSecurity:
+                    all = db.Cubes.Where(c => c.Id == hint1).SelectMany(c => c.Rules);
+                    break;
             }
-            // slices and fact-security rules are not kept: their lists are empty
             return all == null ? new List<object>() : all.ToList();
         }
 
@@ -327,6 +334,12 @@ namespace OlapServer
                         new MetaObjectSecurity { GroupId = (int)right.Principal, Level = (SecurityLevel)right.Level, Name = NameOf(right), UniqueKey = right.Id }.Write(w);
                         break;
                     }
+                case MetaType.Slice:
+                    SliceRecord((Slice)o);
+                    break;
+                case MetaType.DataSecurity:
+                    ((Dto.DataSecurity)o).Write(w);
+                    break;
             }
         }
 
@@ -356,13 +369,7 @@ namespace OlapServer
                     r.ReadUInt32Array();
                     return r.Read<BaseMetaData>();
                 case MetaType.Slice:
-                    r.ReadUInt32();
-                    r.ReadUInt16();
-                    r.ReadString();
-                    r.ReadString();
-                    r.ReadUInt16();
-                    r.ReadUInt16();
-                    return r.Read<BaseMetaData>();
+                    return ReadSlice();
                 default:
                     return r.ReadMetaObject(type, 0);
             }
@@ -381,10 +388,10 @@ namespace OlapServer
         /// <summary>
         /// The cell at a point with its flags; no member or no right gives an error value.
         /// </summary>
-        FactPoint Fact(Cube c, Member[] at, uint[] coordinates)
+        FactPoint Fact(Cube c, Member[] at, uint[] coordinates, Slice slice = null)
         {
             FactPoint point = new FactPoint { Coordinates = coordinates };
-            int access = c == null ? 0 : Access(MetaType.Cube, c.Id);
+            int access = c == null ? 0 : CellAccess(c, at, slice);
             if (at == null || access < 1)
             {
                 point.Value = ErrorValue(at == null ? 4 : AccessError);
@@ -742,7 +749,7 @@ namespace OlapServer
                         Cube c = C(r.ReadString());
                         Member[] at = Point(c, r.ReadStringArray());
                         w.Write(true);
-                        (at == null || Access(MetaType.Cube, c.Id) < 1 ? ErrorVariant() : Variant(c.Value(at))).Write(w);
+                        (at == null || CellAccess(c, at) < 1 ? ErrorVariant() : Variant(c.Value(at))).Write(w);
                         break;
                     }
                 case OperationCode.DO_OLAPWRITE:
@@ -755,8 +762,10 @@ namespace OlapServer
                             names[i] = r.ReadString();
                         Member[] at = Point(c, names);
                         // only a base cell takes a value; a text only in an alphanumeric cube
-                        bool ok = at != null && at.All(m => m.IsLeaf) && Access(MetaType.Cube, c.Id) > 1 &&
+                        bool ok = at != null && at.All(m => m.IsLeaf) && CellAccess(c, at) > 1 &&
                             (value.Type == VariantType.VT_R8 || value.Type == VariantType.VT_BSTR && c.Record.CubeType == CubeType.AlphaNumeric);
+                        if (ok)
+                            Log(c, at, value);
                         if (ok)
                             c.Cells[Cube.Key(at)] = value.Type == VariantType.VT_R8 ? (object)(double)value : (string)value;
                         w.Write(ok);
@@ -841,7 +850,7 @@ namespace OlapServer
                 case OperationCode.DO_UPDATEMETAOBJECT:
                 case OperationCode.DO_CANCELMETAOBJECT:
                     {
-                        // edits take effect when sent; this closes the object
+                        // edits take effect when sent; this closes the object (a cancel undoes them: Journaled)
                         string key = r.ReadMetaType() + ":" + r.ReadUInt32();
                         object holder;
                         if (db != null && db.Locks.TryGetValue(key, out holder) && holder == this)
@@ -905,10 +914,30 @@ namespace OlapServer
                         string[] names = new string[r.ReadInt32()];
                         for (int i = 0; i < names.Length; i++)
                             names[i] = r.ReadString();
-                        int access = c == null || principal == null || !Admin() ? -1 : db.Access(principal.UniqueKey, MetaType.Cube, c.Id);
+                        Member[] at = Point(c, names);
+                        int access = at == null || principal == null || !Admin() ? -1 : CellAccess(c, at, principal.UniqueKey);
                         (access < 0 ? new Variant() : new Variant(access == 0 ? "None" : access == 1 ? "Read" : "Write")).Write(w);
                         break;
                     }
+                case OperationCode.DO_SETLOGTRANSACTIONS:
+                case OperationCode.DO_RESTOREDBLISTS:
+                case OperationCode.DO_EXPORTTRANSLOG:
+                    return HandleTransactionLog(op);
+                case OperationCode.DO_NEWQUERYSLICE2:
+                case OperationCode.DO_QUERYSLICEEDGES:
+                case OperationCode.DO_QUERYSLICEHI:
+                case OperationCode.DO_NEWQUERYSLICEAREA:
+                case OperationCode.DO_QUERYSLICEAREA:
+                case OperationCode.DO_QUERYSLICEEXPAND:
+                case OperationCode.DO_COMPILEGRIDCONSTRAINTS:
+                case OperationCode.DO_SAVESLICEFROMQUERY:
+                case OperationCode.DO_DELETEQUERYSLICE:
+                    return HandleGrid(op);
+                case OperationCode.DO_OLAPSLICEAXISCOUNT:
+                case OperationCode.DO_OLAPSLICEAXISDIMENSIONNAME:
+                case OperationCode.DO_OLAPSLICEPAGEMEMBER:
+                case OperationCode.DO_OLAPSLICESUBSETNAME:
+                    return HandleSlice(op);
                 case OperationCode.OLAP_CANADDDIMENSIONSANDCUBES:
                     {
                         string name = r.ReadString();
@@ -1065,6 +1094,9 @@ namespace OlapServer
                     }
                 case MetaType.SecurityGroup:
                     return EditPrincipal(edit, principal);
+                case MetaType.Slice:
+                case MetaType.DataSecurity:
+                    return EditCubePart(type, edit, parent, record);
                 default:
                     return OperationResult.UnsupportedMetadataType;
             }
@@ -1146,7 +1178,8 @@ namespace OlapServer
         {
             if (!Admin())
                 return OperationResult.MetadataNoPrivsException;
-            bool exists = type == MetaType.Cube ? db.Cubes.Exists(c => c.Id == target) : db.Dims.Exists(d => d.Id == target);
+            bool exists = type == MetaType.Cube ? db.Cubes.Exists(c => c.Id == target) : type == MetaType.Slice ? db.Cubes.Exists(c => c.Slices.Exists(x => x.Id == target)) :
+                db.Dims.Exists(d => d.Id == target);
             if (!exists || !db.Principals.Exists(p => p.Name != "" && p.UniqueKey == (uint)record.GroupId))
                 return OperationResult.MetadataNotFound;
             db.Rights.RemoveAll(x => x.TargetType == type && x.Target == target && x.Principal == (uint)record.GroupId);

@@ -887,7 +887,8 @@ namespace selroTo.Server
 
 			Tcp.DTO.DataSecurity data = new Tcp.DTO.DataSecurity(item);
 
-			data.UniqueKey = GenerateUniqueKey();
+			// The new rule keeps its key: a later change or delete names it by that key.
+			((GarroRen.Impl.FactSecurity)item).InternalId = data.UniqueKey = GenerateUniqueKey();
 
 			try
 			{

@@ -115,10 +115,12 @@ namespace selroTo.GarroRen.Impl
         }
         public void ApplyChanges()
         {
-            // Nothing is sent while the rule is unmodified.
+            // Nothing is sent while the rule is unmodified. A rule is keyed by its name, so a
+            // rename applied moves the key along.
             if (IsModified)
             {
                 ((selroToConnection)m_connection).Proxy.ApplyChanges(this);
+                LoadIdFromName();
             }
         }
         /// <summary>

@@ -158,6 +158,24 @@ namespace selroTo.GarroRen.Impl
       }
     }
 
+    /// <summary>
+    /// The dimensions of one axis as the server keeps them for this slice: name, page member and
+    /// subset name of each (field positions count from 1); none while the server has no such slice.
+    /// </summary>
+    internal string[][] ReadAxis(AxisType axis)
+    {
+      if (string.IsNullOrEmpty(this.Id) || m_cube == null)
+        return new string[0][];
+      selroTo.Server.Proxy proxy = ((selroToConnection)m_connection).Proxy;
+      string[][] dims = new string[proxy.SliceFieldDimensionCount(m_cube.Name, Name, axis)][];
+      for (int i = 0; i < dims.Length; i++)
+      {
+        string n = proxy.SliceFieldDimensionName(m_cube.Name, Name, axis, i + 1);
+        dims[i] = new string[] { n, proxy.SlicePageMemberName(m_cube.Name, Name, n), proxy.SliceSubsetName(m_cube.Name, Name, n) };
+      }
+      return dims;
+    }
+
     #region internal Reader/Writer
 
     /// <summary>

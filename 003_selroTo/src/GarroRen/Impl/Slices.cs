@@ -19,9 +19,9 @@ namespace selroTo.GarroRen.Impl
     }
 
     /// <summary>
-    /// Static cache shared across all Slices instances; it is filled once and filtered per cube.
+    /// The database's slices, filled once and filtered for this cube.
     /// </summary>
-    private static System.Collections.Generic.ICollection<Slice> allSlices = null;
+    private System.Collections.Generic.ICollection<Slice> allSlices = null;
 
     /// <summary>
     /// Keeps the slices whose CubeId matches this cube and attaches the cube to each one;
@@ -32,7 +32,7 @@ namespace selroTo.GarroRen.Impl
       this.LoadSlices();
 
       List<Slice> filtered = new List<Slice>();
-      foreach (Slice slice in Slices.allSlices)
+      foreach (Slice slice in this.allSlices)
       {
         if (m_cube.InternalId == slice.CubeId)
         {
@@ -71,11 +71,11 @@ namespace selroTo.GarroRen.Impl
     #endregion
 
     /// <summary>
-    /// Clears the shared static cache, so the next load for any cube fetches from the server again.
+    /// Clears the cache, so the next load fetches from the server again.
     /// </summary>
     public override void Reset()
     {
-      Slices.allSlices = null;
+      this.allSlices = null;
       base.Reset();
     }
 
@@ -142,9 +142,9 @@ namespace selroTo.GarroRen.Impl
 
     private void LoadSlices()
     {
-      if (Slices.allSlices == null)
+      if (this.allSlices == null)
       {
-        Slices.allSlices = ((selroToConnection)this.m_connection).Proxy.MetaObjects<Slice>(Slice.CreateReadCreator(m_connection));
+        this.allSlices = ((selroToConnection)this.m_connection).Proxy.MetaObjects<Slice>(Slice.CreateReadCreator(m_connection));
       }
     }
   }

@@ -918,7 +918,7 @@ namespace selroTo.Tcp.Operations
 		{
 			m_result = reader.ReadBoolean();
 			if (!m_result) {
-				m_strErrorMessage = reader.ReadString ();
+				m_strErrorMessage = errorMessage = reader.ReadString ();
 			}
 		}
 
@@ -936,7 +936,7 @@ namespace selroTo.Tcp.Operations
 				using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
 				{
 					socket.Connect(remoteEndPoint);
-					SocketStream stream = new SocketStream(socket, CancelationFn, m_objCancelationCtl, null, null);
+					SocketStream stream = new SocketStream(socket, m_fnCancelation, m_objCancelationCtl, null, null);
 
 					int sizeOfBuffer = 16384;
 					byte[] buffer = new byte[sizeOfBuffer];
@@ -961,7 +961,7 @@ namespace selroTo.Tcp.Operations
 			if (exception != null)
 			{
 				m_result = false;
-				m_strErrorMessage = exception.Message;
+				m_strErrorMessage = errorMessage = exception.Message;
 			}
 		}
 

@@ -201,11 +201,21 @@ namespace selroTo.GarroRen.Impl
         }
 
         /// <summary>
-        /// Only reads the source count, so the source collection runs its own lazy loading.
+        /// Fetches the axis' dimensions from the slice (name, page member and subset name of each)
+        /// while the source is empty; names the cube does not know are skipped.
         /// </summary>
         protected override void InitSource()
         {
-            int count = m_source.Count;
+            if (m_source.Count == 0)
+                foreach (string[] d in m_slice.ReadAxis(m_axisType))
+                {
+                    Api.CubeDimension cd;
+                    if (m_fullSource.TryGetValue(d[0], out cd) && !tmpDict.ContainsKey(cd))
+                    {
+                        tmpDict.Add(cd, new Tag(d[1], d[2]));
+                        m_source.Add(cd);
+                    }
+                }
         }
         #endregion
     }

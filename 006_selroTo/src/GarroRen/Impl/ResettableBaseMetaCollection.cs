@@ -10,7 +10,7 @@ namespace selroTo.GarroRen.Impl
 	/// occupies.
 	/// </summary>
 	internal abstract class ResettableBaseMetaCollection<T, M, ARRAY>
-		: ResettableCollection, IResettableMetaCollection<T>, INotifyCollection<ARRAY>
+		: ResettableCollection, IResettableMetaCollection<T>, INotifyCollection<ARRAY>, IIdentityChanger
 		where T : class, Meta
 		where M : Meta
 		where ARRAY : MetaArray

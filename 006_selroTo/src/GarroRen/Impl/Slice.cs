@@ -134,6 +134,14 @@ namespace selroTo.GarroRen.Impl
             this.m_condition = new SlicingCondition(this);
         }
 
+        /// <summary>
+        /// The ADO provider keeps no slices on the server: no axis dimensions to read.
+        /// </summary>
+        internal string[][] ReadAxis(a.AxisType axis)
+        {
+            return new string[0][];
+        }
+
         public a.SliceAccessRightGroups Groups { get { return groups; } }
         private a.SliceAccessRightGroups groups;
     }
