@@ -157,8 +157,9 @@ namespace selroTo.Ado
 			if (_sharing == selroTo.GarroRen.Impl.SharingType.ShareDirect)
 				return null;
 
+			// A property name carries no hierarchy, so it stands unchanged in the global dimension.
 			if (_sharing == selroTo.GarroRen.Impl.SharingType.ShareWithOverride)
-				return Proxy.ChangeId(propertyGroupId, _shared_hierarhy_id);
+				return Proxy.ChangeId(propertyGroupId, _shared_hierarhy_id) ?? propertyGroupId;
 
 			return null;
 		}
@@ -201,10 +202,10 @@ namespace selroTo.Ado
 		static private MemberType GetType(int type, long cc)
 		{
 			if (type != MDMEMBER_TYPE_REGULAR && type != MDMEMBER_TYPE_ALL)
-				return MemberType.Regular;
+				return MemberType.Detail;
 
 			if (cc == 0)
-				return MemberType.Regular;
+				return MemberType.Detail;
 			
 			
 			return MemberType.Aggregate;
@@ -228,7 +229,7 @@ namespace selroTo.Ado
 		public MemberInfo(AdomdClient.Member m, CubeDimensionSharingInfo share)
 		{
 			_id = m.UniqueName;
-			_name = m.Name;
+			_name = m.Caption; // as the rowsets give it (a cell set member's Name is its unique name)
 			int t = (int) m.Type;
 			_type = GetType(t, m.ChildCount);
 
@@ -373,14 +374,14 @@ namespace selroTo.Ado
 		public MeasureInfo(AdomdClient.Member m)
 		{
 			_id = m.UniqueName;
-			_name = m.Name;
+			_name = m.Caption;
 		}
 
 		public MemberType type
 		{
 			get
 			{
-				return MemberType.Regular;
+				return MemberType.Detail;
 			}
 		}
 
