@@ -156,7 +156,9 @@ namespace BackEnd.Tests.Olap
         Assert.Equal(new[] { 160.0, 190, 100, 130 }, grid.ReadData(Range(0, 1), Range(0, 1)).Select(f => f.FactValue.DoubleValue));
         grid.Save("North view");
         grid.Free();
-        sales.Slices.Add(sales.Slices.NewItem("Empty view"));
+        Slice bare = sales.Slices.NewItem("Empty view");
+        bare.Axes["Row"].HideEmptyEntries = true;
+        sales.Slices.Add(bare);
         db.Save();
 
         // the server goes away and comes back with the saved subset and slices
@@ -175,6 +177,7 @@ namespace BackEnd.Tests.Olap
         Grid again = sales.GridInit("again", new PageDimension[0], new ColumnRowDimension[0], new ColumnRowDimension[0], "North view", null, null, GridInitFlags.None);
         Assert.Equal(new[] { "Germany", "Canada" }, RowNames(again));
         again.Free();
+        Assert.True(sales.Slices["Empty view"].Axes["Row"].HideEmptyEntries);
         sales.Slices.Remove("Empty view");
         db.Refresh();
         Assert.Equal(new[] { "North view" }, Names(db.Cubes["Sales"].Slices));
@@ -229,6 +232,8 @@ namespace BackEnd.Tests.Olap
         Assert.Equal(new[] { 100.0, 120 }, through.ReadData(Range(0, 1), Range(0, 0)).Select(f => f.FactValue.DoubleValue));
         Grid direct = bobLedger.GridInit("direct", new PageDimension[0], new[] { Axis("Period", "H1;H2") }, new[] { Axis("Account", "Cash") }, null, null, null, GridInitFlags.None);
         Assert.True(direct.ReadData(Range(0, 1), Range(0, 0)).All(f => f.AccessDenied));
+        through.Free();
+        direct.Free();
       }
     }
   }

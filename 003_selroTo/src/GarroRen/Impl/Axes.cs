@@ -65,14 +65,13 @@ namespace selroTo.GarroRen.Impl
     }
 
     /// <summary>
-    /// Read by Slice.Write; these values do not follow later changes made on the individual Axis
-    /// objects.
+    /// Read by Slice.Write, from the Axis objects, so changes made on them are written.
     /// </summary>
     internal bool HideRow
     {
       get
       {
-        return this.m_hideRow;
+        return this[selroTo.Api.AxisType.Row.ToString()].HideEmptyEntries;
       }
     }
 
@@ -80,7 +79,7 @@ namespace selroTo.GarroRen.Impl
     {
       get
       {
-        return this.m_rowConstraint;
+        return this[selroTo.Api.AxisType.Row.ToString()].ConstraintExpression;
       }
     }
 
@@ -88,7 +87,7 @@ namespace selroTo.GarroRen.Impl
     {
       get
       {
-        return this.m_hideCol;
+        return this[selroTo.Api.AxisType.Column.ToString()].HideEmptyEntries;
       }
     }
 
@@ -96,7 +95,7 @@ namespace selroTo.GarroRen.Impl
     {
       get
       {
-        return this.m_colConstraint;
+        return this[selroTo.Api.AxisType.Column.ToString()].ConstraintExpression;
       }
     }
   }
