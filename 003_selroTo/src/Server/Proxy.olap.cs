@@ -846,6 +846,7 @@ namespace selroTo.Server
 			if (!IsEditable(itemType, targetId))
 			{
 				OpenMetaObject(itemType, targetId);
+				AddTransactionObject(itemType, targetId);
 			}
 
 			try
@@ -883,6 +884,7 @@ namespace selroTo.Server
 			if (!IsEditable(MetaType.Cube, cubeId))
 			{
 				OpenMetaObject(MetaType.Cube, cubeId);
+				AddTransactionObject(MetaType.Cube, cubeId);
 			}
 
 			Tcp.DTO.DataSecurity data = new Tcp.DTO.DataSecurity(item);
@@ -919,6 +921,7 @@ namespace selroTo.Server
 				if (!IsEditable(MetaType.Cube, cubeId))
 				{
 					OpenMetaObject(MetaType.Cube, cubeId);
+					AddTransactionObject(MetaType.Cube, cubeId);
 				}
 
 				try
@@ -948,6 +951,7 @@ namespace selroTo.Server
 			if (!IsEditable(MetaType.Cube, cubeId))
 			{
 				OpenMetaObject(MetaType.Cube, cubeId);
+				AddTransactionObject(MetaType.Cube, cubeId);
 			}
 			try
 			{
