@@ -846,6 +846,7 @@ namespace selroTo.Server
 			if (!IsEditable(itemType, targetId))
 			{
 				OpenMetaObject(itemType, targetId);
+				AddTransactionObject(itemType, targetId);
 			}
 
 			try
@@ -883,11 +884,13 @@ namespace selroTo.Server
 			if (!IsEditable(MetaType.Cube, cubeId))
 			{
 				OpenMetaObject(MetaType.Cube, cubeId);
+				AddTransactionObject(MetaType.Cube, cubeId);
 			}
 
 			Tcp.DTO.DataSecurity data = new Tcp.DTO.DataSecurity(item);
 
-			data.UniqueKey = GenerateUniqueKey();
+			// The new rule keeps its key: a later change or delete names it by that key.
+			((GarroRen.Impl.FactSecurity)item).InternalId = data.UniqueKey = GenerateUniqueKey();
 
 			try
 			{
@@ -918,6 +921,7 @@ namespace selroTo.Server
 				if (!IsEditable(MetaType.Cube, cubeId))
 				{
 					OpenMetaObject(MetaType.Cube, cubeId);
+					AddTransactionObject(MetaType.Cube, cubeId);
 				}
 
 				try
@@ -947,6 +951,7 @@ namespace selroTo.Server
 			if (!IsEditable(MetaType.Cube, cubeId))
 			{
 				OpenMetaObject(MetaType.Cube, cubeId);
+				AddTransactionObject(MetaType.Cube, cubeId);
 			}
 			try
 			{
