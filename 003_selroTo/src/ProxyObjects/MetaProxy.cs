@@ -309,10 +309,10 @@ namespace selroTo.ProxyObjects
 				NotifyAboutUpdating();
 				return;
 			}
+			NotifyAboutDeleting();
 			// Identities should be changed for all proxies.
 			if (parentCollection != null)
 				parentCollection.ChangeIdentity(cachedId, WrappedObject.Id);
-			NotifyAboutDeleting();
 			cachedId = WrappedObject.Id;
 		}
 		#endregion

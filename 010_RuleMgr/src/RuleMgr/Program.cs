@@ -18,6 +18,9 @@ namespace RuleMgr
       }
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
+      // A refused edit (an invalid rule, a name in use) is shown and the program goes on.
+      Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
+      { MessageBox.Show(e.Exception.Message, "Rule manager", MessageBoxButtons.OK, MessageBoxIcon.Error); };
       Application.Run(new MainForm(args[0], args[1], args[2], args[3]));
       return 0;
     }

@@ -48,10 +48,13 @@ namespace RuleMgr.Controls
     #region events
 
     private void btnAdd_Click(object sender, EventArgs e)
-    { cube.SecurityRules.NewItem(txtName.Text, txtRule.Text); }
+    { cube.SecurityRules.Add(cube.SecurityRules.NewItem(txtName.Text, txtRule.Text)); }
 
     private void btnRename_Click(object sender, EventArgs e)
-    { factSecurity.Rename(txtName.Text); }
+    {
+      factSecurity.Rename(txtName.Text);
+      factSecurity.ApplyChanges();
+    }
 
     private void btnDelete_Click(object sender, EventArgs e)
     {
