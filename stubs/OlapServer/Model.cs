@@ -148,7 +148,7 @@ namespace OlapServer
         /// Objects opened for edit: "type:key" to the session holding them.
         /// </summary>
         public readonly Dictionary<string, object> Locks = new Dictionary<string, object>();
-        uint next = 1;
+        internal uint next = 1;
 
         public uint NewKey()
         {

@@ -13,7 +13,7 @@ using Dto = selroTo.Tcp.DTO;
 
 namespace OlapServer
 {
-    class Session
+    partial class Session
     {
         /// <summary>
         /// The requests sent without a connection context (ServerOperation, and DO_CLOSEDB with
@@ -56,6 +56,7 @@ namespace OlapServer
 
         public void Run()
         {
+            Register5b();
             Encoding latin1 = Encoding.GetEncoding("ISO-8859-1");
             NetworkStream stream = client.GetStream();
             r = new Reader(new BinaryReader(new BufferedStream(stream), latin1));
@@ -466,7 +467,8 @@ namespace OlapServer
                         break;
                     }
                 case OperationCode.DO_CONNECTUSERTODB:
-                    w.Write(LoggedIn(db));
+                    // while the monitor blocks users, only administrators connect
+                    w.Write(LoggedIn(db) && (!blockUsers5b || Admin()));
                     break;
                 case OperationCode.DO_DISCONNECTUSERTODB:
                     server.Release(this);
@@ -916,6 +918,30 @@ namespace OlapServer
                         (principal == null ? new Variant() : new Variant(db.IsAdmin(principal.UniqueKey))).Write(w);
                         break;
                     }
+                case OperationCode.DO_EXPORTTOXML:
+                case OperationCode.DO_IMPORTFROMXML:
+                case OperationCode.DO_EXPORTMETADATA:
+                case OperationCode.DO_DBIMPORT_METADATA:
+                case OperationCode.DO_EXPORTCUBE:
+                case OperationCode.DO_DBIMPORT_FACTDATA:
+                case OperationCode.DO_TRANSFERCUBE:
+                case OperationCode.DO_CUBE_DATA_REBUILD:
+                case OperationCode.DO_UPDATECUBE:
+                case OperationCode.DO_DRILLTHROUGH:
+                case OperationCode.DO_GET_USER_SESSIONS:
+                case OperationCode.DO_DISCONNECT_USER_SESSION:
+                case OperationCode.DO_DISCONNECT_ALL_SESSIONS:
+                case OperationCode.DO_CANCEL_USER_SESSION_CALCULATION:
+                case OperationCode.DO_CANCEL_ALL_CALCULATIONS:
+                case OperationCode.DO_BROADCAST_MESSAGE:
+                case OperationCode.DO_SEND_CLIENT_MESSAGE:
+                case OperationCode.DO_GET_OPERATIONS_INFO:
+                case OperationCode.DO_GET_USER_THREAD_INFO:
+                case OperationCode.DO_IS_BLOCK_USERS:
+                case OperationCode.DO_SET_BLOCK_USERS:
+                case OperationCode.DO_SET_DESPERATE_MODE:
+                case OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY:
+                    return Jobs5b(op);
                 default:
                     return false;
             }

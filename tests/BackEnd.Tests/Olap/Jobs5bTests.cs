@@ -1,0 +1,124 @@
+namespace BackEnd.Tests.Olap
+{
+  using System;
+  using System.IO;
+  using System.Linq;
+  using System.Text;
+  using selroTo;
+  using selroTo.Api;
+  using XMLValidator;
+  using Xunit;
+
+  /// <summary>
+  /// Import and export, cube maintenance, drill-through and the monitor, through Factory and the
+  /// TCP provider against the OlapServer stand-in.
+  /// </summary>
+  [Collection("OlapServer")]
+  public class Jobs5bTests
+  {
+    static Jobs5bTests()
+    {
+      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "olap-registry"));
+    }
+
+    private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
+    {
+      return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);
+    }
+
+    private static string[] Names<T>(System.Collections.Generic.IEnumerable<T> items) where T : Meta
+    {
+      return items.Select(m => m.Name).ToArray();
+    }
+
+    private static double Read(Cube cube, params string[] at)
+    {
+      return cube.Read(cube.CreateCoordinate(at, false)).DoubleValue;
+    }
+
+    [Fact]
+    public void MetaDataAsXmlAndFactDataMoveIntoANewDatabase()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database sales = Open(server, "Sales");
+        string xml = Path.Combine(server.Data, "Sales.meta.xml");
+        using (XmlExportMetaDataInfo info = sales.PrepareXmlExportMetaDataParam())
+        {
+          info.OutputFile = xml;
+          sales.ExportMetaData(info);
+        }
+        // XMLCleaner's validation step takes the export
+        CValidator validator = new CValidator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MetaData.xsd"), xml);
+        Assert.True(validator.Validate(), string.Join("; ", validator.Errors.Cast<Exception>().Select(e => e.Message)));
+        foreach (Cube cube in sales.Cubes)
+          using (ExportFactDataInfo info = cube.PrepareExportFactDataParam())
+          {
+            info.OutputFile = Path.Combine(server.Data, cube.Name + ".txt");
+            Assert.Equal(cube.Name == "Sales" ? 32 : 9, cube.ExportFactData(info));
+          }
+
+        Database copy = Factory.Databases.Create(Provider.selroTo, server.Host, "Copy", Path.Combine(server.Data, "Copy.xml"), "", "");
+        using (XmlImportMetaDataInfo info = copy.PrepareXmlImportMetaDataParam())
+        {
+          info.InputFile = xml;
+          info.LogStream = new MemoryStream();
+          copy.ImportMetaData(info);
+          Assert.Contains("Cube Sales: Region, Product, Month, Measure", Encoding.UTF8.GetString(((MemoryStream)info.LogStream).ToArray()));
+        }
+        copy.Refresh();
+        foreach (Cube cube in copy.Cubes)
+          using (ImportFactDataInfo info = cube.PrepareImportFactDataParam())
+          {
+            info.InputFile = Path.Combine(server.Data, cube.Name + ".txt");
+            info.LogStream = new MemoryStream();
+            Assert.Equal(cube.Name == "Sales" ? 32 : 9, cube.ImportFactData(info));
+          }
+        Assert.Equal(Names(sales.Dimensions), Names(copy.Dimensions));
+        Assert.Equal(Names(sales.Dimensions["Region"].Members), Names(copy.Dimensions["Region"].Members));
+        Assert.Equal(new[] { "Region", "Month" }, Names(copy.Cubes["Budget"].Dimensions));
+        Assert.Equal(-1.0, copy.Dimensions["Measure"].Members["Cost"].Weight);
+        Assert.Equal(Read(sales.Cubes["Sales"], "World", "All Products", "Q1", "Profit"), Read(copy.Cubes["Sales"], "World", "All Products", "Q1", "Profit"));
+        Assert.Equal("to be planned", copy.Cubes["Budget"].Read(copy.Cubes["Budget"].CreateCoordinate(new[] { "USA", "Mar" }, false)).StringValue);
+        copy.Close();
+        sales.Close();
+      }
+    }
+
+    [Fact]
+    public void DelimitedMetaDataMovesIntoANewDatabase()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database sales = Open(server, "Sales");
+        string text = Path.Combine(server.Data, "Budget.meta.txt");
+        using (ExportMetaDataInfo info = sales.PrepareExportMetaDataParam())
+        {
+          info.OutputFile = text;
+          info.Delimiter = ';';
+          info.Dimensions.Add(sales.Dimensions["Region"]);
+          info.Dimensions.Add(sales.Dimensions["Month"]);
+          info.Cubes.Add(sales.Cubes["Budget"]);
+          sales.ExportMetaData(info);
+        }
+        Assert.Contains("ALIAS;Region;Codes;France;FR", File.ReadAllLines(text));
+
+        Database plan = Factory.Databases.Create(Provider.selroTo, server.Host, "Plan", Path.Combine(server.Data, "Plan.xml"), "", "");
+        using (ImportMetaDataInfo info = plan.PrepareImportMetaDataParam())
+        {
+          info.InputFile = text;
+          info.Delimiter = ';';
+          info.LogStream = new MemoryStream();
+          plan.ImportMetaData(info);
+        }
+        plan.Refresh();
+        Assert.Equal(new[] { "Region", "Month" }, Names(plan.Dimensions));
+        Assert.Equal(new[] { "France", "Germany" }, Names(plan.Dimensions["Region"].Members["Europe"].Children));
+        Assert.Equal("Germany", plan.Dimensions["Region"].AliasGroups["Codes"].AliasToMember("DE").Name);
+        Assert.Equal(new[] { "Region", "Month" }, Names(plan.Cubes["Budget"].Dimensions));
+        plan.Close();
+        sales.Close();
+      }
+    }
+  }
+}
