@@ -1183,6 +1183,11 @@ namespace selroTo.Server
                 coordinateFlags.Points[0][i] = ObjectIdFromName(MetaType.Member, factPoint[i].Name, coordinateFlags.DimensionIds[i]);
             }
 
+            // The reply's records are read with their members looked up by id in the cube's
+            // dimensions: load those now, not from the middle of the reply.
+            foreach (Api.CubeDimension dimension in apiCube.Dimensions)
+                _ = dimension.Members.Count;
+
             DrillThroughOperation op = new DrillThroughOperation(apiCube, coordinateFlags, flags.ToRelationalSource);
 
             op.Execute(Connection, ConnectionContext);

@@ -120,5 +120,63 @@ namespace BackEnd.Tests.Olap
         sales.Close();
       }
     }
+
+    [Fact]
+    public void ACubeIsTransferredToAnotherDatabaseAndARebuildIsRefused()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database sales = Open(server, "Sales");
+        Database plan = Factory.Databases.Create(Provider.selroTo, server.Host, "Plan", Path.Combine(server.Data, "Plan.xml"), "", "");
+        foreach (string[] members in new[] { new[] { "Region", "France", "Germany" }, new[] { "Month", "Jan" } })
+        {
+          plan.Dimensions.Add(plan.Dimensions.NewItem(members[0]));
+          Dimension dimension = plan.Dimensions[members[0]];
+          foreach (string name in members.Skip(1))
+            dimension.Members.Add(dimension.Members.NewItem(name));
+        }
+        plan.Cubes.Add(plan.Cubes.NewItem("Totals", CubeType.NumericOnly));
+        plan.Cubes["Totals"].Dimensions.Add(plan.Cubes["Totals"].Dimensions.NewItem("Region"));
+        plan.Cubes["Totals"].Dimensions.Add(plan.Cubes["Totals"].Dimensions.NewItem("Month"));
+        plan.Refresh();
+        Cube totals = plan.Cubes["Totals"];
+
+        // the revenue of both products goes to the region and month of the same names
+        TransferCubeInfo transfer = sales.PrepareTransferCubeParam(sales.Cubes["Sales"], totals);
+        transfer.SourceCube.Dimensions["Measure"].Members.Add(sales.Dimensions["Measure"].Members["Revenue"]);
+        sales.TransferCube(transfer);
+        Assert.Equal(270.0, Read(totals, "France", "Jan"));
+        Assert.Equal(330.0, Read(totals, "Germany", "Jan"));
+
+        // no relational source: the server's refusal comes back as the client reports it
+        RebuildCubeInfo rebuild = sales.PrepareRebuildCubeParam();
+        rebuild.Cubes.Add(sales.Cubes["Sales"]);
+        sales.RebuildCubeFromRelationalSource(rebuild);
+        Assert.False(rebuild.Success);
+        Assert.Equal("Failed", Assert.Throws<SelrotoException>(() => sales.Cubes["Sales"].SynchronizeFromRelationalSource()).Code.Name);
+        plan.Close();
+        sales.Close();
+      }
+    }
+
+    [Fact]
+    public void DrillThroughAConsolidatedPointGivesItsBasePoints()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Open(server, "Sales");
+        Cube sales = db.Cubes["Sales"];
+        IStringCollection fields = sales.CreateDrillThroughFields();
+        fields.Add("Region");
+        DrillThroughResult result = sales.DrillThrough(sales.CreateCoordinate(new[] { "Europe", "Apples", "Jan", "Revenue" }, false), new DrillThroughFlags(), fields);
+        RequestedPoint point = result.RequestedPoints[0];
+        Assert.Equal(new[] { "Europe", "Apples", "Jan", "Revenue" }, point.Members.Cast<Meta>().Select(m => m.Name));
+        Assert.Equal(270.0, point.Original.Val.DoubleValue);
+        Assert.Equal(new[] { "France Apples 120", "Germany Apples 150" }, point.Values.Select(v => v.Point[0].Name + " " + v.Point[1].Name + " " + v.Val.DoubleValue));
+        Assert.Equal(DrillThroughRecordType.DetailPoint, point.Values[0].Type);
+        Assert.Equal(new[] { "Region=France" }, point.Values[0].Details.Select(d => d.Field + "=" + d.Val));
+        db.Close();
+      }
+    }
   }
 }

@@ -83,7 +83,7 @@ namespace selroTo.GarroRen.Impl
                     tmmbr = ((IKeyCollection<CubeMember>)dim.Members).GetValueByKey((int)memId);
                     if (tmmbr != null)
                     {
-                        coordinate.Add(tmmbr);
+                        coordinate[this.cube.Dimensions.IndexOf(dim)] = tmmbr;
                         tmp.Add(dim, null);
                         break;
                     }
