@@ -44,7 +44,6 @@ namespace OlapServer
 
         int id5b, thread5b;
         DateTime start5b;
-        string host5b;
         /// <summary>
         /// The operation this session runs with the server lock released (a bulk transfer).
         /// </summary>
@@ -64,7 +63,6 @@ namespace OlapServer
             id5b = Interlocked.Increment(ref lastId5b);
             thread5b = Thread.CurrentThread.ManagedThreadId;
             start5b = DateTime.Now;
-            host5b = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString();
             lock (all5b)
                 all5b.Add(this);
         }
@@ -857,13 +855,14 @@ namespace OlapServer
                     }
                 case OperationCode.DO_GET_USER_THREAD_INFO:
                     {
-                        List<Session> users = Users5b().Select(u => u.Key).ToList();
+                        // the user and the thread of each session
+                        List<KeyValuePair<Session, ConnectionContext>> users = Users5b();
                         w.Write(true);
                         w.Write(users.Count);
-                        foreach (Session s in users)
+                        foreach (KeyValuePair<Session, ConnectionContext> u in users)
                         {
-                            w.Write(s.host5b);
-                            w.Write(s.thread5b);
+                            w.Write(u.Value.UserName ?? "");
+                            w.Write(u.Key.thread5b);
                         }
                         break;
                     }

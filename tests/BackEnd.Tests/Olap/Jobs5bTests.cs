@@ -178,5 +178,69 @@ namespace BackEnd.Tests.Olap
         db.Close();
       }
     }
+
+    /// <summary>
+    /// Fact data whose first read runs an action: the upload of an import is under way.
+    /// </summary>
+    private sealed class Upload : MemoryStream
+    {
+      private Action first;
+
+      public Upload(string text, Action first) : base(Encoding.UTF8.GetBytes(text))
+      {
+        this.first = first;
+      }
+
+      public override int Read(byte[] buffer, int offset, int count)
+      {
+        Action run = first;
+        first = null;
+        if (run != null)
+          run();
+        return base.Read(buffer, offset, count);
+      }
+    }
+
+    [Fact]
+    public void TheMonitorSeesSessionsAndImportsAndCancelsBlocksAndDisconnects()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Open(server, "Sales");
+        Cube sales = db.Cubes["Sales"];
+        Monitor monitor = selroTo.Api.FactoryHelper.InstanceProvider.CreateServerL1(Provider.selroTo, server.Host).Monitor;
+        UserSession session = monitor.UserSessions.Single();
+        Assert.Equal("Sales", session.DatabaseName);
+        Assert.Equal(session.UserName, monitor.UserThreadInfos.Single().UserName);
+        Assert.True(monitor.BroadcastMessage("The server stops at noon."));
+        monitor.SendClientMessage(session, "Please save your work.");
+
+        // an import runs while its data goes up; its calculation is cancelled meanwhile
+        string[] running = null;
+        using (ImportFactDataInfo info = sales.PrepareImportFactDataParam())
+        {
+          info.InputStream = new Upload("France\tApples\tJan\tRevenue\t999\r\n", () =>
+          {
+            running = monitor.RunningOperations.Select(o => o.OperationName + " " + o.UserName).ToArray();
+            Assert.True(monitor.CancelSessionCalculation(session));
+          });
+          info.LogStream = new MemoryStream();
+          Assert.Equal(0, sales.ImportFactData(info));
+        }
+        Assert.Equal(new[] { "DO_DBIMPORT_FACTDATA " + session.UserName }, running);
+        Assert.Equal(120.0, Read(sales, "France", "Apples", "Jan", "Revenue"));
+
+        // while users are blocked, only administrators connect
+        monitor.BlockUsers = true;
+        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Secure", "ann", "ann12345"));
+        Assert.Equal("ServerUserLimit", ((SelrotoException)e.InnerException).Code.Name);
+        monitor.BlockUsers = false;
+        Open(server, "Secure", "ann", "ann12345").Close();
+
+        Assert.True(monitor.DisconnectUserSession(session));
+        monitor.Refresh();
+        Assert.DoesNotContain(monitor.UserSessions, s => s.SessionId == session.SessionId);
+      }
+    }
   }
 }

@@ -180,7 +180,7 @@ namespace selroTo.Tcp.Operations
 			try {
 				using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp)) {
 					socket.Connect (remoteEndPoint);
-					SocketStream stream = new SocketStream (socket, CancelationFn, m_objCancelationCtl, null, null);
+					SocketStream stream = new SocketStream (socket, m_fnCancelation, m_objCancelationCtl, null, null);
 					int sizeOfBuffer = 16384;
 					byte[] buffer = new byte[sizeOfBuffer];
 
@@ -304,7 +304,7 @@ namespace selroTo.Tcp.Operations
 		{
 			m_result = reader.ReadBoolean();
 			if (!m_result) {
-				m_strErrorMessage = reader.ReadString ();
+				errorMessage = reader.ReadString ();
 			}
 		}
 
@@ -324,7 +324,7 @@ namespace selroTo.Tcp.Operations
 				using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
 				{
 					socket.Connect(remoteEndPoint);
-					SocketStream stream = new SocketStream(socket, CancelationFn, m_objCancelationCtl, null, null);
+					SocketStream stream = new SocketStream(socket, m_fnCancelation, m_objCancelationCtl, null, null);
 
 					int sizeOfBuffer = 16384;
 					byte[] buffer = new byte[sizeOfBuffer];
@@ -351,7 +351,7 @@ namespace selroTo.Tcp.Operations
 			if (exception != null)
 			{
 				m_result = false;
-				m_strErrorMessage = exception.Message;
+				errorMessage = exception.Message;
 			}
 		}
 
