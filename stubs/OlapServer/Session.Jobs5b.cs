@@ -97,8 +97,9 @@ namespace OlapServer
             {
                 client.Client.Shutdown(SocketShutdown.Both);
             }
-            catch (Exception)
+            catch (ObjectDisposedException)
             {
+                // closed meanwhile
             }
         }
 
@@ -205,7 +206,8 @@ namespace OlapServer
                 case OperationCode.DO_EXPORTTOXML:
                     {
                         ExportParams p = Params5b<ExportParams>(r.ReadBytes(r.ReadInt32()));
-                        Export5b(op, LoggedIn(db) ? null : "No access to the database.", () =>
+                        // it holds the users' password hashes
+                        Export5b(op, Admin() ? null : "Only an administrator exports the metadata as XML.", () =>
                         {
                             MemoryStream xml = new MemoryStream();
                             MetaDataXml5b(p.UseNamespace ? MetaNs5b : "").Save(xml);
@@ -405,9 +407,10 @@ namespace OlapServer
                         else if (!db.IsMember(user.UniqueKey, group.UniqueKey))
                             db.Principals.Add(new Dto.SecurityGroup { Type = PrincipalType.Group, ParentGroupId = group.UniqueKey, UserId = user.UniqueKey, UniqueKey = db.NewKey() });
                     }
-                if ((bool)security.Attribute("secured") != db.Secured && (bool)security.Attribute("secured"))
+                bool secured = (bool)security.Attribute("secured");
+                if (secured && !db.Secured)
                     db.Principals.RemoveAll(q => q.UniqueKey == Database.NoSecurity);
-                else if ((bool)security.Attribute("secured") != db.Secured)
+                else if (!secured && db.Secured)
                     db.Principals.Add(new Dto.SecurityGroup { Type = PrincipalType.Neither, UniqueKey = Database.NoSecurity });
             }
             foreach (XElement xd in x.Elements(ns + "Dimension"))
@@ -691,7 +694,7 @@ namespace OlapServer
             {
                 Dim d = columns[i].Item1;
                 if (columns[i].Item3.Any(x => Database.Same(x, f[i])))
-                    return null;
+                    return "member " + f[i] + " excluded";
                 Member m = M(d, f[i]);
                 if (m == null && columns[i].Item2 == ImportDimensionType.Cube)
                     return "no member " + f[i] + " in " + d.Name;
