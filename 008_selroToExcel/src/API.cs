@@ -808,7 +808,7 @@ namespace selroTo.Excel
             {
                 Provider p;
                 if (string.IsNullOrEmpty(strProvider))
-                    p = Api.Provider.Default;
+                    p = Api.Provider.selroTo;
                 else
                     p = (Api.Provider)Enum.Parse(typeof(Provider), strProvider, true);
 
@@ -1382,7 +1382,7 @@ namespace selroTo.Excel
                 Coordinate c = ca.Cube.CreateCoordinate(cSlice.ToArray(), true);
                 // iMemberIndex is 1-based, so the member at position iMemberIndex - 1 is looked up
                 // and its alias is written to the cell.
-                ca.Cube.Write(c, ca.CubeAliasGroup.MemberToAlias(ca.CubeDimension.Members[iMemberIndex - 1].Id));
+                ca.Cube.Write(c, (FactValue)ca.CubeAliasGroup.MemberToAlias(ca.CubeDimension.Members[iMemberIndex - 1].Id));
 
                 return ca.CubeAliasGroup.MemberToAlias(ca.CubeDimension.Members[iMemberIndex - 1].Id);
             }
@@ -1523,7 +1523,7 @@ namespace selroTo.Excel
                 Coordinate c = cda.Cube.CreateCoordinate(cSlice.ToArray(), true);
                 // iMemberIndex is 1-based. The member's Id is both written to the cube and
                 // returned as the cell's display value.
-                cda.Cube.Write(c, cda.CubeDimension.Members[iMemberIndex - 1].Id);
+                cda.Cube.Write(c, (FactValue)cda.CubeDimension.Members[iMemberIndex - 1].Id);
 
                 return cda.CubeDimension.Members[iMemberIndex - 1].Id;
             }

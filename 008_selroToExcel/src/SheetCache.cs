@@ -4,6 +4,8 @@ using selroTo.Api;
 using selroTo.ReportingObjects;
 using selroTo.Excel.garroRen;
 using selroTo.Windows.Forms;
+using Coordinates = selroTo.ReportingObjects.Coordinates;
+using Slice = selroTo.Excel.garroRen.Slice;
 
 namespace selroTo.Excel
 {
@@ -640,7 +642,7 @@ namespace selroTo.Excel
             {
                 // enable slicing
                 s.pPivot.Dimensions[dim.Name].Filter.DimensionFilterType =
-                    DimensionFilterType.Slice;
+                    DimensionFilterType.Specific;
 
                 int iInsert = 0;
 

@@ -3,7 +3,7 @@ namespace selroTo.Excel
 	using System.Collections;
 	using Api;
 	using ReportingObjects;
-	using garroRen = Excel.garroRen;
+	using Coordinates = ReportingObjects.Coordinates;
 	using Excel = Microsoft.Office.Interop.Excel;
 
 	/// <summary>
@@ -116,7 +116,7 @@ namespace selroTo.Excel
 
 				foreach (garroRen.ExcelReportDimension d in tbo.TableParams.Dimensions)
 				{
-					if (d.FormulaParam.ParamType == garroRen.ParamType.FPT_Dimension)
+					if (d.FormulaParam.ParamType == garroRen.ParamType.Reference)
 					{
 						excel = d.FormulaParam.DisplayRange.Application;
 						if (excel.Intersect(d.FormulaParam.DisplayRange, rSelected) != null)

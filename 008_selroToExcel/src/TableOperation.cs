@@ -2,7 +2,7 @@ namespace selroTo.Excel
 {
 	using Api;
 	using ReportingObjects;
-	using selroToForms.Common;
+	using Coordinates = ReportingObjects.Coordinates;
 	using selroTo.Excel.Controls;
 	using selroTo.Excel.garroRen;
 	using Excel = Microsoft.Office.Interop.Excel;

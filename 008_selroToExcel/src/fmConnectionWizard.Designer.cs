@@ -194,6 +194,7 @@ namespace selroTo.Excel
             // ilProviders
             // 
             this.ilProviders.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilProviders.ImageStream")));
+            BlankImages.Fill(this.ilProviders, 2, 16);
             this.ilProviders.TransparentColor = System.Drawing.Color.Transparent;
             this.ilProviders.Images.SetKeyName(0, "selroto16.GIF");
             this.ilProviders.Images.SetKeyName(1, "SSAS.gif");

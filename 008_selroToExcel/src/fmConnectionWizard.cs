@@ -231,7 +231,7 @@ namespace selroTo.Excel
                 FormulaParam p1 = new FormulaParam(sParams[0], rCell.Application);
                 // A cell reference is shown as its address rather than its value, so the combo
                 // shows where the server name comes from.
-                cbServers.Text = p1.ParamType == ParamType.Cell ? p1.RefAddress : p1.Value.ToString();
+                cbServers.Text = p1.ParamType == ParamType.Reference ? p1.RefAddress : p1.Value.ToString();
                 FormulaParam p2 = new FormulaParam(sParams[1], rCell.Application);
                 // The list is filled only after a server is loaded, so if nothing has filled it
                 // yet this loop finds no match and selects nothing.

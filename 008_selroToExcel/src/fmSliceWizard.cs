@@ -9,6 +9,7 @@ using selroTo.Api;
 using selroTo.Excel;
 using selroTo.Excel.garroRen;
 using selroTo.Windows.Forms;
+using Slice = selroTo.Excel.garroRen.Slice;
 
 namespace selroTo.Excel
 {

@@ -20,3 +20,10 @@ int RtlGetVersion(uint32_t *info)
 
 /* user32: no window has an ancestor. */
 void *GetAncestor(void *hwnd, unsigned int flags) { return 0; }
+
+/* user32: no key is held down (the high bit of the state is clear). */
+short GetKeyState(int key) { return 0; }
+
+/* user32: windows have no system menu here (NULL), so nothing can be inserted into one (FALSE). */
+void *GetSystemMenu(void *hwnd, int revert) { return 0; }
+int InsertMenu(void *menu, unsigned int position, unsigned int flags, uintptr_t id, const char *text) { return 0; }

@@ -67,13 +67,13 @@ namespace selroTo.Excel.Controls
 			Interop.FactValue value = data.FactValue;
 			switch (value.Discriminator)
 			{
-				case Interop.FactValueType.STRING:
+				case Interop.FactValueType.String:
 					text = value.StringValue;
 					break;
-				case Interop.FactValueType.DOUBLE:
+				case Interop.FactValueType.Double:
 					text = value.DoubleValue.ToString();
 					break;
-				case Interop.FactValueType.EMPTY:
+				case Interop.FactValueType.Error:
 					if (data.AccessDenied)
 						text = "ACCESSDENIED";
 					else

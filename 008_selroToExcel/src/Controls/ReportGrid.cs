@@ -115,7 +115,7 @@ namespace selroTo.Excel.Controls
 							if (headerdimension.Dimension.Id == d.Id)
 							{
 								bIsHeaderDim = true;
-								tableDims[tableDimIndex].fieldPosition = AxisType.COLUMN;
+								tableDims[tableDimIndex].fieldPosition = AxisType.Column;
 								ArrayList cellsOnTop = headerdimension.GetOnTopCells();
 
 								// Each top cell's member id is repeated once per leaf it spans, so
@@ -143,7 +143,7 @@ namespace selroTo.Excel.Controls
 							if (headerdimension.Dimension.Id == d.Id)
 							{
 								bIsHeaderDim = true;
-								tableDims[tableDimIndex].fieldPosition = AxisType.ROW;
+								tableDims[tableDimIndex].fieldPosition = AxisType.Row;
 								ArrayList cellsOnTop = headerdimension.GetOnTopCells();
 
 								string [] memberId = new string[VerticalHeader.Width];
@@ -162,7 +162,7 @@ namespace selroTo.Excel.Controls
 					}
 					if (!bIsHeaderDim)
 					{
-						tableDims[tableDimIndex].fieldPosition = AxisType.PAGE;
+						tableDims[tableDimIndex].fieldPosition = AxisType.Page;
 						tableDims[tableDimIndex].memberNames = new string[1]{((Meta)report.Segments[0].ReportDimensions[d.Id].PageMember).Id};
 					}
 
@@ -214,17 +214,17 @@ namespace selroTo.Excel.Controls
 				tableDims[tableDimIndex] = new TableDimension();
 				if (data.DimensionType == CommonInterfaces.ReportDimensionType.Column)
 				{
-					tableDims[tableDimIndex].fieldPosition = AxisType.COLUMN;
+					tableDims[tableDimIndex].fieldPosition = AxisType.Column;
 					tableDims[tableDimIndex].memberNames = data.Members;
 				}
 				else if (data.DimensionType == CommonInterfaces.ReportDimensionType.Row)
 				{
-					tableDims[tableDimIndex].fieldPosition = AxisType.ROW;
+					tableDims[tableDimIndex].fieldPosition = AxisType.Row;
 					tableDims[tableDimIndex].memberNames = data.Members;
 				}
 				else
 				{
-					tableDims[tableDimIndex].fieldPosition = AxisType.PAGE;
+					tableDims[tableDimIndex].fieldPosition = AxisType.Page;
 					tableDims[tableDimIndex].memberNames  = new string[1]{data.PageMember};
 				}
 
