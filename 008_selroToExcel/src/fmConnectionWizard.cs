@@ -274,6 +274,7 @@ namespace selroTo.Excel
 
         private void fmConnectionWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
+            ((INotifyCollection<ServersArray>)Factory.Servers).OnDelete -= svrs_OnDelete;
             // Runs on every close, including after OK, so the owner always learns the dialog has
             // ended.
             if (Owner is fmSliceWizard)

@@ -17,6 +17,7 @@ namespace selroTo.Excel
     public partial class fmCubeWizard : selroTo.Windows.Forms.fmBase
     {
         private Excel._Application m_xlApp;
+        private Excel.Range m_rCell;
         private bool m_bStandAlone;
         private string m_strCube;
 
@@ -24,6 +25,9 @@ namespace selroTo.Excel
         {
             InitializeComponent();
             m_xlApp = xlApp;
+            // The cell active when the wizard is made; a double-click on it moves the selection
+            // on before the wizard shows.
+            m_rCell = xlApp.ActiveCell;
             reCube.xlApp = xlApp;
             foreach (KeyValuePair<string, Excel.Range> entry in API.OpenCells)
             {
@@ -60,9 +64,9 @@ namespace selroTo.Excel
         {
             if (m_bStandAlone)
             {
-                // The active cell holds the formula being edited: its arguments preselect the
+                // The cell may hold the formula being edited: its arguments preselect the
                 // connection and the cube.
-                Excel.Range rCell = m_xlApp.ActiveCell;
+                Excel.Range rCell = m_rCell;
                 reCube.SelectedRange = rCell;
                 string strFormula = rCell.Formula as string;
                 if (strFormula != null && strFormula.ToLower().Contains("olapcube("))

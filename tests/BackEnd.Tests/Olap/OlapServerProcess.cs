@@ -15,13 +15,14 @@ namespace BackEnd.Tests.Olap
     private static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
     private Process process;
 
-    public OlapServerProcess()
+    /// <summary>On a free port, or on the given one (34323 is the port a server name without one means).</summary>
+    public OlapServerProcess(int port = 0)
     {
       Data = Path.Combine(Path.GetTempPath(), "olap-" + Guid.NewGuid().ToString("N"));
       Directory.CreateDirectory(Data);
       foreach (string file in Directory.GetFiles(Path.Combine(bin, "data")))
         File.Copy(file, Path.Combine(Data, Path.GetFileName(file)));
-      TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+      TcpListener probe = new TcpListener(IPAddress.Loopback, port);
       probe.Start();
       Port = ((IPEndPoint)probe.LocalEndpoint).Port;
       probe.Stop();
