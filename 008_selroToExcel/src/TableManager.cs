@@ -123,14 +123,14 @@ namespace selroTo.Excel
 						{
 							tTable = tbo.TableParams;
 							erDim = d;
-							// For a row dimension the index is the column offset into its header
-							// range, for a column dimension the row offset; e.g. header at column
-							// 3 and selected column 5 gives 2. Other positions leave -1 while
+							// For a row dimension the index is the row offset into its header
+							// range, for a column dimension the column offset; e.g. header at row
+							// 3 and selected row 5 gives 2. Other positions leave -1 while
 							// still returning true.
 							if (erDim.Position == ReportDimensionType.Row)
-								iIndex = rSelected.Column - erDim.FormulaParam.DisplayRange.Column;
-							else if (erDim.Position == ReportDimensionType.Column)
 								iIndex = rSelected.Row - erDim.FormulaParam.DisplayRange.Row;
+							else if (erDim.Position == ReportDimensionType.Column)
+								iIndex = rSelected.Column - erDim.FormulaParam.DisplayRange.Column;
 							return true;
 						}
 					}

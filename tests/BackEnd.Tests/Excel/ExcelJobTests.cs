@@ -308,6 +308,29 @@ namespace BackEnd.Tests.Excel
       }
     }
 
+    [Fact]
+    public void ExpandInATableInsertsTheChildrenAfterTheMemberChosen()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.InsertSlice("rbTable");
+        xl.Put("B11", "Revenue");
+        xl.Put("B12", "Profit");
+        xl.Calculate();
+        xl.Select("B12");
+        xl.Click("Expand Children");
+        xl.Calculate();
+        Assert.Equal("=OLAPTable([Book1]Sheet1!$A$1,[Book1]Sheet1!$A$2,$D$5,$D$6,$C$10:$F$10,$B$11:$B$15)", xl.Formula("B9"));
+        Assert.Equal(new object[] { "Revenue", "Profit", "Revenue", "Cost", "Cost" }, new[] { "B11", "B12", "B13", "B14", "B15" }.Select(xl.Value));
+
+        xl.Select("B12");
+        // the children after it go, the Cost of the third row among them
+        xl.Click("Collapse");
+        Assert.Equal("=OLAPTable([Book1]Sheet1!$A$1,[Book1]Sheet1!$A$2,$D$5,$D$6,$C$10:$F$10,$B$11:$B$12)", xl.Formula("B9"));
+        Assert.Empty(xl.Errors);
+      }
+    }
+
     [Fact(Skip = "The OlapServer stand-in answers no drill-through yet (Cube.DrillThrough ends in 'Unable to read beyond the end of the stream')")]
     public void DrillThroughWritesTheDetailsToANewSheet()
     {
