@@ -174,6 +174,8 @@ namespace BackEnd.Tests.Ado
     public void ServersOfBothProviders()
     {
       Registry.CurrentUser.DeleteSubKeyTree(@"Software\Norvatro", false);
+      // Factory.Servers forgets what it listed from the registry before (another test may have)
+      Factory.Servers.Refresh();
       Factory.Servers.Add(Provider.selroTo, "localhost:34323");
       Server ado = Factory.Servers.Add(Provider.selroToAdo, server.Host);
       Factory.Servers.Refresh();
