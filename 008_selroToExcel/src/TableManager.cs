@@ -3,7 +3,7 @@ namespace selroTo.Excel
 	using System.Collections;
 	using Api;
 	using ReportingObjects;
-	using garroRen = Excel.garroRen;
+	using Coordinates = ReportingObjects.Coordinates;
 	using Excel = Microsoft.Office.Interop.Excel;
 
 	/// <summary>
@@ -116,21 +116,21 @@ namespace selroTo.Excel
 
 				foreach (garroRen.ExcelReportDimension d in tbo.TableParams.Dimensions)
 				{
-					if (d.FormulaParam.ParamType == garroRen.ParamType.FPT_Dimension)
+					if (d.FormulaParam.ParamType == garroRen.ParamType.Reference)
 					{
 						excel = d.FormulaParam.DisplayRange.Application;
 						if (excel.Intersect(d.FormulaParam.DisplayRange, rSelected) != null)
 						{
 							tTable = tbo.TableParams;
 							erDim = d;
-							// For a row dimension the index is the column offset into its header
-							// range, for a column dimension the row offset; e.g. header at column
-							// 3 and selected column 5 gives 2. Other positions leave -1 while
+							// For a row dimension the index is the row offset into its header
+							// range, for a column dimension the column offset; e.g. header at row
+							// 3 and selected row 5 gives 2. Other positions leave -1 while
 							// still returning true.
 							if (erDim.Position == ReportDimensionType.Row)
-								iIndex = rSelected.Column - erDim.FormulaParam.DisplayRange.Column;
-							else if (erDim.Position == ReportDimensionType.Column)
 								iIndex = rSelected.Row - erDim.FormulaParam.DisplayRange.Row;
+							else if (erDim.Position == ReportDimensionType.Column)
+								iIndex = rSelected.Column - erDim.FormulaParam.DisplayRange.Column;
 							return true;
 						}
 					}

@@ -231,7 +231,7 @@ namespace selroTo.Excel
                 FormulaParam p1 = new FormulaParam(sParams[0], rCell.Application);
                 // A cell reference is shown as its address rather than its value, so the combo
                 // shows where the server name comes from.
-                cbServers.Text = p1.ParamType == ParamType.Cell ? p1.RefAddress : p1.Value.ToString();
+                cbServers.Text = p1.ParamType == ParamType.Reference ? p1.RefAddress : p1.Value.ToString();
                 FormulaParam p2 = new FormulaParam(sParams[1], rCell.Application);
                 // The list is filled only after a server is loaded, so if nothing has filled it
                 // yet this loop finds no match and selects nothing.
@@ -274,6 +274,7 @@ namespace selroTo.Excel
 
         private void fmConnectionWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
+            ((INotifyCollection<ServersArray>)Factory.Servers).OnDelete -= svrs_OnDelete;
             // Runs on every close, including after OK, so the owner always learns the dialog has
             // ended.
             if (Owner is fmSliceWizard)
