@@ -331,7 +331,7 @@ namespace BackEnd.Tests.Excel
       }
     }
 
-    [Fact(Skip = "The OlapServer stand-in answers no drill-through yet (Cube.DrillThrough ends in 'Unable to read beyond the end of the stream')")]
+    [Fact]
     public void DrillThroughWritesTheDetailsToANewSheet()
     {
       using (ExcelSession xl = new ExcelSession())
