@@ -144,6 +144,7 @@ namespace BackEnd.Tests.Olap
         Assert.Equal(MemberType.Aggregate, region.Members["Europe"].Type);
         Assert.Equal(4, region.FindMembersByLevel(2).Count);
         Assert.Equal(-1.0, db.Dimensions["Measure"].Members["Cost"].Weight);
+        Assert.Equal(-1.0, db.Dimensions["Measure"].Members["Profit"].Children["Cost"].Weight);
 
         AliasGroup codes = region.AliasGroups["Codes"];
         Assert.Equal(new[] { "FR", "DE", "US", "CA" }, Names(codes.Aliases));

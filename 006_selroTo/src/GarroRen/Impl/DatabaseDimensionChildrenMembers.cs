@@ -101,7 +101,7 @@ namespace selroTo.GarroRen.Impl
                 return new MemberInfo[0];
         }
 
-        protected override Member CreateObject(MemberInfo mbi) { return new DimensionHierarchyMember(m_dimension, m_parent, m_ags, m_dimension.EnsureMember(mbi)); }
+        protected override Member CreateObject(MemberInfo mbi) { return new DimensionHierarchyMember(m_dimension, m_parent, m_ags, m_dimension.EnsureMember(mbi)) { Weight = mbi.weight }; }
         #endregion
         #endregion
 
