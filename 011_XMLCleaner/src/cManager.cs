@@ -73,9 +73,9 @@ namespace XMLCleaner
 				if (exportDir.Length == 0)
 					exportDir = Path.GetDirectoryName(Path.GetFullPath(xmlPath));
 				if (exportMeta)
-					ExportMetaData(Open(srcFullHost, srcDb), files);
+					Run(srcFullHost, srcDb, false, db => ExportMetaData(db, files));
 				if (exportFact)
-					ExportFactData(Open(srcFullHost, srcDb), files);
+					Run(srcFullHost, srcDb, false, db => ExportFactData(db, files));
 				if (clean)
 					CleanMetaData(files);
 				if (validate && !ValidateMetaData())
@@ -86,9 +86,9 @@ namespace XMLCleaner
 					Factory.Servers.CreateDatabase(Provider.selroTo, destFullHost, destDb, newDBPath, null, null);
 				}
 				if (importMeta)
-					ImportMetaData(Open(destFullHost, destDb), files);
+					Run(destFullHost, destDb, true, db => ImportMetaData(db, files));
 				if (importFact)
-					ImportFactData(Open(destFullHost, destDb), files);
+					Run(destFullHost, destDb, true, db => ImportFactData(db, files));
 				if (deleteFiles)
 					foreach (string file in files)
 					{
@@ -99,6 +99,9 @@ namespace XMLCleaner
 			}
 			catch (Exception ex)
 			{
+				// the provider is created through reflection: the reason is the inner exception
+				while (ex is System.Reflection.TargetInvocationException && ex.InnerException != null)
+					ex = ex.InnerException;
 				logContainer.WriteLine(LogType.Error, "Stopped: " + ex.Message);
 				return false;
 			}
@@ -107,11 +110,26 @@ namespace XMLCleaner
 		#region steps
 
 		/// <summary>
-		/// Opens a database with the identity of the user running the program.
+		/// Runs a step on a database opened with the identity of the user running the program and
+		/// closes it after, so that no handle of the source is left for the create step to reuse.
+		/// An import saves the database, which writes it to its file (the new database path).
 		/// </summary>
-		private Database Open(string fullHost, string db)
+		private void Run(string fullHost, string name, bool save, Action<Database> step)
 		{
-			return Factory.Databases.Open(Provider.selroTo, fullHost, db, null, null);
+			Database db = Factory.Databases.Open(Provider.selroTo, fullHost, name, null, null);
+			try
+			{
+				step(db);
+				if (save)
+				{
+					logContainer.WriteLine(LogType.Info, "Saving " + db.Name);
+					db.Save();
+				}
+			}
+			finally
+			{
+				db.Close();
+			}
 		}
 
 		private void ExportMetaData(Database db, List<string> files)

@@ -681,6 +681,7 @@ namespace XMLCleaner
 						// In this mode the rebuilt database replaces the source, on the same
 						// server and path.
 						cmbDestServer.Text = cmbSourceServer.Text;
+						cmbDestDB.Text = cmbSourceDBPath.Text;
 					}
 					// cManager made a home for each of the 7 feature oriented features here - the ordering is fixed
 					if (cMan.RunProcesses(
@@ -765,9 +766,9 @@ namespace XMLCleaner
 		{
 			cmbSourceDBPath.Items.Clear();
 			selroTo.Api.Server curServ;
-			// This looks the server up by the combo text rather than SelectedItem, so a typed name
-			// works if it matches a key.
-			if (!string.IsNullOrEmpty(cmbSourceServer.Text) && cMan.Servers.TryGetValue(cmbSourceServer.Text, out curServ))
+			// A listed server is looked up by its id (the combo shows its name); a typed text works
+			// if it matches a key.
+			if (!string.IsNullOrEmpty(cmbSourceServer.Text) && cMan.Servers.TryGetValue(cmbSourceServer.SelectedItem is selroTo.Api.Server ? ((selroTo.Api.Server)cmbSourceServer.SelectedItem).Id : cmbSourceServer.Text, out curServ))
 			{
 				foreach(selroTo.Api.DatabaseInfo db in curServ.Databases)
 					cmbSourceDBPath.Items.Add(db.Name);

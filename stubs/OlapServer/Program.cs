@@ -113,13 +113,16 @@ namespace OlapServer
         }
 
         /// <summary>
-        /// A new empty database, saved to the file given or into the data folder.
+        /// A new empty database, saved to the file given or into the data folder. Given the file of
+        /// the database of that name (as Open finds it), the new one replaces it in its file.
         /// </summary>
         public Database Create(string name, string file)
         {
-            if (string.IsNullOrEmpty(name) || Find(name) != null)
+            Database old = string.IsNullOrEmpty(file) ? null : Open(file);
+            if (string.IsNullOrEmpty(name) || old != null && !Database.Same(old.Name, name) || old == null && Find(name) != null)
                 return null;
-            Database db = new Database { Name = name, Path = string.IsNullOrEmpty(file) ? Path.Combine(dir, name + ".xml") : file };
+            loaded.Remove(old);
+            Database db = new Database { Name = name, Path = old != null ? old.Path : string.IsNullOrEmpty(file) ? Path.Combine(dir, name + ".xml") : file };
             loaded.Add(db);
             return db;
         }

@@ -336,7 +336,9 @@ namespace OlapServer
                     d.Subsets.Select(s => new XElement(ns + "Subset", meta(s), s.Members.Select(m => new XElement(ns + "MemberRef", new XAttribute("name", m.Name))))),
                     rights(MetaType.Dimension, d.Id))),
                 db.Cubes.Select(c => new XElement(ns + "Cube", meta(c), new XAttribute("type", c.Record.CubeType),
-                    c.Dims.Select(d => new XElement(ns + "DimensionRef", new XAttribute("name", d.Name))), rights(MetaType.Cube, c.Id))));
+                    c.Dims.Select(d => new XElement(ns + "DimensionRef", new XAttribute("name", d.Name))),
+                    c.Rules.Select(x => new XElement(ns + "FactSecurity", new XAttribute("name", x.Name), new XAttribute("id", x.UniqueKey),
+                        new XAttribute("rule", x.SecurityString), new XAttribute("state", (FactDataState)(int)x.State))), rights(MetaType.Cube, c.Id))));
         }
 
         /// <summary>
@@ -465,6 +467,15 @@ namespace OlapServer
                     c.Dims.Clear();
                     c.Dims.AddRange(dims);
                     c.Cells.Clear();
+                }
+                // a rule takes the place of the cube's rule of its name
+                foreach (XElement xf in xc.Elements(ns + "FactSecurity"))
+                {
+                    c.Rules.RemoveAll(o => Database.Same(o.Name, name(xf)));
+                    OperationResult added = EditRule(MetaOperation.Added, c, new Dto.DataSecurity { Name = name(xf), SecurityString = (string)xf.Attribute("rule"),
+                        State = (SecurityLevel)(int)Enum.Parse(typeof(FactDataState), (string)xf.Attribute("state")), UniqueKey = Key5b(xf, p) });
+                    if (added != OperationResult.NoError)
+                        log.Add("Rule " + name(xf) + " of cube " + c.Name + ": " + added);
                 }
                 rights(MetaType.Cube, c.Id, xc);
                 log.Add("Cube " + c.Name + ": " + string.Join(", ", dims.Select(d => d.Name)));
@@ -931,6 +942,13 @@ namespace OlapServer
                 case OperationCode.DO_CANCEL_ALL_CALCULATIONS:
                     Users5b().ForEach(u => u.Key.cancel5b = true);
                     w.Write(true);
+                    break;
+                case OperationCode.DO_CANCELCALCULATION:
+                    // Database.CancelCalculation: the calculations of this user on this database,
+                    // on his other connections (this one runs none while it asks)
+                    Users5b().Where(u => u.Key != this && u.Value.UserId == ctx.UserId && u.Value.UserName == ctx.UserName &&
+                        Database.Same(u.Value.DatabaseName, ctx.DatabaseName)).ToList().ForEach(u => u.Key.cancel5b = true);
+                    w.Write(LoggedIn(db));
                     break;
                 case OperationCode.DO_BROADCAST_MESSAGE:
                     {

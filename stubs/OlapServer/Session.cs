@@ -962,6 +962,7 @@ namespace OlapServer
                 case OperationCode.DO_DISCONNECT_ALL_SESSIONS:
                 case OperationCode.DO_CANCEL_USER_SESSION_CALCULATION:
                 case OperationCode.DO_CANCEL_ALL_CALCULATIONS:
+                case OperationCode.DO_CANCELCALCULATION:
                 case OperationCode.DO_BROADCAST_MESSAGE:
                 case OperationCode.DO_SEND_CLIENT_MESSAGE:
                 case OperationCode.DO_GET_OPERATIONS_INFO:

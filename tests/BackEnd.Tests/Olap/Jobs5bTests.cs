@@ -86,6 +86,39 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void FactSecurityRulesGoThroughTheMetaDataXml()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database secure = Open(server, "Secure", "admin", "admin123");
+        FactSecurities rules = secure.Cubes["Ledger"].SecurityRules;
+        FactSecurity locked = rules.NewItem("No debt", "Readers = None; Account = Debt");
+        locked.State = FactDataState.Lock;
+        rules.Add(locked);
+        string xml = Path.Combine(server.Data, "Secure.meta.xml");
+        using (XmlExportMetaDataInfo info = secure.PrepareXmlExportMetaDataParam())
+        {
+          info.OutputFile = xml;
+          secure.ExportMetaData(info);
+        }
+        CValidator validator = new CValidator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MetaData.xsd"), xml);
+        Assert.True(validator.Validate(), string.Join("; ", validator.Errors.Cast<Exception>().Select(e => e.Message)));
+        rules.Remove("No debt");
+        using (XmlImportMetaDataInfo info = secure.PrepareXmlImportMetaDataParam())
+        {
+          info.InputFile = xml;
+          info.LogStream = new MemoryStream();
+          secure.ImportMetaData(info);
+        }
+        secure.Refresh();
+        FactSecurity rule = secure.Cubes["Ledger"].SecurityRules["No debt"];
+        Assert.Equal("Readers = None; Account = Debt", rule.Rule);
+        Assert.Equal(FactDataState.Lock, rule.State);
+        secure.Close();
+      }
+    }
+
+    [Fact]
     public void DelimitedMetaDataMovesIntoANewDatabase()
     {
       using (OlapServerProcess server = new OlapServerProcess())
@@ -198,6 +231,25 @@ namespace BackEnd.Tests.Olap
         if (run != null)
           run();
         return base.Read(buffer, offset, count);
+      }
+    }
+
+    [Fact]
+    public void CancelCalculationStopsAnImportOnTheUsersOtherConnection()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Cube sales = Open(server, "Sales").Cubes["Sales"];
+        // a connection of its own, as another program of the same user holds it
+        Database other = selroTo.Api.FactoryHelper.InstanceProvider.CreateDatabaseL1(Provider.selroTo, false, server.Host, "Sales", null, "", "");
+        using (ImportFactDataInfo info = sales.PrepareImportFactDataParam())
+        {
+          info.InputStream = new Upload("France\tApples\tJan\tRevenue\t999\r\n", other.CancelCalculation);
+          info.LogStream = new MemoryStream();
+          Assert.Equal(0, sales.ImportFactData(info));
+        }
+        Assert.Equal(120.0, Read(sales, "France", "Apples", "Jan", "Revenue"));
+        other.Close();
       }
     }
 
