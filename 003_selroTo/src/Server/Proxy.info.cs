@@ -204,28 +204,7 @@ namespace selroTo.Server
             MustBeAdministratorOrOperationalAdministrator();
 
             BaseMetaData dimension = MetaObjectFromName(MetaType.Dimension, dimensionName, true);
-            uint dimensionId = dimension.UniqueKey;
-
-            if (!IsEditable(MetaType.Dimension, dimensionId))
-            {
-                OpenMetaObject(MetaType.Dimension, dimensionId);
-                AddTransactionObject(MetaType.Dimension, dimensionId);
-            }
-
-            try
-            {
-                EditMetaObject(MetaType.Dimension, MetaOperation.Deleted, dimensionId, dimension);
-
-                if (!InTransaction)
-                {
-                    UpdateMetaObject(MetaType.Dimension, dimensionId);
-                }
-            }
-            catch
-            {
-                CancelMetaObject(MetaType.Dimension, dimensionId);
-                throw;
-            }
+            EditInContainer(MetaType.Dimension, dimension.UniqueKey, MetaType.Dimension, MetaOperation.Deleted, dimension, 0);
         }
 
         #endregion
@@ -472,34 +451,36 @@ namespace selroTo.Server
         #region Adding to a dimension or a cube
 
         /// <summary>
-        /// The dimension is the object opened, updated or cancelled; data is the payload.
+        /// The container is the object opened, updated or cancelled; data is the payload.
         /// </summary>
-        private void AddToDimension(MetaType metaType, Api.Dimension dimension, Tcp.RW.IWrite data, uint hint)
+        private void EditInContainer(MetaType containerType, uint containerId, MetaType metaType, MetaOperation operation, Tcp.RW.IWrite data, uint hint)
         {
-            MustBeAdministratorOrOperationalAdministrator();
-
-            uint dimensionId = ((InternalObject)dimension).InternalId;
-
-            if (!IsEditable(MetaType.Dimension, dimensionId))
+            if (!IsEditable(containerType, containerId))
             {
-                OpenMetaObject(MetaType.Dimension, dimensionId);
-                AddTransactionObject(MetaType.Dimension, dimensionId);
+                OpenMetaObject(containerType, containerId);
+                AddTransactionObject(containerType, containerId);
             }
 
             try
             {
-                EditMetaObject(metaType, MetaOperation.Added, dimensionId, data, hint);
+                EditMetaObject(metaType, operation, containerId, data, hint);
 
                 if (!InTransaction)
                 {
-                    UpdateMetaObject(MetaType.Dimension, dimensionId);
+                    UpdateMetaObject(containerType, containerId);
                 }
             }
             catch
             {
-                CancelMetaObject(MetaType.Dimension, dimensionId);
+                CancelMetaObject(containerType, containerId);
                 throw;
             }
+        }
+
+        private void AddToDimension(MetaType metaType, Api.Dimension dimension, Tcp.RW.IWrite data, uint hint)
+        {
+            MustBeAdministratorOrOperationalAdministrator();
+            EditInContainer(MetaType.Dimension, ((InternalObject)dimension).InternalId, metaType, MetaOperation.Added, data, hint);
         }
 
         /// <summary>
@@ -551,27 +532,7 @@ namespace selroTo.Server
             uint cubeId = ((InternalObject)cubeDimension.Cube).InternalId;
             Tcp.DTO.Cube cube = (Tcp.DTO.Cube)MetaObjectFromId(MetaType.Cube, cubeId);
             cube.AddDimension(ObjectIdFromName(MetaType.Dimension, cubeDimension.Name));
-
-            if (!IsEditable(MetaType.Cube, cubeId))
-            {
-                OpenMetaObject(MetaType.Cube, cubeId);
-                AddTransactionObject(MetaType.Cube, cubeId);
-            }
-
-            try
-            {
-                EditMetaObject(MetaType.Cube, MetaOperation.Modified, cubeId, cube);
-
-                if (!InTransaction)
-                {
-                    UpdateMetaObject(MetaType.Cube, cubeId);
-                }
-            }
-            catch
-            {
-                CancelMetaObject(MetaType.Cube, cubeId);
-                throw;
-            }
+            EditInContainer(MetaType.Cube, cubeId, MetaType.Cube, MetaOperation.Modified, cube, 0);
         }
 
         #endregion
