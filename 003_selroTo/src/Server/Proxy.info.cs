@@ -76,10 +76,11 @@ namespace selroTo.Server
 
         /// <summary>
         /// The weight is the member's weight under parentName, and 1 where no parent is given.
+        /// internalId is the member's id, or the id of the entry (an alias) that stands for it.
         /// </summary>
-        private Info ReadMemberInfo(string dimensionName, uint dimensionId, string memberName, string parentName)
+        private Info ReadMemberInfo(string dimensionName, string memberName, uint internalId, string parentName)
         {
-            Info info = new Info(MetaType.Member, memberName, ObjectIdFromName(MetaType.Member, memberName, dimensionId));
+            Info info = new Info(MetaType.Member, memberName, internalId);
 
             OlapMemberTypeOperation typeOp = new OlapMemberTypeOperation(dimensionName, memberName);
             typeOp.Execute(Connection, ConnectionContext);
@@ -105,7 +106,7 @@ namespace selroTo.Server
             MemberInfo[] members = new MemberInfo[memberNames.Length];
             for (int i = 0; i < memberNames.Length; i++)
             {
-                members[i] = ReadMemberInfo(dimensionName, dimensionId, memberNames[i], parentName);
+                members[i] = ReadMemberInfo(dimensionName, memberNames[i], ObjectIdFromName(MetaType.Member, memberNames[i], dimensionId), parentName);
             }
             return members;
         }
@@ -277,7 +278,7 @@ namespace selroTo.Server
             {
                 return null;
             }
-            return ReadMemberInfo(dimensionName, dimensionId, memberName, null);
+            return ReadMemberInfo(dimensionName, memberName, op.ObjectId, null);
         }
 
         #endregion
@@ -395,9 +396,8 @@ namespace selroTo.Server
                     OperationFailed();
                 }
 
-                Info alias = ReadMemberInfo(dimensionName, dimensionId, memberOp.MemberName, null);
+                Info alias = ReadMemberInfo(dimensionName, memberOp.MemberName, ObjectIdFromName(MetaType.Alias, op.AliasName, aliasGroupId), null);
                 alias.alias = op.AliasName;
-                alias.InternalId = ObjectIdFromName(MetaType.Alias, op.AliasName, aliasGroupId);
                 aliases.Add(alias);
             }
             return aliases.ToArray();
@@ -438,7 +438,7 @@ namespace selroTo.Server
                 string value = (string)op.PropertyName;
                 if (!String.IsNullOrEmpty(value))
                 {
-                    Info property = ReadMemberInfo(dimensionName, dimensionId, memberName, null);
+                    Info property = ReadMemberInfo(dimensionName, memberName, ObjectIdFromName(MetaType.Member, memberName, dimensionId), null);
                     property.value = value;
                     properties.Add(property);
                 }
