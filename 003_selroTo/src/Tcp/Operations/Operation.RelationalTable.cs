@@ -918,7 +918,7 @@ namespace selroTo.Tcp.Operations
 		{
 			m_result = reader.ReadBoolean();
 			if (!m_result) {
-				m_strErrorMessage = errorMessage = reader.ReadString ();
+				errorMessage = reader.ReadString ();
 			}
 		}
 
@@ -961,7 +961,7 @@ namespace selroTo.Tcp.Operations
 			if (exception != null)
 			{
 				m_result = false;
-				m_strErrorMessage = errorMessage = exception.Message;
+				errorMessage = exception.Message;
 			}
 		}
 
