@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -253,33 +251,6 @@ namespace OlapServer
             File.AppendAllText(LogPath(db), string.Join("\t", entry) + "\n");
         }
 
-        /// <summary>
-        /// Sends bytes over a second connection: the port on this one, then the bytes, ended by
-        /// shutting down the sending side; then true on this connection.
-        /// </summary>
-        void Bulk(byte[] data)
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            try
-            {
-                w.Write(true);
-                w.Write((ushort)((IPEndPoint)listener.LocalEndpoint).Port);
-                w.Flush();
-                if (listener.Server.Poll(10000000, SelectMode.SelectRead))
-                    using (Socket socket = listener.AcceptSocket())
-                    {
-                        socket.Send(data);
-                        socket.Shutdown(SocketShutdown.Send);
-                    }
-            }
-            finally
-            {
-                listener.Stop();
-            }
-            w.Write(true);
-        }
-
         bool HandleTransactionLog(OperationCode op)
         {
             switch (op)
@@ -310,17 +281,11 @@ namespace OlapServer
                     {
                         int start = r.ReadInt32(), end = r.ReadInt32();
                         string[] cubes = r.ReadStringArray(), users = r.ReadStringArray();
-                        if (!Admin())
-                        {
-                            w.Write(false);
-                            w.Write("Only an administrator may export the transaction log.");
-                            break;
-                        }
                         // times in Unix seconds, 0 for no bound; an empty list takes every name
                         Func<string[], string, bool> within = (list, name) => list == null || list.Length == 0 || list.Contains(name, StringComparer.OrdinalIgnoreCase);
                         IEnumerable<string> lines = LogEntries(db).Where(e => (start == 0 || int.Parse(e[0]) >= start) && (end == 0 || int.Parse(e[0]) <= end) &&
                             within(cubes, e[2]) && within(users, e[1])).Select(e => string.Join("\t", e) + "\n");
-                        Bulk(Encoding.UTF8.GetBytes(string.Concat(lines)));
+                        Export5b(op, Admin() ? null : "Only an administrator may export the transaction log.", () => Encoding.UTF8.GetBytes(string.Concat(lines)));
                         break;
                     }
                 default:
