@@ -240,14 +240,13 @@ namespace OlapServer
         /// <summary>
         /// Logs a cell write, before it is done, when the database's writes are logged.
         /// </summary>
-        void Log(Cube c, Member[] at, Variant value)
+        void Log(Cube c, Member[] at, object value)
         {
             if (!logged.Contains(db.Path))
                 return;
-            Func<object, string> text = v => v is double ? ((double)v).ToString("R", Inv) : (string)v ?? "";
             Dto.SecurityGroup user = db.Principals.Find(p => p.Name != "" && p.UniqueKey == User);
             string[] entry = { ((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).ToString(Inv), user != null ? user.Name : ctx.UserName, c.Name,
-                string.Join(";", at.Select(m => m.Name)), text(c.Value(at)), text(value.Type == VariantType.VT_R8 ? (object)(double)value : (string)value) };
+                string.Join(";", at.Select(m => m.Name)), Text5b(c.Value(at)), Text5b(value) };
             File.AppendAllText(LogPath(db), string.Join("\t", entry) + "\n");
         }
 

@@ -37,7 +37,6 @@ namespace OlapServer
         /// The right levels by name, as MetaData.xsd writes them.
         /// </summary>
         static readonly string[] Access5b = { "None", "Read", "Add", "Design" };
-        static readonly CultureInfo Inv5b = CultureInfo.InvariantCulture;
         static readonly List<Session> all5b = new List<Session>();
         static int lastId5b;
         static bool blockUsers5b;
@@ -513,7 +512,7 @@ namespace OlapServer
                 line(new object[] { "DIMENSION", d.Name, d.Record.Description });
                 d.Members.ForEach(m => line(new object[] { "MEMBER", d.Name, m.Name }));
                 foreach (Member m in d.Members)
-                    m.Children.ForEach(l => line(new object[] { "CHILD", d.Name, m.Name, l.Member.Name, l.Weight.ToString("R", Inv5b) }));
+                    m.Children.ForEach(l => line(new object[] { "CHILD", d.Name, m.Name, l.Member.Name, l.Weight.ToString("R", Inv) }));
                 foreach (Group g in (attribute & 1) != 0 ? d.AliasGroups : new List<Group>())
                     g.Entries.ForEach(e => line(new object[] { "ALIAS", d.Name, g.Name, e.Member.Name, e.Name }));
                 foreach (Group g in d.PropertyGroups)
@@ -610,7 +609,7 @@ namespace OlapServer
                         Link link = m.Children.Find(l => l.Member == child);
                         if (link != null)
                             Database.Unlink(m, child);
-                        Database.Link(m, child, double.Parse(f[4], Inv5b));
+                        Database.Link(m, child, double.Parse(f[4], Inv));
                         return null;
                     }
                 case "ALIAS":
@@ -675,9 +674,12 @@ namespace OlapServer
             }
         }
 
+        /// <summary>
+        /// A cell's value as text: a number in invariant form; none is empty.
+        /// </summary>
         static string Text5b(object value)
         {
-            return value is double ? ((double)value).ToString("R", Inv5b) : (string)value;
+            return value is double ? ((double)value).ToString("R", Inv) : (string)value ?? "";
         }
 
         List<string> FactLines5b(Cube c, TransferCubeData data)
@@ -716,7 +718,7 @@ namespace OlapServer
             if (!at.All(m => m.IsLeaf))
                 return "a consolidated cell takes no value";
             double number;
-            object old, value = double.TryParse(f[f.Length - 1], NumberStyles.Float, Inv5b, out number) ? (object)number : f[f.Length - 1];
+            object old, value = double.TryParse(f[f.Length - 1], NumberStyles.Float, Inv, out number) ? (object)number : f[f.Length - 1];
             if (value is string && c.Record.CubeType != CubeType.AlphaNumeric)
                 return "not a number: " + value;
             if (operation == ImportOperation.Accumulate && value is double && c.Cells.TryGetValue(Cube.Key(at), out old) && old is double)
@@ -862,7 +864,7 @@ namespace OlapServer
                             w.Write(u.Value.UserName ?? "");
                             w.Write((int)u.Value.UserId);
                             w.Write(u.Key.id5b);
-                            w.Write(u.Key.start5b.ToString("s", Inv5b));
+                            w.Write(u.Key.start5b.ToString("s", Inv));
                             w.Write(u.Value.DatabaseName);
                         }
                         break;

@@ -766,13 +766,13 @@ namespace OlapServer
                         // only a base cell takes a value; a text only in an alphanumeric cube
                         bool ok = at != null && at.All(m => m.IsLeaf) && CellAccess(c, at) > 1 &&
                             (value.Type == VariantType.VT_R8 || value.Type == VariantType.VT_BSTR && c.Record.CubeType == CubeType.AlphaNumeric);
-                        if (ok)
-                            Log(c, at, value);
-                        if (ok)
-                            c.Cells[Cube.Key(at)] = value.Type == VariantType.VT_R8 ? (object)(double)value : (string)value;
                         w.Write(ok);
-                        if (ok)
-                            value.Write(w);
+                        if (!ok)
+                            break;
+                        object v = value.Type == VariantType.VT_R8 ? (object)(double)value : (string)value;
+                        Log(c, at, v);
+                        c.Cells[Cube.Key(at)] = v;
+                        value.Write(w);
                         break;
                     }
                 case OperationCode.DO_NEWQUERYPOINTS:
