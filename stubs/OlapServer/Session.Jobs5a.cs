@@ -385,17 +385,6 @@ namespace OlapServer
         }
 
         /// <summary>
-        /// The combinations of an axis' members, the last dimension varying fastest.
-        /// </summary>
-        static List<Member[]> Combinations(Axis a)
-        {
-            IEnumerable<Member[]> all = new[] { new Member[0] };
-            foreach (List<Member> list in a.Members)
-                all = all.SelectMany(t => list.Select(m => t.Concat(new[] { m }).ToArray())).ToList();
-            return all.ToList();
-        }
-
-        /// <summary>
         /// The point of the cell of a row and a column.
         /// </summary>
         static Member[] At(View v, Member[] row, Member[] column)
@@ -466,7 +455,7 @@ namespace OlapServer
         /// </summary>
         static void Layout(View v)
         {
-            List<Member[]> rows = Combinations(v.Rows), columns = Combinations(v.Columns);
+            List<Member[]> rows = Product5b(v.Rows.Members.ToArray()).ToList(), columns = Product5b(v.Columns.Members.ToArray()).ToList();
             Member[] firstColumn = columns.FirstOrDefault() ?? v.Columns.Members.Select(l => l.FirstOrDefault()).ToArray();
             Member[] firstRow = rows.FirstOrDefault() ?? v.Rows.Members.Select(l => l.FirstOrDefault()).ToArray();
             rows = rows.Where(row => Passes(v, v.Rows, row, firstColumn) && (!v.Rows.Hide || columns.Any(column => !Empty(v.Cube.Value(At(v, row, column)))))).ToList();

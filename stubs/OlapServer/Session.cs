@@ -990,22 +990,13 @@ namespace OlapServer
                 List<Member>[] choices = c.Dims.Select((d, i) => fields[i].Split('\t').Select(n => Access(MetaType.Dimension, d.Id) > 0 ? M(d, n) : null)
                     .Take(positions[i] == AxisType.Page ? 1 : int.MaxValue).ToList()).ToArray();
                 int[] order = Enumerable.Range(0, fields.Length).OrderBy(i => positions[i] == AxisType.Row ? 0 : positions[i] == AxisType.Column ? 1 : 2).ToArray();
-                Member[] at = new Member[fields.Length];
-                Action<int> walk = null;
-                walk = k =>
+                foreach (Member[] tuple in Product5b(order.Select(i => choices[i]).ToArray()))
                 {
-                    if (k == order.Length)
-                    {
-                        facts.Add(Fact(c, at.Contains(null) ? null : (Member[])at.Clone(), at.Select(m => m == null ? 0u : m.Id).ToArray()));
-                        return;
-                    }
-                    foreach (Member m in choices[order[k]])
-                    {
-                        at[order[k]] = m;
-                        walk(k + 1);
-                    }
-                };
-                walk(0);
+                    Member[] at = new Member[order.Length];
+                    for (int k = 0; k < order.Length; k++)
+                        at[order[k]] = tuple[k];
+                    facts.Add(Fact(c, at.Contains(null) ? null : at, at.Select(m => m == null ? 0u : m.Id).ToArray()));
+                }
             }
             w.Write(true);
             w.Write(facts.Select(f => f.Value).ToArray());
