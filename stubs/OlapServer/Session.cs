@@ -912,11 +912,7 @@ namespace OlapServer
                         string name = r.ReadString();
                         Dto.SecurityGroup principal = db == null ? null : db.Principal(name);
                         // the point: a text array
-                        r.ReadVariantType();
-                        string[] names = new string[r.ReadInt32()];
-                        for (int i = 0; i < names.Length; i++)
-                            names[i] = r.ReadString();
-                        Member[] at = Point(c, names);
+                        Member[] at = Point(c, ReadTexts());
                         int access = at == null || principal == null || !Admin() ? -1 : CellAccess(c, at, principal.UniqueKey);
                         (access < 0 ? new Variant() : new Variant(access == 0 ? "None" : access == 1 ? "Read" : "Write")).Write(w);
                         break;
