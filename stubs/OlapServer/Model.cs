@@ -93,6 +93,18 @@ namespace OlapServer
         public readonly List<Slice> Slices = new List<Slice>();
         public readonly List<Dto.DataSecurity> Rules = new List<Dto.DataSecurity>();
 
+        /// <summary>
+        /// Gives the cube other dimensions; the cells, keyed by the old ones, are dropped.
+        /// </summary>
+        public void SetDims(List<Dim> dims)
+        {
+            if (Dims.SequenceEqual(dims))
+                return;
+            Dims.Clear();
+            Dims.AddRange(dims);
+            Cells.Clear();
+        }
+
         public static string Key(Member[] at)
         {
             return string.Join(",", at.Select(m => m.Id.ToString(CultureInfo.InvariantCulture)));

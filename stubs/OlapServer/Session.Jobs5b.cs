@@ -461,12 +461,7 @@ namespace OlapServer
                 if (c == null)
                     db.Cubes.Add(c = new Cube { Id = Key5b(xc, p), Name = name(xc) });
                 c.Record.CubeType = (CubeType)Enum.Parse(typeof(CubeType), (string)xc.Attribute("type"));
-                if (!c.Dims.SequenceEqual(dims))
-                {
-                    c.Dims.Clear();
-                    c.Dims.AddRange(dims);
-                    c.Cells.Clear();
-                }
+                c.SetDims(dims);
                 // a rule takes the place of the cube's rule of its name
                 foreach (XElement xf in xc.Elements(ns + "FactSecurity"))
                 {
@@ -578,12 +573,7 @@ namespace OlapServer
                         if (c == null)
                             db.Cubes.Add(c = new Cube { Id = db.NewKey(), Name = f[1] });
                         c.Record.CubeType = (CubeType)Enum.Parse(typeof(CubeType), f[2]);
-                        if (!c.Dims.SequenceEqual(dims))
-                        {
-                            c.Dims.Clear();
-                            c.Dims.AddRange(dims);
-                            c.Cells.Clear();
-                        }
+                        c.SetDims(dims);
                         return null;
                     }
                 case "FORMULA":

@@ -1055,12 +1055,7 @@ namespace OlapServer
                         return Named(db.Cubes, edit, rec, () => new Cube(), c =>
                         {
                             c.Record = rec;
-                            if (!c.Dims.SequenceEqual(dims))
-                            {
-                                c.Dims.Clear();
-                                c.Dims.AddRange(dims);
-                                c.Cells.Clear();
-                            }
+                            c.SetDims(dims);
                         }, c => db.Rights.RemoveAll(r => r.Target == c.Id));
                     }
                 case MetaType.Member:
