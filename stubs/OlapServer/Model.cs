@@ -39,6 +39,14 @@ namespace OlapServer
         /// Depth along the first parent: a root is on level 0.
         /// </summary>
         public int Level { get { return Parents.Count == 0 ? 0 : Parents[0].Member.Level + 1; } }
+
+        /// <summary>
+        /// Whether this member is the other one or lies below it, along any parent.
+        /// </summary>
+        public bool Within(Member top)
+        {
+            return this == top || Parents.Any(l => l.Member.Within(top));
+        }
     }
 
     /// <summary>

@@ -498,12 +498,10 @@ namespace OlapServer
                 return 0;
             Member m = a.Shown[(int)index][k];
             List<Member> list = a.Members[k];
-            Func<Member, bool> below = null;
-            below = x => x.Parents.Any(l => l.Member == m || below(l.Member));
             List<Member> children = m.Children.Select(l => l.Member).Where(x => !list.Contains(x)).ToList();
             if (expand && children.Count > 0)
                 list.InsertRange(list.IndexOf(m) + 1, children);
-            else if (expand || list.RemoveAll(x => below(x)) == 0)
+            else if (expand || list.RemoveAll(x => x != m && x.Within(m)) == 0)
                 return 0;
             Layout(v);
             return (uint)Math.Max(a.Shown.Count, 1);
@@ -769,12 +767,10 @@ namespace OlapServer
             IEnumerable<Right> through = slice == null || db.IsAdmin(user) ? Enumerable.Empty<Right>() :
                 db.Rights.Where(x => x.TargetType == MetaType.Slice && x.Target == slice.Id && db.IsMember(user, x.Principal));
             int access = through.Any() ? through.Max(x => x.Level) : db.Access(user, MetaType.Cube, c.Id);
-            Func<Member, Member, bool> within = null;
-            within = (m, top) => m == top || m.Parents.Any(l => within(l.Member, top));
             foreach (Dto.DataSecurity rec in at == null ? new List<Dto.DataSecurity>() : c.Rules)
             {
                 Tuple<uint, int, List<Member>[]> rule = Rule(c, rec.SecurityString);
-                if (rule != null && db.IsMember(user, rule.Item1) && rule.Item3.Select((list, i) => list == null || list.Any(top => within(at[i], top))).All(x => x))
+                if (rule != null && db.IsMember(user, rule.Item1) && rule.Item3.Select((list, i) => list == null || list.Any(top => at[i].Within(top))).All(x => x))
                     access = Math.Min(access, Math.Min(rule.Item2, rec.State == (SecurityLevel)FactDataState.Unlock ? 3 : 1));
             }
             return access;

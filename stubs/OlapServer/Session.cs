@@ -1171,9 +1171,7 @@ namespace OlapServer
                 parent.Children.Find(l => l.Member == child).Weight = weight;
                 return OperationResult.NoError;
             }
-            Func<Member, bool> below = null;
-            below = m => m == child || m.Parents.Any(l => below(l.Member));
-            if (parent != null && below(parent))
+            if (parent != null && parent.Within(child))
                 return OperationResult.MetadataRecHierErrorException;
             // a changed member moves under its new parent
             if (edit == MetaOperation.Modified)
