@@ -360,12 +360,19 @@ namespace OlapServer
             Slice.Load(db, x, keyless);
             if (!(bool?)x.Attribute("secured") ?? true)
                 db.Principals.Add(new Dto.SecurityGroup { Type = PrincipalType.Neither, UniqueKey = NoSecurity });
-            IEnumerable<uint> keys = db.Dims.SelectMany(d => new Obj[] { d }.Concat(d.Members).Concat(d.AliasGroups).Concat(d.PropertyGroups)
-                .Concat(d.AliasGroups.Concat(d.PropertyGroups).SelectMany(g => g.Entries)).Concat(d.Subsets)).Concat(db.Cubes).Select(o => o.Id)
-                .Concat(db.Principals.Select(p => p.UniqueKey));
-            db.next = keys.Where(k => k < 0xFFFFFFF0).DefaultIfEmpty(0u).Max() + 1;
+            db.next = db.Keys().Where(k => k < 0xFFFFFFF0).DefaultIfEmpty(0u).Max() + 1;
             keyless.ForEach(a => a());
             return db;
+        }
+
+        /// <summary>
+        /// The keys in use: of the dimensions and what they hold, of the cubes and the principals.
+        /// </summary>
+        public IEnumerable<uint> Keys()
+        {
+            return Dims.SelectMany(d => new Obj[] { d }.Concat(d.Members).Concat(d.AliasGroups).Concat(d.PropertyGroups)
+                .Concat(d.AliasGroups.Concat(d.PropertyGroups).SelectMany(g => g.Entries)).Concat(d.Subsets)).Concat(Cubes).Select(o => o.Id)
+                .Concat(Principals.Select(p => p.UniqueKey));
         }
 
         Member Find(Dim d, string name)

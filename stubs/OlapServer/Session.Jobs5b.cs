@@ -346,9 +346,7 @@ namespace OlapServer
         uint Key5b(XElement e, ImportParams p)
         {
             uint id = p.ImportMetaObjectID ? (uint?)e.Attribute("id") ?? 0 : 0;
-            bool used = db.Dims.SelectMany(d => new Obj[] { d }.Concat(d.Members).Concat(d.AliasGroups).Concat(d.PropertyGroups).Concat(d.Subsets)
-                .Concat(d.AliasGroups.Concat(d.PropertyGroups).SelectMany(g => g.Entries))).Concat(db.Cubes).Any(o => o.Id == id) || db.Principals.Exists(q => q.UniqueKey == id);
-            if (id == 0 || used)
+            if (id == 0 || db.Keys().Contains(id))
                 return db.NewKey();
             db.next = Math.Max(db.next, id + 1);
             return id;
