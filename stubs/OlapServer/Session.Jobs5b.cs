@@ -21,17 +21,6 @@ namespace OlapServer
 {
     partial class Session
     {
-        /// <summary>
-        /// The monitor's requests: each on a connection of its own, with no context.
-        /// </summary>
-        static readonly OperationCode[] MonitorCodes5b =
-        {
-            OperationCode.DO_GET_USER_SESSIONS, OperationCode.DO_DISCONNECT_USER_SESSION, OperationCode.DO_DISCONNECT_ALL_SESSIONS,
-            OperationCode.DO_CANCEL_USER_SESSION_CALCULATION, OperationCode.DO_CANCEL_ALL_CALCULATIONS, OperationCode.DO_BROADCAST_MESSAGE,
-            OperationCode.DO_SEND_CLIENT_MESSAGE, OperationCode.DO_GET_OPERATIONS_INFO, OperationCode.DO_GET_USER_THREAD_INFO,
-            OperationCode.DO_IS_BLOCK_USERS, OperationCode.DO_SET_BLOCK_USERS, OperationCode.DO_SET_DESPERATE_MODE,
-            OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY
-        };
         const string MetaNs5b = "urn:selroTo:metadata";
         /// <summary>
         /// The right levels by name, as MetaData.xsd writes them.
@@ -48,11 +37,6 @@ namespace OlapServer
         /// </summary>
         volatile string running5b;
         volatile bool cancel5b;
-
-        static Session()
-        {
-            NoContext.UnionWith(MonitorCodes5b);
-        }
 
         /// <summary>
         /// Run calls this on the session's thread: the session joins the monitor's list.

@@ -16,13 +16,18 @@ namespace OlapServer
     partial class Session
     {
         /// <summary>
-        /// The requests sent without a connection context (ServerOperation, and DO_CLOSEDB with
-        /// the database name only).
+        /// The requests sent without a connection context (ServerOperation, DO_CLOSEDB with the
+        /// database name only, and the monitor's, each on a connection of its own).
         /// </summary>
         static readonly HashSet<OperationCode> NoContext = new HashSet<OperationCode>
         {
             OperationCode.DO_CLIENTTYPE, OperationCode.DO_CREATEDB, OperationCode.DO_SAVEDB, OperationCode.DO_GETDBNAMELIST,
-            OperationCode.DO_RESTOREDBLISTS, OperationCode.DO_SETLOGTRANSACTIONS, OperationCode.DO_CLOSEDB
+            OperationCode.DO_RESTOREDBLISTS, OperationCode.DO_SETLOGTRANSACTIONS, OperationCode.DO_CLOSEDB,
+            OperationCode.DO_GET_USER_SESSIONS, OperationCode.DO_DISCONNECT_USER_SESSION, OperationCode.DO_DISCONNECT_ALL_SESSIONS,
+            OperationCode.DO_CANCEL_USER_SESSION_CALCULATION, OperationCode.DO_CANCEL_ALL_CALCULATIONS, OperationCode.DO_BROADCAST_MESSAGE,
+            OperationCode.DO_SEND_CLIENT_MESSAGE, OperationCode.DO_GET_OPERATIONS_INFO, OperationCode.DO_GET_USER_THREAD_INFO,
+            OperationCode.DO_IS_BLOCK_USERS, OperationCode.DO_SET_BLOCK_USERS, OperationCode.DO_SET_DESPERATE_MODE,
+            OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY
         };
         const int AccessError = unchecked((int)0x80000040);
 
@@ -943,33 +948,8 @@ namespace OlapServer
                         (principal == null ? new Variant() : new Variant(db.IsAdmin(principal.UniqueKey))).Write(w);
                         break;
                     }
-                case OperationCode.DO_EXPORTTOXML:
-                case OperationCode.DO_IMPORTFROMXML:
-                case OperationCode.DO_EXPORTMETADATA:
-                case OperationCode.DO_DBIMPORT_METADATA:
-                case OperationCode.DO_EXPORTCUBE:
-                case OperationCode.DO_DBIMPORT_FACTDATA:
-                case OperationCode.DO_TRANSFERCUBE:
-                case OperationCode.DO_CUBE_DATA_REBUILD:
-                case OperationCode.DO_UPDATECUBE:
-                case OperationCode.DO_DRILLTHROUGH:
-                case OperationCode.DO_GET_USER_SESSIONS:
-                case OperationCode.DO_DISCONNECT_USER_SESSION:
-                case OperationCode.DO_DISCONNECT_ALL_SESSIONS:
-                case OperationCode.DO_CANCEL_USER_SESSION_CALCULATION:
-                case OperationCode.DO_CANCEL_ALL_CALCULATIONS:
-                case OperationCode.DO_CANCELCALCULATION:
-                case OperationCode.DO_BROADCAST_MESSAGE:
-                case OperationCode.DO_SEND_CLIENT_MESSAGE:
-                case OperationCode.DO_GET_OPERATIONS_INFO:
-                case OperationCode.DO_GET_USER_THREAD_INFO:
-                case OperationCode.DO_IS_BLOCK_USERS:
-                case OperationCode.DO_SET_BLOCK_USERS:
-                case OperationCode.DO_SET_DESPERATE_MODE:
-                case OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY:
-                    return Jobs5b(op);
                 default:
-                    return false;
+                    return Jobs5b(op);
             }
             return true;
         }
