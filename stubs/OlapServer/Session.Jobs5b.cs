@@ -578,9 +578,8 @@ namespace OlapServer
                         Member child = M(d, f[3]);
                         if (m == null || child == null)
                             return "no member " + (m == null ? f[2] : f[3]) + " in " + d.Name;
-                        Link link = m.Children.Find(l => l.Member == child);
-                        if (link != null)
-                            Database.Unlink(m, child);
+                        // a link already there takes the new weight
+                        Database.Unlink(m, child);
                         Database.Link(m, child, double.Parse(f[4], Inv));
                         return null;
                     }
