@@ -39,6 +39,14 @@ namespace OlapServer
         /// Depth along the first parent: a root is on level 0.
         /// </summary>
         public int Level { get { return Parents.Count == 0 ? 0 : Parents[0].Member.Level + 1; } }
+
+        /// <summary>
+        /// Whether this member is the other one or lies below it, along any parent.
+        /// </summary>
+        public bool Within(Member top)
+        {
+            return this == top || Parents.Any(l => l.Member.Within(top));
+        }
     }
 
     /// <summary>
@@ -92,6 +100,18 @@ namespace OlapServer
         /// </summary>
         public readonly List<Slice> Slices = new List<Slice>();
         public readonly List<Dto.DataSecurity> Rules = new List<Dto.DataSecurity>();
+
+        /// <summary>
+        /// Gives the cube other dimensions; the cells, keyed by the old ones, are dropped.
+        /// </summary>
+        public void SetDims(List<Dim> dims)
+        {
+            if (Dims.SequenceEqual(dims))
+                return;
+            Dims.Clear();
+            Dims.AddRange(dims);
+            Cells.Clear();
+        }
 
         public static string Key(Member[] at)
         {
@@ -340,12 +360,19 @@ namespace OlapServer
             Slice.Load(db, x, keyless);
             if (!(bool?)x.Attribute("secured") ?? true)
                 db.Principals.Add(new Dto.SecurityGroup { Type = PrincipalType.Neither, UniqueKey = NoSecurity });
-            IEnumerable<uint> keys = db.Dims.SelectMany(d => new Obj[] { d }.Concat(d.Members).Concat(d.AliasGroups).Concat(d.PropertyGroups)
-                .Concat(d.AliasGroups.Concat(d.PropertyGroups).SelectMany(g => g.Entries)).Concat(d.Subsets)).Concat(db.Cubes).Select(o => o.Id)
-                .Concat(db.Principals.Select(p => p.UniqueKey));
-            db.next = keys.Where(k => k < 0xFFFFFFF0).DefaultIfEmpty(0u).Max() + 1;
+            db.next = db.Keys().Where(k => k < 0xFFFFFFF0).DefaultIfEmpty(0u).Max() + 1;
             keyless.ForEach(a => a());
             return db;
+        }
+
+        /// <summary>
+        /// The keys in use: of the dimensions and what they hold, of the cubes and the principals.
+        /// </summary>
+        public IEnumerable<uint> Keys()
+        {
+            return Dims.SelectMany(d => new Obj[] { d }.Concat(d.Members).Concat(d.AliasGroups).Concat(d.PropertyGroups)
+                .Concat(d.AliasGroups.Concat(d.PropertyGroups).SelectMany(g => g.Entries)).Concat(d.Subsets)).Concat(Cubes).Select(o => o.Id)
+                .Concat(Principals.Select(p => p.UniqueKey));
         }
 
         Member Find(Dim d, string name)

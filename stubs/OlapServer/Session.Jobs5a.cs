@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -242,42 +240,14 @@ namespace OlapServer
         /// <summary>
         /// Logs a cell write, before it is done, when the database's writes are logged.
         /// </summary>
-        void Log(Cube c, Member[] at, Variant value)
+        void Log(Cube c, Member[] at, object value)
         {
             if (!logged.Contains(db.Path))
                 return;
-            Func<object, string> text = v => v is double ? ((double)v).ToString("R", Inv) : (string)v ?? "";
             Dto.SecurityGroup user = db.Principals.Find(p => p.Name != "" && p.UniqueKey == User);
             string[] entry = { ((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).ToString(Inv), user != null ? user.Name : ctx.UserName, c.Name,
-                string.Join(";", at.Select(m => m.Name)), text(c.Value(at)), text(value.Type == VariantType.VT_R8 ? (object)(double)value : (string)value) };
+                string.Join(";", at.Select(m => m.Name)), Text5b(c.Value(at)), Text5b(value) };
             File.AppendAllText(LogPath(db), string.Join("\t", entry) + "\n");
-        }
-
-        /// <summary>
-        /// Sends bytes over a second connection: the port on this one, then the bytes, ended by
-        /// shutting down the sending side; then true on this connection.
-        /// </summary>
-        void Bulk(byte[] data)
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            try
-            {
-                w.Write(true);
-                w.Write((ushort)((IPEndPoint)listener.LocalEndpoint).Port);
-                w.Flush();
-                if (listener.Server.Poll(10000000, SelectMode.SelectRead))
-                    using (Socket socket = listener.AcceptSocket())
-                    {
-                        socket.Send(data);
-                        socket.Shutdown(SocketShutdown.Send);
-                    }
-            }
-            finally
-            {
-                listener.Stop();
-            }
-            w.Write(true);
         }
 
         bool HandleTransactionLog(OperationCode op)
@@ -310,17 +280,11 @@ namespace OlapServer
                     {
                         int start = r.ReadInt32(), end = r.ReadInt32();
                         string[] cubes = r.ReadStringArray(), users = r.ReadStringArray();
-                        if (!Admin())
-                        {
-                            w.Write(false);
-                            w.Write("Only an administrator may export the transaction log.");
-                            break;
-                        }
                         // times in Unix seconds, 0 for no bound; an empty list takes every name
                         Func<string[], string, bool> within = (list, name) => list == null || list.Length == 0 || list.Contains(name, StringComparer.OrdinalIgnoreCase);
                         IEnumerable<string> lines = LogEntries(db).Where(e => (start == 0 || int.Parse(e[0]) >= start) && (end == 0 || int.Parse(e[0]) <= end) &&
                             within(cubes, e[2]) && within(users, e[1])).Select(e => string.Join("\t", e) + "\n");
-                        Bulk(Encoding.UTF8.GetBytes(string.Concat(lines)));
+                        Export5b(op, Admin() ? null : "Only an administrator may export the transaction log.", () => Encoding.UTF8.GetBytes(string.Concat(lines)));
                         break;
                     }
                 default:
@@ -421,17 +385,6 @@ namespace OlapServer
         }
 
         /// <summary>
-        /// The combinations of an axis' members, the last dimension varying fastest.
-        /// </summary>
-        static List<Member[]> Combinations(Axis a)
-        {
-            IEnumerable<Member[]> all = new[] { new Member[0] };
-            foreach (List<Member> list in a.Members)
-                all = all.SelectMany(t => list.Select(m => t.Concat(new[] { m }).ToArray())).ToList();
-            return all.ToList();
-        }
-
-        /// <summary>
         /// The point of the cell of a row and a column.
         /// </summary>
         static Member[] At(View v, Member[] row, Member[] column)
@@ -502,7 +455,7 @@ namespace OlapServer
         /// </summary>
         static void Layout(View v)
         {
-            List<Member[]> rows = Combinations(v.Rows), columns = Combinations(v.Columns);
+            List<Member[]> rows = Product5b(v.Rows.Members.ToArray()).ToList(), columns = Product5b(v.Columns.Members.ToArray()).ToList();
             Member[] firstColumn = columns.FirstOrDefault() ?? v.Columns.Members.Select(l => l.FirstOrDefault()).ToArray();
             Member[] firstRow = rows.FirstOrDefault() ?? v.Rows.Members.Select(l => l.FirstOrDefault()).ToArray();
             rows = rows.Where(row => Passes(v, v.Rows, row, firstColumn) && (!v.Rows.Hide || columns.Any(column => !Empty(v.Cube.Value(At(v, row, column)))))).ToList();
@@ -545,12 +498,10 @@ namespace OlapServer
                 return 0;
             Member m = a.Shown[(int)index][k];
             List<Member> list = a.Members[k];
-            Func<Member, bool> below = null;
-            below = x => x.Parents.Any(l => l.Member == m || below(l.Member));
             List<Member> children = m.Children.Select(l => l.Member).Where(x => !list.Contains(x)).ToList();
             if (expand && children.Count > 0)
                 list.InsertRange(list.IndexOf(m) + 1, children);
-            else if (expand || list.RemoveAll(x => below(x)) == 0)
+            else if (expand || list.RemoveAll(x => x != m && x.Within(m)) == 0)
                 return 0;
             Layout(v);
             return (uint)Math.Max(a.Shown.Count, 1);
@@ -816,12 +767,10 @@ namespace OlapServer
             IEnumerable<Right> through = slice == null || db.IsAdmin(user) ? Enumerable.Empty<Right>() :
                 db.Rights.Where(x => x.TargetType == MetaType.Slice && x.Target == slice.Id && db.IsMember(user, x.Principal));
             int access = through.Any() ? through.Max(x => x.Level) : db.Access(user, MetaType.Cube, c.Id);
-            Func<Member, Member, bool> within = null;
-            within = (m, top) => m == top || m.Parents.Any(l => within(l.Member, top));
             foreach (Dto.DataSecurity rec in at == null ? new List<Dto.DataSecurity>() : c.Rules)
             {
                 Tuple<uint, int, List<Member>[]> rule = Rule(c, rec.SecurityString);
-                if (rule != null && db.IsMember(user, rule.Item1) && rule.Item3.Select((list, i) => list == null || list.Any(top => within(at[i], top))).All(x => x))
+                if (rule != null && db.IsMember(user, rule.Item1) && rule.Item3.Select((list, i) => list == null || list.Any(top => at[i].Within(top))).All(x => x))
                     access = Math.Min(access, Math.Min(rule.Item2, rec.State == (SecurityLevel)FactDataState.Unlock ? 3 : 1));
             }
             return access;

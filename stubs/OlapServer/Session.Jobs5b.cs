@@ -21,23 +21,11 @@ namespace OlapServer
 {
     partial class Session
     {
-        /// <summary>
-        /// The monitor's requests: each on a connection of its own, with no context.
-        /// </summary>
-        static readonly OperationCode[] MonitorCodes5b =
-        {
-            OperationCode.DO_GET_USER_SESSIONS, OperationCode.DO_DISCONNECT_USER_SESSION, OperationCode.DO_DISCONNECT_ALL_SESSIONS,
-            OperationCode.DO_CANCEL_USER_SESSION_CALCULATION, OperationCode.DO_CANCEL_ALL_CALCULATIONS, OperationCode.DO_BROADCAST_MESSAGE,
-            OperationCode.DO_SEND_CLIENT_MESSAGE, OperationCode.DO_GET_OPERATIONS_INFO, OperationCode.DO_GET_USER_THREAD_INFO,
-            OperationCode.DO_IS_BLOCK_USERS, OperationCode.DO_SET_BLOCK_USERS, OperationCode.DO_SET_DESPERATE_MODE,
-            OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY
-        };
         const string MetaNs5b = "urn:selroTo:metadata";
         /// <summary>
         /// The right levels by name, as MetaData.xsd writes them.
         /// </summary>
         static readonly string[] Access5b = { "None", "Read", "Add", "Design" };
-        static readonly CultureInfo Inv5b = CultureInfo.InvariantCulture;
         static readonly List<Session> all5b = new List<Session>();
         static int lastId5b;
         static bool blockUsers5b;
@@ -49,11 +37,6 @@ namespace OlapServer
         /// </summary>
         volatile string running5b;
         volatile bool cancel5b;
-
-        static Session()
-        {
-            NoContext.UnionWith(MonitorCodes5b);
-        }
 
         /// <summary>
         /// Run calls this on the session's thread: the session joins the monitor's list.
@@ -347,9 +330,7 @@ namespace OlapServer
         uint Key5b(XElement e, ImportParams p)
         {
             uint id = p.ImportMetaObjectID ? (uint?)e.Attribute("id") ?? 0 : 0;
-            bool used = db.Dims.SelectMany(d => new Obj[] { d }.Concat(d.Members).Concat(d.AliasGroups).Concat(d.PropertyGroups).Concat(d.Subsets)
-                .Concat(d.AliasGroups.Concat(d.PropertyGroups).SelectMany(g => g.Entries))).Concat(db.Cubes).Any(o => o.Id == id) || db.Principals.Exists(q => q.UniqueKey == id);
-            if (id == 0 || used)
+            if (id == 0 || db.Keys().Contains(id))
                 return db.NewKey();
             db.next = Math.Max(db.next, id + 1);
             return id;
@@ -462,12 +443,7 @@ namespace OlapServer
                 if (c == null)
                     db.Cubes.Add(c = new Cube { Id = Key5b(xc, p), Name = name(xc) });
                 c.Record.CubeType = (CubeType)Enum.Parse(typeof(CubeType), (string)xc.Attribute("type"));
-                if (!c.Dims.SequenceEqual(dims))
-                {
-                    c.Dims.Clear();
-                    c.Dims.AddRange(dims);
-                    c.Cells.Clear();
-                }
+                c.SetDims(dims);
                 // a rule takes the place of the cube's rule of its name
                 foreach (XElement xf in xc.Elements(ns + "FactSecurity"))
                 {
@@ -513,7 +489,7 @@ namespace OlapServer
                 line(new object[] { "DIMENSION", d.Name, d.Record.Description });
                 d.Members.ForEach(m => line(new object[] { "MEMBER", d.Name, m.Name }));
                 foreach (Member m in d.Members)
-                    m.Children.ForEach(l => line(new object[] { "CHILD", d.Name, m.Name, l.Member.Name, l.Weight.ToString("R", Inv5b) }));
+                    m.Children.ForEach(l => line(new object[] { "CHILD", d.Name, m.Name, l.Member.Name, l.Weight.ToString("R", Inv) }));
                 foreach (Group g in (attribute & 1) != 0 ? d.AliasGroups : new List<Group>())
                     g.Entries.ForEach(e => line(new object[] { "ALIAS", d.Name, g.Name, e.Member.Name, e.Name }));
                 foreach (Group g in d.PropertyGroups)
@@ -579,12 +555,7 @@ namespace OlapServer
                         if (c == null)
                             db.Cubes.Add(c = new Cube { Id = db.NewKey(), Name = f[1] });
                         c.Record.CubeType = (CubeType)Enum.Parse(typeof(CubeType), f[2]);
-                        if (!c.Dims.SequenceEqual(dims))
-                        {
-                            c.Dims.Clear();
-                            c.Dims.AddRange(dims);
-                            c.Cells.Clear();
-                        }
+                        c.SetDims(dims);
                         return null;
                     }
                 case "FORMULA":
@@ -607,10 +578,9 @@ namespace OlapServer
                         Member child = M(d, f[3]);
                         if (m == null || child == null)
                             return "no member " + (m == null ? f[2] : f[3]) + " in " + d.Name;
-                        Link link = m.Children.Find(l => l.Member == child);
-                        if (link != null)
-                            Database.Unlink(m, child);
-                        Database.Link(m, child, double.Parse(f[4], Inv5b));
+                        // a link already there takes the new weight
+                        Database.Unlink(m, child);
+                        Database.Link(m, child, double.Parse(f[4], Inv));
                         return null;
                     }
                 case "ALIAS":
@@ -675,9 +645,12 @@ namespace OlapServer
             }
         }
 
+        /// <summary>
+        /// A cell's value as text: a number in invariant form; none is empty.
+        /// </summary>
         static string Text5b(object value)
         {
-            return value is double ? ((double)value).ToString("R", Inv5b) : (string)value;
+            return value is double ? ((double)value).ToString("R", Inv) : (string)value ?? "";
         }
 
         List<string> FactLines5b(Cube c, TransferCubeData data)
@@ -716,7 +689,7 @@ namespace OlapServer
             if (!at.All(m => m.IsLeaf))
                 return "a consolidated cell takes no value";
             double number;
-            object old, value = double.TryParse(f[f.Length - 1], NumberStyles.Float, Inv5b, out number) ? (object)number : f[f.Length - 1];
+            object old, value = double.TryParse(f[f.Length - 1], NumberStyles.Float, Inv, out number) ? (object)number : f[f.Length - 1];
             if (value is string && c.Record.CubeType != CubeType.AlphaNumeric)
                 return "not a number: " + value;
             if (operation == ImportOperation.Accumulate && value is double && c.Cells.TryGetValue(Cube.Key(at), out old) && old is double)
@@ -862,7 +835,7 @@ namespace OlapServer
                             w.Write(u.Value.UserName ?? "");
                             w.Write((int)u.Value.UserId);
                             w.Write(u.Key.id5b);
-                            w.Write(u.Key.start5b.ToString("s", Inv5b));
+                            w.Write(u.Key.start5b.ToString("s", Inv));
                             w.Write(u.Value.DatabaseName);
                         }
                         break;

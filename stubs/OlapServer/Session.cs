@@ -16,13 +16,18 @@ namespace OlapServer
     partial class Session
     {
         /// <summary>
-        /// The requests sent without a connection context (ServerOperation, and DO_CLOSEDB with
-        /// the database name only).
+        /// The requests sent without a connection context (ServerOperation, DO_CLOSEDB with the
+        /// database name only, and the monitor's, each on a connection of its own).
         /// </summary>
         static readonly HashSet<OperationCode> NoContext = new HashSet<OperationCode>
         {
             OperationCode.DO_CLIENTTYPE, OperationCode.DO_CREATEDB, OperationCode.DO_SAVEDB, OperationCode.DO_GETDBNAMELIST,
-            OperationCode.DO_RESTOREDBLISTS, OperationCode.DO_SETLOGTRANSACTIONS, OperationCode.DO_CLOSEDB
+            OperationCode.DO_RESTOREDBLISTS, OperationCode.DO_SETLOGTRANSACTIONS, OperationCode.DO_CLOSEDB,
+            OperationCode.DO_GET_USER_SESSIONS, OperationCode.DO_DISCONNECT_USER_SESSION, OperationCode.DO_DISCONNECT_ALL_SESSIONS,
+            OperationCode.DO_CANCEL_USER_SESSION_CALCULATION, OperationCode.DO_CANCEL_ALL_CALCULATIONS, OperationCode.DO_BROADCAST_MESSAGE,
+            OperationCode.DO_SEND_CLIENT_MESSAGE, OperationCode.DO_GET_OPERATIONS_INFO, OperationCode.DO_GET_USER_THREAD_INFO,
+            OperationCode.DO_IS_BLOCK_USERS, OperationCode.DO_SET_BLOCK_USERS, OperationCode.DO_SET_DESPERATE_MODE,
+            OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY
         };
         const int AccessError = unchecked((int)0x80000040);
 
@@ -766,13 +771,13 @@ namespace OlapServer
                         // only a base cell takes a value; a text only in an alphanumeric cube
                         bool ok = at != null && at.All(m => m.IsLeaf) && CellAccess(c, at) > 1 &&
                             (value.Type == VariantType.VT_R8 || value.Type == VariantType.VT_BSTR && c.Record.CubeType == CubeType.AlphaNumeric);
-                        if (ok)
-                            Log(c, at, value);
-                        if (ok)
-                            c.Cells[Cube.Key(at)] = value.Type == VariantType.VT_R8 ? (object)(double)value : (string)value;
                         w.Write(ok);
-                        if (ok)
-                            value.Write(w);
+                        if (!ok)
+                            break;
+                        object v = value.Type == VariantType.VT_R8 ? (object)(double)value : (string)value;
+                        Log(c, at, v);
+                        c.Cells[Cube.Key(at)] = v;
+                        value.Write(w);
                         break;
                     }
                 case OperationCode.DO_NEWQUERYPOINTS:
@@ -912,11 +917,7 @@ namespace OlapServer
                         string name = r.ReadString();
                         Dto.SecurityGroup principal = db == null ? null : db.Principal(name);
                         // the point: a text array
-                        r.ReadVariantType();
-                        string[] names = new string[r.ReadInt32()];
-                        for (int i = 0; i < names.Length; i++)
-                            names[i] = r.ReadString();
-                        Member[] at = Point(c, names);
+                        Member[] at = Point(c, ReadTexts());
                         int access = at == null || principal == null || !Admin() ? -1 : CellAccess(c, at, principal.UniqueKey);
                         (access < 0 ? new Variant() : new Variant(access == 0 ? "None" : access == 1 ? "Read" : "Write")).Write(w);
                         break;
@@ -947,33 +948,8 @@ namespace OlapServer
                         (principal == null ? new Variant() : new Variant(db.IsAdmin(principal.UniqueKey))).Write(w);
                         break;
                     }
-                case OperationCode.DO_EXPORTTOXML:
-                case OperationCode.DO_IMPORTFROMXML:
-                case OperationCode.DO_EXPORTMETADATA:
-                case OperationCode.DO_DBIMPORT_METADATA:
-                case OperationCode.DO_EXPORTCUBE:
-                case OperationCode.DO_DBIMPORT_FACTDATA:
-                case OperationCode.DO_TRANSFERCUBE:
-                case OperationCode.DO_CUBE_DATA_REBUILD:
-                case OperationCode.DO_UPDATECUBE:
-                case OperationCode.DO_DRILLTHROUGH:
-                case OperationCode.DO_GET_USER_SESSIONS:
-                case OperationCode.DO_DISCONNECT_USER_SESSION:
-                case OperationCode.DO_DISCONNECT_ALL_SESSIONS:
-                case OperationCode.DO_CANCEL_USER_SESSION_CALCULATION:
-                case OperationCode.DO_CANCEL_ALL_CALCULATIONS:
-                case OperationCode.DO_CANCELCALCULATION:
-                case OperationCode.DO_BROADCAST_MESSAGE:
-                case OperationCode.DO_SEND_CLIENT_MESSAGE:
-                case OperationCode.DO_GET_OPERATIONS_INFO:
-                case OperationCode.DO_GET_USER_THREAD_INFO:
-                case OperationCode.DO_IS_BLOCK_USERS:
-                case OperationCode.DO_SET_BLOCK_USERS:
-                case OperationCode.DO_SET_DESPERATE_MODE:
-                case OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY:
-                    return Jobs5b(op);
                 default:
-                    return false;
+                    return Jobs5b(op);
             }
             return true;
         }
@@ -990,22 +966,13 @@ namespace OlapServer
                 List<Member>[] choices = c.Dims.Select((d, i) => fields[i].Split('\t').Select(n => Access(MetaType.Dimension, d.Id) > 0 ? M(d, n) : null)
                     .Take(positions[i] == AxisType.Page ? 1 : int.MaxValue).ToList()).ToArray();
                 int[] order = Enumerable.Range(0, fields.Length).OrderBy(i => positions[i] == AxisType.Row ? 0 : positions[i] == AxisType.Column ? 1 : 2).ToArray();
-                Member[] at = new Member[fields.Length];
-                Action<int> walk = null;
-                walk = k =>
+                foreach (Member[] tuple in Product5b(order.Select(i => choices[i]).ToArray()))
                 {
-                    if (k == order.Length)
-                    {
-                        facts.Add(Fact(c, at.Contains(null) ? null : (Member[])at.Clone(), at.Select(m => m == null ? 0u : m.Id).ToArray()));
-                        return;
-                    }
-                    foreach (Member m in choices[order[k]])
-                    {
-                        at[order[k]] = m;
-                        walk(k + 1);
-                    }
-                };
-                walk(0);
+                    Member[] at = new Member[order.Length];
+                    for (int k = 0; k < order.Length; k++)
+                        at[order[k]] = tuple[k];
+                    facts.Add(Fact(c, at.Contains(null) ? null : at, at.Select(m => m == null ? 0u : m.Id).ToArray()));
+                }
             }
             w.Write(true);
             w.Write(facts.Select(f => f.Value).ToArray());
@@ -1068,12 +1035,7 @@ namespace OlapServer
                         return Named(db.Cubes, edit, rec, () => new Cube(), c =>
                         {
                             c.Record = rec;
-                            if (!c.Dims.SequenceEqual(dims))
-                            {
-                                c.Dims.Clear();
-                                c.Dims.AddRange(dims);
-                                c.Cells.Clear();
-                            }
+                            c.SetDims(dims);
                         }, c => db.Rights.RemoveAll(r => r.Target == c.Id));
                     }
                 case MetaType.Member:
@@ -1189,9 +1151,7 @@ namespace OlapServer
                 parent.Children.Find(l => l.Member == child).Weight = weight;
                 return OperationResult.NoError;
             }
-            Func<Member, bool> below = null;
-            below = m => m == child || m.Parents.Any(l => below(l.Member));
-            if (parent != null && below(parent))
+            if (parent != null && parent.Within(child))
                 return OperationResult.MetadataRecHierErrorException;
             // a changed member moves under its new parent
             if (edit == MetaOperation.Modified)
