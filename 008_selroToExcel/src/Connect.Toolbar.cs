@@ -55,18 +55,12 @@ namespace selroTo.Excel
 			toolbar.Visible = true;
 			CommandBarControls tc = toolbar.Controls;
 
-			cbbDatabase = AddButton(tc, "Connection Wizard", "Define a connection (OLAPOpen)", null, false);
-			cbbDatabase.Click += new _CommandBarButtonEvents_ClickEventHandler(API.DatabaseWizard_Click);
-			cbbSlice = AddButton(tc, "Slice Wizard", "Insert a pivot, a table or a read/write slice", Resources.selectSlice_icon16, false);
-			cbbSlice.Click += new _CommandBarButtonEvents_ClickEventHandler(API.SliceWizard_Click);
-			cbbExpandChildren = AddButton(tc, "Expand", "Expand the member's children in place", Resources.DrillInLine_icon16, true);
-			cbbExpandChildren.Click += new _CommandBarButtonEvents_ClickEventHandler(API.ExpandChildren_Click);
-			cbbCollapseChildren = AddButton(tc, "Collapse", "Collapse the member's children", Resources.CollapseInLine_icon16, false);
-			cbbCollapseChildren.Click += new _CommandBarButtonEvents_ClickEventHandler(API.CollapseChildren_Click);
-			cbbDrillThrough = AddButton(tc, "Drill Through", "Drill through the cell's value", Resources.DrillThrough_icon16, false);
-			cbbDrillThrough.Click += new _CommandBarButtonEvents_ClickEventHandler(API.DrillThrough_Click);
-			cbbSpread = AddButton(tc, "Spread", "Spread a total over the selected cells", Resources.Spread_icon16, false);
-			cbbSpread.Click += new _CommandBarButtonEvents_ClickEventHandler(API.Spread_Click);
+			cbbDatabase = AddButton(tc, "Connection Wizard", "Define a connection (OLAPOpen)", null, false, API.DatabaseWizard_Click);
+			cbbSlice = AddButton(tc, "Slice Wizard", "Insert a pivot, a table or a read/write slice", Resources.selectSlice_icon16, false, API.SliceWizard_Click);
+			cbbExpandChildren = AddButton(tc, "Expand", "Expand the member's children in place", Resources.DrillInLine_icon16, true, API.ExpandChildren_Click);
+			cbbCollapseChildren = AddButton(tc, "Collapse", "Collapse the member's children", Resources.CollapseInLine_icon16, false, API.CollapseChildren_Click);
+			cbbDrillThrough = AddButton(tc, "Drill Through", "Drill through the cell's value", Resources.DrillThrough_icon16, false, API.DrillThrough_Click);
+			cbbSpread = AddButton(tc, "Spread", "Spread a total over the selected cells", Resources.Spread_icon16, false, API.Spread_Click);
 
 			// Settings.UpdateCalcSetting takes item 1 for automatic and 2 for manual.
 			ddCalcSetting = (CommandBarComboBox)tc.Add(MsoControlType.msoControlDropdown, Type.Missing, Type.Missing, Type.Missing, true);
@@ -80,28 +74,19 @@ namespace selroTo.Excel
 			// A caption holding "show" shows the buttons, any other hides them.
 			CommandBarPopup settings = (CommandBarPopup)tc.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
 			settings.Caption = "Settings";
-			cbbShowDrillDown = AddButton(settings.Controls, "Show Drill Down", null, null, false);
-			cbbShowDrillDown.Click += new _CommandBarButtonEvents_ClickEventHandler(API.sSettings.DrillDownVisible_Click);
-			cbbHideDrillDown = AddButton(settings.Controls, "Hide Drill Down", null, null, false);
-			cbbHideDrillDown.Click += new _CommandBarButtonEvents_ClickEventHandler(API.sSettings.DrillDownVisible_Click);
-			cbbShowSpread = AddButton(settings.Controls, "Show Spread", null, null, true);
-			cbbShowSpread.Click += new _CommandBarButtonEvents_ClickEventHandler(API.sSettings.SpreadVisible_Click);
-			cbbHideSpread = AddButton(settings.Controls, "Hide Spread", null, null, false);
-			cbbHideSpread.Click += new _CommandBarButtonEvents_ClickEventHandler(API.sSettings.SpreadVisible_Click);
+			cbbShowDrillDown = AddButton(settings.Controls, "Show Drill Down", null, null, false, API.sSettings.DrillDownVisible_Click);
+			cbbHideDrillDown = AddButton(settings.Controls, "Hide Drill Down", null, null, false, API.sSettings.DrillDownVisible_Click);
+			cbbShowSpread = AddButton(settings.Controls, "Show Spread", null, null, true, API.sSettings.SpreadVisible_Click);
+			cbbHideSpread = AddButton(settings.Controls, "Hide Spread", null, null, false, API.sSettings.SpreadVisible_Click);
 
-			cbbModeler = AddButton(tc, "Modeler", "Launch the selroTo Modeler", Resources.selroto16, true);
-			cbbModeler.Click += new _CommandBarButtonEvents_ClickEventHandler(API.LaunchModeler_Click);
+			cbbModeler = AddButton(tc, "Modeler", "Launch the selroTo Modeler", Resources.selroto16, true, API.LaunchModeler_Click);
 
 			// The cell's right-click menu: its own entries go to the end, the first one starting a group.
 			CommandBarControls rc = cbs["Cell"].Controls;
-			rcbbExpandChildren = AddButton(rc, "Expand Children", null, Resources.DrillInLine_icon16, true);
-			rcbbExpandChildren.Click += new _CommandBarButtonEvents_ClickEventHandler(API.ExpandChildren_Click);
-			rcbbCollapseChildren = AddButton(rc, "Collapse Children", null, Resources.CollapseInLine_icon16, false);
-			rcbbCollapseChildren.Click += new _CommandBarButtonEvents_ClickEventHandler(API.CollapseChildren_Click);
-			rcbbDrillThrough = AddButton(rc, "Drill Through...", null, Resources.DrillThrough_icon16, false);
-			rcbbDrillThrough.Click += new _CommandBarButtonEvents_ClickEventHandler(API.DrillThrough_Click);
-			rcbbSpread = AddButton(rc, "Spread...", null, Resources.Spread_icon16, false);
-			rcbbSpread.Click += new _CommandBarButtonEvents_ClickEventHandler(API.Spread_Click);
+			rcbbExpandChildren = AddButton(rc, "Expand Children", null, Resources.DrillInLine_icon16, true, API.ExpandChildren_Click);
+			rcbbCollapseChildren = AddButton(rc, "Collapse Children", null, Resources.CollapseInLine_icon16, false, API.CollapseChildren_Click);
+			rcbbDrillThrough = AddButton(rc, "Drill Through...", null, Resources.DrillThrough_icon16, false, API.DrillThrough_Click);
+			rcbbSpread = AddButton(rc, "Spread...", null, Resources.Spread_icon16, false, API.Spread_Click);
 			// Excel's own command does the work of this entry.
 			rcbbPasteValues = (CommandBarButton)rc.Add(MsoControlType.msoControlButton, ID_PASTE_VALUES, Type.Missing, Type.Missing, true);
 			rcbbPasteValues.Caption = "Paste Values";
@@ -118,11 +103,13 @@ namespace selroTo.Excel
 		}
 
 		/// <summary>
-		/// Adds a temporary button; with an image it shows icon and caption, else the caption.
+		/// Adds a temporary button that runs the handler on a click; with an image it shows icon
+		/// and caption, else the caption.
 		/// </summary>
-		private static CommandBarButton AddButton(CommandBarControls controls, string strCaption, string strTooltip, System.Drawing.Image image, bool bBeginGroup)
+		private static CommandBarButton AddButton(CommandBarControls controls, string strCaption, string strTooltip, System.Drawing.Image image, bool bBeginGroup, _CommandBarButtonEvents_ClickEventHandler click)
 		{
 			CommandBarButton button = (CommandBarButton)controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
+			button.Click += click;
 			button.Caption = strCaption;
 			button.Tag = strCaption;
 			button.TooltipText = strTooltip ?? strCaption;
