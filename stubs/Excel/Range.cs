@@ -126,9 +126,8 @@ namespace Microsoft.Office.Interop.Excel
 
 		public string get_Address(object RowAbsolute, object ColumnAbsolute, XlReferenceStyle ReferenceStyle = XlReferenceStyle.xlA1, object External = null, object RelativeTo = null)
 		{
-			Func<object, bool> flag = x => x == null || x == Type.Missing ? false : Convert.ToBoolean(x);
-			return Fx.Address(this, RowAbsolute == null || RowAbsolute == Type.Missing || flag(RowAbsolute), ColumnAbsolute == null || ColumnAbsolute == Type.Missing || flag(ColumnAbsolute),
-				ReferenceStyle == XlReferenceStyle.xlR1C1, flag(External) ? 2 : 0, RelativeTo as RangeClass);
+			Func<object, bool, bool> flag = (x, missing) => x == null || x == Type.Missing ? missing : Convert.ToBoolean(x);
+			return Fx.Address(this, flag(RowAbsolute, true), flag(ColumnAbsolute, true), ReferenceStyle == XlReferenceStyle.xlR1C1, flag(External, false) ? 2 : 0, RelativeTo as RangeClass);
 		}
 
 		public object Calculate()
