@@ -13,12 +13,6 @@ namespace BackEnd.Tests.Ado
   {
     private readonly XmlaServerFixture server;
 
-    static AdoReadTests()
-    {
-      // The server lists (Source) live in HKCU: Mono's registry in a temp folder.
-      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ado-registry"));
-    }
-
     public AdoReadTests(XmlaServerFixture server)
     {
       this.server = server;

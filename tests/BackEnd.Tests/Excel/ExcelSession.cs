@@ -3,7 +3,6 @@ namespace BackEnd.Tests.Excel
   using System;
   using System.Collections;
   using System.Collections.Generic;
-  using System.IO;
   using System.Linq;
   using System.Reflection;
   using System.Windows.Forms;
@@ -30,12 +29,6 @@ namespace BackEnd.Tests.Excel
 
     /// <summary>The messages of the error boxes the add-in showed.</summary>
     public readonly List<string> Errors = new List<string>();
-
-    static ExcelSession()
-    {
-      // Factory.Servers keeps its servers in the registry
-      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "excel-registry"));
-    }
 
     /// <summary>With the server on a free port, or on the given one.</summary>
     public ExcelSession(int port = 0)

@@ -25,11 +25,6 @@ namespace BackEnd.Tests.InstMgr
         private readonly string dir = Path.Combine(Path.GetTempPath(), "instmgr-" + Guid.NewGuid().ToString("N"));
         private MainForm form;
 
-        static InstMgrTests()
-        {
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "instmgr-registry"));
-        }
-
         public InstMgrTests()
         {
             Environment.SetEnvironmentVariable("SERVICEMANAGER_DIR", dir);

@@ -15,11 +15,6 @@ namespace BackEnd.Tests.Olap
   [Collection("OlapServer")]
   public class Jobs5aTests
   {
-    static Jobs5aTests()
-    {
-      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "olap-registry"));
-    }
-
     private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
     {
       return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);

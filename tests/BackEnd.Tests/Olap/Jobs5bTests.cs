@@ -16,11 +16,6 @@ namespace BackEnd.Tests.Olap
   [Collection("OlapServer")]
   public class Jobs5bTests
   {
-    static Jobs5bTests()
-    {
-      Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "olap-registry"));
-    }
-
     private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
     {
       return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);
