@@ -46,13 +46,6 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
-    public void AFailedConnectionNamesTheDatabase()
-    {
-      using (OlapServerProcess server = new OlapServerProcess())
-        Assert.Equal("Cannot connect to the database 'Nowhere'.", Assert.ThrowsAny<Exception>(() => Open(server, "Nowhere")).Message);
-    }
-
-    [Fact]
     public void ATransactionIsCommittedOrCancelled()
     {
       using (OlapServerProcess server = new OlapServerProcess())

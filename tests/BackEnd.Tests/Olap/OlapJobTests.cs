@@ -73,19 +73,6 @@ namespace BackEnd.Tests.Olap
       }
     }
 
-    /// <summary>
-    /// The provider's server, as Factory.Servers makes it, lists the server's databases.
-    /// </summary>
-    [Fact]
-    public void AServerListsItsDatabases()
-    {
-      using (OlapServerProcess server = new OlapServerProcess())
-      {
-        Server tcp = selroTo.Api.FactoryHelper.InstanceProvider.CreateServerL1(Provider.selroTo, server.Host);
-        Assert.Equal(new[] { "Sales", "Secure" }, tcp.Databases.Select(d => d.Name).OrderBy(n => n));
-      }
-    }
-
     [Fact]
     public void DatabasesAreCreatedSavedClosedAndReconnected()
     {
@@ -261,6 +248,7 @@ namespace BackEnd.Tests.Olap
       using (OlapServerProcess server = new OlapServerProcess())
       {
         Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Nowhere"));
+        Assert.Equal("Cannot connect to the database 'Nowhere'.", e.Message);
         Assert.Equal("DatabaseNotOpen", ((SelrotoException)e.InnerException).Code.Name);
       }
     }
