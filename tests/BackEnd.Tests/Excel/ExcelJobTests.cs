@@ -20,7 +20,7 @@ namespace BackEnd.Tests.Excel
     /// <summary>A cell of the Sales cube as the server holds it now.</summary>
     private static double Cell(ExcelSession xl, params string[] members)
     {
-      Database db = Factory.Databases.Open(Provider.selroTo, xl.Server.Host, "Sales", "", "");
+      Database db = xl.Server.Open("Sales");
       Cube sales = db.Cubes["Sales"];
       return sales.Read(sales.CreateCoordinate(members, false)).DoubleValue;
     }

@@ -15,11 +15,6 @@ namespace BackEnd.Tests.Olap
   [Collection("OlapServer")]
   public class Jobs5aTests
   {
-    private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
-    {
-      return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);
-    }
-
     private static string[] Names<T>(System.Collections.Generic.IEnumerable<T> items) where T : Meta
     {
       return items.Select(m => m.Name).ToArray();
@@ -50,7 +45,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Assert.True(db.StartTransaction());
         db.Dimensions["Region"].Members.Add(db.Dimensions["Region"].Members.NewItem("Spain"));
         db.Dimensions["Product"].Members.Add(db.Dimensions["Product"].Members.NewItem("Plums"));
@@ -73,7 +68,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Cube sales = db.Cubes["Sales"];
         sales.Write(sales.CreateCoordinate(new[] { "USA", "Pears", "Mar", "Cost" }, false), (FactValue)1.0);
         db.LogTransaction = true;
@@ -97,7 +92,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Cube sales = Open(server, "Sales").Cubes["Sales"];
+        Cube sales = server.Open("Sales").Cubes["Sales"];
         Grid grid = sales.GridInit("months", new[] { Page("Product", "Apples"), Page("Region", "Europe") }, new[] { Axis("Measure", "Revenue;Cost;Profit") },
           new[] { Axis("Month", "Q1") }, null, null, null, GridInitFlags.HierarchyView | GridInitFlags.HideEmptyRows);
         Assert.Equal(1, grid.Size.rowCount);
@@ -130,7 +125,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Dimension region = db.Dimensions["Region"];
         region.Subsets.Add(region.Subsets.NewItem("North"));
         Subset north = region.Subsets["North"];
@@ -178,7 +173,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database admin = Open(server, "Secure", "admin", "admin123");
+        Database admin = server.Open("Secure", "admin", "admin123");
         Cube ledger = admin.Cubes["Ledger"];
         SecurityGroup readers = admin.Security.Groups["Readers"];
         Coordinate debt = ledger.CreateCoordinate(new[] { "Debt", "H1" }, false), cash = ledger.CreateCoordinate(new[] { "Cash", "H1" }, false);
@@ -187,7 +182,7 @@ namespace BackEnd.Tests.Olap
         Assert.Equal(FactAccess.None, ledger.GetAccessToPoint(debt, readers));
         Assert.Equal(FactAccess.Read, ledger.GetAccessToPoint(cash, readers));
 
-        Cube annLedger = Open(server, "Secure", "ann", "ann12345").Cubes["Ledger"];
+        Cube annLedger = server.Open("Secure", "ann", "ann12345").Cubes["Ledger"];
         Assert.Throws<SelrotoException>(() => annLedger.Read(annLedger.CreateCoordinate(new[] { "Debt", "H1" }, false)));
         Assert.Equal(100.0, annLedger.Read(annLedger.CreateCoordinate(new[] { "Cash", "H1" }, false)).DoubleValue);
 
@@ -215,7 +210,7 @@ namespace BackEnd.Tests.Olap
         Slice slice = ledger.Slices["Cash view"];
         slice.Groups.Add(slice.Groups.NewItem("Viewers"));
 
-        Cube bobLedger = Open(server, "Secure", "bob", "bob12345").Cubes["Ledger"];
+        Cube bobLedger = server.Open("Secure", "bob", "bob12345").Cubes["Ledger"];
         Grid through = bobLedger.GridInit("through", new PageDimension[0], new[] { Axis("Period", "H1;H2") }, new[] { Axis("Account", "Cash") }, "Cash view", null, null, GridInitFlags.None);
         Assert.Equal(new[] { 100.0, 120 }, through.ReadData(Range(0, 1), Range(0, 0)).Select(f => f.FactValue.DoubleValue));
         Grid direct = bobLedger.GridInit("direct", new PageDimension[0], new[] { Axis("Period", "H1;H2") }, new[] { Axis("Account", "Cash") }, null, null, null, GridInitFlags.None);

@@ -16,11 +16,6 @@ namespace BackEnd.Tests.Olap
   [Collection("OlapServer")]
   public class Jobs5bTests
   {
-    private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
-    {
-      return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);
-    }
-
     private static string[] Names<T>(System.Collections.Generic.IEnumerable<T> items) where T : Meta
     {
       return items.Select(m => m.Name).ToArray();
@@ -36,7 +31,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database sales = Open(server, "Sales");
+        Database sales = server.Open("Sales");
         string xml = Path.Combine(server.Data, "Sales.meta.xml");
         using (XmlExportMetaDataInfo info = sales.PrepareXmlExportMetaDataParam())
         {
@@ -85,7 +80,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database secure = Open(server, "Secure", "admin", "admin123");
+        Database secure = server.Open("Secure", "admin", "admin123");
         FactSecurities rules = secure.Cubes["Ledger"].SecurityRules;
         FactSecurity locked = rules.NewItem("No debt", "Readers = None; Account = Debt");
         locked.State = FactDataState.Lock;
@@ -118,7 +113,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database sales = Open(server, "Sales");
+        Database sales = server.Open("Sales");
         string text = Path.Combine(server.Data, "Budget.meta.txt");
         using (ExportMetaDataInfo info = sales.PrepareExportMetaDataParam())
         {
@@ -154,7 +149,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database sales = Open(server, "Sales");
+        Database sales = server.Open("Sales");
         Database plan = Factory.Databases.Create(Provider.selroTo, server.Host, "Plan", Path.Combine(server.Data, "Plan.xml"), "", "");
         foreach (string[] members in new[] { new[] { "Region", "France", "Germany" }, new[] { "Month", "Jan" } })
         {
@@ -192,7 +187,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Cube sales = db.Cubes["Sales"];
         IStringCollection fields = sales.CreateDrillThroughFields();
         fields.Add("Region");
@@ -234,7 +229,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Cube sales = Open(server, "Sales").Cubes["Sales"];
+        Cube sales = server.Open("Sales").Cubes["Sales"];
         // a connection of its own, as another program of the same user holds it
         Database other = selroTo.Api.FactoryHelper.InstanceProvider.CreateDatabaseL1(Provider.selroTo, false, server.Host, "Sales", null, "", "");
         using (ImportFactDataInfo info = sales.PrepareImportFactDataParam())
@@ -253,7 +248,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Cube sales = db.Cubes["Sales"];
         Monitor monitor = selroTo.Api.FactoryHelper.InstanceProvider.CreateServerL1(Provider.selroTo, server.Host).Monitor;
         UserSession session = monitor.UserSessions.Single();
@@ -279,10 +274,10 @@ namespace BackEnd.Tests.Olap
 
         // while users are blocked, only administrators connect
         monitor.BlockUsers = true;
-        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Secure", "ann", "ann12345"));
+        Exception e = Assert.ThrowsAny<Exception>(() => server.Open("Secure", "ann", "ann12345"));
         Assert.Equal("ServerUserLimit", ((SelrotoException)e.InnerException).Code.Name);
         monitor.BlockUsers = false;
-        Open(server, "Secure", "ann", "ann12345").Close();
+        server.Open("Secure", "ann", "ann12345").Close();
 
         Assert.True(monitor.DisconnectUserSession(session));
         monitor.Refresh();

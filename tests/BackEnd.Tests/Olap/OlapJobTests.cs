@@ -14,17 +14,12 @@ namespace BackEnd.Tests.Olap
   [Collection("OlapServer")]
   public class OlapJobTests
   {
-    private static Database Open(OlapServerProcess server, string database, string user = "", string password = "")
-    {
-      return Factory.Databases.Open(Provider.selroTo, server.Host, database, user, password);
-    }
-
     [Fact]
     public void CellsAreReadWrittenAndConsolidatedByWeight()
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Cube sales = db.Cubes["Sales"];
         Coordinate revenue = sales.CreateCoordinate(new[] { "France", "Apples", "Jan", "Revenue" }, false);
         Assert.Equal(120.0, sales.Read(revenue).DoubleValue);
@@ -78,7 +73,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database sales = Open(server, "Sales");
+        Database sales = server.Open("Sales");
         string file = Path.Combine(server.Data, "Plan.xml");
         Database plan = Factory.Databases.Create(Provider.selroTo, server.Host, "Plan", file, "", "");
         Assert.Equal("Plan", plan.Name);
@@ -111,7 +106,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Assert.Equal(new[] { "Region", "Product", "Month", "Measure" }, Names(db.Dimensions));
         Dimension region = db.Dimensions["Region"];
         Assert.Equal(new[] { "World", "Europe", "America", "France", "Germany", "USA", "Canada" }, Names(region.Members));
@@ -165,7 +160,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Database db = Open(server, "Sales");
+        Database db = server.Open("Sales");
         Assert.Equal(new[] { "Sales", "Budget" }, Names(db.Cubes));
         Cube budget = db.Cubes["Budget"];
         Assert.Equal(CubeType.AlphaNumeric, budget.Type);
@@ -192,19 +187,19 @@ namespace BackEnd.Tests.Olap
       using (OlapServerProcess server = new OlapServerProcess())
       {
         // ann reads through her group's rights, but may not write
-        Cube ledger = Open(server, "Secure", "ann", "ann12345").Cubes["Ledger"];
+        Cube ledger = server.Open("Secure", "ann", "ann12345").Cubes["Ledger"];
         Coordinate cash = ledger.CreateCoordinate(new[] { "Cash", "H1" }, false);
         Assert.Equal(750.0, ledger.Read(ledger.CreateCoordinate(new[] { "Net", "Year" }, false)).DoubleValue);
         ledger.Write(cash, (FactValue)999.0);
         Assert.Equal(100.0, ledger.Read(cash).DoubleValue);
 
-        Database admin = Open(server, "Secure", "admin", "admin123");
+        Database admin = server.Open("Secure", "admin", "admin123");
         admin.Security.Users.Add(admin.Security.Users.NewItem("bob", "bob12345"));
         admin.Security.Groups.Add(admin.Security.Groups.NewItem("Writers", ""));
         Assert.Equal(new[] { "admin", "ann", "bob" }, Names(admin.Security.Users));
 
         // a user without rights is refused
-        Database bob = Open(server, "Secure", "bob", "bob12345");
+        Database bob = server.Open("Secure", "bob", "bob12345");
         SelrotoException refused = Assert.Throws<SelrotoException>(() => bob.Cubes["Ledger"].Read(bob.Cubes["Ledger"].CreateCoordinate(new[] { "Cash", "H1" }, false)));
         Assert.Equal("Failed", refused.Code.Name);
         Factory.Databases.Close(bob.Id);
@@ -219,8 +214,8 @@ namespace BackEnd.Tests.Olap
           admin.Dimensions[dimension].Groups.Add(admin.Dimensions[dimension].Groups.NewItem("Writers"));
         ((SecurityUser)admin.Security.Users["bob"]).ChangePassword("bob12345", "bob98765");
 
-        Assert.Throws<garroRenException>(() => Open(server, "Secure", "bob", "bob12345"));
-        ledger = Open(server, "Secure", "bob", "bob98765").Cubes["Ledger"];
+        Assert.Throws<garroRenException>(() => server.Open("Secure", "bob", "bob12345"));
+        ledger = server.Open("Secure", "bob", "bob98765").Cubes["Ledger"];
         cash = ledger.CreateCoordinate(new[] { "Cash", "H1" }, false);
         ledger.Write(cash, (FactValue)111.0);
         Assert.Equal(111.0, ledger.Read(cash).DoubleValue);
@@ -237,7 +232,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Secure", "ann", "wrong"));
+        Exception e = Assert.ThrowsAny<Exception>(() => server.Open("Secure", "ann", "wrong"));
         Assert.Equal("InvalidCredential", ((SelrotoException)e.InnerException).Code.Name);
       }
     }
@@ -247,7 +242,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Exception e = Assert.ThrowsAny<Exception>(() => Open(server, "Nowhere"));
+        Exception e = Assert.ThrowsAny<Exception>(() => server.Open("Nowhere"));
         Assert.Equal("Cannot connect to the database 'Nowhere'.", e.Message);
         Assert.Equal("DatabaseNotOpen", ((SelrotoException)e.InnerException).Code.Name);
       }
@@ -258,7 +253,7 @@ namespace BackEnd.Tests.Olap
     {
       using (OlapServerProcess server = new OlapServerProcess())
       {
-        Cube sales = Open(server, "Sales").Cubes["Sales"];
+        Cube sales = server.Open("Sales").Cubes["Sales"];
         Assert.Throws<ArgumentException>(() => sales.CreateCoordinate(new[] { "Atlantis", "Apples", "Jan", "Revenue" }, false));
       }
     }

@@ -1,6 +1,7 @@
 namespace BackEnd.Tests.Olap
 {
   using System.IO;
+  using selroTo.Api;
 
   /// <summary>
   /// Test helper: the OlapServer stand-in as a process on a free port of 127.0.0.1, over a copy of
@@ -18,6 +19,12 @@ namespace BackEnd.Tests.Olap
 
     /// <summary>The full host the API takes: "127.0.0.1:port".</summary>
     public string Host { get { return "127.0.0.1:" + Port; } }
+
+    /// <summary>A database of this server, opened through Factory.</summary>
+    public Database Open(string database, string user = "", string password = "")
+    {
+      return Factory.Databases.Open(Provider.selroTo, Host, database, user, password);
+    }
 
     protected override string Arguments { get { return "--data \"" + Data + "\""; } }
   }

@@ -13,7 +13,7 @@ namespace BackEnd.Tests.Reporting
 
     public SalesDatabase()
     {
-      Db = Factory.Databases.Open(Provider.selroTo, server.Host, "Sales", "", "");
+      Db = server.Open("Sales");
     }
 
     public Database Db { get; private set; }

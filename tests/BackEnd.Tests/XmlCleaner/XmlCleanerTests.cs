@@ -85,7 +85,7 @@ namespace BackEnd.Tests.XmlCleaner
     /// </summary>
     private static string Snapshot(OlapServerProcess server)
     {
-      Database db = Factory.Databases.Open(Provider.selroTo, server.Host, "Sales", "", "");
+      Database db = server.Open("Sales");
       try
       {
         Func<Cube, string[], FactValue> read = (cube, at) => cube.Read(cube.CreateCoordinate(at, false));
