@@ -19,16 +19,8 @@ namespace selroTo.Api
     new CubeMember this[int index] { get; }
     new CubeMember this[String id] { get; }
     new IList<CubeMember> List { get; }
-    new IList<CubeMember> GetValues(IList<String> ids);
-    new CubeMember ItemEx(String id, out int idx);
-    new int IndexOf(String id);
     new bool Contains(String id);
     new IEnumerator<CubeMember> GetEnumerator();
     new CubeMember Resolve(String idExpression);
-    new CubeMember TryResolve(String idExpression);
-    new void Remove(object identity);
-    new void RemoveAt(String id);
-    new void RemoveAt(int nIndex);
-    new void Clear();
   }
 }

@@ -15,6 +15,5 @@ namespace selroTo.Api
     /// </summary>
     new CubeMember this[int index] { get; set; }
     new int Count { get; }
-    new CubeMember[] ToArray();
   }
 }

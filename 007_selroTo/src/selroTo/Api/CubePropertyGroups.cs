@@ -15,18 +15,8 @@ namespace selroTo.Api
     /// These members restate the ones inherited from both the cube and the database bases, so
     /// callers do not hit ambiguous calls.
     /// </summary>
-    new int Count { get; }
     new CubePropertyGroup this[int index] { get; }
     new CubePropertyGroup this[String id] { get; }
     new IList<CubePropertyGroup> List { get; }
-    new IList<CubePropertyGroup> GetValues(IList<String> ids);
-    new CubePropertyGroup ItemEx(String id, out int idx);
-    new int IndexOf(String id);
-    new bool Contains(String id);
-    new IEnumerator<CubePropertyGroup> GetEnumerator();
-    new void Remove(object identity);
-    new void RemoveAt(String id);
-    new void RemoveAt(int nIndex);
-    new void Clear();
   }
 }

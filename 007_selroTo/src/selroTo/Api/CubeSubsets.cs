@@ -15,18 +15,8 @@ namespace selroTo.Api
     /// These members restate the ones inherited from both the cube and the database bases, so
     /// callers do not hit ambiguous calls.
     /// </summary>
-    new int Count { get; }
     new CubeSubset this[int index] { get; }
     new CubeSubset this[String id] { get; }
     new IList<CubeSubset> List { get; }
-    new IList<CubeSubset> GetValues(IList<String> ids);
-    new CubeSubset ItemEx(String id, out int idx);
-    new int IndexOf(String id);
-    new bool Contains(String id);
-    new IEnumerator<CubeSubset> GetEnumerator();
-    new void Remove(object identity);
-    new void RemoveAt(String id);
-    new void RemoveAt(int nIndex);
-    new void Clear();
   }
 }

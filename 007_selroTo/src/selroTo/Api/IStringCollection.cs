@@ -1,6 +1,5 @@
 namespace selroTo.Api
 {
-  using System.Collections.Generic;
   using System.Runtime.InteropServices;
 
   /// <summary>
@@ -16,12 +15,5 @@ namespace selroTo.Api
     /// </summary>
     new string this[int index] { get; set; }
     new int Count { get; }
-    new int IndexOf(string item);
-    new bool Contains(string item);
-    new IEnumerator<string> GetEnumerator();
-    new void Add(string item);
-    new bool Remove(string item);
-    new void RemoveAt(int index);
-    new void Clear();
   }
 }

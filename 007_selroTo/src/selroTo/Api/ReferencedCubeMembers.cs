@@ -18,19 +18,8 @@ namespace selroTo.Api
     /// </summary>
     new int Count { get; }
     new CubeMember this[int index] { get; }
-    new CubeMember this[String id] { get; }
     new IList<CubeMember> List { get; }
-    new IList<CubeMember> GetValues(IList<String> ids);
-    new CubeMember ItemEx(String id, out int idx);
-    new int IndexOf(String id);
-    new bool Contains(String id);
     new IEnumerator<CubeMember> GetEnumerator();
     new CubeMember Resolve(String idExpression);
-    new CubeMember TryResolve(String idExpression);
-    new CubeMember Add(String name);
-    new void Remove(object identity);
-    new void RemoveAt(String id);
-    new void RemoveAt(int nIndex);
-    new void Clear();
   }
 }
