@@ -22,7 +22,7 @@ namespace selroTo.ReportingObjects
 		public GridParams(GridInitFlags initFlags, string RowConstraints, string ColumnConstraints, bool DisplayRowMemberIDs, bool DisplayColumnMemberIDs)
 		{
 			// RASTER is forced on, so IsEmpty must accept it as the only flag.
-			m_nInitFlags = initFlags | GridInitFlags.None;
+			m_nInitFlags = initFlags;
 			m_strColumnConstraints = ColumnConstraints;
 			m_strRowConstraints = RowConstraints;
 			m_bDisplayRowMemberIDs = DisplayRowMemberIDs;
@@ -40,7 +40,7 @@ namespace selroTo.ReportingObjects
 
 		public GridParams(GridInitFlags initFlags, string RowConstraints, string ColumnConstraints)
 		{
-			m_nInitFlags = initFlags | GridInitFlags.None;
+			m_nInitFlags = initFlags;
 			m_strColumnConstraints = ColumnConstraints;
 			m_strRowConstraints = RowConstraints;
 			m_bDisplayRowMemberIDs = false;
@@ -63,8 +63,7 @@ namespace selroTo.ReportingObjects
 		{
 			get
 			{
-				return (m_nInitFlags == GridInitFlags.None ||
-					     m_nInitFlags == GridInitFlags.None) &&
+				return m_nInitFlags == GridInitFlags.None &&
 					     m_strColumnConstraints == "" && m_strRowConstraints == "";
 			}
 		}
