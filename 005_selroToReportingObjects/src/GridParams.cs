@@ -5,7 +5,7 @@ using selroTo.Api;
 namespace selroTo.ReportingObjects
 {
 	/// <summary>
-	/// Grid settings; the RASTER flag is always added to the given flags by the constructors.
+	/// Grid settings: the init flags, the row and column constraints and whether member ids are shown.
 	/// </summary>
 	public class GridParams : ICloneable
 	{
@@ -21,7 +21,6 @@ namespace selroTo.ReportingObjects
 		
 		public GridParams(GridInitFlags initFlags, string RowConstraints, string ColumnConstraints, bool DisplayRowMemberIDs, bool DisplayColumnMemberIDs)
 		{
-			// RASTER is forced on, so IsEmpty must accept it as the only flag.
 			m_nInitFlags = initFlags;
 			m_strColumnConstraints = ColumnConstraints;
 			m_strRowConstraints = RowConstraints;
@@ -56,7 +55,7 @@ namespace selroTo.ReportingObjects
 		}
 
 		/// <summary>
-		/// True only when no flags other than RASTER are set and both constraint strings are
+		/// True only when no flag is set and both constraint strings are
 		/// exactly empty; null constraints count as not empty.
 		/// </summary>
 		public bool IsEmpty

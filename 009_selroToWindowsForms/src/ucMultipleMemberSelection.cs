@@ -212,7 +212,6 @@ namespace selroTo.Windows.Forms
 
                 Point pntPoint = ((ListView)sender).PointToClient(new Point(e.X, e.Y));
                 ListViewItem lvi = ((ListView)sender).GetItemAt(pntPoint.X, pntPoint.Y);
-                int i = 0;
                 foreach (ListViewItem l in lviArray)
                 {
                     l.Name = ((Member)l.Tag).Id;
@@ -222,7 +221,6 @@ namespace selroTo.Windows.Forms
                         // every insert, so the dropped items keep their dragged order. With no item
                         // under the pointer they are appended.
                         lvSelectedMembers.Items.Insert(lvi.Index, l);
-                        i++;
                     }
                     else
                         lvSelectedMembers.Items.Add(l);

@@ -436,7 +436,7 @@ namespace selroTo.Server
         }
 
         /// <summary>
-        /// Defaults are the Owner security level with both rt flags set.
+        /// Defaults are the Full security level with both rt flags set.
         /// </summary>
         private void OpenMetaObject(MetaType metaType, uint objectId, bool checkSecurity)
         {
