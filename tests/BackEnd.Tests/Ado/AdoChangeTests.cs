@@ -1,6 +1,8 @@
 namespace BackEnd.Tests.Ado
 {
   using System;
+  using System.Threading;
+  using Microsoft.AnalysisServices.AdomdClient;
   using selroTo.Api;
   using Xunit;
 
@@ -37,15 +39,27 @@ namespace BackEnd.Tests.Ado
     [Fact]
     public void CubeProcessing()
     {
-      DateTime before = db.Cubes["Sales"].LastUpdated;
+      DateTime before = LastDataUpdate();
       db.Cubes["Sales"].SynchronizeFromRelationalSource();
+      DateTime synchronized = LastDataUpdate();
+      Thread.Sleep(1000); // the server reports whole seconds
       RebuildCubeInfo rebuild = db.PrepareRebuildCubeParam();
+      rebuild.Cubes.Add(db.Cubes["Sales"]);
       db.RebuildCubeFromRelationalSource(rebuild);
 
       Assert.True(rebuild.Success);
-      Assert.Contains(server.Log, l => l.Contains("<Type>ProcessData</Type>"));
-      db.Refresh();
-      Assert.True(db.Cubes["Sales"].LastUpdated > before);
+      Assert.True(synchronized > before);
+      Assert.True(LastDataUpdate() > synchronized);
+    }
+
+    /// <summary>The cube's last data update as the server reports it, read with ADOMD beside the provider.</summary>
+    private DateTime LastDataUpdate()
+    {
+      using (AdomdConnection connection = new AdomdConnection("Data Source=\"" + server.Host + "\";Catalog=\"Sales\";User ID=\"writer\";Password=\"secret\""))
+      {
+        connection.Open();
+        return connection.Cubes["Sales"].LastProcessed;
+      }
     }
   }
 }
