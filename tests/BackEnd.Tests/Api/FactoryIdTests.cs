@@ -39,7 +39,7 @@ namespace BackEnd.Tests.Api
       Assert.False(Factory.TryToParseDatabaseId("Other:localhost", out provider, out host, out db, out user));
       Assert.Equal(Provider.Unknown, provider);
       Assert.Equal("", host + db + user);
-      Assert.False(Factory.TryToParseServerId("selroTo:localhost:34323", out provider, out host));
+      Assert.False(Factory.TryToParseServerId("selroTo:localhost:olap", out provider, out host));
       Assert.Equal(Provider.Unknown, provider);
 
       // The COM class reports the same through its own provider enum.

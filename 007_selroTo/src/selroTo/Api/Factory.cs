@@ -89,7 +89,8 @@ namespace selroTo.Api
         {
             // The id must carry one of the two provider names. An empty provider group cannot
             // match, so the fallback to selroTo covers only an unexpected match. The user segment
-            // is optional and takes word characters only.
+            // is optional and takes word characters only. The server takes a ":port" after the host
+            // only when the segments that follow need it (CreateDatabaseId ends every id in ":user").
             Match m = regex.Match(id);
             provider = Provider.Unknown;
 
@@ -167,7 +168,7 @@ namespace selroTo.Api
         private const string formatStr = "{0}, Version=7.1.3.49, Culture=neutral, PublicKeyToken=9816a6fb814b0b7d";
         private const string idFormat = "{0}:{1}";
 
-        private static Regex regex = new Regex(@"^(?<provider>selroTo|selroToAdo):(?<server>[^:]+):(?<db>[^:]+)($|:(?<user>[\w_]*$))",
+        private static Regex regex = new Regex(@"^(?<provider>selroTo|selroToAdo):(?<server>[^:]+(:\d+)??):(?<db>[^:]+)($|:(?<user>[\w_]*$))",
           RegexOptions.IgnoreCase | 
           RegexOptions.Compiled | 
           RegexOptions.Singleline);
@@ -176,7 +177,7 @@ namespace selroTo.Api
         /// This conditional group takes the provider branch only when the id starts with a provider
         /// name; otherwise it matches nothing.
         /// </summary>
-        private static Regex svrRegex = new Regex(@"^(?(?=selroTo|selroToAdo)(?<provider>selroTo|selroToAdo):|)(?<server>[^:]+)$",
+        private static Regex svrRegex = new Regex(@"^(?(?=selroTo|selroToAdo)(?<provider>selroTo|selroToAdo):|)(?<server>[^:]+(:\d+)?)$",
           RegexOptions.IgnoreCase | 
           RegexOptions.Compiled | 
           RegexOptions.Singleline);
