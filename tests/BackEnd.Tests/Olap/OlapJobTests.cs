@@ -69,6 +69,23 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void ADatabaseIdNamesItsServerByHostAndPort()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales", "admin");
+        Provider provider;
+        string host, name, user;
+        Assert.True(Factory.TryToParseDatabaseId(db.Id, out provider, out host, out name, out user));
+        Assert.Equal(new[] { "selroTo", server.Host, "sales", "admin" }, new[] { provider.ToString(), host, name, user });
+        Server added = Factory.Servers.Add(Factory.CreateServerId(provider, host));
+        Assert.Equal(new object[] { "127.0.0.1", server.Port }, new object[] { added.Host, added.Port });
+        Factory.Servers.Remove(added);
+        db.Close();
+      }
+    }
+
+    [Fact]
     public void DatabasesAreCreatedSavedClosedAndReconnected()
     {
       using (OlapServerProcess server = new OlapServerProcess())
