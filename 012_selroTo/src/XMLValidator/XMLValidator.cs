@@ -151,8 +151,7 @@ namespace XMLValidator
 			}
 
 			// ASCII output; characters outside it are written as character references.
-			XmlTextWriter writer = new XmlTextWriter(outputXML, Encoding.ASCII);
-			writer.Formatting = Formatting.Indented;
+			XmlWriter writer = XmlWriter.Create(outputXML, new XmlWriterSettings { Encoding = Encoding.ASCII, Indent = true, ConformanceLevel = ConformanceLevel.Auto });
             
 			// Transform into XML
 			x1.Transform(doc, null, writer, null);

@@ -51,10 +51,11 @@ namespace BackEnd.Tests.XmlValidator
 		{
 			string xslt = File("a.xslt", "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>"
 				+ "<xsl:template match='/cube'><dims><xsl:value-of select='@name'/></dims></xsl:template></xsl:stylesheet>");
-			string xml = File("in.xml", "<!DOCTYPE cube [<!ENTITY co 'Acme'>]><cube name='&co; Sales'/>");
+			string xml = File("in.xml", "<!DOCTYPE cube [<!ENTITY co 'Acme'>]><cube name='&co; Zürich'/>");
 			Assert.True(new XMLTransform(xslt, xml).Transform());
 			string output = Assert.Single(Directory.GetFiles(dir, "in.xml XSLTGenerated *.XML"));
-			Assert.Equal("<dims>Acme Sales</dims>", System.IO.File.ReadAllText(output).Trim());
+			// ASCII, with character references for the rest
+			Assert.Equal("<dims>Acme Z&#xFC;rich</dims>", System.IO.File.ReadAllText(output).Trim());
 		}
 	}
 }
