@@ -743,6 +743,7 @@ namespace XMLCleaner
 			foreach(selroTo.Api.Server serv in cMan.Servers)
 				if (serv.Provider == selroTo.Api.Provider.selroTo)
 				{
+					serv.Refresh();
 					cmbSourceServer.Items.Add(serv);
 					cmbDestServer.Items.Add(serv);
 				}
@@ -770,6 +771,7 @@ namespace XMLCleaner
 			// if it matches a key.
 			if (!string.IsNullOrEmpty(cmbSourceServer.Text) && cMan.Servers.TryGetValue(cmbSourceServer.SelectedItem is selroTo.Api.Server ? ((selroTo.Api.Server)cmbSourceServer.SelectedItem).Id : cmbSourceServer.Text, out curServ))
 			{
+				curServ.Refresh();
 				foreach(selroTo.Api.DatabaseInfo db in curServ.Databases)
 					cmbSourceDBPath.Items.Add(db.Name);
 				if (cmbSourceDBPath.Items.Count > 0)

@@ -145,5 +145,23 @@ namespace BackEnd.Tests.XmlCleaner
           Assert.True(Find<RadioButton>(form, "rbSelect").Checked);
         });
     }
+
+    [Fact]
+    public void RefreshAndRefreshAllShowTheDatabasesOfTheServerAsTheyAreNow()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+        Run(server, form => Find<RadioButton>(form, "rbSelect").PerformClick(), form =>
+        {
+          // created, then unloaded, on the server after the window listed its databases
+          Factory.Databases.Create(Provider.selroTo, server.Host, "Plan", Path.Combine(server.Data, "Plan.xml"), "", "").Close();
+          Find<Button>(form, "btnRefreshSrcDBPath").PerformClick();
+          Assert.Contains("Plan", Find<ComboBox>(form, "cmbSourceDBPath").Items.Cast<string>());
+          server.Open("Plan").Unload();
+          Find<Button>(form, "btnRefreshAll").PerformClick();
+          // what the window lists when the server is picked
+          Server listed = Find<ComboBox>(form, "cmbSourceServer").Items.Cast<Server>().Single(x => x.FullHost == server.Host);
+          Assert.Equal(new[] { "Sales", "Secure" }, listed.Databases.Select(d => d.Name).OrderBy(n => n));
+        });
+    }
   }
 }
