@@ -21,7 +21,11 @@ namespace RuleMgr
       // A refused edit (an invalid rule, a name in use) is shown and the program goes on.
       Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
       { MessageBox.Show(e.Exception.Message, "Rule manager", MessageBoxButtons.OK, MessageBoxIcon.Error); };
-      Application.Run(new MainForm(args[0], args[1], args[2], args[3]));
+      // So is a refused log-in (a wrong password, a user who is no administrator), and the program ends.
+      MainForm form;
+      try { form = new MainForm(args[0], args[1], args[2], args[3]); }
+      catch (Exception ex) { Application.OnThreadException(ex.GetBaseException()); return 1; }
+      Application.Run(form);
       return 0;
     }
   }

@@ -61,5 +61,27 @@ namespace BackEnd.Tests.RuleMgr
         Assert.Empty(Rules(ledger));
       }
     }
+
+    [Fact]
+    public void RefusedLogInIsShownAsAnErrorAndEnds()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      using (Timer timer = new Timer { Interval = 20 })
+      {
+        string shown = null;
+        timer.Tick += (s, e) =>
+        {
+          Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+          if (box == null)
+            return;
+          timer.Stop();
+          shown = box.Text;
+          box.Close();
+        };
+        timer.Start();
+        Assert.Equal(1, global::RuleMgr.Program.Main(new[] { server.Host, "Secure", "admin", "wrong" }));
+        Assert.Equal("Rule manager", shown);
+      }
+    }
   }
 }
