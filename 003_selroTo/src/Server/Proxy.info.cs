@@ -497,7 +497,7 @@ namespace selroTo.Server
         internal void AddItem(Api.AliasGroup group)
         {
             Tcp.DTO.AliasGroup data = new Tcp.DTO.AliasGroup(group);
-            data.UniqueKey = GenerateUniqueKey();
+            data.UniqueKey = ((Identity)group).InternalId = GenerateUniqueKey();
             AddToDimension(MetaType.AliasGroup, group.Dimension, data, 0);
         }
 

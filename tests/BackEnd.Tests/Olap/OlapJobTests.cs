@@ -154,6 +154,22 @@ namespace BackEnd.Tests.Olap
         db.Close();
       }
     }
+
+    [Fact]
+    public void ANewAliasGroupTakesAliases()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        Dimension region = db.Dimensions["Region"];
+        AliasGroup names = region.AliasGroups.NewItem("Names");
+        region.AliasGroups.Add(names);
+        names.Aliases.Add(names.Aliases.NewItem(region.Members["Germany"], "Deutschland"));
+        db.Refresh();
+        Assert.Equal("Germany", db.Dimensions["Region"].AliasGroups["Names"].AliasToMember("Deutschland").Name);
+        db.Close();
+      }
+    }
   
     [Fact]
     public void CubesAreListedWithTheirDimensionsAndANewCubeTakesValues()

@@ -52,6 +52,7 @@ namespace selroTo.GarroRen.Impl
             {
                 try
                 {
+                    Reset();
                     ((selroToConnection)Connection).Proxy.AddItem(item);
                 }
                 catch
