@@ -170,6 +170,41 @@ namespace BackEnd.Tests.Olap
         db.Close();
       }
     }
+
+    [Fact]
+    public void AChildWeighsInItsParentWithTheWeightOfItsLink()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Factory.Databases.Create(Provider.selroTo, server.Host, "Weights", Path.Combine(server.Data, "Weights.xml"), "", "");
+        db.Dimensions.Add(db.Dimensions.NewItem("Item"));
+        Dimension item = db.Dimensions["Item"];
+        foreach (string name in new[] { "P", "A", "B" })
+          item.Members.Add(item.Members.NewItem(name));
+        item.Members["P"].Children.Add(item.Members["A"]);
+        Member b = item.Members["B"];
+        b.Weight = 0.5;
+        item.Members["P"].Children.Add(b);
+        db.Cubes.Add(db.Cubes.NewItem("Values", CubeType.NumericOnly));
+        db.Cubes["Values"].Dimensions.Add(db.Cubes["Values"].Dimensions.NewItem("Item"));
+        db.Refresh();
+        Cube values = db.Cubes["Values"];
+        values.Write(values.CreateCoordinate(new[] { "A" }, false), (FactValue)10.0);
+        values.Write(values.CreateCoordinate(new[] { "B" }, false), (FactValue)4.0);
+        Func<Database, double> p = d => d.Cubes["Values"].Read(d.Cubes["Values"].CreateCoordinate(new[] { "P" }, false)).DoubleValue;
+        Assert.Equal(12.0, p(db));
+        db.Close();
+
+        // B's weight under P
+        db = server.Open("Weights");
+        Member link = db.Dimensions["Item"].Members["P"].Children["B"];
+        link.Weight = 0.25;
+        link.ApplyChanges();
+        Assert.Equal(11.0, p(db));
+        db.Close();
+        Assert.Equal(11.0, p(server.Open("Weights")));
+      }
+    }
   
     [Fact]
     public void CubesAreListedWithTheirDimensionsAndANewCubeTakesValues()

@@ -122,6 +122,7 @@ namespace selroTo.GarroRen.Impl
 		public void ApplyChanges()
 		{
 			m_refMember.ApplyChanges();
+			((selroToConnection)m_dimension.Connection).Proxy.ApplyChanges(this);
 		}
 
 		public bool IsModified

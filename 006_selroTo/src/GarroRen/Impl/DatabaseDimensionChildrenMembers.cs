@@ -63,7 +63,7 @@ namespace selroTo.GarroRen.Impl
 
             // New children point to this collection's parent member, which sets their Level to one
             // more than the parent's.
-            DimensionHierarchyMember hierarchyItem = new DimensionHierarchyMember(m_dimension, m_parent, m_ags, item);
+            DimensionHierarchyMember hierarchyItem = new DimensionHierarchyMember(m_dimension, m_parent, m_ags, item) { Weight = item.Weight };
             ((selroToConnection)this.m_dimension.Database.Connection).Proxy.AddToHierarchy(hierarchyItem);
             base.Add(hierarchyItem);
         }
