@@ -233,6 +233,20 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void ACubeIsRemoved()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        db.Cubes.Remove("Budget");
+        Assert.Equal(new[] { "Sales" }, Names(db.Cubes));
+        db.Refresh();
+        Assert.Equal(new[] { "Sales" }, Names(db.Cubes));
+        db.Close();
+      }
+    }
+
+    [Fact]
     public void SecuredDatabaseKeepsUsersGroupsAndRights()
     {
       using (OlapServerProcess server = new OlapServerProcess())

@@ -83,7 +83,7 @@ namespace selroTo.GarroRen.Impl
 
     public IEnumerator GetEnumerator()
     {
-      throw new Exception("The method or operation is not implemented.");
+      return base.GetEnumerator();
     }
 
     #endregion
