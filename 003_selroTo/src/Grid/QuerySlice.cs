@@ -204,7 +204,7 @@ namespace selroTo.Grid
         private void Dispose(bool disposing)
         {
             // Check to see if Dispose has already been called.
-            if (!this.disposed)
+            if (!this.disposed && disposing)
             {
                 // Deletes the slice on the server. The disposed flag makes this run at most once.
                 DeleteQuerySliceOperation operation = new DeleteQuerySliceOperation();

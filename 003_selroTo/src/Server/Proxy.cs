@@ -121,7 +121,7 @@ namespace selroTo.Server
         private void Dispose(bool disposing)
         {
             // Check to see if Dispose has already been called.
-            if (!disposed)
+            if (!disposed && disposing)
             {
                 session.Dispose();
             }

@@ -108,7 +108,7 @@ namespace selroTo.Server
         {
             // Assigning null through the setters disposes each held object; the flag makes
             // repeated calls do nothing.
-            if (!disposed)
+            if (!disposed && disposing)
             {
                 this.Transaction = null;
                 this.Grids = null;

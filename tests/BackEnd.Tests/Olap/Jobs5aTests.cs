@@ -1,9 +1,12 @@
 namespace BackEnd.Tests.Olap
 {
   using System;
+  using System.CodeDom.Compiler;
+  using System.Diagnostics;
   using System.IO;
   using System.Linq;
   using System.Text;
+  using Microsoft.CSharp;
   using selroTo;
   using selroTo.Api;
   using Xunit;
@@ -117,6 +120,31 @@ namespace BackEnd.Tests.Olap
         Assert.False(wrong.noError);
         Assert.Contains("France", wrong.errorMessage);
         regions.Free();
+      }
+    }
+
+    [Fact]
+    public void AClientWithAGridTheServerRefusedExitsCleanly()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        // a client program of its own: a grid on a subset Region lacks, then the database closed
+        string bin = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(server.Data, "Client.exe");
+        CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(
+          new CompilerParameters(new[] { Path.Combine(bin, "selroTo.Api.dll") }, exe) { GenerateExecutable = true },
+          "using selroTo.Api; static class Client { static void Main(string[] args) { " +
+          "Database db = Factory.Databases.Open(Provider.selroTo, args[0], \"Sales\", \"\", \"\"); " +
+          "try { db.Cubes[\"Sales\"].GridInit(\"g\", new PageDimension[0], new[] { new ColumnRowDimension { dimensionName = \"Region\", subsetName = \"Nowhere\" } }, " +
+          "new ColumnRowDimension[0], null, null, null, GridInitFlags.None); } catch (System.Exception) { } db.Close(); } }");
+        Assert.False(built.Errors.HasErrors);
+        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + server.Host) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        start.EnvironmentVariables["MONO_PATH"] = bin;
+        using (Process client = Process.Start(start))
+        {
+          string output = client.StandardOutput.ReadToEnd() + client.StandardError.ReadToEnd();
+          client.WaitForExit();
+          Assert.True(client.ExitCode == 0, output);
+        }
       }
     }
 
