@@ -113,13 +113,13 @@ namespace OlapServer
     partial class Session
     {
         /// <summary>
-        /// The requests that change metadata, where a session's first edit starts its journal.
+        /// The requests that change metadata or a cell, whose changes join the session's journal.
         /// </summary>
         static readonly HashSet<OperationCode> Edits = new HashSet<OperationCode>
         {
-            OperationCode.DO_OPENMETAOBJECT, OperationCode.DO_EDITMETAOBJECT, OperationCode.DO_METAEDIT, OperationCode.DO_EDITCHILDINHIEARCHY,
+            OperationCode.DO_EDITMETAOBJECT, OperationCode.DO_METAEDIT, OperationCode.DO_EDITCHILDINHIEARCHY,
             OperationCode.DO_EDITSECURITYFORMETAOBJECT, OperationCode.DO_SAVEDIMENSIONSUBSET, OperationCode.DO_DELETEDIMENSIONSUBSET,
-            OperationCode.DO_ADDMEMBERTOSUBSET, OperationCode.DO_DELETEMEMBERFROMSUBSET
+            OperationCode.DO_ADDMEMBERTOSUBSET, OperationCode.DO_DELETEMEMBERFROMSUBSET, OperationCode.DO_OLAPWRITE
         };
         static readonly MethodInfo Clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance);
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -129,9 +129,15 @@ namespace OlapServer
         static readonly HashSet<string> logged = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
-        /// The state of the database before this session's first edit that is not yet updated.
+        /// The parts of the database (see Parts) this session changed since its last update or cancel: for each,
+        /// the copy of the database (none for a cell) and the part's state from before its first change, and its
+        /// state after its last one.
         /// </summary>
-        Database journal;
+        readonly Dictionary<string, Tuple<Database, object[], object[]>> journal = new Dictionary<string, Tuple<Database, object[], object[]>>();
+        /// <summary>
+        /// The copy of the database from before the edit in hand.
+        /// </summary>
+        Database before;
         /// <summary>
         /// Grids by object reference.
         /// </summary>
@@ -140,39 +146,135 @@ namespace OlapServer
         #region Transactions
 
         /// <summary>
-        /// Before a request: the first edit takes a copy of the database, the state a cancel goes
-        /// back to.
+        /// Before a request: an edit takes a copy of the database.
         /// </summary>
         void Journal(OperationCode op)
         {
-            if (db != null && journal == null && Edits.Contains(op))
-                journal = Copy(db);
+            before = db != null && Edits.Contains(op) ? Copy(db) : null;
         }
 
         /// <summary>
-        /// After a request: a cancel puts the copy back (every edit since, cells too, is undone);
-        /// an update or a refused open that leaves this session no object open ends the journal.
+        /// After a request: the parts an edit changed join the journal; a cancel puts back each part that is still
+        /// as this session left it (the other sessions' changes stay); an update that leaves this session no
+        /// object open ends the journal.
         /// </summary>
         void Journaled(OperationCode op)
         {
-            if (journal == null || db == null || journal.Path != db.Path)
+            if (before != null)
+            {
+                Dictionary<string, object[]> was = Parts(before), now = Parts(db);
+                foreach (string part in was.Keys.Union(now.Keys))
+                    if (!Alike(State(was, part), State(now, part)))
+                        journal[part] = journal.ContainsKey(part) ? Tuple.Create(journal[part].Item1, journal[part].Item2, State(now, part)) :
+                            Tuple.Create(part[0] == 'V' ? null : before, State(was, part), State(now, part));
+            }
+            if (db == null)
                 return;
             if (op == OperationCode.DO_CANCELMETAOBJECT)
             {
-                Move(db.Dims, journal.Dims);
-                Move(db.Cubes, journal.Cubes);
-                Move(db.Principals, journal.Principals);
-                Move(db.Rights, journal.Rights);
-                journal = null;
+                Dictionary<string, object[]> now = Parts(db);
+                // cubes before their cells
+                foreach (KeyValuePair<string, Tuple<Database, object[], object[]>> part in journal.OrderBy(p => p.Key, StringComparer.Ordinal))
+                    if (Alike(State(now, part.Key), part.Value.Item3))
+                        Put(part.Key, part.Value.Item1, part.Value.Item2);
+                foreach (Cube c in db.Cubes)
+                    for (int i = 0; i < c.Dims.Count; i++)
+                        c.Dims[i] = db.Dims.Find(d => d.Id == c.Dims[i].Id) ?? c.Dims[i];
+                journal.Clear();
             }
-            else if ((op == OperationCode.DO_UPDATEMETAOBJECT || op == OperationCode.DO_OPENMETAOBJECT) && !db.Locks.Values.Contains(this))
-                journal = null;
+            else if (op == OperationCode.DO_UPDATEMETAOBJECT && !db.Locks.Values.Contains(this))
+                journal.Clear();
         }
 
-        static void Move<T>(List<T> to, List<T> from)
+        /// <summary>
+        /// The parts of a database a cancel puts back one by one, each with its state: dimensions ("D" and the
+        /// key), cubes without their cells ("C"), principals ("P"), rights ("R") and cells ("V", the cube's key
+        /// and the point). A record as the client sent it counts by its identity (an edit replaces it).
+        /// </summary>
+        static Dictionary<string, object[]> Parts(Database d)
         {
-            to.Clear();
-            to.AddRange(from);
+            Dictionary<string, object[]> parts = new Dictionary<string, object[]>();
+            // a list goes with its length, so that lists in a row stay apart
+            Func<IEnumerable<object>, IEnumerable<object>> list = items => { object[] all = items.ToArray(); return new object[] { all.Length }.Concat(all); };
+            Func<Group, IEnumerable<object>> group = g => list(new object[] { g.Id, g.Name }.Concat(g.Entries.SelectMany(e => new object[] { e.Id, e.Name, e.Member.Id, e.Value })));
+            Func<List<Link>, IEnumerable<object>> links = ls => list(ls.SelectMany(l => new object[] { l.Member.Id, l.Weight }));
+            foreach (Dim x in d.Dims)
+                parts["D" + x.Id] = new object[] { x.Name, x.Record }.Concat(list(x.Members.SelectMany(m => new object[] { m.Id, m.Name }.Concat(links(m.Parents)).Concat(links(m.Children)))))
+                    .Concat(list(x.AliasGroups.SelectMany(group))).Concat(list(x.PropertyGroups.SelectMany(group)))
+                    .Concat(list(x.Subsets.SelectMany(s => list(new object[] { s.Id, s.Name }.Concat(s.Members.Select(m => (object)m.Id)))))).ToArray();
+            foreach (Cube c in d.Cubes)
+            {
+                parts["C" + c.Id] = new object[] { c.Name, c.Record }.Concat(list(c.Dims.Select(x => (object)x.Id))).Concat(list(c.Rules))
+                    .Concat(list(c.Slices.SelectMany(s => new object[] { s.Id, s.Name, s.Locked, s.HideRows, s.HideColumns, s.RowConstraint, s.ColumnConstraint }
+                        .Concat(list(s.Pages)).Concat(list(s.Rows)).Concat(list(s.Columns))))).ToArray();
+                foreach (KeyValuePair<string, object> cell in c.Cells)
+                    parts["V" + c.Id + ":" + cell.Key] = new[] { cell.Value };
+            }
+            foreach (Dto.SecurityGroup p in d.Principals)
+                parts["P" + p.UniqueKey] = new object[] { p.Name, p.Type, p.Description, p.Password, p.UserId, p.ParentGroupId };
+            foreach (Right r in d.Rights)
+                parts["R" + r.Id] = new object[] { r };
+            return parts;
+        }
+
+        static object[] State(Dictionary<string, object[]> parts, string part)
+        {
+            object[] state;
+            return parts.TryGetValue(part, out state) ? state : null;
+        }
+
+        static bool Alike(object[] a, object[] b)
+        {
+            return a == null || b == null ? a == b : a.SequenceEqual(b);
+        }
+
+        /// <summary>
+        /// Puts a part back as the copy holds it, or takes it away where the copy has none; a cell takes its
+        /// value from before.
+        /// </summary>
+        void Put(string part, Database from, object[] before)
+        {
+            string[] key = part.Substring(1).Split(new[] { ':' }, 2);
+            Predicate<Obj> same = o => o.Id.ToString(Inv) == key[0];
+            Cube now = db.Cubes.Find(same);
+            switch (part[0])
+            {
+                case 'C':
+                    Cube was = from.Cubes.Find(same);
+                    Put(db.Cubes, from.Cubes, same);
+                    // the cells stay, each is a part of its own
+                    if (now != null && was != null)
+                    {
+                        was.Cells.Clear();
+                        foreach (KeyValuePair<string, object> cell in now.Cells)
+                            was.Cells.Add(cell.Key, cell.Value);
+                    }
+                    break;
+                case 'D':
+                    Put(db.Dims, from.Dims, same);
+                    break;
+                case 'P':
+                    Put(db.Principals, from.Principals, p => p.UniqueKey.ToString(Inv) == key[0]);
+                    break;
+                case 'R':
+                    Put(db.Rights, from.Rights, r => r.Id.ToString(Inv) == key[0]);
+                    break;
+                default:
+                    if (now != null && before != null)
+                        now.Cells[key[1]] = before[0];
+                    else if (now != null)
+                        now.Cells.Remove(key[1]);
+                    break;
+            }
+        }
+
+        static void Put<T>(List<T> to, List<T> from, Predicate<T> part)
+        {
+            int at = to.FindIndex(part), was = from.FindIndex(part);
+            if (at >= 0)
+                to.RemoveAt(at);
+            if (was >= 0)
+                to.Insert(at >= 0 ? at : Math.Min(was, to.Count), from[was]);
         }
 
         /// <summary>

@@ -67,6 +67,31 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void ACancelUndoesTheConnectionsOwnEditsOnly()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        // a connection of its own, as another program holds it
+        Database other = selroTo.Api.FactoryHelper.InstanceProvider.CreateDatabaseL1(Provider.selroTo, false, server.Host, "Sales", null, "", "");
+        string[] france = { "France", "Apples", "Jan", "Revenue" }, germany = { "Germany", "Pears", "Feb", "Cost" };
+        Assert.True(db.StartTransaction());
+        db.Cubes["Sales"].Write(db.Cubes["Sales"].CreateCoordinate(france, false), (FactValue)1.0);
+        db.Dimensions["Region"].Members.Add(db.Dimensions["Region"].Members.NewItem("Spain"));
+        other.Dimensions["Product"].Members.Add(other.Dimensions["Product"].Members.NewItem("Plums"));
+        other.Cubes["Sales"].Write(other.Cubes["Sales"].CreateCoordinate(germany, false), (FactValue)7.0);
+        Assert.True(db.CancelTransaction());
+        db.Refresh();
+        Assert.DoesNotContain("Spain", Names(db.Dimensions["Region"].Members));
+        Assert.Contains("Plums", Names(db.Dimensions["Product"].Members));
+        Cube sales = db.Cubes["Sales"];
+        Assert.Equal(new[] { 120.0, 7 }, new[] { france, germany }.Select(at => sales.Read(sales.CreateCoordinate(at, false)).DoubleValue));
+        other.Close();
+        db.Close();
+      }
+    }
+
+    [Fact]
     public void LoggedWritesAreExportedFromTheTransactionLog()
     {
       using (OlapServerProcess server = new OlapServerProcess())
