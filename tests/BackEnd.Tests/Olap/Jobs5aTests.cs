@@ -1,9 +1,12 @@
 namespace BackEnd.Tests.Olap
 {
   using System;
+  using System.CodeDom.Compiler;
+  using System.Diagnostics;
   using System.IO;
   using System.Linq;
   using System.Text;
+  using Microsoft.CSharp;
   using selroTo;
   using selroTo.Api;
   using Xunit;
@@ -64,6 +67,31 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void ACancelUndoesTheConnectionsOwnEditsOnly()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        // a connection of its own, as another program holds it
+        Database other = selroTo.Api.FactoryHelper.InstanceProvider.CreateDatabaseL1(Provider.selroTo, false, server.Host, "Sales", null, "", "");
+        string[] france = { "France", "Apples", "Jan", "Revenue" }, germany = { "Germany", "Pears", "Feb", "Cost" };
+        Assert.True(db.StartTransaction());
+        db.Cubes["Sales"].Write(db.Cubes["Sales"].CreateCoordinate(france, false), (FactValue)1.0);
+        db.Dimensions["Region"].Members.Add(db.Dimensions["Region"].Members.NewItem("Spain"));
+        other.Dimensions["Product"].Members.Add(other.Dimensions["Product"].Members.NewItem("Plums"));
+        other.Cubes["Sales"].Write(other.Cubes["Sales"].CreateCoordinate(germany, false), (FactValue)7.0);
+        Assert.True(db.CancelTransaction());
+        db.Refresh();
+        Assert.DoesNotContain("Spain", Names(db.Dimensions["Region"].Members));
+        Assert.Contains("Plums", Names(db.Dimensions["Product"].Members));
+        Cube sales = db.Cubes["Sales"];
+        Assert.Equal(new[] { 120.0, 7 }, new[] { france, germany }.Select(at => sales.Read(sales.CreateCoordinate(at, false)).DoubleValue));
+        other.Close();
+        db.Close();
+      }
+    }
+
+    [Fact]
     public void LoggedWritesAreExportedFromTheTransactionLog()
     {
       using (OlapServerProcess server = new OlapServerProcess())
@@ -117,6 +145,31 @@ namespace BackEnd.Tests.Olap
         Assert.False(wrong.noError);
         Assert.Contains("France", wrong.errorMessage);
         regions.Free();
+      }
+    }
+
+    [Fact]
+    public void AClientWithAGridTheServerRefusedExitsCleanly()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        // a client program of its own: a grid on a subset Region lacks, then the database closed
+        string bin = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(server.Data, "Client.exe");
+        CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(
+          new CompilerParameters(new[] { Path.Combine(bin, "selroTo.Api.dll") }, exe) { GenerateExecutable = true },
+          "using selroTo.Api; static class Client { static void Main(string[] args) { " +
+          "Database db = Factory.Databases.Open(Provider.selroTo, args[0], \"Sales\", \"\", \"\"); " +
+          "try { db.Cubes[\"Sales\"].GridInit(\"g\", new PageDimension[0], new[] { new ColumnRowDimension { dimensionName = \"Region\", subsetName = \"Nowhere\" } }, " +
+          "new ColumnRowDimension[0], null, null, null, GridInitFlags.None); } catch (System.Exception) { } db.Close(); } }");
+        Assert.False(built.Errors.HasErrors);
+        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + server.Host) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        start.EnvironmentVariables["MONO_PATH"] = bin;
+        using (Process client = Process.Start(start))
+        {
+          string output = client.StandardOutput.ReadToEnd() + client.StandardError.ReadToEnd();
+          client.WaitForExit();
+          Assert.True(client.ExitCode == 0, output);
+        }
       }
     }
 

@@ -171,6 +171,57 @@ namespace BackEnd.Tests.Olap
         db.Close();
       }
     }
+
+    [Fact]
+    public void ANewAliasGroupTakesAliases()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        Dimension region = db.Dimensions["Region"];
+        AliasGroup names = region.AliasGroups.NewItem("Names");
+        region.AliasGroups.Add(names);
+        names.Aliases.Add(names.Aliases.NewItem(region.Members["Germany"], "Deutschland"));
+        db.Refresh();
+        Assert.Equal("Germany", db.Dimensions["Region"].AliasGroups["Names"].AliasToMember("Deutschland").Name);
+        db.Close();
+      }
+    }
+
+    [Fact]
+    public void AChildWeighsInItsParentWithTheWeightOfItsLink()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = Factory.Databases.Create(Provider.selroTo, server.Host, "Weights", Path.Combine(server.Data, "Weights.xml"), "", "");
+        db.Dimensions.Add(db.Dimensions.NewItem("Item"));
+        Dimension item = db.Dimensions["Item"];
+        foreach (string name in new[] { "P", "A", "B" })
+          item.Members.Add(item.Members.NewItem(name));
+        item.Members["P"].Children.Add(item.Members["A"]);
+        Member b = item.Members["B"];
+        b.Weight = 0.5;
+        item.Members["P"].Children.Add(b);
+        db.Cubes.Add(db.Cubes.NewItem("Values", CubeType.NumericOnly));
+        db.Cubes["Values"].Dimensions.Add(db.Cubes["Values"].Dimensions.NewItem("Item"));
+        db.Refresh();
+        Cube values = db.Cubes["Values"];
+        values.Write(values.CreateCoordinate(new[] { "A" }, false), (FactValue)10.0);
+        values.Write(values.CreateCoordinate(new[] { "B" }, false), (FactValue)4.0);
+        Func<Database, double> p = d => d.Cubes["Values"].Read(d.Cubes["Values"].CreateCoordinate(new[] { "P" }, false)).DoubleValue;
+        Assert.Equal(12.0, p(db));
+        db.Close();
+
+        // B's weight under P
+        db = server.Open("Weights");
+        Member link = db.Dimensions["Item"].Members["P"].Children["B"];
+        link.Weight = 0.25;
+        link.ApplyChanges();
+        Assert.Equal(11.0, p(db));
+        db.Close();
+        Assert.Equal(11.0, p(server.Open("Weights")));
+      }
+    }
   
     [Fact]
     public void CubesAreListedWithTheirDimensionsAndANewCubeTakesValues()
@@ -194,6 +245,20 @@ namespace BackEnd.Tests.Olap
         plan.Write(plan.CreateCoordinate(new[] { "USA", "Feb" }, false), (FactValue)5.0);
         plan.Write(plan.CreateCoordinate(new[] { "Canada", "Mar" }, false), (FactValue)2.5);
         Assert.Equal(7.5, plan.Read(plan.CreateCoordinate(new[] { "America", "Q1" }, false)).DoubleValue);
+        db.Close();
+      }
+    }
+
+    [Fact]
+    public void ACubeIsRemoved()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        db.Cubes.Remove("Budget");
+        Assert.Equal(new[] { "Sales" }, Names(db.Cubes));
+        db.Refresh();
+        Assert.Equal(new[] { "Sales" }, Names(db.Cubes));
         db.Close();
       }
     }
