@@ -1060,7 +1060,7 @@ namespace selroTo.Excel
                         if (SelectSubset.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
                             // read new dimension and replace
-                            i = dim.Subsets.IndexOf(SelectSubset.SelectedSubset) + 1;
+                            i = dim.Subsets.IndexOf(SelectSubset.SelectedSubset) + 2;
 
                             strFunctionName = ((string)rCell.Formula).Substring(0, ((string)rCell.Formula).IndexOf(","));
 

@@ -411,6 +411,28 @@ namespace BackEnd.Tests.Excel
     }
 
     [Fact]
+    public void DoubleClickOnASubsetCellWritesTheIndexOfTheSubsetPicked()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        Dimension region = xl.Server.Open("Sales").Dimensions["Region"];
+        region.Subsets.Add(region.Subsets.NewItem("Small"));
+        xl.Put("A1", xl.Open());
+        xl.Put("B1", "=OLAPSubset(A1,\"Region\",1)");
+        // 1 is "all", 2 the first stored subset, 3 the second
+        xl.Run(() => xl.App.DoubleClick(xl["B1"]), dialog =>
+        {
+          ExcelSession.Find<ListView>(dialog, "lvSubsets").Items[1].Selected = true;
+          ExcelSession.Find<Button>(dialog, "bnOK").PerformClick();
+        });
+        xl.Calculate();
+
+        Assert.EndsWith(", 3)", xl.Formula("B1"));
+        Assert.Equal("Small", xl.Value("B1"));
+      }
+    }
+
+    [Fact]
     public void ModelerReportsThatNoneIsRegistered()
     {
       using (ExcelSession xl = new ExcelSession())
