@@ -7,8 +7,8 @@ namespace selroTo.Excel
 
     /// <summary>
     /// A cell reference box: shows the external address of the chosen range, reads a typed
-    /// address back into a range, and, while bHasFocus is set, follows the selection the user
-    /// makes on the sheets.
+    /// address back into a range, and, while bHasFocus is set and its form is shown, follows the
+    /// selection the user makes on the sheets.
     /// </summary>
     public partial class ucRefEdit : UserControl
     {
@@ -64,7 +64,8 @@ namespace selroTo.Excel
         }
 
         /// <summary>
-        /// While set, each selection change on a sheet becomes the chosen range.
+        /// While set, each selection change on a sheet becomes the chosen range, as long as the
+        /// form is shown (a wizard not shown yet, or hidden behind a dialog of its own, keeps it).
         /// </summary>
         public bool bHasFocus
         {
@@ -121,7 +122,7 @@ namespace selroTo.Excel
                 xlApp = null;
                 return;
             }
-            if (m_bHasFocus)
+            if (m_bHasFocus && FindForm() != null && FindForm().Visible)
             {
                 SelectedRange = Target;
                 m_bDirty = true;

@@ -433,6 +433,25 @@ namespace BackEnd.Tests.Excel
     }
 
     [Fact]
+    public void FinishOnADoubleClickedPivotLeavesItInPlace()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.InsertSlice("rbPivot");
+        xl.Calculate();
+        string formula = xl.Formula("B9");
+        // the double-click selects C9 before the wizard shows
+        xl.Run(() => xl.App.DoubleClick(xl["B9"]));
+        xl.Run(ExcelSession.Find<Button>(ExcelSession.Form<Form>(), "bnFinish").PerformClick);
+        xl.Calculate();
+
+        Assert.Equal(formula, xl.Formula("B9"));
+        Assert.Equal(new object[] { "Revenue", 2560.0, 1240.0 }, new[] { "B12", "C12", "D12" }.Select(xl.Value));
+        Assert.Empty(xl.Errors);
+      }
+    }
+
+    [Fact]
     public void ModelerReportsThatNoneIsRegistered()
     {
       using (ExcelSession xl = new ExcelSession())
