@@ -19,7 +19,7 @@ namespace ExcelHost
 	class Program
 	{
 		const string Help =
-			"put <cell> <text>         type a value or a formula (=...) into a cell or range\n" +
+			"put <cell> <text>         type a value or a formula (=...) into a cell or range, then Enter\n" +
 			"calc                      calculate (F9)\n" +
 			"select <range>            select cells\n" +
 			"dblclick <cell>           double-click a cell\n" +
@@ -73,7 +73,7 @@ namespace ExcelHost
 						return;
 					case "put":
 						sp = rest.IndexOf(' ');
-						s_App.get_Range(sp < 0 ? rest : rest.Substring(0, sp)).Formula = sp < 0 ? "" : rest.Substring(sp + 1);
+						s_App.Enter(s_App.get_Range(sp < 0 ? rest : rest.Substring(0, sp)), sp < 0 ? "" : rest.Substring(sp + 1));
 						break;
 					case "calc":
 						s_App.Calculate();

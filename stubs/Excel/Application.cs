@@ -55,6 +55,28 @@ namespace Microsoft.Office.Interop.Excel
 			AddIns.Add(functions);
 		}
 
+		[System.Runtime.InteropServices.DllImport("user32.dll")]
+		static extern bool SetKeyboardState(byte[] lpKeyState);
+
+		/// <summary>
+		/// The user types a value or a formula into the cells and presses Enter: as in Excel, Enter reads as down
+		/// (user32 GetKeyState, through the native shim) while the entry is written, calculated and handled.
+		/// </summary>
+		public void Enter(Range Target, object text)
+		{
+			byte[] keys = new byte[256];
+			keys[13] = 0x80;
+			SetKeyboardState(keys);
+			try
+			{
+				((RangeClass)Target).Formula = text;
+			}
+			finally
+			{
+				SetKeyboardState(new byte[256]);
+			}
+		}
+
 		/// <summary>The user double-clicks a cell: it is selected, then SheetBeforeDoubleClick is raised. Returns Cancel.</summary>
 		public bool DoubleClick(Range Target)
 		{

@@ -21,8 +21,11 @@ int RtlGetVersion(uint32_t *info)
 /* user32: no window has an ancestor. */
 void *GetAncestor(void *hwnd, unsigned int flags) { return 0; }
 
-/* user32: no key is held down (the high bit of the state is clear). */
-short GetKeyState(int key) { return 0; }
+/* user32: the key states last set by SetKeyboardState (the Excel stand-in holds Enter down while it handles a typed
+   entry); a key is down when the high bit of its state is set, so GetKeyState is negative. */
+static unsigned char keys[256];
+int SetKeyboardState(const unsigned char *state) { memcpy(keys, state, sizeof keys); return 1; }
+short GetKeyState(int key) { return (short)((keys[key & 0xff] & 0x80 ? 0xff80 : 0) | (keys[key & 0xff] & 1)); }
 
 /* user32: windows have no system menu here (NULL), so nothing can be inserted into one (FALSE). */
 void *GetSystemMenu(void *hwnd, int revert) { return 0; }

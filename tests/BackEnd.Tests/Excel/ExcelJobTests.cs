@@ -206,6 +206,26 @@ namespace BackEnd.Tests.Excel
     }
 
     [Fact]
+    public void AValueTypedUnderAutomaticCalculationIsWrittenBack()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.InsertSlice("rbRW");
+        xl.Put("D5", "France");
+        xl.Put("D6", "Apples");
+        CommandBarComboBox calc = (CommandBarComboBox)xl.Control("Calculation");
+        calc.Text = "Automatic";
+        xl.Run(calc.Execute);
+        xl.Select("D12");
+        xl.Put("D12", "50");
+
+        Assert.Empty(xl.Errors);
+        Assert.Equal(50.0, Cell(xl, "France", "Apples", "Jan", "Revenue"));
+        Assert.Equal(180.0, xl.Value("C12"));
+      }
+    }
+
+    [Fact]
     public void WriteFunctionsWriteNumbersMembersAndAliases()
     {
       using (ExcelSession xl = new ExcelSession())

@@ -57,10 +57,10 @@ namespace BackEnd.Tests.Excel
       return string.Format("=OLAPOpen(\"{0}\",\"{1}\",\"selroTo\",\"{2}\",\"{3}\")", Server.Host, database, user, password);
     }
 
-    /// <summary>Types text into a cell as the user does (formulas start with "=").</summary>
+    /// <summary>Types text into a cell and presses Enter, as the user does (formulas start with "=").</summary>
     public void Put(string address, string text, Action<Form> answer = null)
     {
-      Run(() => this[address].Formula = text, answer);
+      Run(() => App.Enter(this[address], text), answer);
     }
 
     public void Select(string address)
