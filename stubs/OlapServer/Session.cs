@@ -956,7 +956,8 @@ namespace OlapServer
 
         /// <summary>
         /// The cells of a table: the i-th field lists members (tab-separated) of the i-th cube
-        /// dimension; rows vary slowest, then columns; a page field takes its first member.
+        /// dimension, one for each header position of its axis, so the fields of an axis pair up
+        /// by position; rows vary slowest, then columns; a page field takes its first member.
         /// </summary>
         void Table(Cube c, string[] fields, AxisType[] positions)
         {
@@ -965,14 +966,13 @@ namespace OlapServer
             {
                 List<Member>[] choices = c.Dims.Select((d, i) => fields[i].Split('\t').Select(n => Access(MetaType.Dimension, d.Id) > 0 ? M(d, n) : null)
                     .Take(positions[i] == AxisType.Page ? 1 : int.MaxValue).ToList()).ToArray();
-                int[] order = Enumerable.Range(0, fields.Length).OrderBy(i => positions[i] == AxisType.Row ? 0 : positions[i] == AxisType.Column ? 1 : 2).ToArray();
-                foreach (Member[] tuple in Product5b(order.Select(i => choices[i]).ToArray()))
-                {
-                    Member[] at = new Member[order.Length];
-                    for (int k = 0; k < order.Length; k++)
-                        at[order[k]] = tuple[k];
-                    facts.Add(Fact(c, at.Contains(null) ? null : at, at.Select(m => m == null ? 0u : m.Id).ToArray()));
-                }
+                Func<AxisType, int> count = a => Enumerable.Range(0, fields.Length).Where(i => positions[i] == a).Select(i => choices[i].Count).DefaultIfEmpty(1).Min();
+                for (int row = 0; row < count(AxisType.Row); row++)
+                    for (int column = 0; column < count(AxisType.Column); column++)
+                    {
+                        Member[] at = choices.Select((m, i) => m[positions[i] == AxisType.Row ? row : positions[i] == AxisType.Column ? column : 0]).ToArray();
+                        facts.Add(Fact(c, at.Contains(null) ? null : at, at.Select(m => m == null ? 0u : m.Id).ToArray()));
+                    }
             }
             w.Write(true);
             w.Write(facts.Select(f => f.Value).ToArray());
