@@ -465,8 +465,8 @@ namespace OlapServer
         }
 
         /// <summary>
-        /// An edge: for each dimension of the axis, a label for each run of entries that agree up
-        /// to that dimension.
+        /// An edge: for each dimension of the axis, innermost first, a label for each run of
+        /// entries that agree up to that dimension.
         /// </summary>
         static Edge Edge(View v, Axis a)
         {
@@ -482,7 +482,7 @@ namespace OlapServer
                         else
                             labels.Add(new Label { MemberId = shown[t][k].Id, IndexRange = new Dto.IndexRange { startIndex = (uint)t, stopIndex = (uint)t } });
                     return new EdgeDimension { DimensionId = v.Cube.Dims[pos].Id, Labels = labels.ToArray() };
-                }).ToArray()
+                }).Reverse().ToArray()
             };
         }
 

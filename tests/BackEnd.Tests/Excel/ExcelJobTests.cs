@@ -276,6 +276,27 @@ namespace BackEnd.Tests.Excel
     }
 
     [Fact]
+    public void APivotWithStackedRowsHidesItsEmptyRows()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.InsertSlice("rbPivot");
+        // Region and Month on the rows, empty rows hidden: the rows of Mar go
+        xl.Put("D5", "Rows(1):France;Germany");
+        xl.Put("D6", "Apples");
+        xl.Put("D7", "Rows(2):Jan;Mar");
+        xl.Put("D8", "Columns(1):Revenue;Cost");
+        xl.Put("B9", "=OLAPPivot(A1,A2,$B$10:$F$13,1,0,\"\",\"\",0,0,$D$5,$D$6,$D$7,$D$8)");
+        xl.Calculate();
+
+        Assert.Empty(xl.Errors);
+        Assert.Equal(new object[] { "France", "Jan", 120.0, 72.0 }, new[] { "B11", "C11", "D11", "E11" }.Select(xl.Value));
+        Assert.Equal(new object[] { "Germany", "Jan", 150.0, 90.0 }, new[] { "B12", "C12", "D12", "E12" }.Select(xl.Value));
+        Assert.Null(xl.Value("B13"));
+      }
+    }
+
+    [Fact]
     public void CalculationModeComboSwitchesExcelAndAutomaticModeRecalculates()
     {
       using (ExcelSession xl = new ExcelSession())
