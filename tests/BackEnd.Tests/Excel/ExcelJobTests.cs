@@ -206,6 +206,26 @@ namespace BackEnd.Tests.Excel
     }
 
     [Fact]
+    public void AValueTypedUnderAutomaticCalculationIsWrittenBack()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.InsertSlice("rbRW");
+        xl.Put("D5", "France");
+        xl.Put("D6", "Apples");
+        CommandBarComboBox calc = (CommandBarComboBox)xl.Control("Calculation");
+        calc.Text = "Automatic";
+        xl.Run(calc.Execute);
+        xl.Select("D12");
+        xl.Put("D12", "50");
+
+        Assert.Empty(xl.Errors);
+        Assert.Equal(50.0, Cell(xl, "France", "Apples", "Jan", "Revenue"));
+        Assert.Equal(180.0, xl.Value("C12"));
+      }
+    }
+
+    [Fact]
     public void WriteFunctionsWriteNumbersMembersAndAliases()
     {
       using (ExcelSession xl = new ExcelSession())
@@ -252,6 +272,27 @@ namespace BackEnd.Tests.Excel
         Assert.Equal(new object[] { "Q1", "Jan", "Feb", "Mar" }, new[] { "C10", "D10", "E10", "F10" }.Select(xl.Value));
         Assert.Equal(new object[] { "Profit", "Revenue", "Cost" }, new[] { "B11", "B12", "B13" }.Select(xl.Value));
         Assert.Equal(new object[] { 2560.0, 1240.0, 1320.0, 744.0 }, new[] { "C12", "D12", "E12", "D13" }.Select(xl.Value));
+      }
+    }
+
+    [Fact]
+    public void APivotWithStackedRowsHidesItsEmptyRows()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.InsertSlice("rbPivot");
+        // Region and Month on the rows, empty rows hidden: the rows of Mar go
+        xl.Put("D5", "Rows(1):France;Germany");
+        xl.Put("D6", "Apples");
+        xl.Put("D7", "Rows(2):Jan;Mar");
+        xl.Put("D8", "Columns(1):Revenue;Cost");
+        xl.Put("B9", "=OLAPPivot(A1,A2,$B$10:$F$13,1,0,\"\",\"\",0,0,$D$5,$D$6,$D$7,$D$8)");
+        xl.Calculate();
+
+        Assert.Empty(xl.Errors);
+        Assert.Equal(new object[] { "France", "Jan", 120.0, 72.0 }, new[] { "B11", "C11", "D11", "E11" }.Select(xl.Value));
+        Assert.Equal(new object[] { "Germany", "Jan", 150.0, 90.0 }, new[] { "B12", "C12", "D12", "E12" }.Select(xl.Value));
+        Assert.Null(xl.Value("B13"));
       }
     }
 
@@ -406,6 +447,47 @@ namespace BackEnd.Tests.Excel
         list.Items.Cast<ListViewItem>().Single(i => i.Text == "Sales").Selected = true;
         xl.Run(ExcelSession.Find<Button>(cubes, "bnOK").PerformClick);
         Assert.Equal("=OLAPCube([Book1]Sheet1!$A$1, \"Sales\")", xl.Formula("A2"));
+        Assert.Empty(xl.Errors);
+      }
+    }
+
+    [Fact]
+    public void DoubleClickOnASubsetCellWritesTheIndexOfTheSubsetPicked()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        Dimension region = xl.Server.Open("Sales").Dimensions["Region"];
+        region.Subsets.Add(region.Subsets.NewItem("Small"));
+        xl.Put("A1", xl.Open());
+        xl.Put("B1", "=OLAPSubset(A1,\"Region\",1)");
+        // 1 is "all", 2 the first stored subset, 3 the second
+        xl.Run(() => xl.App.DoubleClick(xl["B1"]), dialog =>
+        {
+          ExcelSession.Find<ListView>(dialog, "lvSubsets").Items[1].Selected = true;
+          ExcelSession.Find<Button>(dialog, "bnOK").PerformClick();
+        });
+        xl.Calculate();
+
+        Assert.EndsWith(", 3)", xl.Formula("B1"));
+        Assert.Equal("Small", xl.Value("B1"));
+      }
+    }
+
+    [Fact]
+    public void FinishOnADoubleClickedPivotLeavesItInPlace()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.InsertSlice("rbPivot");
+        xl.Calculate();
+        string formula = xl.Formula("B9");
+        // the double-click selects C9 before the wizard shows
+        xl.Run(() => xl.App.DoubleClick(xl["B9"]));
+        xl.Run(ExcelSession.Find<Button>(ExcelSession.Form<Form>(), "bnFinish").PerformClick);
+        xl.Calculate();
+
+        Assert.Equal(formula, xl.Formula("B9"));
+        Assert.Equal(new object[] { "Revenue", 2560.0, 1240.0 }, new[] { "B12", "C12", "D12" }.Select(xl.Value));
         Assert.Empty(xl.Errors);
       }
     }
