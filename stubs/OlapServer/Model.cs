@@ -96,7 +96,7 @@ namespace OlapServer
         /// </summary>
         public readonly Dictionary<string, object> Cells = new Dictionary<string, object>();
         /// <summary>
-        /// The saved views and the fact-security rules (Session.Jobs5a.cs).
+        /// The saved views and the fact-security rules (Session.Grids.cs).
         /// </summary>
         public readonly List<Slice> Slices = new List<Slice>();
         public readonly List<Dto.DataSecurity> Rules = new List<Dto.DataSecurity>();

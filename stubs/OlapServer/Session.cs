@@ -61,7 +61,7 @@ namespace OlapServer
 
         public void Run()
         {
-            Register5b();
+            Register();
             Encoding latin1 = Encoding.GetEncoding("ISO-8859-1");
             NetworkStream stream = client.GetStream();
             r = new Reader(new BinaryReader(new BufferedStream(stream), latin1));
@@ -480,7 +480,7 @@ namespace OlapServer
                     }
                 case OperationCode.DO_CONNECTUSERTODB:
                     // while the monitor blocks users, only administrators connect
-                    w.Write(LoggedIn(db) && (!blockUsers5b || Admin()));
+                    w.Write(LoggedIn(db) && (!blockUsers || Admin()));
                     break;
                 case OperationCode.DO_DISCONNECTUSERTODB:
                     server.Release(this);
@@ -949,7 +949,7 @@ namespace OlapServer
                         break;
                     }
                 default:
-                    return Jobs5b(op);
+                    return Jobs(op);
             }
             return true;
         }

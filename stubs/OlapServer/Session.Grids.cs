@@ -348,7 +348,7 @@ namespace OlapServer
                 return;
             Dto.SecurityGroup user = db.Principals.Find(p => p.Name != "" && p.UniqueKey == User);
             string[] entry = { ((int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).ToString(Inv), user != null ? user.Name : ctx.UserName, c.Name,
-                string.Join(";", at.Select(m => m.Name)), Text5b(c.Value(at)), Text5b(value) };
+                string.Join(";", at.Select(m => m.Name)), Text(c.Value(at)), Text(value) };
             File.AppendAllText(LogPath(db), string.Join("\t", entry) + "\n");
         }
 
@@ -386,7 +386,7 @@ namespace OlapServer
                         Func<string[], string, bool> within = (list, name) => list == null || list.Length == 0 || list.Contains(name, StringComparer.OrdinalIgnoreCase);
                         IEnumerable<string> lines = LogEntries(db).Where(e => (start == 0 || int.Parse(e[0]) >= start) && (end == 0 || int.Parse(e[0]) <= end) &&
                             within(cubes, e[2]) && within(users, e[1])).Select(e => string.Join("\t", e) + "\n");
-                        Export5b(op, Admin() ? null : "Only an administrator may export the transaction log.", () => Encoding.UTF8.GetBytes(string.Concat(lines)));
+                        Export(op, Admin() ? null : "Only an administrator may export the transaction log.", () => Encoding.UTF8.GetBytes(string.Concat(lines)));
                         break;
                     }
                 default:
@@ -557,7 +557,7 @@ namespace OlapServer
         /// </summary>
         static void Layout(View v)
         {
-            List<Member[]> rows = Product5b(v.Rows.Members.ToArray()).ToList(), columns = Product5b(v.Columns.Members.ToArray()).ToList();
+            List<Member[]> rows = Product(v.Rows.Members.ToArray()).ToList(), columns = Product(v.Columns.Members.ToArray()).ToList();
             Member[] firstColumn = columns.FirstOrDefault() ?? v.Columns.Members.Select(l => l.FirstOrDefault()).ToArray();
             Member[] firstRow = rows.FirstOrDefault() ?? v.Rows.Members.Select(l => l.FirstOrDefault()).ToArray();
             rows = rows.Where(row => Passes(v, v.Rows, row, firstColumn) && (!v.Rows.Hide || columns.Any(column => !Empty(v.Cube.Value(At(v, row, column)))))).ToList();

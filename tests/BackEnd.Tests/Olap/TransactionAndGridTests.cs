@@ -16,7 +16,7 @@ namespace BackEnd.Tests.Olap
   /// through Factory and the TCP provider against the OlapServer stand-in.
   /// </summary>
   [Collection("OlapServer")]
-  public class Jobs5aTests
+  public class TransactionAndGridTests
   {
     private static string[] Names<T>(System.Collections.Generic.IEnumerable<T> items) where T : Meta
     {

@@ -1,4 +1,4 @@
-// OlapServer session, second half of issue 5: metadata and fact data export and import over the bulk socket, cube transfer and rebuild, drill-through, and the monitor.
+// OlapServer session, bulk transfers: metadata and fact data export and import over the bulk socket, cube transfer and rebuild, drill-through, and the monitor.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,61 +21,61 @@ namespace OlapServer
 {
     partial class Session
     {
-        const string MetaNs5b = "urn:selroTo:metadata";
+        const string MetaNs = "urn:selroTo:metadata";
         /// <summary>
         /// The right levels by name, as MetaData.xsd writes them.
         /// </summary>
-        static readonly string[] Access5b = { "None", "Read", "Add", "Design" };
-        static readonly List<Session> all5b = new List<Session>();
-        static int lastId5b;
-        static bool blockUsers5b;
+        static readonly string[] AccessNames = { "None", "Read", "Add", "Design" };
+        static readonly List<Session> all = new List<Session>();
+        static int lastId;
+        static bool blockUsers;
 
-        int id5b, thread5b;
-        DateTime start5b;
+        int id, thread;
+        DateTime start;
         /// <summary>
         /// The operation this session runs with the server lock released (a bulk transfer).
         /// </summary>
-        volatile string running5b;
-        volatile bool cancel5b;
+        volatile string running;
+        volatile bool cancel;
 
         /// <summary>
         /// Run calls this on the session's thread: the session joins the monitor's list.
         /// </summary>
-        void Register5b()
+        void Register()
         {
-            id5b = Interlocked.Increment(ref lastId5b);
-            thread5b = Thread.CurrentThread.ManagedThreadId;
-            start5b = DateTime.Now;
-            lock (all5b)
-                all5b.Add(this);
+            id = Interlocked.Increment(ref lastId);
+            thread = Thread.CurrentThread.ManagedThreadId;
+            start = DateTime.Now;
+            lock (all)
+                all.Add(this);
         }
 
         /// <summary>
         /// The connected sessions working on a database (a monitor's connection has none), with the
         /// context of their last request.
         /// </summary>
-        static List<KeyValuePair<Session, ConnectionContext>> Users5b()
+        static List<KeyValuePair<Session, ConnectionContext>> Users()
         {
-            lock (all5b)
+            lock (all)
             {
-                all5b.RemoveAll(s => s.client.Client == null || !s.client.Client.Connected);
-                return all5b.Select(s => new KeyValuePair<Session, ConnectionContext>(s, s.ctx))
+                all.RemoveAll(s => s.client.Client == null || !s.client.Client.Connected);
+                return all.Select(s => new KeyValuePair<Session, ConnectionContext>(s, s.ctx))
                     .Where(p => p.Value != null && !string.IsNullOrEmpty(p.Value.DatabaseName)).ToList();
             }
         }
 
-        static Session User5b(int id)
+        static Session SessionOf(int id)
         {
-            return Users5b().Select(p => p.Key).FirstOrDefault(s => s.id5b == id);
+            return Users().Select(p => p.Key).FirstOrDefault(s => s.id == id);
         }
 
         /// <summary>
         /// Ends the session: its next read finds the end of the stream.
         /// </summary>
-        void Drop5b()
+        void Drop()
         {
-            lock (all5b)
-                all5b.Remove(this);
+            lock (all)
+                all.Remove(this);
             try
             {
                 client.Client.Shutdown(SocketShutdown.Both);
@@ -86,19 +86,19 @@ namespace OlapServer
             }
         }
 
-        void Message5b(string text)
+        void Message(string text)
         {
             ConnectionContext c = ctx;
-            Console.WriteLine("OlapServer: message to session " + id5b + (c == null ? "" : " (" + c.UserName + " on " + c.DatabaseName + ")") + ": " + text);
+            Console.WriteLine("OlapServer: message to session " + id + (c == null ? "" : " (" + c.UserName + " on " + c.DatabaseName + ")") + ": " + text);
         }
 
         /// <summary>
         /// Runs a transfer on the bulk socket with the server lock released, so that a long
         /// transfer holds up no other session; the monitor sees it running meanwhile.
         /// </summary>
-        T Unlocked5b<T>(OperationCode op, Func<T> transfer)
+        T Unlocked<T>(OperationCode op, Func<T> transfer)
         {
-            running5b = op.ToString();
+            running = op.ToString();
             System.Threading.Monitor.Exit(server);
             try
             {
@@ -107,14 +107,14 @@ namespace OlapServer
             finally
             {
                 System.Threading.Monitor.Enter(server);
-                running5b = null;
+                running = null;
             }
         }
 
         /// <summary>
         /// A flag, then the reason when it is false.
         /// </summary>
-        void Reply5b(string error)
+        void Reply(string error)
         {
             w.Write(error == null);
             if (error != null)
@@ -124,15 +124,15 @@ namespace OlapServer
         /// <summary>
         /// An export: the reply, the port of the bulk socket, the data on it, then the status.
         /// </summary>
-        void Export5b(OperationCode op, string error, Func<byte[]> make)
+        void Export(OperationCode op, string error, Func<byte[]> make)
         {
             byte[] data = error == null ? make() : null;
-            Reply5b(error);
+            Reply(error);
             if (error == null)
             {
-                using (BulkChannel5b bulk = new BulkChannel5b(w))
-                    Unlocked5b(op, () => bulk.Send(data));
-                Reply5b(null);
+                using (BulkChannel bulk = new BulkChannel(w))
+                    Unlocked(op, () => bulk.Send(data));
+                Reply(null);
             }
         }
 
@@ -141,20 +141,20 @@ namespace OlapServer
         /// log back on it; then (counted) the number imported and the status. A calculation
         /// cancelled while the upload runs imports nothing.
         /// </summary>
-        void Import5b(OperationCode op, string error, Func<string, List<string>, int> apply, bool counted)
+        void Import(OperationCode op, string error, Func<string, List<string>, int> apply, bool counted)
         {
             int count = 0;
-            cancel5b = false;
-            Reply5b(error);
+            cancel = false;
+            Reply(error);
             if (error != null)
                 return;
-            using (BulkChannel5b bulk = new BulkChannel5b(w))
+            using (BulkChannel bulk = new BulkChannel(w))
             {
-                string text = Encoding.UTF8.GetString(Unlocked5b(op, bulk.Receive)).TrimStart('\uFEFF');
+                string text = Encoding.UTF8.GetString(Unlocked(op, bulk.Receive)).TrimStart('\uFEFF');
                 List<string> log = new List<string>();
                 try
                 {
-                    if (cancel5b)
+                    if (cancel)
                         throw new OperationCanceledException("The import was canceled.");
                     count = apply(text, log);
                     log.Add(count + " imported");
@@ -165,15 +165,15 @@ namespace OlapServer
                         throw;
                     log.Add(error = e.Message);
                 }
-                cancel5b = false;
+                cancel = false;
                 bulk.Send(Encoding.UTF8.GetBytes(string.Join("\r\n", log) + "\r\n"));
             }
             if (counted)
                 w.Write(count);
-            Reply5b(error);
+            Reply(error);
         }
 
-        static T Params5b<T>(byte[] xml) where T : new()
+        static T Params<T>(byte[] xml) where T : new()
         {
             return xml.Length == 0 ? new T() : (T)new XmlSerializer(typeof(T)).Deserialize(new MemoryStream(xml));
         }
@@ -181,27 +181,27 @@ namespace OlapServer
         /// <summary>
         /// The operations of this file; false for one it does not serve.
         /// </summary>
-        bool Jobs5b(OperationCode op)
+        bool Jobs(OperationCode op)
         {
             switch (op)
             {
                 // metadata as XML (MetaData.xsd of XMLCleaner) and delimited, fact data
                 case OperationCode.DO_EXPORTTOXML:
                     {
-                        ExportParams p = Params5b<ExportParams>(r.ReadBytes(r.ReadInt32()));
+                        ExportParams p = Params<ExportParams>(r.ReadBytes(r.ReadInt32()));
                         // it holds the users' password hashes
-                        Export5b(op, Admin() ? null : "Only an administrator exports the metadata as XML.", () =>
+                        Export(op, Admin() ? null : "Only an administrator exports the metadata as XML.", () =>
                         {
                             MemoryStream xml = new MemoryStream();
-                            MetaDataXml5b(p.UseNamespace ? MetaNs5b : "").Save(xml);
+                            MetaDataXml(p.UseNamespace ? MetaNs : "").Save(xml);
                             return xml.ToArray();
                         });
                         break;
                     }
                 case OperationCode.DO_IMPORTFROMXML:
                     {
-                        ImportParams p = Params5b<ImportParams>(r.ReadBytes(r.ReadInt32()));
-                        Import5b(op, Admin() ? null : "Only an administrator imports metadata.", (text, log) => ImportXml5b(XElement.Parse(text), p, log), false);
+                        ImportParams p = Params<ImportParams>(r.ReadBytes(r.ReadInt32()));
+                        Import(op, Admin() ? null : "Only an administrator imports metadata.", (text, log) => ImportXml(XElement.Parse(text), p, log), false);
                         break;
                     }
                 case OperationCode.DO_EXPORTMETADATA:
@@ -209,28 +209,28 @@ namespace OlapServer
                         char t = (char)r.ReadByte();
                         int attribute = r.ReadInt32();
                         int[] dims = r.ReadInt32Array(), cubes = r.ReadInt32Array();
-                        Export5b(op, LoggedIn(db) ? null : "No access to the database.", () => Encoding.UTF8.GetBytes(Delimited5b(t, attribute, dims, cubes)));
+                        Export(op, LoggedIn(db) ? null : "No access to the database.", () => Encoding.UTF8.GetBytes(Delimited(t, attribute, dims, cubes)));
                         break;
                     }
                 case OperationCode.DO_DBIMPORT_METADATA:
                     {
                         char t = (char)r.ReadByte();
-                        Import5b(op, Admin() ? null : "Only an administrator imports metadata.", (text, log) => ImportLines5b(text, t, log, ImportDelimited5b), true);
+                        Import(op, Admin() ? null : "Only an administrator imports metadata.", (text, log) => ImportLines(text, t, log, ImportDelimited), true);
                         break;
                     }
                 case OperationCode.DO_EXPORTCUBE:
                     {
                         Cube c = C(r.ReadString());
                         TransferCubeData data = r.Read<TransferCubeData>();
-                        List<string> lines = c == null || Access(MetaType.Cube, c.Id) < 1 ? null : FactLines5b(c, data);
+                        List<string> lines = c == null || Access(MetaType.Cube, c.Id) < 1 ? null : FactLines(c, data);
                         w.Write(lines == null ? 0u : (uint)lines.Count);
                         if (lines == null || lines.Count == 0)
                         {
                             w.Write(lines == null ? "No access to the cube." : "The cube holds no values to export.");
                             break;
                         }
-                        using (BulkChannel5b bulk = new BulkChannel5b(w))
-                            Unlocked5b(op, () => bulk.Send(Encoding.UTF8.GetBytes(string.Join("", lines))));
+                        using (BulkChannel bulk = new BulkChannel(w))
+                            Unlocked(op, () => bulk.Send(Encoding.UTF8.GetBytes(string.Join("", lines))));
                         w.Write((uint)lines.Count);
                         break;
                     }
@@ -252,11 +252,11 @@ namespace OlapServer
                         string error = c == null || Access(MetaType.Cube, c.Id) < 2 ? "No right to write to the cube." :
                             columns.Count != c.Dims.Count || columns.Select(x => x.Item1).Distinct().Count() != c.Dims.Count || columns.Any(x => x.Item1 == null) ?
                             "The file needs one column for each dimension of cube " + c.Name + "." : null;
-                        Import5b(op, error, (text, log) =>
+                        Import(op, error, (text, log) =>
                         {
                             if (operation == ImportOperation.Clear)
                                 c.Cells.Clear();
-                            return ImportLines5b(text, t, log, f => ImportFact5b(c, columns, operation, f));
+                            return ImportLines(text, t, log, f => ImportFact(c, columns, operation, f));
                         }, true);
                         break;
                     }
@@ -265,7 +265,7 @@ namespace OlapServer
                 case OperationCode.DO_TRANSFERCUBE:
                     {
                         string source = r.ReadString(), destination = r.ReadString();
-                        w.Write(Transfer5b(source, destination, r.Read<TransferCubeData>()));
+                        w.Write(Transfer(source, destination, r.Read<TransferCubeData>()));
                         break;
                     }
                 case OperationCode.DO_CUBE_DATA_REBUILD:
@@ -284,11 +284,11 @@ namespace OlapServer
                     }
 
                 case OperationCode.DO_DRILLTHROUGH:
-                    DrillThrough5b();
+                    DrillThrough();
                     break;
 
                 default:
-                    return Monitor5b(op);
+                    return Monitor(op);
             }
             return true;
         }
@@ -299,12 +299,12 @@ namespace OlapServer
         /// The database as MetaData.xsd describes it: objects refer to each other by name; a
         /// password is the stored hash.
         /// </summary>
-        XElement MetaDataXml5b(XNamespace ns)
+        XElement MetaDataXml(XNamespace ns)
         {
             Func<Obj, XAttribute[]> meta = o => new[] { new XAttribute("name", o.Name), new XAttribute("id", o.Id) };
             Func<uint, string> name = id => db.Principals.Find(p => p.UniqueKey == id).Name;
             Func<MetaType, uint, IEnumerable<XElement>> rights = (type, target) => db.Rights.Where(x => x.TargetType == type && x.Target == target)
-                .Select(x => new XElement(ns + "Right", new XAttribute("group", name(x.Principal)), new XAttribute("access", Access5b[Math.Min(x.Level, 3)])));
+                .Select(x => new XElement(ns + "Right", new XAttribute("group", name(x.Principal)), new XAttribute("access", AccessNames[Math.Min(x.Level, 3)])));
             List<Dto.SecurityGroup> named = db.Principals.Where(p => !string.IsNullOrEmpty(p.Name)).ToList();
             return new XElement(ns + "Database", new XAttribute("name", db.Name), new XAttribute("nextId", db.next),
                 new XElement(ns + "Security", new XAttribute("secured", db.Secured),
@@ -327,7 +327,7 @@ namespace OlapServer
         /// <summary>
         /// A key from the file when asked for and still free, else a new one.
         /// </summary>
-        uint Key5b(XElement e, ImportParams p)
+        uint Key(XElement e, ImportParams p)
         {
             uint id = p.ImportMetaObjectID ? (uint?)e.Attribute("id") ?? 0 : 0;
             if (id == 0 || db.Keys().Contains(id))
@@ -341,7 +341,7 @@ namespace OlapServer
         /// ReplaceSameName, takes the file's definition (else it is kept); the security list is
         /// read with ReplaceSecurityList. Returns the number of objects read.
         /// </summary>
-        int ImportXml5b(XElement x, ImportParams p, List<string> log)
+        int ImportXml(XElement x, ImportParams p, List<string> log)
         {
             XNamespace ns = x.Name.Namespace;
             int count = 0;
@@ -363,7 +363,7 @@ namespace OlapServer
                         continue;
                     }
                     db.Rights.RemoveAll(r => r.TargetType == type && r.Target == target && r.Principal == principal.UniqueKey);
-                    db.Rights.Add(new Right { Id = db.NewKey(), TargetType = type, Target = target, Principal = principal.UniqueKey, Level = Array.IndexOf(Access5b, (string)xr.Attribute("access")) });
+                    db.Rights.Add(new Right { Id = db.NewKey(), TargetType = type, Target = target, Principal = principal.UniqueKey, Level = Array.IndexOf(AccessNames, (string)xr.Attribute("access")) });
                 }
             };
             XElement security = x.Element(ns + "Security");
@@ -376,7 +376,7 @@ namespace OlapServer
                     if (old != null && keep(type.ToString(), xp))
                         continue;
                     if (old == null)
-                        db.Principals.Add(old = new Dto.SecurityGroup { Type = type, Name = name(xp), UniqueKey = Key5b(xp, p), ParentGroupId = uint.MaxValue });
+                        db.Principals.Add(old = new Dto.SecurityGroup { Type = type, Name = name(xp), UniqueKey = Key(xp, p), ParentGroupId = uint.MaxValue });
                     old.Description = (string)xp.Attribute("description") ?? "";
                     old.Password = (uint?)xp.Attribute("password") ?? old.Password;
                     count++;
@@ -402,10 +402,10 @@ namespace OlapServer
                 if (d != null && keep("Dimension", xd))
                     continue;
                 if (d == null)
-                    db.Dims.Add(d = new Dim { Id = Key5b(xd, p), Name = name(xd) });
+                    db.Dims.Add(d = new Dim { Id = Key(xd, p), Name = name(xd) });
                 d.Record.Description = (string)xd.Attribute("description") ?? "";
                 foreach (XElement xm in xd.Elements(ns + "Member").Where(e => M(d, name(e)) == null))
-                    d.Members.Add(new Member { Id = Key5b(xm, p), Name = name(xm), Owner = d });
+                    d.Members.Add(new Member { Id = Key(xm, p), Name = name(xm), Owner = d });
                 // a parent lists its children: they replace those it had
                 foreach (XElement xm in xd.Elements(ns + "Member"))
                 {
@@ -421,7 +421,7 @@ namespace OlapServer
                 {
                     Subset s = d.Subsets.Find(o => Database.Same(o.Name, name(xs)));
                     if (s == null)
-                        d.Subsets.Add(s = new Subset { Id = Key5b(xs, p), Name = name(xs), Owner = d });
+                        d.Subsets.Add(s = new Subset { Id = Key(xs, p), Name = name(xs), Owner = d });
                     s.Members.Clear();
                     s.Members.AddRange(xs.Elements(ns + "MemberRef").Select(e => M(d, name(e))).Where(m => m != null));
                 }
@@ -441,7 +441,7 @@ namespace OlapServer
                 if (c != null && keep("Cube", xc))
                     continue;
                 if (c == null)
-                    db.Cubes.Add(c = new Cube { Id = Key5b(xc, p), Name = name(xc) });
+                    db.Cubes.Add(c = new Cube { Id = Key(xc, p), Name = name(xc) });
                 c.Record.CubeType = (CubeType)Enum.Parse(typeof(CubeType), (string)xc.Attribute("type"));
                 c.SetDims(dims);
                 // a rule takes the place of the cube's rule of its name
@@ -449,7 +449,7 @@ namespace OlapServer
                 {
                     c.Rules.RemoveAll(o => Database.Same(o.Name, name(xf)));
                     OperationResult added = EditRule(MetaOperation.Added, c, new Dto.DataSecurity { Name = name(xf), SecurityString = (string)xf.Attribute("rule"),
-                        State = (SecurityLevel)(int)Enum.Parse(typeof(FactDataState), (string)xf.Attribute("state")), UniqueKey = Key5b(xf, p) });
+                        State = (SecurityLevel)(int)Enum.Parse(typeof(FactDataState), (string)xf.Attribute("state")), UniqueKey = Key(xf, p) });
                     if (added != OperationResult.NoError)
                         log.Add("Rule " + name(xf) + " of cube " + c.Name + ": " + added);
                 }
@@ -479,7 +479,7 @@ namespace OlapServer
          * Fact data: a member of each cube dimension, then the value (a number in invariant form,
          * or a text), split by tabs on export and by the client's delimiter on import.
          */
-        string Delimited5b(char t, int attribute, int[] dimIds, int[] cubeIds)
+        string Delimited(char t, int attribute, int[] dimIds, int[] cubeIds)
         {
             bool all = dimIds.Length == 0 && cubeIds.Length == 0;
             StringBuilder text = new StringBuilder();
@@ -508,7 +508,7 @@ namespace OlapServer
         /// <summary>
         /// Applies each line that is not empty; a line that fails goes to the log with its number.
         /// </summary>
-        static int ImportLines5b(string text, char t, List<string> log, Func<string[], string> apply)
+        static int ImportLines(string text, char t, List<string> log, Func<string[], string> apply)
         {
             int count = 0, n = 0;
             foreach (string raw in text.Split('\n'))
@@ -536,7 +536,7 @@ namespace OlapServer
             return count;
         }
 
-        string ImportDelimited5b(string[] f)
+        string ImportDelimited(string[] f)
         {
             Dim d = db.Dims.Find(x => Database.Same(x.Name, f[1]));
             switch (f[0])
@@ -616,7 +616,7 @@ namespace OlapServer
         /// The members of each cube dimension that a transfer or export takes: those listed for it,
         /// else all; with base cells only, leaves only.
         /// </summary>
-        static List<Member>[] Choices5b(Cube c, IEnumerable<TransferCubeDimension> listed, bool leaves)
+        static List<Member>[] Choices(Cube c, IEnumerable<TransferCubeDimension> listed, bool leaves)
         {
             return c.Dims.Select(d =>
             {
@@ -629,7 +629,7 @@ namespace OlapServer
         /// <summary>
         /// Every point of one member from each list, the last list varying fastest.
         /// </summary>
-        static IEnumerable<Member[]> Product5b(List<Member>[] choices)
+        static IEnumerable<Member[]> Product(List<Member>[] choices)
         {
             int[] at = new int[choices.Length];
             if (choices.Any(x => x.Count == 0))
@@ -648,19 +648,19 @@ namespace OlapServer
         /// <summary>
         /// A cell's value as text: a number in invariant form; none is empty.
         /// </summary>
-        static string Text5b(object value)
+        static string Text(object value)
         {
             return value is double ? ((double)value).ToString("R", Inv) : (string)value ?? "";
         }
 
-        List<string> FactLines5b(Cube c, TransferCubeData data)
+        List<string> FactLines(Cube c, TransferCubeData data)
         {
             List<string> lines = new List<string>();
-            foreach (Member[] at in Product5b(Choices5b(c, data.TransferCubeDimensions.Where(t => t.Location == DimensionLocation.SOURCECUBE), data.SkipAggregates)))
+            foreach (Member[] at in Product(Choices(c, data.TransferCubeDimensions.Where(t => t.Location == DimensionLocation.SOURCECUBE), data.SkipAggregates)))
             {
                 object v = c.Value(at);
                 if (v != null && !(data.SkipZeros && v is double && (double)v == 0))
-                    lines.Add(string.Join("\t", at.Select(m => m.Name).Concat(new[] { Text5b(v) })) + "\r\n");
+                    lines.Add(string.Join("\t", at.Select(m => m.Name).Concat(new[] { Text(v) })) + "\r\n");
             }
             return lines;
         }
@@ -669,7 +669,7 @@ namespace OlapServer
         /// One line of fact data: the columns follow the client's destination dimensions; a member
         /// the dimension lacks is added as a root unless the column takes members of the cube only.
         /// </summary>
-        string ImportFact5b(Cube c, List<Tuple<Dim, ImportDimensionType, string[]>> columns, ImportOperation operation, string[] f)
+        string ImportFact(Cube c, List<Tuple<Dim, ImportDimensionType, string[]>> columns, ImportOperation operation, string[] f)
         {
             if (f.Length != columns.Count + 1)
                 return "expected " + (columns.Count + 1) + " fields";
@@ -707,7 +707,7 @@ namespace OlapServer
         /// A destination dimension takes the member of the same name from the source dimension of
         /// its name, or the member listed for it; source dimensions it lacks are summed over.
         /// </summary>
-        bool Transfer5b(string source, string destination, TransferCubeData data)
+        bool Transfer(string source, string destination, TransferCubeData data)
         {
             TransferCubeDimension[] to = data.TransferCubeDimensions.Where(t => t.Location == DimensionLocation.DESTINATIONCUBE).ToArray();
             Cube src = C(source), dst = null;
@@ -731,7 +731,7 @@ namespace OlapServer
             if (from.Where((k, i) => k < 0 && given[i] == null).Any())
                 return false;
             Dictionary<string, object> moved = new Dictionary<string, object>();
-            foreach (Member[] at in Product5b(Choices5b(src, data.TransferCubeDimensions.Where(t => t.Location == DimensionLocation.SOURCECUBE), true)))
+            foreach (Member[] at in Product(Choices(src, data.TransferCubeDimensions.Where(t => t.Location == DimensionLocation.SOURCECUBE), true)))
             {
                 object v = src.Value(at), sum;
                 Member[] point = dst.Dims.Select((d, i) => from[i] < 0 ? given[i] : M(d, at[from[i]].Name)).ToArray();
@@ -754,16 +754,16 @@ namespace OlapServer
 
         #region Drill-through
 
-        static IEnumerable<Member> Leaves5b(Member m)
+        static IEnumerable<Member> Leaves(Member m)
         {
-            return m.IsLeaf ? new[] { m } : m.Children.SelectMany(l => Leaves5b(l.Member)).Distinct();
+            return m.IsLeaf ? new[] { m } : m.Children.SelectMany(l => Leaves(l.Member)).Distinct();
         }
 
         /// <summary>
         /// A drill-through record (Writer.Write(Api.DrillThroughRecord)): its details name the member
         /// of each cube dimension, or of the dimensions the client asked for as fields.
         /// </summary>
-        void DrillRecord5b(Cube c, Member[] at, DrillThroughRecordType type, DispSelectedRange range)
+        void DrillRecord(Cube c, Member[] at, DrillThroughRecordType type, DispSelectedRange range)
         {
             uint[] ids = at.Select(m => m.Id).ToArray();
             FactPoint f = Fact(c, at, ids);
@@ -785,7 +785,7 @@ namespace OlapServer
         /// DO_DRILLTHROUGH: for each point asked for, the point itself and the base cells under it
         /// that hold a value. There is no relational source to drill into.
         /// </summary>
-        void DrillThrough5b()
+        void DrillThrough()
         {
             uint cubeId = r.ReadUInt32();
             DispSelectedRange range = r.Read<DispSelectedRange>();
@@ -805,13 +805,13 @@ namespace OlapServer
             foreach (Member[] at in points)
             {
                 w.Write(at.Select(m => m.Id).ToArray());
-                DrillRecord5b(c, at, DrillThroughRecordType.OriginalPoint, range);
+                DrillRecord(c, at, DrillThroughRecordType.OriginalPoint, range);
                 // no aggregates, no rollups
                 w.Write(0);
                 w.Write(0);
-                List<Member[]> values = Product5b(at.Select(m => Leaves5b(m).ToList()).ToArray()).Where(p => c.Value(p) != null).ToList();
+                List<Member[]> values = Product(at.Select(m => Leaves(m).ToList()).ToArray()).Where(p => c.Value(p) != null).ToList();
                 w.Write(values.Count);
-                values.ForEach(p => DrillRecord5b(c, p, DrillThroughRecordType.DetailPoint, range));
+                values.ForEach(p => DrillRecord(c, p, DrillThroughRecordType.DetailPoint, range));
             }
         }
 
@@ -821,21 +821,21 @@ namespace OlapServer
         /// The monitor's requests: sessions, their threads and running operations, disconnecting,
         /// messages, blocking users and cancelling calculations.
         /// </summary>
-        bool Monitor5b(OperationCode op)
+        bool Monitor(OperationCode op)
         {
             switch (op)
             {
                 case OperationCode.DO_GET_USER_SESSIONS:
                     {
-                        List<KeyValuePair<Session, ConnectionContext>> users = Users5b();
+                        List<KeyValuePair<Session, ConnectionContext>> users = Users();
                         w.Write(true);
                         w.Write(users.Count);
                         foreach (KeyValuePair<Session, ConnectionContext> u in users)
                         {
                             w.Write(u.Value.UserName ?? "");
                             w.Write((int)u.Value.UserId);
-                            w.Write(u.Key.id5b);
-                            w.Write(u.Key.start5b.ToString("s", Inv));
+                            w.Write(u.Key.id);
+                            w.Write(u.Key.start.ToString("s", Inv));
                             w.Write(u.Value.DatabaseName);
                         }
                         break;
@@ -843,13 +843,13 @@ namespace OlapServer
                 case OperationCode.DO_GET_USER_THREAD_INFO:
                     {
                         // the user and the thread of each session
-                        List<KeyValuePair<Session, ConnectionContext>> users = Users5b();
+                        List<KeyValuePair<Session, ConnectionContext>> users = Users();
                         w.Write(true);
                         w.Write(users.Count);
                         foreach (KeyValuePair<Session, ConnectionContext> u in users)
                         {
                             w.Write(u.Value.UserName ?? "");
-                            w.Write(u.Key.thread5b);
+                            w.Write(u.Key.thread);
                         }
                         break;
                     }
@@ -860,13 +860,13 @@ namespace OlapServer
                         if ((flags & 1) != 0)
                         {
                             w.Write(1);
-                            foreach (KeyValuePair<Session, ConnectionContext> u in Users5b())
+                            foreach (KeyValuePair<Session, ConnectionContext> u in Users())
                             {
-                                string running = u.Key.running5b;
+                                string running = u.Key.running;
                                 if (running == null)
                                     continue;
                                 byte[] name = Encoding.ASCII.GetBytes(running), user = Encoding.ASCII.GetBytes(u.Value.UserName ?? "");
-                                byte[] packet = BitConverter.GetBytes(u.Key.thread5b).Concat(BitConverter.GetBytes(name.Length)).Concat(name)
+                                byte[] packet = BitConverter.GetBytes(u.Key.thread).Concat(BitConverter.GetBytes(name.Length)).Concat(name)
                                     .Concat(BitConverter.GetBytes(user.Length)).Concat(user).ToArray();
                                 w.Write(packet.Length);
                                 w.Write(packet);
@@ -884,17 +884,17 @@ namespace OlapServer
                     }
                 case OperationCode.DO_DISCONNECT_USER_SESSION:
                     {
-                        Session s = User5b(r.Read<selroTo.GarroRen.Impl.UserSession>().SessionId);
+                        Session s = SessionOf(r.Read<selroTo.GarroRen.Impl.UserSession>().SessionId);
                         if (s != null)
-                            s.Drop5b();
+                            s.Drop();
                         w.Write(s != null);
                         break;
                     }
                 case OperationCode.DO_DISCONNECT_ALL_SESSIONS:
                     {
                         int delay = r.ReadInt32();
-                        List<Session> users = Users5b().Select(u => u.Key).ToList();
-                        Action drop = () => users.ForEach(s => s.Drop5b());
+                        List<Session> users = Users().Select(u => u.Key).ToList();
+                        Action drop = () => users.ForEach(s => s.Drop());
                         if (delay <= 0)
                             drop();
                         else
@@ -905,47 +905,47 @@ namespace OlapServer
                 case OperationCode.DO_CANCEL_USER_SESSION_CALCULATION:
                     {
                         int userId = r.ReadInt32();
-                        Session s = User5b(r.ReadInt32());
+                        Session s = SessionOf(r.ReadInt32());
                         bool found = s != null && s.ctx != null && (int)s.ctx.UserId == userId;
                         if (found)
-                            s.cancel5b = true;
+                            s.cancel = true;
                         w.Write(found);
                         break;
                     }
                 case OperationCode.DO_CANCEL_ALL_CALCULATIONS:
-                    Users5b().ForEach(u => u.Key.cancel5b = true);
+                    Users().ForEach(u => u.Key.cancel = true);
                     w.Write(true);
                     break;
                 case OperationCode.DO_CANCELCALCULATION:
                     // Database.CancelCalculation: the calculations of this user on this database,
                     // on his other connections (this one runs none while it asks)
-                    Users5b().Where(u => u.Key != this && u.Value.UserId == ctx.UserId && u.Value.UserName == ctx.UserName &&
-                        Database.Same(u.Value.DatabaseName, ctx.DatabaseName)).ToList().ForEach(u => u.Key.cancel5b = true);
+                    Users().Where(u => u.Key != this && u.Value.UserId == ctx.UserId && u.Value.UserName == ctx.UserName &&
+                        Database.Same(u.Value.DatabaseName, ctx.DatabaseName)).ToList().ForEach(u => u.Key.cancel = true);
                     w.Write(LoggedIn(db));
                     break;
                 case OperationCode.DO_BROADCAST_MESSAGE:
                     {
                         string text = r.ReadString();
-                        Users5b().ForEach(u => u.Key.Message5b(text));
+                        Users().ForEach(u => u.Key.Message(text));
                         w.Write(true);
                         break;
                     }
                 case OperationCode.DO_SEND_CLIENT_MESSAGE:
                     {
-                        Session s = User5b(r.Read<selroTo.GarroRen.Impl.UserSession>().SessionId);
+                        Session s = SessionOf(r.Read<selroTo.GarroRen.Impl.UserSession>().SessionId);
                         string text = r.ReadString();
                         if (s != null)
-                            s.Message5b(text);
+                            s.Message(text);
                         w.Write(s != null);
                         break;
                     }
                 case OperationCode.DO_IS_BLOCK_USERS:
-                    w.Write(blockUsers5b);
+                    w.Write(blockUsers);
                     break;
                 case OperationCode.DO_SET_BLOCK_USERS:
                     // the reply is the state before
-                    w.Write(blockUsers5b);
-                    blockUsers5b = r.ReadBoolean();
+                    w.Write(blockUsers);
+                    blockUsers = r.ReadBoolean();
                     break;
                 case OperationCode.DO_SET_DESPERATE_MODE:
                 case OperationCode.DO_LOGGING_SET_MIN_DEBUG_MESSAGE_SEVERITY:
@@ -968,12 +968,12 @@ namespace OlapServer
     /// 127.0.0.1 whose port goes to the client on the main connection; raw bytes, each side ending
     /// its data by shutting down its sending side (the client's SocketStream).
     /// </summary>
-    sealed class BulkChannel5b : IDisposable
+    sealed class BulkChannel : IDisposable
     {
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         Socket socket;
 
-        public BulkChannel5b(Writer w)
+        public BulkChannel(Writer w)
         {
             listener.Start();
             w.Write((ushort)((IPEndPoint)listener.LocalEndpoint).Port);

@@ -14,7 +14,7 @@ namespace BackEnd.Tests.Olap
   /// TCP provider against the OlapServer stand-in.
   /// </summary>
   [Collection("OlapServer")]
-  public class Jobs5bTests
+  public class TransferAndMonitorTests
   {
     private static string[] Names<T>(System.Collections.Generic.IEnumerable<T> items) where T : Meta
     {
