@@ -26,15 +26,23 @@ namespace selroTo.GarroRen.Impl
 
         private bool disposed;
 
-        public TcpConnection(string fullHost, int port)
+        /// <summary>
+        /// A full host "host:port" names the server's port: the host is left without it, and the
+        /// port takes it. Any other host stays as it is, and so does the port.
+        /// </summary>
+        internal static void SplitPort(ref string host, ref int port)
         {
-            // A full host "host:port" names the server's port.
-            int colon = fullHost.LastIndexOf(':'), hostPort;
-            if (colon > 0 && int.TryParse(fullHost.Substring(colon + 1), out hostPort))
+            int colon = host.LastIndexOf(':'), hostPort;
+            if (colon > 0 && int.TryParse(host.Substring(colon + 1), out hostPort))
             {
                 port = hostPort;
-                fullHost = fullHost.Substring(0, colon);
+                host = host.Substring(0, colon);
             }
+        }
+
+        public TcpConnection(string fullHost, int port)
+        {
+            SplitPort(ref fullHost, ref port);
             IPHostEntry hostEntry = Dns.GetHostEntry(fullHost);
 
             // Find an IPv4 address

@@ -143,12 +143,7 @@ namespace selroTo.GarroRen.Impl
       // Splits the full host into host and instance; Port uses both for its lookup, unless the
       // host is "host:port", which names the port.
       selroTo.Server.Proxy.ParseServerName(fullHost, out host, out instance);
-      int colon = host.LastIndexOf(':'), hostPort;
-      if (colon > 0 && int.TryParse(host.Substring(colon + 1), out hostPort))
-      {
-        port = hostPort;
-        host = host.Substring(0, colon);
-      }
+      TcpConnection.SplitPort(ref host, ref port);
       name = fullHost + " (selroTo)";
     }
 
