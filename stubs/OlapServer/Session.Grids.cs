@@ -506,7 +506,7 @@ namespace OlapServer
 
         /// <summary>
         /// The clauses "member op number" (joined by "and") of an axis' constraint, on the members
-        /// of the other axis' first dimension; null with the error when the text does not compile.
+        /// of the other axis' innermost dimension; null with the error when the text does not compile.
         /// </summary>
         static List<Tuple<Member, string, double>> Clauses(View v, Axis a, out string error)
         {
@@ -515,7 +515,7 @@ namespace OlapServer
             error = null;
             if (string.IsNullOrEmpty(a.Constraint))
                 return clauses;
-            Dim d = other.Dims.Count == 0 ? null : v.Cube.Dims[other.Dims[0]];
+            Dim d = other.Dims.Count == 0 ? null : v.Cube.Dims[other.Dims[other.Dims.Count - 1]];
             foreach (string clause in Regex.Split(a.Constraint, @"\s+and\s+", RegexOptions.IgnoreCase))
             {
                 Match m = Regex.Match(clause, @"^\s*\[?(.+?)\]?\s*(<=|>=|<>|=|<|>)\s*(-?\d+(?:\.\d+)?)\s*$");
@@ -540,7 +540,7 @@ namespace OlapServer
             foreach (Tuple<Member, string, double> clause in Clauses(v, a, out error))
             {
                 Member[] at = other.ToArray();
-                at[0] = clause.Item1;
+                at[at.Length - 1] = clause.Item1;
                 object value = a == v.Rows ? v.Cube.Value(At(v, entry, at)) : v.Cube.Value(At(v, at, entry));
                 double x = value is double ? (double)value : 0, y = clause.Item3;
                 bool ok = clause.Item2 == "<" ? x < y : clause.Item2 == "<=" ? x <= y : clause.Item2 == ">" ? x > y : clause.Item2 == ">=" ? x >= y :

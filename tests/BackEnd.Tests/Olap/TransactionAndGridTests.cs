@@ -136,8 +136,8 @@ namespace BackEnd.Tests.Olap
         Assert.Equal(290.0, feb[0].FactValue.DoubleValue);
         grid.Free();
 
-        // a row constraint keeps the regions whose Revenue is at least 150
-        Grid regions = sales.GridInit("regions", new[] { Page("Product", "Apples"), Page("Month", "Jan") }, new[] { Axis("Measure", "Revenue;Cost") },
+        // a row constraint keeps the regions whose Revenue (the columns' innermost dimension) of Apples is at least 150
+        Grid regions = sales.GridInit("regions", new[] { Page("Month", "Jan") }, new[] { Axis("Product", "Apples;Pears"), Axis("Measure", "Revenue;Cost") },
           new[] { Axis("Region", "France;Germany;USA;Canada") }, null, "Revenue >= 150", null, GridInitFlags.None);
         Assert.Equal(new[] { "Germany", "USA" }, RowNames(regions));
         Assert.True(regions.ValidateRowConstraints("Cost < 100").noError);
