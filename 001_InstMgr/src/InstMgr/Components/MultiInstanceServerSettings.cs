@@ -585,6 +585,7 @@ namespace InstMgr.Components
 						serviceContainer.Nodes.Remove(settings);
 					}
 
+					if (lostSelectionNode == node) { lostSelectionNode = null; }
 					node.Remove();
 				}
 			}
