@@ -117,7 +117,7 @@ namespace InstMgr.Components
 		{
 			get
 			{
-				if (Items.Count != 0 && selectedCeilPos.Row < Items.Count)
+				if (Items.Count != 0 && selectedCeilPos.Row < Items.Count && selectedCeilPos.Row >= 0)
 				{
 					return Items[selectedCeilPos.Row];
 				}
@@ -144,7 +144,7 @@ namespace InstMgr.Components
 			{
 				AddEmptyRow();
 			}
-			if (pos < Columns.Count && pos >= 0 && selectedCeilPos.Row < Items.Count)
+			if (pos < Columns.Count && pos >= 0 && selectedCeilPos.Row < Items.Count && selectedCeilPos.Row >= 0)
 			{
 				Items[selectedCeilPos.Row].SubItems[pos].Text = value;
 			}
@@ -152,7 +152,7 @@ namespace InstMgr.Components
 
 		public string GetSelectedRowSubitem(int pos)
 		{
-			if (pos < Columns.Count && pos >= 0 && selectedCeilPos.Row < Items.Count)
+			if (pos < Columns.Count && pos >= 0 && selectedCeilPos.Row < Items.Count && selectedCeilPos.Row >= 0)
 			{
 				return Items[selectedCeilPos.Row].SubItems[pos].Text;
 			}
