@@ -85,7 +85,9 @@ namespace InstMgr.Components
                 log.Add(new CommitNodeLog(commitNode, null));
                 // A committed node becomes Nothing only if every descendant also committed;
                 // otherwise it stays marked Modified.
-                commitNode.Type = Commit(childnode) ? CommitType.Nothing : CommitType.Modified;
+                bool subtreeCommitted = Commit(childnode);
+                result &= subtreeCommitted;
+                commitNode.Type = subtreeCommitted ? CommitType.Nothing : CommitType.Modified;
             }
             return result;
         }
