@@ -267,7 +267,12 @@ namespace InstMgr.Components
             if (settingsComponents[previous] is RepairServer)
             {
                 if (((RepairServer)settingsComponents[previous]).IsAllRepaired)
+                {
+                    settingsComponents[previous].Visible = false;
                     this.iterator.RemoveAt(previous);
+                    if (this.iterator.Control != null)
+                        this.iterator.Control.Visible = true;
+                }
 
                 foreach (SettingsControl i in settingsComponents)
                     if (i is MultiInstanceServerSettings)
