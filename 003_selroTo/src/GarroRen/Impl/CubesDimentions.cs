@@ -303,7 +303,9 @@ namespace selroTo.GarroRen.Impl
 
 		protected override Api.SliceDimension CreateObject(CubeDimension m)
 		{
-			Tag t = tmpDict[m];
+			Tag t;
+			if (!tmpDict.TryGetValue(m, out t))
+				return new SliceDimension(m_slice, m);
 			return new SliceDimension(m_slice, m, t.MemberName, t.SubsetName);
 		}
 
