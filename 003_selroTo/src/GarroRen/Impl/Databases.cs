@@ -69,11 +69,11 @@ namespace selroTo.GarroRen.Impl
           int i = 0;
           while (i < m_list.Count)
           {
-            // This tests the prefix key, not the entry at index i, so the loop removes the entry
-            // at i for as long as that key is still present.
-            if (Contains(strDbPrefix))
+            // The entry at index i is removed when its id starts with the prefix; the index only
+            // advances past entries that are kept.
+            if (m_list[i].Id.StartsWith(strDbPrefix, StringComparison.Ordinal))
             {
-              m_map.Remove(strDbPrefix);
+              m_map.Remove(m_list[i].Id);
               m_list.RemoveAt(i);
           
               DecreaseMapIndexes(i);
