@@ -94,6 +94,7 @@ namespace selroTo.GarroRen.Impl
                 try
                 {
                     ((selroToConnection)Connection).Proxy.AddItem(principal);
+                    Reset();
                 }
                 catch
                 {
