@@ -38,9 +38,8 @@ namespace selroTo.GarroRen.Impl
     public SlicingCondition(Slice slice)
       : base(slice.Connection, MetaType.ProgramObject)
     {
-      // The format string has no placeholder, so every condition gets the same fixed id and name
-      // and slice.Id is not used.
-      m_strId = m_strName = String.Format("page condition", slice.Id);
+      // The id and name include slice.Id, so each condition gets its own id and name.
+      m_strId = m_strName = String.Format("page condition {0}", slice.Id);
       this.m_slice = slice;
       m_dimensions = new SliceDimensions(slice, AxisType.Page);
     }
