@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace selroTo.GarroRen.Impl
 {
@@ -28,19 +29,31 @@ namespace selroTo.GarroRen.Impl
 			listener.Start();
 
 			WindowsIdentity identity = null;
+			ManualResetEvent serverDone = new ManualResetEvent(false);
 			// The server side runs in the accept callback and sets identity when authentication
 			// succeeds.
 			listener.BeginAcceptTcpClient(
 					(asyncResult) =>
 					{
-						using(NegotiateStream server = new NegotiateStream(
-								listener.EndAcceptTcpClient(asyncResult).GetStream()))
+						try
 						{
-							// The server authenticates with the current process's credentials and
-							// no protection, because only the identity is needed.
-							server.AuthenticateAsServer(CredentialCache.DefaultNetworkCredentials,
-									ProtectionLevel.None, TokenImpersonationLevel.Impersonation);
-							identity = (WindowsIdentity)server.RemoteIdentity;
+							using(NegotiateStream server = new NegotiateStream(
+									listener.EndAcceptTcpClient(asyncResult).GetStream()))
+							{
+								// The server authenticates with the current process's credentials and
+								// no protection, because only the identity is needed.
+								server.AuthenticateAsServer(CredentialCache.DefaultNetworkCredentials,
+										ProtectionLevel.None, TokenImpersonationLevel.Impersonation);
+								identity = (WindowsIdentity)server.RemoteIdentity;
+							}
+						}
+						catch(Exception)
+						{
+							// A failed authentication leaves identity null.
+						}
+						finally
+						{
+							serverDone.Set();
 						}
 					}, null);
 
@@ -58,7 +71,8 @@ namespace selroTo.GarroRen.Impl
 					((IDisposable)client).Dispose();
 			}
 
-			// The client may finish before the callback sets identity.
+			// The client may finish before the callback sets identity, so wait for the callback.
+			serverDone.WaitOne();
 			return new WindowsPrincipal(identity);
 		}
 
