@@ -187,14 +187,15 @@ namespace selroTo.ProxyObjects
 		/// </summary>
 		public void Refresh()
 		{
-			// blockUsers is not cleared here, so BlockUsers keeps returning its cached value after
-			// a Refresh.
+			// blockUsers is cleared here too, so BlockUsers reads the server again after a
+			// Refresh.
 			this.desperateMode = null;
 			this.severity = null;
 			this.pendingOps = null;
 			this.runningOps = null;
 			this.userThreadInfos = null;
 			this.userSessions = null;
+			this.blockUsers = null;
 		}
 
 		// ------------------ Explicit interface implementations
