@@ -34,15 +34,14 @@ namespace selroTo.Server
     }
 
     /// <summary>
-    /// Equality and hashing use only ObjectId, so two objects with the same id but different
-    /// MetaType are equal.
+    /// Equality uses both MetaType and ObjectId; hashing uses only ObjectId.
     /// </summary>
     public override bool Equals(object obj) {
       if (obj == null || GetType() != obj.GetType()) {
         return false;
       }
       TransactionObject t = (TransactionObject)obj;
-      return (t.ObjectId == ObjectId);
+      return (t.ObjectId == ObjectId) && object.Equals(t.MetaType, MetaType);
     }
 
     public override int GetHashCode() {
