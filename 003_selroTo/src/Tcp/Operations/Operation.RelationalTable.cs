@@ -434,6 +434,7 @@ namespace selroTo.Tcp.Operations
 
 			ushort socketNumber = connection.Reader.ReadUInt16();
 			IPEndPoint remoteEndPoint = new IPEndPoint(connection.HostAddress, socketNumber);
+			string clientErrorMessage = null;
 
 			try
 			{
@@ -447,9 +448,8 @@ namespace selroTo.Tcp.Operations
 
 					byte[] buffer = new byte[buffer_length];
 					int size = buffer_length;
-					// A short read is taken as the end of input. A stream that returns fewer than
-					// 16384 bytes before its end would cut the upload short.
-					while (size >= buffer_length)
+					// A zero-byte read is taken as the end of input.
+					while (size > 0)
 					{
 						size = inStream.Read(buffer, 0, buffer_length);
 						if (size != 0)
@@ -507,12 +507,18 @@ namespace selroTo.Tcp.Operations
 				result = false;
 				isServerSideError = false;
 				errorMessage = ex.Message;
+				clientErrorMessage = ex.Message;
 			}
 			// The imported count and final status are read from the main connection even after a
 			// client-side exception, so the protocol stays in step.
 			countImportedValues = connection.Reader.ReadInt32();
 
 			this.Input(connection.Reader);
+			if (clientErrorMessage != null)
+			{
+				result = false;
+				errorMessage = clientErrorMessage;
+			}
 		}
 
 		protected override void Output(Writer writer)
@@ -718,7 +724,7 @@ namespace selroTo.Tcp.Operations
 
 					// send file
 					int size = sizeOfBuffer;
-					while (size >= sizeOfBuffer) {
+					while (size > 0) {
 						size = m_inputStream.Read (buffer, 0, sizeOfBuffer);
 						if (size != 0) {
 							stream.Write (buffer, 0, size);
