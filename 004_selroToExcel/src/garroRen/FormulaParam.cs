@@ -149,8 +149,8 @@ namespace selroTo.Excel.garroRen
         }
 
         /// <summary>
-        /// Returns the top-level arguments of the first "olap(" call, split on the culture's list
-        /// separator, ignoring separators inside quotes or nested parentheses.
+        /// Returns the top-level arguments of the first "olap(" call, split on commas, ignoring
+        /// separators inside quotes or nested parentheses.
         /// </summary>
         public static string[] ParseOLAPParamsFromFormula(string strFormula)
         {
@@ -196,7 +196,7 @@ namespace selroTo.Excel.garroRen
             {
                 // A separator at nesting depth zero and outside quotes ends an argument; the
                 // separator itself is not kept.
-                if (c.ToString() == CultureInfo.CurrentCulture.TextInfo.ListSeparator && iParenCount == 0 && !bInQuoted)
+                if (c == ',' && iParenCount == 0 && !bInQuoted)
                 {
                     lParams.Add(sbRange.ToString());
                     sbRange.Length = 0;
