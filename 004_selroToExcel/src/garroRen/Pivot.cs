@@ -212,7 +212,10 @@ namespace selroTo.Excel.garroRen {
 
 						// Each piece is resolved as it stands; the list keeps the given order and
 						// duplicates.
-						lBufer.Add(dim.Members.Resolve(strMemb.Replace("ESCAPEDSEMICOLONTEMP",";")));
+						CubeMember cmRes=dim.Members.Resolve(strMemb.Replace("ESCAPEDSEMICOLONTEMP",";"));
+						if(cmRes!=null) {
+							lBufer.Add(cmRes);
+						}
 					} while(iSemInd!=-1 && strToPars.Length!=0);
 
 					D.Members=lBufer;
