@@ -180,9 +180,9 @@ namespace selroTo.Excel.garroRen
 			// argument list. For example "=OLAPPivot(A1,B1,C3:F9,...)" becomes "A1,B1,C3:F9,...".
 			strFormula = strFormula.Substring(strFormula.IndexOf("(") + 1);
 			strFormula = strFormula.Substring(0, strFormula.Length - 1);
-			// The split uses the current culture's list separator because Excel shows formula
-			// arguments with that separator; empty pieces are dropped.
-			string[] strSplitFormula = strFormula.Split(new string[] { System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.RemoveEmptyEntries);
+			// The split uses a comma because the Formula property always returns arguments
+			// separated by commas, whatever the culture; empty pieces are dropped.
+			string[] strSplitFormula = strFormula.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 			// Argument order is fixed: the connection cell, then the cube cell, then the target
 			// range.
 			rOLAPOpen = pPivot.Cell.Application.Range[strSplitFormula[0].Trim()];
@@ -207,13 +207,13 @@ namespace selroTo.Excel.garroRen
 			string strFormula = m_pPivot.Cell.Formula as string;
 			strFormula = strFormula.Substring(strFormula.IndexOf("(") + 1);
 			strFormula = strFormula.Substring(0, strFormula.Length - 1);
-			string[] strSplitFormula = strFormula.Split(new string[] { System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.RemoveEmptyEntries);
+			string[] strSplitFormula = strFormula.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 			rOLAPOpen = tTable.Formula.Application.Range[strSplitFormula[0].Trim()];
 			rCube = tTable.Formula.Application.Range[strSplitFormula[1].Trim()];
 			rFormulaCorner = tTable.Formula;
 			// The offset is clamped so the data corner never lands above row 1. For example, with
 			// the formula in row 3 and 5 dimensions, the offset is 2 and the corner is row 1.
-			int offset = tTable.Formula.Row < 1 + m_pPivot.Dimensions.Count ? tTable.Formula.Row - 1 : 1 + m_pPivot.Dimensions.Count;
+			int offset = tTable.Formula.Row <= 1 + m_pPivot.Dimensions.Count ? tTable.Formula.Row - 1 : 1 + m_pPivot.Dimensions.Count;
 			m_rDataCorner = tTable.Formula.get_Offset(-offset, 0);
 		}
 
@@ -654,7 +654,7 @@ namespace selroTo.Excel.garroRen
 				// the header renderers make each pasted cell point at its own row and column
 				// members.
 				m_rFormulaCorner.Copy();
-				m_rFormulaCorner.get_Resize(m_iBottomRow, m_iColRight).PasteSpecial(Excel.XlPasteType.xlPasteFormulas, Excel.XlPasteSpecialOperation.xlPasteSpecialOperationNone, true, false);
+				m_rFormulaCorner.get_Resize(m_iBottomRow, m_iColRight > 0 ? m_iColRight : 1).PasteSpecial(Excel.XlPasteType.xlPasteFormulas, Excel.XlPasteSpecialOperation.xlPasteSpecialOperationNone, true, false);
 			}
 		}
 	}
