@@ -47,6 +47,8 @@ namespace selroTo.Excel.garroRen
 			Array values = null; 
 			int iRow, iCol, iRows, iCols;
 			bool bIsPivotColumn = false;
+			// Argument index (into Ks) of each dimension added to m_rDims, in the same order.
+			List<int> dimArgs = new List<int>();
 			
 			m_rDims = new ExcelReportDimensions();
 
@@ -150,7 +152,7 @@ namespace selroTo.Excel.garroRen
 
 						values = (Array)k.Value2;
 						for(int t2=0;t2<iCols;t2++)
-								astrParts[t2] = ((string)values.GetValue(1,t2+1));
+								astrParts[t2] = (values.GetValue(1,t2+1) == null ? null : values.GetValue(1,t2+1).ToString());
 						
 						// A single cell seen earlier was provisionally a column; once a real
 						// column range appears, any such cell in a different column must have been
@@ -159,11 +161,11 @@ namespace selroTo.Excel.garroRen
 							for(int t2=0;t2<iParam;t2++) {
 								if(m_rDims[t2].Position == ReportDimensionType.Column && 
 									m_rDims[t2].Members.Count == 1) {
-									if(((Excel.Range) Ks[t2]).Column != iCol) {
+									if(((Excel.Range) Ks[dimArgs[t2]]).Column != iCol) {
 										m_rDims[t2].Position = ReportDimensionType.Row;
 										
 										//Move output a row down since it is under a row dim.
-										rRect.Y = ((Excel.Range) Ks[t2]).Row;
+										rRect.Y = ((Excel.Range) Ks[dimArgs[t2]]).Row;
 									}
 								}
 							}
@@ -189,7 +191,7 @@ namespace selroTo.Excel.garroRen
 
 						values = (Array)k.Value2;
 						for(int t2=0;t2<iRows;t2++)
-							astrParts[t2] = ((string)values.GetValue(t2+1,1));
+							astrParts[t2] = (values.GetValue(t2+1,1) == null ? null : values.GetValue(t2+1,1).ToString());
 					}
 					#endregion
 					else {
@@ -210,7 +212,7 @@ namespace selroTo.Excel.garroRen
 
 						//Column Dim exists, we know where this dim belongs.
 						if(t2!=iParam) {
-							Excel.Range cRange = (Excel.Range)Ks[t2];
+							Excel.Range cRange = (Excel.Range)Ks[dimArgs[t2]];
 							if(cRange.Column == iCol) {
 								reportDimension.Position = ReportDimensionType.Column;
 								if(rRect.Top <= iRow)
@@ -230,7 +232,7 @@ namespace selroTo.Excel.garroRen
 								if(m_rDims[t3].Position == ReportDimensionType.Column && 
 									m_rDims[t3].Members.Count == 1) {
 
-									Excel.Range cRange = (Excel.Range)Ks[t3];
+									Excel.Range cRange = (Excel.Range)Ks[dimArgs[t3]];
 									if(cRange.Column != iCol) {
 										if(cRange.Row > iRow) {
 											m_rDims[t3].Position = ReportDimensionType.Row;
@@ -303,6 +305,7 @@ namespace selroTo.Excel.garroRen
 
 				reportDimension.Filter.DimensionFilterType = DimensionFilterType.Specific;
 				m_rDims.Add(reportDimension);
+				dimArgs.Add(t1);
 				
 				t1++; iParam++;
 			}
