@@ -269,7 +269,7 @@ namespace selroTo.ReportingObjects
 				else
 				{
 					// следующее повторение
-					if (nRepititions < m_lCovered)
+					if (nRepititions + 1 < m_lCovered)
 					{
 						nRepititions++;
 						nStart = 0;
