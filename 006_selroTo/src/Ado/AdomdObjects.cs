@@ -383,9 +383,8 @@ namespace selroTo.Ado
 		#region CubeInfo Interface members
 		public DateTime LastUpdated
 		{
-			// Returns the current time on every read, so any check based on last update always
-			// sees these objects as just changed.
-			get { return DateTime.Now; }
+			// Returns the last update time given at construction.
+			get { return _last_updated; }
 		}
 		#endregion
 
