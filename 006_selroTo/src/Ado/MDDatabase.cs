@@ -591,8 +591,8 @@ namespace selroTo.Ado
 		public PropertyMemberInfo(AdomdClient.Cell c, AdomdClient.Member m, CubeDimensionSharingInfo share)
 			: base(m, share)
 		{
-			// Throws if the cell has no value, since ToString is called on it directly.
-			_value = c.Value.ToString();
+			// A cell with no value leaves the property value null.
+			_value = c.Value == null ? null : c.Value.ToString();
 		}
 
 
