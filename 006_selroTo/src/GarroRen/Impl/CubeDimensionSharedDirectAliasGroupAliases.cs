@@ -148,8 +148,8 @@ namespace selroTo.GarroRen.Impl
 
 		Alias Aliases.NewItem(Member member, string aliasName)
 		{
-			// Looks up the existing alias for the member; aliasName is not used.
-			return NewItem(MemberToAlias(member.Id));
+			// Creates the alias through the referenced collection and wraps it for this cube dimension.
+			return NewItem(m_source.NewItem(member, aliasName));
 		}
 
 		#endregion
