@@ -156,7 +156,9 @@ namespace selroTo.GarroRen.Impl
 
         System.Collections.Generic.IList<Member> IMetaCollection<Member>.GetValues(System.Collections.Generic.IList<string> ids)
         {
-            return (System.Collections.Generic.IList<Member>)GetValues(ids);
+            var res = new System.Collections.Generic.List<Member>();
+            foreach (var i in GetValues(ids)) res.Add(i);
+            return res;
         }
 
         Member IRefMetaCollection<Member>.Add(string name)
