@@ -136,14 +136,14 @@ namespace selroTo.GarroRen.Impl
 		}
 
 		/// <summary>
-		/// Looks the name up in the cached values only and creates nothing; a name not yet loaded
-		/// throws.
+		/// Looks the name up through the full lookup and creates nothing; a name that does not
+		/// exist throws.
 		/// </summary>
 		public CubeAliasGroup EnsureNewAliasGroup(string Name)
 		{
 			// first check if exists
 			CubeAliasGroup obj;
-			if (this.m_AliasGroups.TryGetCachedValue(Name, out obj))
+			if (this.m_AliasGroups.TryGetValue(Name, out obj))
 				return (obj);
 
             throw new garroRenException("exMetaMustExistInSuperSet");
