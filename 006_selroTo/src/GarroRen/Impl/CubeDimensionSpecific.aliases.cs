@@ -48,7 +48,7 @@ namespace selroTo.GarroRen.Impl
 
 		#region METADATA
 
-		public string Id { get { return m_strId; } }
+		public string Id { get { return m_strId; } internal set { m_strId = value; } }
 
     /// <summary>
     /// Gets the time stamp value indicating last update to alias object.
@@ -229,7 +229,11 @@ namespace selroTo.GarroRen.Impl
 				{
 					throw;
 				}
-				((ResettableObject)item).Id = ((Aliases)this)[item.Name].Id;
+				string newId = ((Aliases)this)[item.Name].Id;
+				if (item is CubeSpecificAlias)
+					((CubeSpecificAlias)item).Id = newId;
+				else
+					((ResettableObject)item).Id = newId;
 				// An empty id after the round trip means the server did not create the item; it is
 				// reported as an add failure instead of being cached without an id.
 				if (string.IsNullOrEmpty(item.Id))
@@ -744,13 +748,15 @@ namespace selroTo.GarroRen.Impl
 		public override selroTo.Api.CubeMembersArray FindMembersByLevel(int level)
 		{
 			// Collects members whose level is one more than a parent's level, or roots at level 0;
-			// the level argument is not used in the filter.
+			// only members at the given level are kept.
 			selroTo.Arrays.CubeMembersArray cmResult = new selroTo.Arrays.CubeMembersArray();
 			for (int i = 0; i < Members.Count; i++)
 			{
 				CubeMember cm = Members[i];
 				selroTo.Api.CubeMembersArray cmParents = cm.Parents;
 				int nLevel = cm.Level;
+				if (nLevel != level)
+					continue;
 				// A member with no parents at level 0 counts only if the dimension's root
 				// collection also lists it; a parentless member at a deeper level falls to the
 				// else branch and is never added.
@@ -761,14 +767,17 @@ namespace selroTo.GarroRen.Impl
 				}
 				else
 				{// not a root
-					// A member is added once for each parent one level above it, so a member with
-					// two such parents appears twice in the result.
+					// A member is added once, at the first parent one level above it, even when
+					// it has several such parents.
 					foreach (CubeMember cmParent in cmParents)
 					{
 						// Only parents exactly one level up qualify; a parent two or more levels
 						// up does not place the member on its own level.
 						if (cmParent.Level == nLevel - 1)
+						{
 							cmResult.Add(cm);
+							break;
+						}
 					}
 				}
 			}
