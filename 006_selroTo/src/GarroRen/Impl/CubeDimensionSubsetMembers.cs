@@ -237,6 +237,9 @@ namespace selroTo.GarroRen.Impl
 			if (m_Subset.Dimension.Members.Contains(item))
 			{
 				((selroToConnection)Connection).Proxy.AddReferenceItem(m_Subset, item);
+
+				if (!EmptyCache)
+					base.Add(item);
 			}
 			else
 			{
