@@ -91,9 +91,12 @@ namespace selroTo.GarroRen.Impl
             }
             set
             {
-                // Unlike Type, setting Weight does not set IsModified, so ApplyChanges does not
-                // send a weight change made on its own.
-                m_fWeight = value;
+                // Like Type, assigning the same value does not mark the member as modified.
+                if (m_fWeight != value)
+                {
+                    m_fWeight = value;
+                    IsModified = true;
+                }
             }
         }
 
