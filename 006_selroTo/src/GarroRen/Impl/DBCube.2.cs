@@ -989,8 +989,8 @@ namespace selroTo.GarroRen.Impl
         }
 
         /// <summary>
-        /// index -1 appends. Inserting in the middle does not shift the idx of later entries, so
-        /// their cached positions may be off by one afterwards.
+        /// index -1 appends. Inserting in the middle shifts the idx of later entries up by one, so
+        /// their cached positions stay in step with the list.
         /// </summary>
         public void Insert(T item, int index)
         {
@@ -1001,7 +1001,12 @@ namespace selroTo.GarroRen.Impl
                 m_list.Add(item);
             }
             else
+            {
+                foreach (Tag t in m_map.Values)
+                    if (t.idx >= index)
+                        ++t.idx;
                 m_list.Insert(index, item);
+            }
 
             if (m_map.TryGetValue(item.Id, out Tag tag))
                 tag.idx = index;
