@@ -135,7 +135,7 @@ namespace selroTo.GarroRen.Impl
                     // n only moves forward when nothing was removed, because RemoveAt shifts the
                     // next item into slot n.
                     for( int n = 0; n < this.m_list.Count; ) {
-                        if( this.Contains( strDBId ) ) {
+                        if( string.Compare( this.m_list[n].Id, strDBId ) == 0 ) {
                             m_map.Remove( strDBId );
                             m_list.RemoveAt( n );
                             this.DecreaseMapIndexes( n );
