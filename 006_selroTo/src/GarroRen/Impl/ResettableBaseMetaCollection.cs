@@ -247,6 +247,8 @@ namespace selroTo.GarroRen.Impl
 		public void LoadObjectList(System.Collections.Generic.ICollection<M> m)
 		{
             this.m_list = new List<T>(m.Count);
+            foreach (Tag oldTag in this.m_map.Values)
+                oldTag.idxs.Clear();
             int num = 0;
             foreach (M metaObject in m)
             {
