@@ -257,7 +257,7 @@ namespace selroTo.GarroRen.Impl
 
         public int IndexOf2(T t)
         {
-            return IndexOf(m_map2, t.Id, t);
+            return IndexOf(m_map2, m_id2(t), t);
         }
 
         public bool Contains(string id)
@@ -296,15 +296,19 @@ namespace selroTo.GarroRen.Impl
 
         /// <summary>
         /// Throws if oldId is not in m_map or newId is already there. m_map2 is re-keyed with the
-        /// same ids as m_map.
+        /// same ids as m_map only where the item's second key is its id.
         /// </summary>
         public void ChangeIdentity(string oldId, string newId)
         {
             Tag tag = m_map[oldId];
             m_map.Remove(oldId);
             m_map.Add(newId, tag);
-            m_map2.Remove(oldId);
-            m_map2.Add(newId, tag);
+            Tag tag2;
+            if (m_map2.TryGetValue(oldId, out tag2) && tag2 == tag)
+            {
+                m_map2.Remove(oldId);
+                m_map2.Add(newId, tag);
+            }
         }
 
         /// <summary>
