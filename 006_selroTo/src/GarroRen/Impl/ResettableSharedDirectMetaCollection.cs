@@ -336,6 +336,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public virtual void Add(T item)
 		{
+            this.InitiateObjectList();
             m_list.Add(item);
 			if (allowDuplicated)
 			{
@@ -351,7 +352,8 @@ namespace selroTo.GarroRen.Impl
 
 		public void Clear()
 		{
-            while (this.Count != 0)
+            this.LoadObjectList();
+            while (m_list.Count != 0)
 				RemoveAt(0);
 		}
 
@@ -415,7 +417,8 @@ namespace selroTo.GarroRen.Impl
                 dumpWriter.WriteLine(string.Format("{0}{1} ({2}):", offset, TargetCollectionKind, this.m_list.Count));
                 foreach (T obj in m_list)
                 {
-                    ((IInlineDumpObject)obj).Dump(dumpWriter, offset + "|\t");
+                    if (obj != null)
+                        ((IInlineDumpObject)obj).Dump(dumpWriter, offset + "|\t");
                 }
             }
         }
