@@ -314,8 +314,8 @@ namespace selroTo.GarroRen.Impl
 		// Just query meta object by meta object 2
 		public int IndexOf2(T t)
 		{
-			// Looks up t.Id in the second-identity index, not m_id2(t).
-			return IndexOf2(t.Id);
+			// Looks up m_id2(t) in the second-identity index.
+			return IndexOf2(m_id2(t));
 		}
 
 		// Query existence
@@ -422,8 +422,8 @@ namespace selroTo.GarroRen.Impl
 
 		#region IIdentityChanger Members and stuff (nice middle term name...)
 		/// <summary>
-		/// Throws if oldId is not cached by Id. m_map2 is re-keyed from oldId as well, which only
-		/// matches if the second identity was equal to the Id.
+		/// Throws if oldId is not cached by Id. m_map2 is re-keyed from oldId only when it holds
+		/// this object under oldId, that is when the second identity was equal to the Id.
 		/// </summary>
 		public void ChangeIdentity(string oldId, string newId)
 		{
@@ -431,8 +431,12 @@ namespace selroTo.GarroRen.Impl
 			m_map.Remove(oldId);
 			m_map.Add(newId, value);
 
-			m_map2.Remove(oldId);
-			m_map2.Add(newId, value);
+			T value2;
+			if (m_map2.TryGetValue(oldId, out value2) && value2 == value)
+			{
+				m_map2.Remove(oldId);
+				m_map2.Add(newId, value);
+			}
 		}
 		#endregion
 
@@ -455,7 +459,8 @@ namespace selroTo.GarroRen.Impl
 					dumpWriter.WriteLine(string.Format("{0}{1} ({2}):", offset, TargetCollectionKind, m_list.Count));
 					foreach (T t in m_list)
 					{
-						((IInlineDumpObject)t).Dump(dumpWriter, offset + "|\t");
+						if (t != null)
+							((IInlineDumpObject)t).Dump(dumpWriter, offset + "|\t");
 					}
 				}
 			}
