@@ -10,10 +10,11 @@ namespace selroTo.GarroRen.Impl
     {
         private DBCube m_cube;
         /// <summary>
-        /// Static, so one proxy fetch serves every cube; any instance's Reset clears it for all of
-        /// them.
+        /// Static, so one proxy fetch serves every cube of the same connection; any instance's Reset
+        /// clears it for all of them.
         /// </summary>
         private static ICollection<Slice> allSlices;
+        private static object allSlicesConnection;
 
         public Slices(DBCube cube)
             : base(cube.Connection)
@@ -128,9 +129,10 @@ namespace selroTo.GarroRen.Impl
 
         private void LoadSlices()
         {
-            if (allSlices == null)
+            if (allSlices == null || !ReferenceEquals(allSlicesConnection, m_connection))
             {
                 allSlices = ((selroToConnection)m_connection).Proxy.Slices();
+                allSlicesConnection = m_connection;
             }
         }
 
