@@ -138,13 +138,13 @@ namespace selroTo.ProxyObjects
         }
 
         /// <summary>
-        /// Dereferences members directly, so it throws if Members has never been read; reading
-        /// Members first avoids that.
+        /// Dumps members only if Members has been read, so the dump does not create it.
         /// </summary>
         public override void Dump(IDumpWriter dumpWriter, string offset)
         {
             base.Dump(dumpWriter, offset);
-            this.members.Dump(dumpWriter, offset + "|\t");
+            if (this.members != null)
+                this.members.Dump(dumpWriter, offset + "|\t");
         }
 
         #region Inline Delta Reading
@@ -535,11 +535,11 @@ namespace selroTo.ProxyObjects
         #region Hidden Subsets Members
 
         /// <summary>
-        /// Calls itself with the same arguments, so any call recurses until the stack overflows.
+        /// Creates the item in the wrapped collection and wraps it as a cube subset.
         /// </summary>
         public selroTo.Api.Subset NewItem(string name)
         {
-            return NewItem(name);
+            return new CubeSubset(cube, dimension, this, (selroTo.Api.CubeSubset)WrappedObject.NewItem(name));
         }
         #endregion // Hidden Subsets Members
 
