@@ -252,13 +252,14 @@ namespace selroTo.ProxyObjects
 		}
 
 		/// <summary>
-		/// Unlike the other members, this does not call ValidateItem, so it can run on a discarded
-		/// cube.
+		/// Like the other members, this calls ValidateItem first, so a deleted cube throws instead
+		/// of handing out its rules.
 		/// </summary>
 		public selroTo.Api.FactSecurities SecurityRules
 		{
 			get
 			{
+				ValidateItem();
 				if ( factSecurities == null )
 				{
 					factSecurities = new FactSecurities ( this, WrappedObject.SecurityRules );
