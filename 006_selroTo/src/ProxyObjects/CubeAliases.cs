@@ -91,12 +91,11 @@ namespace selroTo.ProxyObjects
 		}
 
 		/// <summary>
-		/// This calls itself with the same arguments, so every call recurses without end until the
-		/// stack overflows.
+		/// The wrapped collection creates the alias; the result is wrapped as a cube alias.
 		/// </summary>
 		public selroTo.Api.Alias NewItem(selroTo.Api.Member member, string aliasName)
 		{
-			return this.NewItem(member, aliasName);
+			return CreateProxyItem((selroTo.Api.CubeAlias)WrappedObject.NewItem(member, aliasName));
 		}
 
 		#endregion
