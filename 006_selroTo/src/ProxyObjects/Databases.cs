@@ -156,8 +156,17 @@ namespace selroTo.ProxyObjects
 		/// </summary>
 		public void Close(string id)
 		{
+			pApi.Database db;
+			bool known = this.metaItems.TryGetValue(id, out db);
 			WrappedObject.Close(id);
 			this.metaItems.RemoveAt(id);
+
+			if( known )
+			{
+				selroTo.Arrays.DatabasesArray deleted = new selroTo.Arrays.DatabasesArray();
+				deleted.Add( db );
+				NotifyAboutDeletedMeta( deleted );
+			}
 		}
 
 		#region PRIVATE
