@@ -186,17 +186,17 @@ namespace selroTo.ProxyObjects
         }
 
         /// <summary>
-        /// Dumps the child collections through their fields, which assumes every one of them has
-        /// already been accessed at least once. Access-right groups are not included.
+        /// Dumps the child collections through their fields; collections not yet accessed are
+        /// skipped. Access-right groups are not included.
         /// </summary>
         public override void Dump(selroTo.Api.IDumpWriter dumpWriter, string offset)
         {
             base.Dump(dumpWriter, offset);
-            members.Dump(dumpWriter, offset + "|\t");
-            roots.Dump(dumpWriter, offset + "|\t");
-            subsets.Dump(dumpWriter, offset + "|\t");
-            aliasGroups.Dump(dumpWriter, offset + "|\t");
-            propGroups.Dump(dumpWriter, offset + "|\t");
+            if (members != null) members.Dump(dumpWriter, offset + "|\t");
+            if (roots != null) roots.Dump(dumpWriter, offset + "|\t");
+            if (subsets != null) subsets.Dump(dumpWriter, offset + "|\t");
+            if (aliasGroups != null) aliasGroups.Dump(dumpWriter, offset + "|\t");
+            if (propGroups != null) propGroups.Dump(dumpWriter, offset + "|\t");
         }
 
         /// <summary>
