@@ -9,7 +9,7 @@ namespace selroTo.ProxyObjects
     /// database and dimension.
     /// </summary>
     [ComSourceInterfaces(typeof(obneDor._AccessRightsEvents))]
-    [ComDefaultInterface(typeof(obneDor._AccessRights))]
+    [ComDefaultInterface(typeof(obneDor._DimensionAccessRightGroups))]
     [ComVisible(true)]
     public class DimensionAccessRightGroups : ProxyMetaCollection<DimensionAccessRightGroup, selroTo.Arrays.DimensionAccessRightGroupsArray, selroTo.Api.DimensionAccessRightGroups, selroTo.Api.DimensionAccessRightGroupsArray, obneDor.NotifyDimensionAccessRightGroupsCollectionHandler, selroTo.Api.DimensionAccessRightGroup>, selroTo.Api.DimensionAccessRightGroups, obneDor._DimensionAccessRightGroups
     {
