@@ -4,7 +4,7 @@ namespace selroTo.ProxyObjects
 {
 	[ComVisible(true)]
 	[ComSourceInterfaces(typeof(obneDor._CancelationEvent))]
-	[ComDefaultInterface(typeof(obneDor._ExportMetaDataInfo))]
+	[ComDefaultInterface(typeof(obneDor._ExportTransactionLogInfo))]
 	public class ExportTransactionLogInfo : BaseExportParams ,selroTo.Api.ExportTransactionLogInfo, obneDor._ExportTransactionLogInfo
 	{
 		/// <summary>
