@@ -11,7 +11,7 @@ namespace selroTo.ProxyObjects {
 	/// through Thunk.
 	/// </summary>
 	[System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._SecurityUsersEvents))]
-	[System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._SecurityUsers))]
+	[System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._SecurityGroupUsers))]
 	[System.Runtime.InteropServices.ComVisible(true)]
 	public  class SecurityGroupUsers 
    : RefProxyMetaCollection<SecurityGroupUser, Arrays.SecurityGroupUsersArray, Api.SecurityGroupUsers, Api.SecurityGroupUsersArray, obneDor.NotifySecurityGroupUsersCollectionHandler, Api.SecurityGroupUser> 
