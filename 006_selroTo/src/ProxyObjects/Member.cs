@@ -160,8 +160,9 @@ namespace selroTo.ProxyObjects
         public override void Dump(Act.IDumpWriter dumpWriter, string offset)
         {
             base.Dump(dumpWriter, offset);
-            // This assumes Children has been read at least once; otherwise children is still null.
-            children.Dump(dumpWriter, offset + "|\t");
+            // Children are dumped only after they have been created; until then children is null.
+            if (children != null)
+                children.Dump(dumpWriter, offset + "|\t");
         }
 
         internal override void Join(Act.IDumpWriter dumpWriter, string intend, GarroRen.IInlineDumpObject cache_1)
