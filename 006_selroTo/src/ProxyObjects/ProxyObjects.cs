@@ -213,7 +213,7 @@ namespace selroTo.ProxyObjects
     /// <summary>
     ///   <para>An axis definition that belongs to a slice.</para>
     /// </summary>
-    [ComVisible(true), ComDefaultInterface(typeof(obneDor._Axes))]
+    [ComVisible(true), ComDefaultInterface(typeof(obneDor._Axis))]
     [ComSourceInterfaces(typeof(obneDor._NotifyObject))]
     public class Axis : MetaProxy, Api.Axis, obneDor._Axis
     {
