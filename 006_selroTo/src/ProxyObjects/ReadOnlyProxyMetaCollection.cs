@@ -374,7 +374,8 @@ namespace selroTo.ProxyObjects
 
 						foreach (MetaItem mi_ in arr)
 						{
-							meta.Add(mi_.Id, mi_);
+							if (mi_ != null)
+								meta.Add(mi_.Id, mi_);
 						}
 					}
 
