@@ -40,13 +40,14 @@ namespace selroTo.ProxyObjects
         }
 
         /// <summary>
-        /// Does not validate first; the user proxy is created once and then re-pointed at the
+        /// Validates first; the user proxy is created once and then re-pointed at the
         /// current wrapped users.
         /// </summary>
         public selroTo.Api.SecurityGroupUsers Users
         {
             get
             {
+                ValidateItem();
                 if (this.users == null)
                     users = new SecurityGroupUsers(this, WrappedObject.Users);
                 else
