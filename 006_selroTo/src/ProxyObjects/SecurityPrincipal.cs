@@ -64,13 +64,13 @@ namespace selroTo.ProxyObjects
         }
 
         /// <summary>
-        /// Unlike the other members, Description does not call ValidateItem, so it runs against
-        /// whatever object is currently wrapped.
+        /// Like the other members, Description calls ValidateItem before using the
+        /// wrapped object.
         /// </summary>
         public string Description
         {
-            get { return WrappedObject.Description; }
-            set { WrappedObject.Description = value; }
+            get { ValidateItem(); return WrappedObject.Description; }
+            set { ValidateItem(); WrappedObject.Description = value; }
         }
 
         selroTo.Api.Database selroTo.Api.SecurityPrincipal.Database
