@@ -271,7 +271,7 @@ namespace selroTo.ProxyObjects
 			// The right lives and dies with its principal: once the principal cannot be restored,
 			// this right is marked deleted.
 			if(!isDeleted)
-				if(!principal.RestoreItem())
+				if(principal != null && !principal.RestoreItem())
 					isDeleted = true;
 			return !isDeleted;
 		}
