@@ -234,11 +234,11 @@ namespace selroTo.Api
           return (string)this;
       }
       /// <summary>
-      /// Returns this instance itself rather than the wrapped double or string.
+      /// Returns the wrapped double or string rather than this instance itself.
       /// </summary>
       object _FactValue.ToObject()
       {
-          return this;
+          return Convert(this);
       }
       /// <summary>
       /// Builds a temporary fact value and copies its fields, so this instance keeps its identity
@@ -253,12 +253,12 @@ namespace selroTo.Api
           CopyFrom((FactValue)value);
       }
       /// <summary>
-      /// Unlike the static Convert method, this path uses the explicit cast from object to
-      /// FactValue, so the argument must already be a FactValue or a type that casts to it.
+      /// A FactValue argument is copied as is; any other value goes through the static Convert
+      /// method.
       /// </summary>
       void _FactValue.FromObject(object value)
       {
-          CopyFrom((FactValue)value);
+          CopyFrom(value is FactValue ? (FactValue)value : Convert(value));
       }
 
       #endregion
