@@ -79,18 +79,18 @@ namespace selroTo.Excel.Controls
 								else
 									RenderHeaderCellText (range, rangeData, pageMemberCell, startRow, startColumn, cellWidth, cellHeight);
 
-								startRow += cellWidth;
+								startRow += cellHeight;
 							}
 								
 							else if (cell.Tag)
 							{
 								RenderHeaderCellText (range, rangeData, cell, startRow, startColumn, cellWidth, cellHeight);
-								startRow += cellWidth;
+								startRow += cellHeight;
 							}
 							else
 							{
 								RenderHeaderCellText (range, rangeData, cell, startRow, startColumn, cellWidth, cellHeight);
-								startRow += cellWidth;
+								startRow += cellHeight;
 							}
 						}
 						// Each local level uses one column of the header range.
