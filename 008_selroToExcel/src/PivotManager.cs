@@ -241,7 +241,7 @@ namespace selroTo.Excel {
         return null;
       }
 
-      if (null==m_pParams) {
+      if (null==m_pParams || null==m_ReportGrid) {
         return null;
       }
 
@@ -386,11 +386,11 @@ namespace selroTo.Excel {
       
       if (m_pParams.bDeleteEmptyCols) {
         int iVisibleCols = m_ReportGrid.HorizontalHeader.Width + m_ReportGrid.VerticalHeader.MaxLevel;
-        if (iVisibleCols < range.Columns.Count) {
+        if (Math.Max(iVisibleCols, 2) < range.Columns.Count) {
           // At least two leading columns are always kept, even for a smaller report.
           iVisibleCols = iVisibleCols > 1 ? iVisibleCols : 2;
           Range rangeHidden = (Range)range.Cells[1, iVisibleCols + 1];
-          // A range with two columns or fewer removes exactly one column.
+          // Only columns inside the range beyond the kept ones are removed.
           int deleteColsCount = range.Columns.Count > 2 ? range.Columns.Count - iVisibleCols : 1;
           rangeHidden = rangeHidden.Resize[1, deleteColsCount];
           rangeHidden.EntireColumn.Delete(XlDirection.xlToLeft);
