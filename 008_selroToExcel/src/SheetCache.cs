@@ -525,7 +525,7 @@ namespace selroTo.Excel
                         // Excel's VALUE parses the text with Excel's own number rules. "12.5"
                         // gives the double 12.5, while text such as "abc" returns an error object
                         // and is written as a string.
-                        string strValueCommand = string.Format("VALUE({0})", strNewValue); //using excels function
+                        string strValueCommand = string.Format("VALUE(\"{0}\")", strNewValue.Replace("\"", "\"\"")); //using excels function
                         object oC = m_Excel.Application.Evaluate(strValueCommand);
 
                         if (oC is double) {
@@ -583,12 +583,20 @@ namespace selroTo.Excel
                 {
                     // The formula is evaluated only to capture its coordinates. OnRW makes no cube
                     // call while m_bInEval is set.
-                    StartEvaluate();
-                    m_Excel.Application.Evaluate(rSelected.Formula);
-                    Coordinate returnCoordinate = m_CurrentCube.CreateCoordinate(m_aCurrentFP, true);
+                    try
+                    {
+                        StartEvaluate();
+                        m_Excel.Application.Evaluate(rSelected.Formula);
+                        if (m_CurrentCube == null || m_aCurrentFP == null)
+                            return null;
+                        Coordinate returnCoordinate = m_CurrentCube.CreateCoordinate(m_aCurrentFP, true);
 
-                    EndEvaluate();
-                    return returnCoordinate;
+                        return returnCoordinate;
+                    }
+                    finally
+                    {
+                        EndEvaluate();
+                    }
 
                 }                
             }
