@@ -113,6 +113,8 @@ namespace selroTo.Excel
 			foreach (TableOperation tbo in m_htTables.Values)
 			{
 				Excel.Application excel;
+				if (tbo.TableParams == null)
+					continue;
 
 				foreach (garroRen.ExcelReportDimension d in tbo.TableParams.Dimensions)
 				{
