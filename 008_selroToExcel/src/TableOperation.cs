@@ -152,7 +152,7 @@ namespace selroTo.Excel
 
 				if (tde.DimensionType == ReportDimensionType.Page)
 					tde.PageMember = pParams.Dimensions[i].PageMember.Id;
-				else
+				else if (tde.DimensionType != ReportDimensionType.None)
 				{
 					tde.Members = new string[pParams.Dimensions[i].Members.Count];
 					for (int j = 0; j < pParams.Dimensions[i].Members.Count; j++)
