@@ -78,7 +78,8 @@ namespace selroTo.Excel
             }
             // Index 0 is the "None" entry; selecting it raises SelectedIndexChanged, which clears
             // the database list.
-            cbServers.SelectedIndex = 0;
+            if (string.IsNullOrEmpty(cbServers.Text)) cbServers.SelectedIndex = 0;
+            else if (FindExactStr(cbServers.Text)) cbServers.SelectedIndex = cbServers.FindStringExact(cbServers.Text);
             reFormula.bHasFocus = true;
             ((INotifyCollection<ServersArray>)Factory.Servers).OnDelete += svrs_OnDelete;
         }
@@ -214,8 +215,8 @@ namespace selroTo.Excel
 
         /// <summary>
         /// Reads an existing OLAPOpen formula in the cell back into the dialog. It splits on the
-        /// current culture's list separator, so "=OLAPOpen(a;b;c)" splits on ";" where that is the
-        /// separator. It expects at least two arguments and a closing parenthesis as the last
+        /// comma, since the Formula property always uses commas as argument separators, whatever
+        /// the locale. It expects at least two arguments and a closing parenthesis as the last
         /// character.
         /// </summary>
         private void ImportFormula(Microsoft.Office.Interop.Excel.Range rCell)
@@ -227,7 +228,7 @@ namespace selroTo.Excel
                 // Drops the final character, taken to be the closing parenthesis; "srv, db)"
                 // becomes "srv, db".
                 sFormula = sFormula.Substring(0, sFormula.Length - 1);
-                string[] sParams = sFormula.Split(new string[] { CultureInfo.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.RemoveEmptyEntries);
+                string[] sParams = sFormula.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 FormulaParam p1 = new FormulaParam(sParams[0], rCell.Application);
                 // A cell reference is shown as its address rather than its value, so the combo
                 // shows where the server name comes from.
@@ -274,6 +275,7 @@ namespace selroTo.Excel
 
         private void fmConnectionWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
+            Application.Idle -= new EventHandler(Application_Idle);
             ((INotifyCollection<ServersArray>)Factory.Servers).OnDelete -= svrs_OnDelete;
             // Runs on every close, including after OK, so the owner always learns the dialog has
             // ended.
