@@ -463,7 +463,7 @@ namespace selroTo.Excel
                 }
             } while ( bRemove );        
                  
-            foreach ( KeyValuePair<String, Microsoft.Office.Interop.Excel.Range> entry in dOLAPOpen )
+            foreach ( KeyValuePair<String, Microsoft.Office.Interop.Excel.Range> entry in new List<KeyValuePair<String, Microsoft.Office.Interop.Excel.Range>>( dOLAPOpen ) )
             {
                 try{
                     if ( entry.Value.Value2 != null )
@@ -532,7 +532,7 @@ namespace selroTo.Excel
                     }
                 } while ( bRemove );        
 
-                foreach ( KeyValuePair<String, Microsoft.Office.Interop.Excel.Range> entry in dcbCube[lvOLAPOpens.SelectedItems[0].Text] )
+                foreach ( KeyValuePair<String, Microsoft.Office.Interop.Excel.Range> entry in new List<KeyValuePair<String, Microsoft.Office.Interop.Excel.Range>>( dcbCube[lvOLAPOpens.SelectedItems[0].Text] ) )
                 {
                     try
                     {
