@@ -234,7 +234,7 @@ namespace selroTo.Windows.Forms
                     lviMember.Text =
                         (m_agDisplayGroup == null) ?
                         memMember.Name :
-                        m_agDisplayGroup.MemberToAlias(memMember.Name);
+                        m_agDisplayGroup.MemberToAlias(memMember.Id);
                 }
                 lvMemberList.EndUpdate();
                 
@@ -257,7 +257,7 @@ namespace selroTo.Windows.Forms
                     tnMember.Text =
                         (m_agDisplayGroup == null) ?
                         memMember.Name :
-                        m_agDisplayGroup.MemberToAlias(memMember.Name);
+                        m_agDisplayGroup.MemberToAlias(memMember.Id);
                 }
 
                 foreach (TreeNode tnChild in tnMember.Nodes)
