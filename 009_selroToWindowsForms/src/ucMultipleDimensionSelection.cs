@@ -168,7 +168,7 @@ namespace selroTo.Windows.Forms
         {
             // check if desired object type is available
             if (e.Data.GetDataPresent("System.Windows.Forms.ListViewItem"))
-                e.Effect = DragDropEffects.Copy;
+                e.Effect = DragDropEffects.Move;
             else
                 e.Effect = DragDropEffects.None;
         }
@@ -188,10 +188,10 @@ namespace selroTo.Windows.Forms
                 if (!lvSelectedDimensions.Items.ContainsKey(moveListItem.Name))
                 {  
                     if (dropTargetItem != null)
-                        m_dAvailableDims.Insert(dropTargetItem.Index, (CubeDimension) moveListItem.Tag);
+                        m_dSelectedDims.Insert(dropTargetItem.Index, (CubeDimension) moveListItem.Tag);
                     else
-                        m_dAvailableDims.Add((CubeDimension)moveListItem.Tag);
-                    m_dSelectedDims.Remove((CubeDimension)moveListItem.Tag);
+                        m_dSelectedDims.Add((CubeDimension)moveListItem.Tag);
+                    m_dAvailableDims.Remove((CubeDimension)moveListItem.Tag);
                 }
                 UpdateDisplay();
             }
