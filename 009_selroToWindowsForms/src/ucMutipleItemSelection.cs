@@ -264,7 +264,7 @@ namespace selroTo.Windows.Forms
 		private void lvItems_DragEnter(object sender, DragEventArgs e)
 		{
 			if (e.Data.GetDataPresent(typeof(ListViewItem)))
-				e.Effect = DragDropEffects.Copy;
+				e.Effect = DragDropEffects.Move;
 			else
 				e.Effect = DragDropEffects.None;
 		}
@@ -277,19 +277,26 @@ namespace selroTo.Windows.Forms
 				ListViewItem copiedItem = (ListViewItem)e.Data.GetData(typeof(ListViewItem));
 				ListViewItem targetItem = ((ListView)sender).GetItemAt(point.X, point.Y);
 
-				// When duplicates are allowed, only a drop onto the selected list adds the item to
+				// Without duplicates, an item dragged from the selected list is taken out of it first.
+				int iFrom = m_bAllowDuplicates ? -1 : m_lSelectedItems.IndexOf((T)copiedItem.Tag);
+				if (iFrom >= 0) m_lSelectedItems.RemoveAt(iFrom);
+
+				// Only a drop onto the selected list adds the item to
 				// the selection. The item is inserted before the one under the cursor, or appended
 				// when the drop lands on empty space.
-				if ((ListView)sender == lvSelectedItems || !m_bAllowDuplicates)
+				if ((ListView)sender == lvSelectedItems)
 				{
-					if (targetItem != null) m_lSelectedItems.Insert(targetItem.Index, (T)copiedItem.Tag);
+					int iTarget = targetItem != null ? targetItem.Index : -1;
+					if (iFrom >= 0 && iFrom < iTarget) iTarget--;
+					if (iTarget >= 0) m_lSelectedItems.Insert(iTarget, (T)copiedItem.Tag);
 					else m_lSelectedItems.Add((T)copiedItem.Tag);
 				}
+				else if (iFrom >= 0) m_lAvailableItems.Add((T)copiedItem.Tag);
 
 				// When duplicates are allowed, the available list loses the item only on a drop
 				// onto lvItemList. Otherwise the left list keeps every item so it can be picked
 				// again.
-				if ((ListView)sender == lvItemList || !m_bAllowDuplicates)
+				if ((ListView)sender == lvItemList ? m_bAllowDuplicates : !m_bAllowDuplicates)
 					m_lAvailableItems.Remove((T)copiedItem.Tag);
 
 				UpdateDisplay();
