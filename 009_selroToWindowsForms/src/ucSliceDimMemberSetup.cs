@@ -14,13 +14,13 @@ namespace selroTo.Windows.Forms
     public partial class ucSliceDimMemberSetup : UserControl
     {
         /// <summary>
-        /// These fields are static, so every instance of this control shares the same pivot, click
+        /// These fields belong to each instance, so every control keeps its own pivot, click
         /// position and button flag.
         /// </summary>
-        private static Pivot m_pPivot;
-        private static int m_iXCoord;
-        private static int m_iYCoord;
-        private static bool m_bShowPivotButtons;
+        private Pivot m_pPivot;
+        private int m_iXCoord;
+        private int m_iYCoord;
+        private bool m_bShowPivotButtons;
 
         /// <summary>The constructor when no Slice is passed across.
         /// </summary>
