@@ -11,17 +11,15 @@ namespace XMLValidator
 	public class CValidator
 	{
 		/// <summary>
-		/// Static, so every CValidator instance shares one validity flag; a new instance resets it
-		/// for all.
+		/// Validity flag for this instance.
 		/// </summary>
-		private static bool m_isValid;
+		private bool m_isValid;
 		private string m_sXSDPath;
 		private string m_sXMLPath;
 		/// <summary>
-		/// Static error list, replaced by each constructor, so errors from an earlier instance are
-		/// discarded.
+		/// Error list for this instance, created by the constructor.
 		/// </summary>
-		private static ArrayList m_Errors;
+		private ArrayList m_Errors;
 
 		public CValidator(string sXSDPath, string sXMLPath)
 		{
@@ -89,7 +87,7 @@ namespace XMLValidator
 			}
 		}
 
-		private static void ValidatorErrorHandler(object sender, ValidationEventArgs args) 
+		private void ValidatorErrorHandler(object sender, ValidationEventArgs args) 
 		{
 			m_Errors.Add(args.Exception);
 			m_isValid = false;
