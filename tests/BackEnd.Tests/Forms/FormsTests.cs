@@ -200,6 +200,30 @@ namespace BackEnd.Tests.Forms
       Assert.Empty(multi.SelectedMembers);
     }
 
+    [Fact]
+    public void ItemAndDimensionListsTakeDroppedRows()
+    {
+      fmDrillThrough drill = Show(new fmDrillThrough(sales.Sales.CreateCoordinate(new[] { "France", "Apples", "Jan", "Revenue" }, false)));
+      ListView fields = Find<ListView>(drill, "lvSelectedItems"), rest = Find<ListView>(drill, "lvItemList");
+      // a drag starts allowing a move only
+      DragEventArgs enter = new DragEventArgs(new DataObject(fields.Items[0].Clone()), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None);
+      Raise(fields, "OnDragEnter", enter);
+      Assert.Equal(DragDropEffects.Move, enter.Effect & enter.AllowedEffect);
+      // a field dropped on a later one goes before it; one dropped on the left list leaves the selection
+      Drop(fields, fields.Items[0].Clone(), fields.Items[2]);
+      Drop(rest, fields.Items[3].Clone(), null);
+      Assert.Equal("Product,Region,Month | Measure", Texts(fields) + " | " + Texts(rest));
+
+      ucMultipleDimensionSelection dims = Show(new ucMultipleDimensionSelection { cCube = sales.Sales });
+      ListView available = Find<ListView>(dims, "lvDimensionList"), chosen = Find<ListView>(dims, "lvSelectedDimensions");
+      enter = new DragEventArgs(new DataObject(available.Items[0].Clone()), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None);
+      Raise(chosen, "OnDragEnter", enter);
+      Assert.Equal(DragDropEffects.Move, enter.Effect & enter.AllowedEffect);
+      Drop(chosen, available.Items[2].Clone(), null);
+      Drop(chosen, available.Items[0].Clone(), chosen.Items[0]);
+      Assert.Equal("Region,Month | Product,Measure", Texts(chosen) + " | " + Texts(available));
+    }
+
     private ucSliceDimMemberSetup SliceSetup()
     {
       ucSliceDimMemberSetup setup = Show(new ucSliceDimMemberSetup { pPivot = new selroTo.Excel.garroRen.Slice(sales.Db, "Sales").pPivot, ShowPivotButtons = true });
@@ -230,6 +254,15 @@ namespace BackEnd.Tests.Forms
       Drop(rows, rows.Items[0], rows.Items[1]);
       Assert.Equal("Product:All Products | Region1:All | Month1:All,Measure2:All", Axes(setup));
       Assert.Equal(ReportDimensionType.Column, setup.pPivot.Dimensions["Region"].Position);
+    }
+
+    [Fact]
+    public void SliceSetupsKeepTheirOwnPivots()
+    {
+      ucSliceDimMemberSetup first = SliceSetup(), second = SliceSetup();
+      Drop(Find<ListView>(first, "lvRow"), Find<ListView>(first, "lvPage").Items[0], null);
+      Assert.Equal(ReportDimensionType.Row, first.pPivot.Dimensions["Region"].Position);
+      Assert.Equal(ReportDimensionType.Page, second.pPivot.Dimensions["Region"].Position);
     }
 
     [Fact]

@@ -144,6 +144,39 @@ namespace BackEnd.Tests.InstMgr
         }
 
         [Fact]
+        public void DeleteAnEditedServer_Unregisters()
+        {
+            Register("", "/opt/olap/server");
+            Register("B", "/opt/olap/b");
+            Open();
+            TreeView tv = Find<TreeView>("tvServers");
+            tv.SelectedNode = ServerNode(tv, "B");
+            Find<TextBox>("txtDescription").Text = "changed";
+            AnswerMessageBox("Yes");
+            KeyUp(tv, Keys.Delete);
+            tv.SelectedNode = ServerNode(tv, "Default server");
+
+            Click("btnNext");
+            Assert.Equal("Servers manipulations ( Deleted: 1)", Find<TreeView>("tvResut").Nodes[0].Text);
+            Click("btnCommit");
+            Assert.DoesNotContain(ServiceControlManager.EnumServices(), s => s.Name == "selroToServer$B");
+        }
+
+        [Fact]
+        public void RepairPage_ClickBesideTheCells_SelectsNoRow()
+        {
+            Register("", "/opt/olap/server");
+            Register("Lost", "/opt/olap/lost");
+            ServiceControlManager.DeleteService("selroToServer$Lost");
+            Open();
+            ListView rows = Find<ListView>("rvServers");
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows,
+                new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, rows.ClientSize.Height - 2, 0) });
+            Click("btnRepair");
+            Assert.Single(rows.Items);
+        }
+
+        [Fact]
         public void Wizard_RepairFirst_ThenInstances_ThenReview()
         {
             Register("", "/opt/olap/server");
@@ -178,6 +211,20 @@ namespace BackEnd.Tests.InstMgr
                 result.CommitLog.Select(l => l.LogMessage + " " + (l.Exception == null ? "" : l.Exception.Message)));
             Assert.Equal(CommitType.Modified, failed.Type);
             Assert.Equal(CommitType.Nothing, ok.Type);
+        }
+
+        [Fact]
+        public void Commit_FailedGrandchild_FailsTheCommit()
+        {
+            List<string> committed = new List<string>();
+            Node parent = new Node("parent", false, committed, new Node("child", true, committed));
+            ResultSettings result = new ResultSettings();
+            result.AddCommitSubtree(new Node("root", false, committed, parent));
+
+            result.Commit();
+
+            Assert.True(result.CommitFailed);
+            Assert.Equal(CommitType.Modified, parent.Type);
         }
 
         private class Node : CommitNode

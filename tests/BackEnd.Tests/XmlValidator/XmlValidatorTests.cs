@@ -47,6 +47,17 @@ namespace BackEnd.Tests.XmlValidator
 		}
 
 		[Fact]
+		public void EachValidatorKeepsItsOwnResult()
+		{
+			string xsd = File("a.xsd", Xsd);
+			CValidator bad = new CValidator(xsd, File("bad.xml", "<cube><dim>Year</dim><x/></cube>"));
+			bad.Validate();
+			Assert.True(new CValidator(xsd, File("good.xml", "<cube name='Sales'><dim>Year</dim></cube>")).Validate());
+			Assert.False(bad.Valid);
+			Assert.Equal(2, bad.Errors.Count);
+		}
+
+		[Fact]
 		public void TransformWritesResultBesideInput()
 		{
 			string xslt = File("a.xslt", "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>"
