@@ -80,6 +80,30 @@ namespace BackEnd.Tests.Excel
     }
 
     [Fact]
+    public void ConnectionWizardReadsBackTheOLAPOpenOfItsCellWhateverTheListSeparator()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.Put("C3", xl.Open());
+        xl.Select("C3");
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        // the list separator is ";" there, the formula's is ","
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+          xl.Click("Connection Wizard");
+        }
+        finally
+        {
+          System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+        Form wizard = ExcelSession.Form<fmConnectionWizard>();
+        Assert.Equal(xl.Server.Host, ExcelSession.Find<ComboBox>(wizard, "cbServers").Text);
+        Assert.Empty(xl.Errors);
+      }
+    }
+
+    [Fact]
     public void SliceWizardInsertsAPivotATableAndAReadWriteGrid()
     {
       using (ExcelSession xl = new ExcelSession())
@@ -94,6 +118,23 @@ namespace BackEnd.Tests.Excel
 
         xl.InsertSlice("rbRW");
         Assert.Equal("=OLAPReadWrite([Book1]Sheet1!$A$1,[Book1]Sheet1!$A$2,$D$5,$D$6,E$10:E$10,$B12:$B12)", xl.Formula("E12"));
+        Assert.Empty(xl.Errors);
+      }
+    }
+
+    [Fact]
+    public void SliceWizardListsOnlyTheCellsThatStillHoldACube()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.Put("A1", xl.Open());
+        xl.Put("A2", "=OLAPCube(A1,\"Sales\")");
+        xl.Put("A3", "=OLAPCube(A1,\"Budget\")");
+        xl.Put("A3", "5");
+        xl.Click("Slice Wizard");
+        Form wizard = ExcelSession.Form<Form>();
+
+        Assert.Equal(new[] { "Sales" }, ExcelSession.Find<ListView>(wizard, "lvOLAPCubes").Items.Cast<ListViewItem>().Select(i => i.Text));
         Assert.Empty(xl.Errors);
       }
     }
@@ -389,6 +430,22 @@ namespace BackEnd.Tests.Excel
         // the fields, then the original record of the point
         Assert.Equal("Region", xl.Value("Sheet2!A1"));
         Assert.Equal("France", xl.Value("Sheet2!A2"));
+      }
+    }
+
+    [Fact]
+    public void DrillThroughOnAnUnconnectedCellLeavesTheOthersReading()
+    {
+      using (ExcelSession xl = new ExcelSession())
+      {
+        xl.Put("A1", "nothing");
+        xl.Put("C1", "=OLAPReadWrite(A1,\"Sales\",\"France\",\"Apples\",\"Jan\",\"Revenue\")");
+        xl.Select("C1");
+        xl.Click("Drill Through");
+        xl.Put("A2", xl.Open());
+        xl.Put("C2", "=OLAPReadWrite(A2,\"Sales\",\"France\",\"Apples\",\"Jan\",\"Revenue\")");
+
+        Assert.Equal(120.0, xl.Value("C2"));
       }
     }
 
