@@ -160,8 +160,8 @@ namespace selroTo.GarroRen.Impl
         protected Slice m_slice;
         protected Api.AxisType m_axisType;
         /// <summary>
-        /// CreateObject reads from this map, so an entry for the cube dimension must exist first,
-        /// otherwise it throws KeyNotFoundException.
+        /// CreateObject reads from this map; a cube dimension without an entry gets no member and
+        /// no subset.
         /// </summary>
         private Dictionary<Api.CubeDimension, Tag> tmpDict = new Dictionary<Api.CubeDimension, Tag>();
         #endregion
@@ -196,7 +196,9 @@ namespace selroTo.GarroRen.Impl
 
         protected override Api.SliceDimension CreateObject(Api.CubeDimension m)
         {
-            Tag tag = tmpDict[m];
+            Tag tag;
+            if (!tmpDict.TryGetValue(m, out tag))
+                return new SliceDimension(m_slice, m);
             return new SliceDimension(m_slice, m, tag.MemberName, tag.SubsetName);
         }
 
