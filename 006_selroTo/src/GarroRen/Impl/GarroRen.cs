@@ -268,9 +268,8 @@ namespace selroTo.GarroRen.Impl
         public SlicingCondition(Slice slice)
             : base(slice.Connection, selroTo.Api.MetaType.UnDefined)
         {
-            // The format string has no placeholder, so every page condition gets the same fixed id
-            // and name whatever the slice id is.
-            m_strName = m_strId = string.Format("page condition", slice.Id);
+            // The id and name include slice.Id, so each page condition gets its own id and name.
+            m_strName = m_strId = string.Format("page condition {0}", slice.Id);
             this.m_slice = slice;
             this.m_dimensions = new SliceDimensions(slice, selroTo.Api.AxisType.Page);
         }
