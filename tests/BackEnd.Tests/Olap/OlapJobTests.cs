@@ -57,6 +57,23 @@ namespace BackEnd.Tests.Olap
     }
   
     [Fact]
+    public void AComClientTakesAndSetsACellValueAsAVariant()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        Cube sales = db.Cubes["Sales"];
+        obneDor._FactValue value = sales.Read(sales.CreateCoordinate(new[] { "France", "Apples", "Jan", "Revenue" }, false));
+        Assert.Equal(120.0, value.ToObject());
+        value.FromObject(7);
+        Assert.Equal(7.0, value.DoubleValue);
+        value.FromObject("seven");
+        Assert.Equal("seven", value.ToObject());
+        db.Close();
+      }
+    }
+
+    [Fact]
     public void ServersAreAddedByHostAndPortAndListTheirDatabases()
     {
       using (OlapServerProcess server = new OlapServerProcess())
@@ -82,6 +99,22 @@ namespace BackEnd.Tests.Olap
         Assert.Equal(new object[] { "127.0.0.1", server.Port }, new object[] { added.Host, added.Port });
         Factory.Servers.Remove(added);
         db.Close();
+      }
+    }
+
+    [Fact]
+    public void AnUnloadDropsTheHandlesOfTheDatabaseUnderEveryUserOnly()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database secure = server.Open("Secure", "admin", "admin123");
+        Database sales = server.Open("Sales");
+        Database salesAdmin = server.Open("Sales", "admin");
+        salesAdmin.Unload();
+        Assert.False(Factory.Databases.Contains(sales.Id));
+        Assert.Same(secure, Factory.Databases[secure.Id]);
+        Assert.Same(secure, Factory.Databases[Factory.Databases.IndexOf(secure.Id)]);
+        secure.Close();
       }
     }
 

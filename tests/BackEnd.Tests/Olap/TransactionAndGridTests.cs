@@ -222,6 +222,20 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void ADimensionOfTheCubeIsAddedToASlicesPage()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        Cube sales = db.Cubes["Sales"];
+        Slice view = sales.Slices.NewItem("View");
+        sales.Slices.Add(view);
+        Assert.Equal("Month", view.Page.Dimensions.Add("Month").Dimension.Name);
+        db.Close();
+      }
+    }
+
+    [Fact]
     public void RulesAndSliceRightsDecideTheAccessToCells()
     {
       using (OlapServerProcess server = new OlapServerProcess())

@@ -203,15 +203,18 @@ namespace BackEnd.Tests.Olap
     }
 
     /// <summary>
-    /// Fact data whose first read runs an action: the upload of an import is under way.
+    /// Fact data whose first read runs an action: the upload of an import is under way. A read
+    /// gives at most the given number of bytes, as a network stream may.
     /// </summary>
     private sealed class Upload : MemoryStream
     {
       private Action first;
+      private int most;
 
-      public Upload(string text, Action first) : base(Encoding.UTF8.GetBytes(text))
+      public Upload(string text, Action first, int most = int.MaxValue) : base(Encoding.UTF8.GetBytes(text))
       {
         this.first = first;
+        this.most = most;
       }
 
       public override int Read(byte[] buffer, int offset, int count)
@@ -220,7 +223,7 @@ namespace BackEnd.Tests.Olap
         first = null;
         if (run != null)
           run();
-        return base.Read(buffer, offset, count);
+        return base.Read(buffer, offset, Math.Min(count, most));
       }
     }
 
@@ -240,6 +243,49 @@ namespace BackEnd.Tests.Olap
         }
         Assert.Equal(120.0, Read(sales, "France", "Apples", "Jan", "Revenue"));
         other.Close();
+      }
+    }
+
+    [Fact]
+    public void AnImportSendsAllOfAStreamReadInPiecesAndReportsAStreamThatCannotBeRead()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Cube sales = server.Open("Sales").Cubes["Sales"];
+        using (ImportFactDataInfo info = sales.PrepareImportFactDataParam())
+        {
+          info.InputStream = new Upload("France\tApples\tJan\tRevenue\t999\r\nGermany\tApples\tJan\tRevenue\t888\r\n", null, 10);
+          info.LogStream = new MemoryStream();
+          Assert.Equal(2, sales.ImportFactData(info));
+        }
+        Assert.Equal(999.0, Read(sales, "France", "Apples", "Jan", "Revenue"));
+        Assert.Equal(888.0, Read(sales, "Germany", "Apples", "Jan", "Revenue"));
+
+        string file = Path.Combine(server.Data, "facts.txt");
+        File.WriteAllText(file, "France\tApples\tJan\tRevenue\t777\r\n");
+        using (ImportFactDataInfo info = sales.PrepareImportFactDataParam())
+        using (FileStream writeOnly = new FileStream(file, FileMode.Open, FileAccess.Write))
+        {
+          info.InputStream = writeOnly;
+          info.LogStream = new MemoryStream();
+          Assert.Throws<SelrotoException>(() => sales.ImportFactData(info));
+        }
+        Assert.Equal(999.0, Read(sales, "France", "Apples", "Jan", "Revenue"));
+      }
+    }
+
+    [Fact]
+    public void TheMonitorReadsTheBlockFlagAgainAfterARefresh()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Monitor monitor = selroTo.Api.FactoryHelper.InstanceProvider.CreateServerL1(Provider.selroTo, server.Host).Monitor;
+        Monitor other = selroTo.Api.FactoryHelper.InstanceProvider.CreateServerL1(Provider.selroTo, server.Host).Monitor;
+        Assert.False(monitor.BlockUsers);
+        other.BlockUsers = true;
+        monitor.Refresh();
+        Assert.True(monitor.BlockUsers);
+        other.BlockUsers = false;
       }
     }
 
