@@ -124,8 +124,9 @@ namespace selroTo.GarroRen.Impl
                 Api.Provider nProvider;
                 string strServer, strDB, strUserName;
 
-                // Only after an unload: also removes the entry for the same database whose id was
-                // built with no user name, then refreshes the server's database listing.
+                // Only after an unload: also removes the entries for the same database under every
+                // user name, whose ids start with the id built with no user name, then refreshes the
+                // server's database listing.
                 if( ! isDisconnected && 
                     Api.Factory.TryToParseDatabaseId( db.Id, out nProvider, out strServer, out strDB, out strUserName ) ) {
 
@@ -135,8 +136,8 @@ namespace selroTo.GarroRen.Impl
                     // n only moves forward when nothing was removed, because RemoveAt shifts the
                     // next item into slot n.
                     for( int n = 0; n < this.m_list.Count; ) {
-                        if( string.Compare( this.m_list[n].Id, strDBId ) == 0 ) {
-                            m_map.Remove( strDBId );
+                        if( this.m_list[n].Id.StartsWith( strDBId, StringComparison.Ordinal ) ) {
+                            m_map.Remove( this.m_list[n].Id );
                             m_list.RemoveAt( n );
                             this.DecreaseMapIndexes( n );
                         } else {
