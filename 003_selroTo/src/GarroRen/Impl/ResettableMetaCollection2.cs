@@ -277,7 +277,7 @@ namespace selroTo.GarroRen.Impl
         }
         public int IndexOf2(T t)
         {
-            return IndexOf(m_map2, t.Id, t);
+            return IndexOf(m_map2, m_id2(t), t);
         }
 
         public bool Contains(String id)
@@ -353,8 +353,12 @@ namespace selroTo.GarroRen.Impl
             Tag tag = m_map[oldId];
             m_map.Remove(oldId);
             m_map.Add(newId, tag);
-            m_map2.Remove(oldId);
-            m_map2.Add(newId, tag);
+            Tag tag2;
+            if (m_map2.TryGetValue(oldId, out tag2) && tag2 == tag)
+            {
+                m_map2.Remove(oldId);
+                m_map2.Add(newId, tag);
+            }
         }
 
         /// <summary>
