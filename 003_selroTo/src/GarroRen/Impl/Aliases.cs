@@ -273,7 +273,7 @@ namespace selroTo.GarroRen.Impl {
         /// IndexOf2
         /// </summary>
         public int IndexOf2(T t) {
-            return IndexOf2(t.Id);}
+            return IndexOf2(m_id2(t));}
 
 
         /// <summary>
@@ -370,10 +370,12 @@ namespace selroTo.GarroRen.Impl {
             m_map.Remove(oldId);
             m_map.Add(newId, t);
             
-            // The second map is keyed by the second key, yet it is rekeyed here under the same Ids
-            // as m_map.
-            m_map2.Remove(oldId);
-            m_map2.Add(newId, t);}
+            // The second map is rekeyed only where it holds this object under oldId, that is where
+            // the second key was the Id.
+            T t2;
+            if(m_map2.TryGetValue(oldId, out t2) && t2 == t) {
+                m_map2.Remove(oldId);
+                m_map2.Add(newId, t);}}
 
         #endregion
 
@@ -387,7 +389,8 @@ namespace selroTo.GarroRen.Impl {
             else if((m_list != null) && (m_list.Count > 0)) {
                 dumpWriter.WriteLine(String.Format("{0}{1} ({2}):", offset, TargetCollectionKind, m_list.Count));
                 foreach(T t in m_list) {
-                    ((IInlineDumpObject)t).Dump(dumpWriter, offset + "|\t");}}}
+                    if(t != null) {
+                        ((IInlineDumpObject)t).Dump(dumpWriter, offset + "|\t");}}}}
 
 
         #region CollectionDescription
@@ -543,9 +546,8 @@ namespace selroTo.GarroRen.Impl {
             return new ProxyEnumerator<Api.Alias, Api.CubeAlias>(this.GetEnumerator());}
 
         Api.Alias Api.Aliases.NewItem(Api.Member member, string aliasName) {
-            // The aliasName argument is not used; the new item is built from the member's existing
-            // alias looked up by member Id.
-            return NewItem(MemberToAlias(member.Id));}
+            // The alias is built by the referenced collection and wrapped for this cube dimension.
+            return NewItem(m_source.NewItem(member, aliasName));}
 
         public void Add(Api.Alias item) {
             ((IEditableMetaCollection<Api.CubeAlias>)this).Add((Api.CubeAlias)item);}
