@@ -222,6 +222,34 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void AMemberInsertedBeforeAnotherMovesTheLaterOnesDown()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        Dimension region = db.Dimensions["Region"];
+        Assert.Equal(7, region.Members.Count);
+        region.Members.InsertBefore(region.Members["Germany"], region.Members.NewItem("Spain"));
+        Assert.Equal(new[] { 4, 5, 6 }, new[] { "Spain", "Germany", "USA" }.Select(n => region.Members.IndexOf(n)));
+        db.Close();
+      }
+    }
+
+    [Fact]
+    public void ACubeSubsetIsCleared()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        CubeDimension region = db.Cubes["Sales"].Dimensions["Region"];
+        ((IEditableMetaCollection<CubeMember>)region.Subsets["Big markets"].Members).Clear();
+        db.Refresh();
+        Assert.Empty(db.Dimensions["Region"].Subsets["Big markets"].Members);
+        db.Close();
+      }
+    }
+
+    [Fact]
     public void AChildWeighsInItsParentWithTheWeightOfItsLink()
     {
       using (OlapServerProcess server = new OlapServerProcess())
