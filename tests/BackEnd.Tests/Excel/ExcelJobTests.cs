@@ -1,6 +1,7 @@
 namespace BackEnd.Tests.Excel
 {
   using System;
+  using System.Globalization;
   using System.Linq;
   using System.Windows.Forms;
   using Extensibility;
@@ -546,6 +547,32 @@ namespace BackEnd.Tests.Excel
         Assert.Equal(formula, xl.Formula("B9"));
         Assert.Equal(new object[] { "Revenue", 2560.0, 1240.0 }, new[] { "B12", "C12", "D12" }.Select(xl.Value));
         Assert.Empty(xl.Errors);
+      }
+    }
+
+    [Fact]
+    public void APivotWorksUnderALocaleThatSeparatesListsWithSemicolons()
+    {
+      CultureInfo culture = CultureInfo.CurrentCulture;
+      CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+      try
+      {
+        using (ExcelSession xl = new ExcelSession())
+        {
+          // Formula keeps its commas whatever the locale: the pivot reads its arguments and opens in the wizard
+          xl.InsertSlice("rbPivot");
+          xl.Calculate();
+          Assert.Equal(new object[] { "Q1", "Jan" }, new[] { "C10", "D10" }.Select(xl.Value));
+          xl.Run(() => xl.App.DoubleClick(xl["B9"]));
+          Form wizard = ExcelSession.Form<Form>();
+          Assert.Equal(2, ExcelSession.Find<TabControl>(wizard, "tcWizard").SelectedIndex);
+          wizard.Close();
+          Assert.Empty(xl.Errors);
+        }
+      }
+      finally
+      {
+        CultureInfo.CurrentCulture = culture;
       }
     }
 
