@@ -9,6 +9,7 @@ namespace BackEnd.Tests.Reporting
   using selroTo.Excel.garroRen;
   using selroTo.ReportingObjects;
   using Xunit;
+  using Slice = selroTo.Excel.garroRen.Slice;
 
   /// <summary>
   /// The report engine (005) and the spreadsheet model (004) as the add-in calls them, on the cube Sales of the
@@ -226,6 +227,53 @@ namespace BackEnd.Tests.Reporting
         "Measure Column 1 Specific Revenue,Cost D4:E4"
       }, Describe(table.Dimensions));
       Assert.Equal("D5:E7", table.Target.get_Address(false, false, XlReferenceStyle.xlA1));
+    }
+
+    [Fact]
+    public void TableTakesANumberInARangeAndPlacesEachCellDimensionByItsOwnCell()
+    {
+      // B9 holds no member and is passed over; the single-cell range D3:D3 is then compared with D4:E4, not with B9
+      Cell("C5:C7").Value2 = new object[,] { { "France" }, { 2024.0 }, { "USA" } };
+      Cell("D3").Value2 = "Apples";
+      Cell("D4:E4").Value2 = new object[,] { { "Revenue", "Cost" } };
+      Cell("B3").Value2 = "Jan";
+      Cell("B9").Value2 = "label";
+      Cell("G1").Formula = "=OLAPTable(A1,\"Sales\",C5:C7,B9,D3:D3,B3,D4:E4)";
+      Table table = new Table(sales.Db, Cell("G1"), "", "Sales", Cell("C5:C7"), Cell("B9"), Cell("D3:D3"), Cell("B3"), Cell("D4:E4"));
+
+      Assert.Equal(new[]
+      {
+        "Region Row 1 Specific France,-,USA C5:C7", "Product Column 1 Specific Apples D3:D3", "Month Page 0 Specific Jan B3",
+        "Measure Column 2 Specific Revenue,Cost D4:E4"
+      }, Describe(table.Dimensions));
+      Assert.Equal("D5:E7", table.Target.get_Address(false, false, XlReferenceStyle.xlA1));
+    }
+
+    [Fact]
+    public void ASliceOfATableFormulaRightBelowItsHeaderStartsInRowOne()
+    {
+      // the slice wizard puts a table's formula 1 + 4 rows below its corner: a corner in row 1 puts it in row 5
+      Cell("C2").Value2 = "World";
+      Cell("C3").Value2 = "Apples";
+      Cell("D7:E7").Value2 = new object[,] { { "Jan", "Feb" } };
+      Cell("C8:C9").Value2 = new object[,] { { "Revenue" }, { "Cost" } };
+      Cell("B5").Formula = "=OLAPTable(A1,A2,C2,C3,D7:E7,C8:C9)";
+      Table table = new Table(sales.Db, Cell("B5"), "", "Sales", Cell("C2"), Cell("C3"), Cell("D7:E7"), Cell("C8:C9"));
+
+      Slice slice = new Slice(table);
+      Assert.Equal("B1 A2", slice.rDataCorner.get_Address(false, false, XlReferenceStyle.xlA1) + " " + slice.rCube.get_Address(false, false, XlReferenceStyle.xlA1));
+    }
+
+    [Fact]
+    public void AReadWriteSliceWithNoColumnDimensionFillsOneColumn()
+    {
+      // as the slice wizard builds it, with Month moved from the columns to the page
+      Slice slice = new Slice(sales.Db, "Sales") { rOLAPOpen = Cell("A1"), rCube = Cell("A2"), rDataCorner = Cell("B4"), stType = SliceType.ReadWrite };
+      slice.pPivot.Dimensions["Month"].Position = ReportDimensionType.Page;
+      slice.pPivot.Dimensions["Month"].PageMember = sales.Sales.Dimensions["Month"].Members["Jan"];
+      slice.Render();
+
+      Assert.Equal(new[] { "=OLAPReadWrite([Book1]Sheet1!$A$1,[Book1]Sheet1!$A$2,$D$5,$D$6,$D$7,$B12:$B12)", "", "" }, new[] { "C12", "C13", "D10" }.Select(a => Cell(a).Formula as string));
     }
 
     [Fact]
