@@ -86,6 +86,24 @@ namespace BackEnd.Tests.Reporting
     }
 
     [Fact]
+    public void ExpandingAnOuterRowMovesTheExpandedInnerRowsAfterIt()
+    {
+      ReportDimensions dims = new ReportDimensions();
+      dims.Add(Dim("Measure", ReportDimensionType.Row, new CubeDimensionFilter(DimensionFilterType.All)));
+      dims.Add(Dim("Region", ReportDimensionType.Row, new CubeDimensionFilter(1)));
+      Header header = new Header(dims);
+      Func<string> rows = () => string.Join(",", Enumerable.Range(0, header.Width).Select(n => ((NodeBase)header[n]["Measure"]).Name + "/" + ((NodeBase)header[n]["Region"]).Name));
+
+      // America under Revenue, then Profit above it: America's countries stay under Revenue
+      ((NodeBase)header[3]["Region"]).Expanded = true;
+      ((NodeBase)header[0]["Measure"]).Expanded = true;
+      Assert.Equal("Profit/Europe,Profit/America,Revenue/Europe,Revenue/America,Cost/Europe,Cost/America,"
+        + "Revenue/Europe,Revenue/America,Revenue/USA,Revenue/Canada,Cost/Europe,Cost/America", rows());
+      ((NodeBase)header[0]["Measure"]).Expanded = false;
+      Assert.Equal("Profit/Europe,Profit/America,Revenue/Europe,Revenue/America,Revenue/USA,Revenue/Canada,Cost/Europe,Cost/America", rows());
+    }
+
+    [Fact]
     public void FiltersSelectMembersAndFormatTheSelection()
     {
       CubeDimension region = sales.Sales.Dimensions["Region"];
