@@ -250,6 +250,41 @@ namespace BackEnd.Tests.Olap
     }
 
     [Fact]
+    public void ACubeAliasIsMadeFromAMemberAndAName()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        CubeDimension region = server.Open("Sales").Cubes["Sales"].Dimensions["Region"];
+        Alias alias = ((Aliases)region.AliasGroups["Codes"].Aliases).NewItem(region.Members["Germany"], "DE");
+        Assert.Equal(new[] { "DE", "Germany" }, new[] { alias.Name, alias.Member.Name });
+      }
+    }
+
+    [Fact]
+    public void ProxiesNotYetReadAreDumpedAndLookedUp()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        Database db = server.Open("Sales");
+        Assert.Equal(new[] { "Region", null }, db.Dimensions.GetValues(new[] { "Region", "Nowhere" }).Select(d => d == null ? null : d.Name));
+        Assert.Equal("France", db.Dimensions["Region"].Members["France"].Name);
+        Assert.Equal("Region", db.Cubes["Sales"].Dimensions["Region"].Name);
+        DumpWriter dump = new DumpWriter();
+        db.Dump(dump, CacheLevel.Level_2);
+        Assert.Contains("France", dump.Text.ToString());
+        db.Close();
+      }
+    }
+
+    private class DumpWriter : IDumpWriter
+    {
+      public readonly System.Text.StringBuilder Text = new System.Text.StringBuilder();
+      public int WriteLine(string str) { Text.AppendLine(str); return str.Length; }
+      public int Write(string str) { Text.Append(str); return str.Length; }
+      public int Write(char ch, int repeat) { Text.Append(ch, repeat); return repeat; }
+    }
+
+    [Fact]
     public void AChildWeighsInItsParentWithTheWeightOfItsLink()
     {
       using (OlapServerProcess server = new OlapServerProcess())
