@@ -8,7 +8,7 @@ namespace selroTo.ProxyObjects
     /// Proxy collection of a slice's access-right groups; items are bound to the owning database
     /// and slice.
     /// </summary>
-    [ComDefaultInterface(typeof(obneDor._AccessRights))]
+    [ComDefaultInterface(typeof(obneDor._SliceAccessRightGroups))]
     [ComSourceInterfaces(typeof(obneDor._AccessRightsEvents))]
     [ComVisible(true)]
     public class SliceAccessRightGroups : ProxyMetaCollection<SliceAccessRightGroup, selroTo.Arrays.SliceAccessRightGroupsArray, selroTo.Api.SliceAccessRightGroups, selroTo.Api.SliceAccessRightGroupsArray, obneDor.NotifySliceAccessRightGroupsCollectionHandler, selroTo.Api.SliceAccessRightGroup>, selroTo.Api.SliceAccessRightGroups, obneDor._SliceAccessRightGroups
