@@ -3,7 +3,7 @@ using Act = selroTo.Api;
 
 namespace selroTo.ProxyObjects
 {
-    [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._MembersEvents)), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._Members))]
+    [System.Runtime.InteropServices.ComVisible(true), System.Runtime.InteropServices.ComSourceInterfaces(typeof(obneDor._MembersEvents)), System.Runtime.InteropServices.ComDefaultInterface(typeof(obneDor._ReferencedMembers))]
     public class HierarchyMembers : RefProxyResolveCollection<Member, Arrays.MembersArray, Act.ReferencedMembers, Act.MembersArray, obneDor.NotifyMembersCollectionHandler, Act.Member>, Act.ReferencedMembers, obneDor._ReferencedMembers
     {
         public HierarchyMembers() : base() {}
