@@ -368,7 +368,7 @@ namespace selroTo.ProxyObjects
 	/// and it exposes no event source interface.
 	/// </summary>
 	[ComVisible(true)]
-	[ComDefaultInterface(typeof(obneDor._CubeMembers))]
+	[ComDefaultInterface(typeof(obneDor._ReferencedCubeMembers))]
     public class HierarchyCubeMembers : CubeRefProxyResolveCollection<CubeMember, selroTo.Arrays.CubeMembersArray, selroTo.Api.ReferencedCubeMembers, selroTo.Api.CubeMembersArray, NotifyCubeMembersCollectionHandler, selroTo.Api.CubeMember,
         selroTo.Api.Member>, selroTo.Api.ReferencedCubeMembers, _ReferencedCubeMembers
 	{
