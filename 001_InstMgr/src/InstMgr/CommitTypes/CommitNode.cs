@@ -62,7 +62,7 @@ namespace InstMgr.CommitTypes
             this.node = node;
             this.exception = exception;
             // Type is boxed so Append(object) formats it through ToString.
-            this.log = new System.Text.StringBuilder ( node.Description ).Append ( " (" ).Append ( (object)node.Type ).Append ( ')' );
+            this.log = new System.Text.StringBuilder ( node.Description ).Append ( " (" ).Append ( node.Type ).Append ( ')' );
         }
 
         public System.String LogMessage { get { return this.log.ToString (); } }
