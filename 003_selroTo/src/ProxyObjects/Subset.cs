@@ -390,7 +390,7 @@ namespace selroTo.ProxyObjects
 		/// <summary>
 		/// The cast requires the cube members proxy to also implement Api.ReferencedMembers.
 		/// </summary>
-		Api.ReferencedMembers Api.Subset.Members { get { return (Api.ReferencedMembers)Members; } }
+		Api.ReferencedMembers Api.Subset.Members { get { return Members; } }
 		#endregion
 
 		#region _CubeSubset Members

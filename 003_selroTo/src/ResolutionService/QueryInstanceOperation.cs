@@ -55,7 +55,7 @@ namespace selroTo.ResolutionService
         //
         // find the top of tree
         //
-        XmlElement rootNode=(XmlElement)doc.DocumentElement;
+        XmlElement rootNode=doc.DocumentElement;
 
         XmlElement instanceNode=(XmlElement)rootNode.SelectSingleNode("/soap:Envelope/soap:Body/sat:QueryInstanceResponse/sat:instance/sat:instanceName",nsMgr);
         // Fields are filled in order, so on failure the profile may be partly populated.

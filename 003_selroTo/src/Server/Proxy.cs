@@ -1512,7 +1512,7 @@ namespace selroTo.Server
             OlapAliasGroupOperation op = new OlapAliasGroupOperation(dimensionName, (uint)aliasGroupIndex);
             op.Execute(Connection, ConnectionContext);
 
-            if (String.Empty == (String)op.AliasGroupName)
+            if (String.Empty == op.AliasGroupName)
             {
                 OperationFailed();
             }
@@ -1634,7 +1634,7 @@ namespace selroTo.Server
 
                         if (iFactPointIndex < op.FactPoints.Length)
                         {
-                            FactPoint factPoint = (FactPoint)op.FactPoints[iFactPointIndex];
+                            FactPoint factPoint = op.FactPoints[iFactPointIndex];
 
                             if (Tcp.DTO.ValueType.ERR == factPoint.Value.Type)
                             {
@@ -2314,8 +2314,8 @@ namespace selroTo.Server
                         gridDimensionMember.firstInGroup = true;
 
                         // Clamps to the intersection of the label range and the requested range.
-                        uint indexStart = (uint)Math.Max( (long) label.IndexRange.startIndex, (long) indexRange.startIndex);
-                        uint indexStop = (uint)Math.Min( (long) label.IndexRange.stopIndex, (long) indexRange.stopIndex);
+                        uint indexStart = (uint)Math.Max(label.IndexRange.startIndex, indexRange.startIndex);
+                        uint indexStop = (uint)Math.Min(label.IndexRange.stopIndex, indexRange.stopIndex);
 
                         gMemberList.Add(gridDimensionMember);
 
@@ -2367,8 +2367,8 @@ namespace selroTo.Server
                         gridDimensionMember.memberLevel = MemberLevel(gDimensions[j].dimensionName, member.Name);
                         gridDimensionMember.firstInGroup = true;
 
-                        uint indexStart = (uint)Math.Max( (long) label.IndexRange.startIndex, (long) indexRange.startIndex);
-                        uint indexStop = (uint)Math.Min( (long) label.IndexRange.stopIndex, (long) indexRange.stopIndex);
+                        uint indexStart = (uint)Math.Max(label.IndexRange.startIndex, indexRange.startIndex);
+                        uint indexStop = (uint)Math.Min(label.IndexRange.stopIndex, indexRange.stopIndex);
 
                         gMemberList.Add(gridDimensionMember);
 

@@ -1110,8 +1110,8 @@ namespace selroTo.Server
 
             switch (op.FactData.Type)
             {
-                case selroTo.Tcp.DTO.VariantType.VT_R8: value = (selroTo.Api.FactValue)(double)((selroTo.Tcp.DTO.Variant)op.FactData); break;
-                case selroTo.Tcp.DTO.VariantType.VT_BSTR: value = (selroTo.Api.FactValue)(String)((selroTo.Tcp.DTO.Variant)op.FactData); break;
+                case selroTo.Tcp.DTO.VariantType.VT_R8: value = (selroTo.Api.FactValue)(double)op.FactData; break;
+                case selroTo.Tcp.DTO.VariantType.VT_BSTR: value = (selroTo.Api.FactValue)(String)op.FactData; break;
                 case selroTo.Tcp.DTO.VariantType.VT_ERROR: OperationFailed(); break;
                 default:
                     Trace.Assert(false);

@@ -98,7 +98,7 @@ namespace selroTo.Utils
         b = (ushort)(RotateLeft(b, a) + key[i++]);
       }
 
-      return ((uint)a | ((uint)b << 16));
+      return (a | ((uint)b << 16));
 
     }
 
@@ -112,7 +112,7 @@ namespace selroTo.Utils
       int j = 0;
 
       for (int i = 0; i < words.Length; i++) {
-        words[i] = (uint)bytes[j++];
+        words[i] = bytes[j++];
         words[i] |= (uint)bytes[j++] << 8;
         words[i] |= (uint)bytes[j++] << 16;
         words[i] |= (uint)bytes[j++] << 24;

@@ -78,7 +78,7 @@ namespace selroTo.GarroRen.Impl
         {
             if (IsModified)
             {
-                ((selroToConnection)m_connection).Proxy.ApplyChanges((Api.AccessRight)this);
+                ((selroToConnection)m_connection).Proxy.ApplyChanges(this);
                 IsModified = false;
             }
         }

@@ -49,7 +49,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public override void Add(Api.CubeAccessRightGroup item)
         {
-            ((selroToConnection)m_connection).Proxy.AddItem((selroTo.Api.AccessRight)item);
+            ((selroToConnection)m_connection).Proxy.AddItem(item);
             base.Add(item);
         }
 
@@ -59,7 +59,7 @@ namespace selroTo.GarroRen.Impl
         public override void RemoveAt(int nIndex)
         {
             Api.CubeAccessRightGroup cubeAccessRightGroup = List[nIndex];
-            ((selroToConnection)m_connection).Proxy.Delete((selroTo.Api.AccessRight)cubeAccessRightGroup);
+            ((selroToConnection)m_connection).Proxy.Delete(cubeAccessRightGroup);
             base.RemoveAt(nIndex);
         }
 
@@ -68,7 +68,7 @@ namespace selroTo.GarroRen.Impl
             Api.CubeAccessRightGroup cubeAccessRightGroup;
             if (TryGetValue(id, out cubeAccessRightGroup))
             {
-                ((selroToConnection)m_connection).Proxy.Delete((selroTo.Api.AccessRight)cubeAccessRightGroup);
+                ((selroToConnection)m_connection).Proxy.Delete(cubeAccessRightGroup);
                 base.RemoveAt(id);
             }
         }
@@ -79,7 +79,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public Api.CubeAccessRightGroup NewItem(string groupName)
         {
-            return new Impl.CubeAccessRightGroup(((Api.SecurityGroup)m_cube.Database.Security.Groups[groupName]), m_cube, selroTo.Api.MetaAccess.Read, 0);
+            return new Impl.CubeAccessRightGroup(m_cube.Database.Security.Groups[groupName], m_cube, selroTo.Api.MetaAccess.Read, 0);
         }
 
         public Api.CubeAccessRightGroup NewItem(Api.SecurityGroup group)

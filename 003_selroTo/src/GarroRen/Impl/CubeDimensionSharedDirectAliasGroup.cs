@@ -84,16 +84,16 @@ namespace selroTo.GarroRen.Impl {
         #region AliasGroup
 
         Api.CubeAliases Api.CubeAliasGroup.Aliases {
-            get { return (Api.CubeAliases)m_Aliases; }}
+            get { return m_Aliases; }}
 
         Api.Aliases Api.AliasGroup.Aliases {
-            get { return (Api.Aliases)m_Aliases; }}
+            get { return m_Aliases; }}
 
         Api.Dimension Api.AliasGroup.Dimension {
-            get { return (Api.Dimension)m_Dimension; }}
+            get { return m_Dimension; }}
 
         Api.CubeDimension Api.CubeAliasGroup.Dimension { 
-            get { return (Api.CubeDimension)m_Dimension; }}
+            get { return m_Dimension; }}
 
         /// <summary>
         /// translates a member to an alias parallel to the member dictionary 

@@ -68,7 +68,7 @@ namespace selroTo.GarroRen.Impl
     }
 
     public DatabaseDimensionSubset(DatabaseDimension dimension, DatabaseDimensionAliasGroups ags, SubsetInfo info)
-      : base(dimension.Connection, (Identity)info, MetaType.Subset)
+      : base(dimension.Connection, info, MetaType.Subset)
     {
       this.m_Dimension = dimension;
       this.m_Members = new DatabaseDimensionSubsetMembers(this, ags);

@@ -107,7 +107,7 @@ namespace selroTo.GarroRen.Impl
 
 			if (m_dimension.Members.TryGetValue(name, out m))
 			{
-				((ResettableBaseMetaCollection<Member, DimensionHierarchyMember, MembersArray>)this).Add(m);
+				this.Add(m);
 			}
 			else
 				throw new garroRenException("exRefObjectNotExist");
@@ -121,7 +121,7 @@ namespace selroTo.GarroRen.Impl
 		/// <returns></returns>
 		protected override System.Collections.Generic.ICollection<DimensionHierarchyMember> LoadObjectsMeta()
 		{
-			return ((selroToConnection)this.Connection).Proxy.MetaObjects<DimensionHierarchyMember>(DimensionHierarchyMember.CreateReadCreator(m_dimension, null, m_ags), (selroTo.Api.Meta)m_dimension, MetaType.Hierarchy);
+			return ((selroToConnection)this.Connection).Proxy.MetaObjects<DimensionHierarchyMember>(DimensionHierarchyMember.CreateReadCreator(m_dimension, null, m_ags), m_dimension, MetaType.Hierarchy);
 		}
 
 		/// <summary>

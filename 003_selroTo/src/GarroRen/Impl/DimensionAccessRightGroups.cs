@@ -51,7 +51,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public override void Add(Api.DimensionAccessRightGroup item)
         {
-            ((selroToConnection)m_connection).Proxy.AddItem((selroTo.Api.AccessRight)item);
+            ((selroToConnection)m_connection).Proxy.AddItem(item);
             base.Add(item);
         }
 
@@ -61,7 +61,7 @@ namespace selroTo.GarroRen.Impl
         public override void RemoveAt(int nIndex)
         {
             Api.DimensionAccessRightGroup DimensionAccessRightGroup = List[nIndex];
-            ((selroToConnection)m_connection).Proxy.Delete((selroTo.Api.AccessRight)DimensionAccessRightGroup);
+            ((selroToConnection)m_connection).Proxy.Delete(DimensionAccessRightGroup);
             base.RemoveAt(nIndex);
         }
 
@@ -73,7 +73,7 @@ namespace selroTo.GarroRen.Impl
             Api.DimensionAccessRightGroup DimensionAccessRightGroup;
             if (TryGetValue(id, out DimensionAccessRightGroup))
             {
-                ((selroToConnection)m_connection).Proxy.Delete((selroTo.Api.AccessRight)DimensionAccessRightGroup);
+                ((selroToConnection)m_connection).Proxy.Delete(DimensionAccessRightGroup);
                 base.RemoveAt(id);
             }
         }
@@ -84,7 +84,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public Api.DimensionAccessRightGroup NewItem(string groupName)
         {
-            return new Impl.DimensionAccessRightGroup(((Api.SecurityGroup)m_Dimension.Database.Security.Groups[groupName]), m_Dimension, selroTo.Api.MetaAccess.Read, 0);
+            return new Impl.DimensionAccessRightGroup(m_Dimension.Database.Security.Groups[groupName], m_Dimension, selroTo.Api.MetaAccess.Read, 0);
         }
 
         public Api.DimensionAccessRightGroup NewItem(Api.SecurityGroup group)

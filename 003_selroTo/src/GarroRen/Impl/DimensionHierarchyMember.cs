@@ -221,12 +221,12 @@ namespace selroTo.GarroRen.Impl
 		public override void Read(Reader reader)
 		{
 			Tcp.DTO.Member member = new Tcp.DTO.Member(propertyMask);
-			member.Read((Reader)reader);
+			member.Read(reader);
 			this.isNew = member.IsNew;
 			this.isPersistent = member.IsPersistent;
 			this.m_weight = member.Weight;
 			// MaxLevel is optional in the DTO; when it is absent the previous value is kept.
-			if ((Int32?)member.MaxLevel != null)
+			if (member.MaxLevel != null)
 				this.maxLevel = (Int32)member.MaxLevel;
 
 			// Links to the dimension's own member object for this DTO. The child list is built

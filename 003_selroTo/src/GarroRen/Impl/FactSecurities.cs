@@ -51,7 +51,7 @@ namespace selroTo.GarroRen.Impl
                     throw;
                 }
                 Reset();
-                ((ResettableObject)item).Id = ((Api.FactSecurity)this[item.Name]).Id;
+                ((ResettableObject)item).Id = this[item.Name].Id;
                 if (string.IsNullOrEmpty(item.Id))
                 {
                     throw new garroRenException("exAddItemFailed", null, new object[] {

@@ -800,7 +800,7 @@ namespace selroTo.GarroRen.Impl
         {
             // Each wrapper is created without a parent, so Parent on members built here is always
             // null.
-            return new CubeDimensionSharedDirectMember(this.m_Dimension, (Api.CubeAliasGroups)this.m_Dimension.AliasGroups, m);
+            return new CubeDimensionSharedDirectMember(this.m_Dimension, this.m_Dimension.AliasGroups, m);
         }
 
         public override string ContainingElementKind
@@ -840,7 +840,7 @@ namespace selroTo.GarroRen.Impl
         public override void RemoveAt(int nIndex)
         {
             Api.CubeMember member = this.List[nIndex];
-            ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete((Api.Member)member);
+            ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete(member);
             base.RemoveAt(nIndex);
         }
 
@@ -849,7 +849,7 @@ namespace selroTo.GarroRen.Impl
             Api.CubeMember member;
             if (this.TryGetValue(id, out member))
             {
-                ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete((Api.Member)member);
+                ((selroToConnection)this.m_Dimension.Connection).Proxy.Delete(member);
                 base.RemoveAt(id);
             }
         }
@@ -993,7 +993,7 @@ namespace selroTo.GarroRen.Impl
 
         protected override System.Collections.Generic.ICollection<DatabaseDimensionMember> LoadObjectsMeta()
         {
-            return ((selroToConnection)this.m_connection).Proxy.MetaObjects<DatabaseDimensionMember>(DatabaseDimensionMember.CreateReadCreator(m_Subset.Dimension, this.m_ags), (Meta)m_Subset, null, (Meta)m_Subset.Dimension);
+            return ((selroToConnection)this.m_connection).Proxy.MetaObjects<DatabaseDimensionMember>(DatabaseDimensionMember.CreateReadCreator(m_Subset.Dimension, this.m_ags), m_Subset, null, m_Subset.Dimension);
         }
 
         protected override Api.Member CreateObject(DatabaseDimensionMember mbi)

@@ -82,7 +82,7 @@ namespace selroTo.GarroRen.Impl
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
             LoadObjectList();
-            return (System.Collections.IEnumerator)m_list.GetEnumerator();
+            return m_list.GetEnumerator();
         }
         #endregion
 
@@ -263,7 +263,7 @@ namespace selroTo.GarroRen.Impl
             Tag tag;
             if (map.TryGetValue(id, out tag))
             {
-                T tt = (T)tag.obj;
+                T tt = tag.obj;
                 if (tt.Equals(t))
                 {
                     return tag.idx;

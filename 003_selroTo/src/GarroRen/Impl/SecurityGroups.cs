@@ -77,7 +77,7 @@ namespace selroTo.GarroRen.Impl
                 // the new group from the server is found and its id copied back.
                 m_fullSource.Reset();
                 Reset();
-                ((SecurityPrincipal)item).Id = ((Api.SecurityGroup)this[item.Name]).Id;
+                ((SecurityPrincipal)item).Id = this[item.Name].Id;
                 if (string.IsNullOrEmpty(item.Id))
                 {
                     throw new garroRenException("exAddItemFailed", null, new object[] {

@@ -208,12 +208,12 @@ namespace selroTo.GarroRen.Impl
     /// </summary>
     public override void Write(Tcp.RW.Writer writer)
     {
-      writer.Write((UInt32)this.Cube.InternalId);
+      writer.Write(this.Cube.InternalId);
 
       writer.Write((UInt16)(m_locked ? 1 : 0));
 
-      writer.Write((string)this.m_axes.RowConstraint);
-      writer.Write((string)this.m_axes.ColConstraint);
+      writer.Write(this.m_axes.RowConstraint);
+      writer.Write(this.m_axes.ColConstraint);
       writer.Write((UInt16)(this.m_axes.HideRow ? 1 : 0));
       writer.Write((UInt16)(this.m_axes.HideCol ? 1 : 0));
 

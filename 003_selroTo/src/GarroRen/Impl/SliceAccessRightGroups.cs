@@ -49,7 +49,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public override void Add(Api.SliceAccessRightGroup item)
         {
-            ((selroToConnection)m_connection).Proxy.AddItem((selroTo.Api.AccessRight)item);
+            ((selroToConnection)m_connection).Proxy.AddItem(item);
             base.Add(item);
         }
 
@@ -59,7 +59,7 @@ namespace selroTo.GarroRen.Impl
         public override void RemoveAt(int nIndex)
         {
             Api.SliceAccessRightGroup SliceAccessRightGroup = List[nIndex];
-            ((selroToConnection)m_connection).Proxy.Delete((selroTo.Api.AccessRight)SliceAccessRightGroup);
+            ((selroToConnection)m_connection).Proxy.Delete(SliceAccessRightGroup);
             base.RemoveAt(nIndex);
         }
 
@@ -71,7 +71,7 @@ namespace selroTo.GarroRen.Impl
             Api.SliceAccessRightGroup SliceAccessRightGroup;
             if (TryGetValue(id, out SliceAccessRightGroup))
             {
-                ((selroToConnection)m_connection).Proxy.Delete((selroTo.Api.AccessRight)SliceAccessRightGroup);
+                ((selroToConnection)m_connection).Proxy.Delete(SliceAccessRightGroup);
                 base.RemoveAt(id);
             }
         }
@@ -82,7 +82,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public Api.SliceAccessRightGroup NewItem(string groupName)
         {
-            return new Impl.SliceAccessRightGroup(((Api.SecurityGroup)m_slice.Cube.Database.Security.Groups[groupName]), m_slice, selroTo.Api.MetaAccess.Read, 0);
+            return new Impl.SliceAccessRightGroup(m_slice.Cube.Database.Security.Groups[groupName], m_slice, selroTo.Api.MetaAccess.Read, 0);
         }
 
         public Api.SliceAccessRightGroup NewItem(Api.SecurityGroup group)

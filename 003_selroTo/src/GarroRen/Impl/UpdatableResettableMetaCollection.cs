@@ -419,7 +419,7 @@ namespace selroTo.GarroRen.Impl
             for (int i = 0; i < Count; i++)
             {
                 T item = this[i];
-                if ((long)((InternalObject)(object)item).InternalId == key)
+                if (((InternalObject)(object)item).InternalId == key)
                     return item;
             }
 

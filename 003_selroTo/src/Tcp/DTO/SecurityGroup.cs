@@ -146,8 +146,8 @@ namespace selroTo.Tcp.DTO
 			parentGroupId = reader.ReadUInt32();
 			userId = reader.ReadUInt32();
 			type = reader.ReadSecurityGroupType();
-			ushort expandedVal = (ushort)reader.ReadUInt16();
-			expanded = (expandedVal != (ushort)0);
+			ushort expandedVal = reader.ReadUInt16();
+			expanded = (expandedVal != 0);
 
 			base.Read(reader);
 		}

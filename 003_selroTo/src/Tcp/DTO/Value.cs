@@ -251,7 +251,7 @@ namespace selroTo.Tcp.DTO
 			writer.Write(Type);				
 			if (Type == ValueType.STRING)
 			{
-				writer.Write((string)str);
+				writer.Write(str);
 			}
 			else
 			{

@@ -185,7 +185,7 @@ namespace selroTo.Tcp.DTO
 
 		public void Write(selroTo.Tcp.RW.Writer writer)
 		{
-			if (Type == ((VariantType)(VariantType.VT_BYREF | VariantType.VT_VARIANT)))
+			if (Type == (VariantType.VT_BYREF | VariantType.VT_VARIANT))
 			{
 				System.Diagnostics.Trace.Assert(false);
 			}
@@ -198,7 +198,7 @@ namespace selroTo.Tcp.DTO
 			// strings, a string is a string, and everything else is the raw 16 bytes.
 			switch(Type)
 			{
-				case ((VariantType)(VariantType.VT_BSTR | VariantType.VT_ARRAY)):
+				case VariantType.VT_BSTR | VariantType.VT_ARRAY:
 				{
 					writer.Write(bstrArray.Length);
 					foreach(string str in bstrArray)
@@ -207,8 +207,8 @@ namespace selroTo.Tcp.DTO
 					}
 					break;
 				}
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_VARIANT)):
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_ARRAY | VariantType.VT_BSTR)):
+				case VariantType.VT_BYREF | VariantType.VT_VARIANT:
+				case VariantType.VT_BYREF | VariantType.VT_ARRAY | VariantType.VT_BSTR:
 				{
 					System.Diagnostics.Trace.Assert(false);
 					break;
@@ -218,27 +218,27 @@ namespace selroTo.Tcp.DTO
 					writer.Write(bstr);
 					break;
 				}
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_R8)):
+				case VariantType.VT_BYREF | VariantType.VT_R8:
 				{
 					System.Diagnostics.Trace.Assert(false);
 					break;
 				}
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_R4)):
+				case VariantType.VT_BYREF | VariantType.VT_R4:
 				{
 					System.Diagnostics.Trace.Assert(false);
 					break;
 				}
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_I2)):
+				case VariantType.VT_BYREF | VariantType.VT_I2:
 				{
 					System.Diagnostics.Trace.Assert(false);
 					break;
 				}
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_I4)):
+				case VariantType.VT_BYREF | VariantType.VT_I4:
 				{
 					System.Diagnostics.Trace.Assert(false);
 					break;
 				}
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_BSTR)):
+				case VariantType.VT_BYREF | VariantType.VT_BSTR:
 				{
 					System.Diagnostics.Trace.Assert(false);
 					break;
@@ -257,9 +257,9 @@ namespace selroTo.Tcp.DTO
 			
 			switch(type)
 			{
-				case ((VariantType)(VariantType.VT_BSTR | VariantType.VT_ARRAY)):
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_VARIANT)):
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_ARRAY | VariantType.VT_BSTR)):
+				case VariantType.VT_BSTR | VariantType.VT_ARRAY:
+				case VariantType.VT_BYREF | VariantType.VT_VARIANT:
+				case VariantType.VT_BYREF | VariantType.VT_ARRAY | VariantType.VT_BSTR:
 				{
 					System.Diagnostics.Trace.Assert(false);
 					break;
@@ -267,7 +267,7 @@ namespace selroTo.Tcp.DTO
 				// A by-reference string is stored as a plain string, so it is written back without
 				// the BYREF flag.
 				case VariantType.VT_BSTR:
-				case ((VariantType)(VariantType.VT_BYREF | VariantType.VT_BSTR)):
+				case VariantType.VT_BYREF | VariantType.VT_BSTR:
 				{
 					Type = VariantType.VT_BSTR;;
 					bstr = reader.ReadString();

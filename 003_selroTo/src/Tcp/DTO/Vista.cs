@@ -214,10 +214,10 @@ namespace selroTo.Tcp.DTO
 		public void Read(Reader reader)
 		{
 			MemberIds = reader.ReadUInt32Array();
-			Original = (selroTo.GarroRen.Impl.DrillThroughRecord)reader.ReadDrillThroughRecord(cube);
-			Aggregates = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
-			Rollups = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
-			Values = (selroTo.GarroRen.Impl.DrillThroughRecords)reader.ReadDrillThroughRecordArray(cube);
+			Original = reader.ReadDrillThroughRecord(cube);
+			Aggregates = reader.ReadDrillThroughRecordArray(cube);
+			Rollups = reader.ReadDrillThroughRecordArray(cube);
+			Values = reader.ReadDrillThroughRecordArray(cube);
 		}
 	}
 

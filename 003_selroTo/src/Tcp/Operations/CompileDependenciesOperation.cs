@@ -31,7 +31,7 @@ namespace selroTo.Tcp.Operations
         {
             // The parser error is always read; its content has to be checked to tell success from
             // failure.
-            parserError = (ParserError)reader.ReadParserError();
+            parserError = reader.ReadParserError();
         }
 
         public ParserError ParserError

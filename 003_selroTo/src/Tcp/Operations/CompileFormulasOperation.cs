@@ -32,7 +32,7 @@ namespace selroTo.Tcp.Operations
         {            
             // A parser error is read on every reply, so success has to be told apart from failure
             // through its content.
-            parserError = (ParserError)reader.ReadParserError();
+            parserError = reader.ReadParserError();
         }
 
         public ParserError ParserError

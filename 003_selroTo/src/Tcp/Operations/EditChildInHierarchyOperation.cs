@@ -43,7 +43,7 @@ namespace selroTo.Tcp.Operations
 
 		protected override void Input(Reader reader)
 		{
-			this.result  = (OperationResult)reader.ReadOperationResult();
+			this.result  = reader.ReadOperationResult();
 		}
 
 		public OperationResult Result

@@ -34,7 +34,7 @@ namespace selroTo.Tcp.Operations
             writer.Write(operation);
             writer.Write(parentId);
             // The cast selects the IWrite overload, which writes the object's own fields.
-            writer.Write((IWrite)metaObject);
+            writer.Write(metaObject);
             writer.Write(hint);
             writer.Write(hint2);
         }

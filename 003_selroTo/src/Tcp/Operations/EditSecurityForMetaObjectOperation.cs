@@ -33,12 +33,12 @@ namespace selroTo.Tcp.Operations
             writer.Write(this.parentId);
             // The cast picks the base meta object write overload, so the security object is
             // serialized like any other meta object.
-            writer.Write((BaseMetaData)this.metaSecurityObject);
+            writer.Write(this.metaSecurityObject);
         }
 
         protected override void Input(Reader reader)
         {
-            result = (OperationResult)reader.ReadOperationResult();
+            result = reader.ReadOperationResult();
         }
 
         public OperationResult Result

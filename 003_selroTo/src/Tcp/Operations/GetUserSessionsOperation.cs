@@ -33,7 +33,7 @@ namespace selroTo.Tcp.Operations
 
             // The session array follows only a success status.
             if (Success)
-                userSessions = (selroTo.GarroRen.Impl.UserSessionsArray)reader.ReadUserSessionArray();
+                userSessions = reader.ReadUserSessionArray();
         }
 
         public GarroRen.Impl.UserSessionsArray UserSessions

@@ -29,7 +29,7 @@ namespace selroTo.Tcp.Operations
         {
             // The answer comes back as a result code rather than a boolean, so callers compare it
             // with the result enum.
-            result = (OperationResult)reader.ReadOperationResult();
+            result = reader.ReadOperationResult();
         }
 
         public OperationResult OperationResult

@@ -21,7 +21,7 @@ namespace selroTo.Tcp.Operations
 		
 		protected override void Input(Reader reader)
 		{
-			result  = (OperationResult)reader.ReadOperationResult();
+			result  = reader.ReadOperationResult();
 			// The new context is sent only on success; on any other result NewContext stays null.
 			if (result == OperationResult.NoError)
 			{

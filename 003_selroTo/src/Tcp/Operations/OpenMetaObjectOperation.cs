@@ -45,7 +45,7 @@ namespace selroTo.Tcp.Operations
 		{
 			// Only a result code comes back; the opened object must be fetched by a separate
 			// request.
-			result  = (OperationResult)reader.ReadOperationResult();
+			result  = reader.ReadOperationResult();
 		}
 
 		public OperationResult Result

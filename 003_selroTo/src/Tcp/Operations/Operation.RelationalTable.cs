@@ -647,16 +647,16 @@ namespace selroTo.Tcp.Operations
 					}
 					// The -1 terminator is written on every path, even with no import info or no
 					// dimensions, so the server can always find where the list ends.
-					writer.Write((int)end);
+					writer.Write(end);
 				}
 				else
 				{
-					writer.Write((int)end);
+					writer.Write(end);
 				}
 			}
 			else
 			{
-				writer.Write((int)end);
+				writer.Write(end);
 			}
 		}
 
@@ -904,8 +904,8 @@ namespace selroTo.Tcp.Operations
 
 			// The casts to IArray<string> throw if the info object's collections are of another
 			// type.
-			m_strCubeArray = ((IArray<string>)exportParams.Cubes).ToArray();
-			m_strUserArray = ((IArray<string>)exportParams.Users).ToArray();
+			m_strCubeArray = exportParams.Cubes.ToArray();
+			m_strUserArray = exportParams.Users.ToArray();
 
 			m_fnCancelation = fnCancelation;
 			m_objCancelationCtl = objCancelationCtl;
@@ -1034,12 +1034,12 @@ namespace selroTo.Tcp.Operations
 			: base(OperationCode.DO_OLAPREAD)
 		{
 			this.cubeName = cubeName;
-			this.factPoint = new string[((IArray<Api.CubeMember>)factPoint).Count];
-			for (int i = 0; i < ((IArray<Api.CubeMember>)factPoint).Count; i++)
+			this.factPoint = new string[factPoint.Count];
+			for (int i = 0; i < factPoint.Count; i++)
 			{
 				// The coordinate is sent as member names, so this overload loses nothing compared
 				// with passing names directly.
-				this.factPoint[i] = ((Meta) factPoint[i]).Name;
+				this.factPoint[i] = factPoint[i].Name;
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace selroTo.Tcp.Operations
 
         protected override void Input(Reader reader)
         {
-            result = (OperationResult)reader.ReadOperationResult();
+            result = reader.ReadOperationResult();
         }
 
         public OperationResult Result
