@@ -101,7 +101,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.ServersArray.GetEnumerator() {
-            return (IEnumerator)base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         #endregion
@@ -129,7 +129,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.DatabasesArray.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         #endregion
@@ -156,7 +156,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.DatabasesInfoArray.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         #endregion
@@ -183,7 +183,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.AliasesArray.GetEnumerator() {
-            return (IEnumerator)base.GetEnumerator();
+            return base.GetEnumerator();
         }
         #endregion
     }
@@ -228,7 +228,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.CubeAliasesArray.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
         #endregion
     }
@@ -254,7 +254,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.AliasGroupsArray.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         #endregion
@@ -300,7 +300,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.CubeAliasGroupsArray.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         #endregion
@@ -367,7 +367,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.CubesCollection.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         void obneDor.CubesCollection.Add( obneDor._Cube Item ) {
@@ -402,7 +402,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.DimensionsArray.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         #endregion
@@ -452,7 +452,7 @@ namespace selroTo.Arrays{
         }
 
         IEnumerator obneDor.CubeDimensionsArray.GetEnumerator() {
-            return (IEnumerator) base.GetEnumerator();
+            return base.GetEnumerator();
         }
 
         #endregion

@@ -87,13 +87,13 @@ namespace selroTo.Arrays{
         }
 
         Api.Meta IArray< Api.Meta >.this[ int index ] {
-            get { return (Api.Meta)list[ index ]; }
+            get { return list[ index ]; }
         }
 
         Api.Meta[] IArray<Api.Meta>.ToArray() {
             // Casting the array to Api.Meta[] relies on array covariance, which applies because T
             // is constrained to a reference type.
-            return (Api.Meta[])list.ToArray();
+            return list.ToArray();
         }
 
         #endregion

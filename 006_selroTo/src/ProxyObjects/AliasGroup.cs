@@ -33,7 +33,7 @@ namespace selroTo.ProxyObjects
 		}
 
 		public AliasGroup(Dimension dimension, CollectionProxy parentCollection, selroTo.Api.AliasGroup wrappedAliasGroup)
-			: base(parentCollection, (Meta)wrappedAliasGroup)
+			: base(parentCollection, wrappedAliasGroup)
 		{
 			this.dimension = dimension;
 		}

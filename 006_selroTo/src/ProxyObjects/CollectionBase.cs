@@ -413,7 +413,7 @@ namespace selroTo.ProxyObjects
             if(!OrderDefined)
                 return map.Values.GetEnumerator();
 
-            return (IEnumerator<MetaItem>)list.GetEnumerator();
+            return list.GetEnumerator();
         }
 
         #endregion
@@ -422,7 +422,7 @@ namespace selroTo.ProxyObjects
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return (IEnumerator<MetaItem>)GetEnumerator();
+            return GetEnumerator();
         }
 
         #endregion

@@ -59,7 +59,7 @@ namespace selroTo.ProxyObjects
 
 
 		public CollectionProxy()
-			: this((ICollectionDescription)null)
+			: this(null)
 		{
 		}
 
@@ -119,13 +119,13 @@ namespace selroTo.ProxyObjects
 		internal virtual void Fire_OnAdd(ProxyMetaArray added)
 		{
 			if(onAddHandler != null)
-				onAddHandler((MetaArray)added);
+				onAddHandler(added);
 		}
 
 		internal virtual void Fire_OnDelete(ProxyMetaArray deleted)
 		{
 			if(onDeleteHandler != null)
-				onDeleteHandler((MetaArray)deleted);			
+				onDeleteHandler(deleted);			
 		}
 
 		internal void NotifyAboutDeletedMeta(ProxyMetaArray metaObjects)
@@ -194,7 +194,7 @@ namespace selroTo.ProxyObjects
 
             public void Function(MetaArray added)
             {
-                this.inner((selroTo.Api.MetaArray)added);
+                this.inner(added);
             }
         }
  

@@ -800,7 +800,7 @@ namespace selroTo.ProxyObjects
 		obneDor.Coordinates obneDor._Cube.CreateCoordinates()
 			{ return ( obneDor.Coordinates ) CreateCoordinates(); }
 		obneDor.StringArray obneDor._Cube.CreateDrillThroughFields()
-			{ return ( obneDor.StringArray ) CreateDrillThroughFields(); }
+			{ return CreateDrillThroughFields(); }
 		obneDor.FactDataArray obneDor._Cube.BulkReadData ( obneDor.Coordinates factPoints )
 			{ return ( obneDor.FactDataArray ) BulkReadData ( ( selroTo.Api.Coordinates ) factPoints ); }
 		/// <summary>

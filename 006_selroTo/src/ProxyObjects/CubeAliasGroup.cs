@@ -96,7 +96,7 @@ namespace selroTo.ProxyObjects
         selroTo.Api.Aliases selroTo.Api.AliasGroup.Aliases
         {
             // CubeAliases also implements the api Aliases interface, so the cast succeeds.
-            get { return (selroTo.Api.Aliases) Aliases; }
+            get { return Aliases; }
         }
 
         selroTo.Api.Dimension selroTo.Api.AliasGroup.Dimension

@@ -65,7 +65,7 @@ namespace selroTo.ProxyObjects
 
 			selroTo.Api.CubeMember tmp;
 			// The cast chooses the cube-member lookup of the Members collection.
-			if (((selroTo.Api.IMetaCollection<selroTo.Api.CubeMember>)dimension.Members).TryGetValue(strMemberId, out tmp))
+			if (dimension.Members.TryGetValue(strMemberId, out tmp))
 			{
 				TryGetValue(tmp.Id, out alias);
 			}

@@ -71,7 +71,7 @@ namespace selroTo.ProxyObjects
 
         Act.ReferencedMembers Act.Member.Children
         {
-            get { return (Act.ReferencedMembers)Children; }
+            get { return Children; }
         }
 
         public new Act.CubeMember Parent
@@ -111,7 +111,7 @@ namespace selroTo.ProxyObjects
             if (!(obj is CubeMember))
                 throw new ArgumentException("obj must have type of selroTo.ProxyObjects.CubeMember");
 
-            return ((IComparable)WrappedObject).CompareTo(((CubeMember)obj).WrappedObject);
+            return WrappedObject.CompareTo(((CubeMember)obj).WrappedObject);
         }
 
 

@@ -76,7 +76,7 @@ namespace selroTo.ProxyObjects
 
         MetaItem IMetaCollection<MetaItem>.ItemEx(string id, out int idx)
         {
-            return(MetaItem) ItemEx(id, out idx);
+            return ItemEx(id, out idx);
         }
 
         IList<MetaItem> IMetaCollection<MetaItem>.List
@@ -154,7 +154,7 @@ namespace selroTo.ProxyObjects
 
         MetaItem IObjectResolve<MetaItem>.Resolve(string idExpression)
         {
-            return (MetaItem)Resolve(idExpression);
+            return Resolve(idExpression);
         }
 
         bool IObjectResolve<MetaItem>.TryResolve(string idExpression, out MetaItem t)
@@ -168,7 +168,7 @@ namespace selroTo.ProxyObjects
 
         MetaItem IObjectResolve<MetaItem>.TryResolve(string idExpression)
         {
-            return (MetaItem)TryResolve(idExpression);
+            return TryResolve(idExpression);
         }
     }
 

@@ -63,7 +63,7 @@ namespace selroTo.ProxyObjects
         {
             // WrappedObject is cast to IMetaCollection<CubeMetaItem> so it can be passed to
             // Synchronize, after which CopyTo reads current contents.
-            metaItems.Synchronize((IMetaCollection<CubeMetaItem>)WrappedObject);
+            metaItems.Synchronize(WrappedObject);
             ((CubeCollection<ProxyMetaItem, CubeMetaItem, MetaItem>)metaItems).CopyTo(dst);
         }
 
@@ -74,7 +74,7 @@ namespace selroTo.ProxyObjects
 
         MetaItem IMetaCollection<MetaItem>.ItemEx(string id, out int idx)
         {
-            return (MetaItem) this.ItemEx(id, out idx);
+            return this.ItemEx(id, out idx);
         }
 
         IList<MetaItem> IMetaCollection<MetaItem>.List
@@ -146,7 +146,7 @@ namespace selroTo.ProxyObjects
 
         MetaItem IObjectResolve<MetaItem>.Resolve(string idExpression)
         {
-            return (MetaItem)Resolve(idExpression);
+            return Resolve(idExpression);
         }
 
         bool IObjectResolve<MetaItem>.TryResolve(string idExpression, out MetaItem t)
@@ -160,7 +160,7 @@ namespace selroTo.ProxyObjects
 
         MetaItem IObjectResolve<MetaItem>.TryResolve(string idExpression)
         {
-            return (MetaItem)TryResolve(idExpression);
+            return TryResolve(idExpression);
         }
 
         //####################################################################################
@@ -173,7 +173,7 @@ namespace selroTo.ProxyObjects
         {
             // Creates a member with the given name through the base Add(string) and returns it
             // under the wider item type.
-            return (MetaItem)Add(name);
+            return Add(name);
         }
 
         #endregion

@@ -51,7 +51,7 @@ namespace selroTo.ProxyObjects
 
 		object IEnumerator.Current
 		{
-			get { return (object) enumerator.Current; }
+			get { return enumerator.Current; }
 		}
 
 		public bool MoveNext()

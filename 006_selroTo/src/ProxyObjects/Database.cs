@@ -556,12 +556,12 @@ namespace selroTo.ProxyObjects
             OM.DimensionsReferences dims = param.SourceCube.Dimensions;
             foreach (OM.CubeDimension item in sourceCube.Dimensions)
             {
-                dims.Add((OM.Dimension)item);
+                dims.Add(item);
             }
             dims = param.DestinationCube.Dimensions;
             foreach (OM.CubeDimension item in destCube.Dimensions)
             {
-                dims.Add((OM.Dimension)item);
+                dims.Add(item);
             }
             return param;
         }
@@ -586,7 +586,7 @@ namespace selroTo.ProxyObjects
             switch (level)
             {
                 case OM.CacheLevel.Level_1:
-                    ((OM.IDumpObject)WrappedObject).Dump(dumpWriter, level);
+                    WrappedObject.Dump(dumpWriter, level);
                     break;
                 case OM.CacheLevel.Level_2:
                     Dump(dumpWriter, string.Empty);
@@ -597,7 +597,7 @@ namespace selroTo.ProxyObjects
                     DumpHelper.DumpObjects(dumpWriter
                         , string.Empty
                         , (IInlineDumpObject)WrappedObject
-                        , (IInlineDumpObject)this
+                        , this
                         );
                     break;
                 default:

@@ -91,12 +91,12 @@ namespace selroTo.ProxyObjects
         {
             // The double cast requires the COM argument to be this layer's DatabaseInfo proxy;
             // other implementations throw InvalidCastException.
-            return this.Contains((OM.DatabaseInfo)(DatabaseInfo)t);
+            return this.Contains((DatabaseInfo)t);
         }
 
         int TH._DatabasesInfo.IndexOfItem(TH._DatabaseInfo t)
         {
-            return this.IndexOf((OM.DatabaseInfo)(DatabaseInfo)t);
+            return this.IndexOf((DatabaseInfo)t);
         }
 
         TH._DatabaseInfo TH._DatabasesInfo.ItemEx(string Id, out int idx)

@@ -148,7 +148,7 @@ namespace selroTo.ProxyObjects
                 ValidateItem();
                 if (roots == null)
                 {
-                    roots = new HierarchyMembers(this, (Member)null, WrappedObject.Roots);
+                    roots = new HierarchyMembers(this, null, WrappedObject.Roots);
                 }
                 else
                 {
@@ -370,17 +370,17 @@ namespace selroTo.ProxyObjects
 
         #region COM interface
 
-        obneDor._AliasGroups obneDor._Dimension.AliasGroups { get { return (obneDor._AliasGroups)AliasGroups; } }
+        obneDor._AliasGroups obneDor._Dimension.AliasGroups { get { return AliasGroups; } }
 
         obneDor._Database obneDor._Dimension.Database { get { return (obneDor._Database)Database; } }
 
-        obneDor._Members obneDor._Dimension.Members { get { return (obneDor._Members)Members; } }
+        obneDor._Members obneDor._Dimension.Members { get { return Members; } }
 
-        obneDor._PropertyGroups obneDor._Dimension.PropertyGroups { get { return (obneDor._PropertyGroups)PropertyGroups; } }
+        obneDor._PropertyGroups obneDor._Dimension.PropertyGroups { get { return PropertyGroups; } }
 
-        obneDor._ReferencedMembers obneDor._Dimension.Roots { get { return (obneDor._ReferencedMembers)Roots; } }
+        obneDor._ReferencedMembers obneDor._Dimension.Roots { get { return Roots; } }
 
-        obneDor._Subsets obneDor._Dimension.Subsets { get { return (obneDor._Subsets)Subsets; } }
+        obneDor._Subsets obneDor._Dimension.Subsets { get { return Subsets; } }
 
         obneDor._DimensionAccessRightGroups obneDor._Dimension.Groups { get { return (obneDor._DimensionAccessRightGroups)Groups; } }
 
@@ -617,15 +617,15 @@ namespace selroTo.ProxyObjects
         /// Explicit pApi.Dimension implementations return the cube collections, so code that sees
         /// this object through the base interface still gets cube-level proxies, not the base ones.
         /// </summary>
-        pApi.AliasGroups pApi.Dimension.AliasGroups { get { return (pApi.AliasGroups)this.AliasGroups; } }
+        pApi.AliasGroups pApi.Dimension.AliasGroups { get { return this.AliasGroups; } }
 
-        pApi.PropertyGroups pApi.Dimension.PropertyGroups { get { return (pApi.PropertyGroups)this.PropertyGroups; } }
+        pApi.PropertyGroups pApi.Dimension.PropertyGroups { get { return this.PropertyGroups; } }
 
-        pApi.Members pApi.Dimension.Members { get { return (pApi.Members)this.Members; } }
+        pApi.Members pApi.Dimension.Members { get { return this.Members; } }
 
-        pApi.ReferencedMembers pApi.Dimension.Roots { get { return (pApi.ReferencedMembers)Roots; } }
+        pApi.ReferencedMembers pApi.Dimension.Roots { get { return Roots; } }
 
-        pApi.Subsets pApi.Dimension.Subsets { get { return (pApi.Subsets)this.Subsets; } }
+        pApi.Subsets pApi.Dimension.Subsets { get { return this.Subsets; } }
 
         #endregion
 

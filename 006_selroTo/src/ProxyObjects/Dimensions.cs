@@ -30,7 +30,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return (selroTo.Api.Dimensions)base.WrappedObject;
+                return base.WrappedObject;
             }
             set
             {
@@ -200,7 +200,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return (selroTo.Api.CubeDimensions)base.WrappedObject;
+                return base.WrappedObject;
             }
             set
             {
@@ -558,7 +558,7 @@ namespace selroTo.ProxyObjects
         /// </summary>
         void _SliceDimensions.Add(_SliceDimension Item)
         {
-            ((ProxyMetaCollection<SliceDimension, selroTo.Arrays.SliceDimensionsArray, Api.SliceDimensions, Api.SliceDimensionsArray, obneDor.NotifySliceDimensionsCollectionHandler, Api.SliceDimension>)(this)).Add((Api.SliceDimension)(Item));
+            this.Add((Api.SliceDimension)(Item));
         }
 
         void _SliceDimensions.RemoveById(string Id)

@@ -106,7 +106,7 @@ namespace selroTo.ProxyObjects
 		{
 			get
 			{
-				return (obneDor._StringCollection)Cubes;
+				return Cubes;
 			}
 		}
 
@@ -114,7 +114,7 @@ namespace selroTo.ProxyObjects
 		{
 			get
 			{
-				return (obneDor._StringCollection)Users;
+				return Users;
 			}
 		}
 

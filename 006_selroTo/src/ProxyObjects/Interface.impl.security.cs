@@ -42,7 +42,7 @@ namespace selroTo.ProxyObjects {
 		}
 
 		void obneDor._SecurityGroupUsers.Add(obneDor._SecurityGroupUser Item) { 
-			((ProxyMetaCollection<SecurityGroupUser, Arrays.SecurityGroupUsersArray, Api.SecurityGroupUsers, Api.SecurityGroupUsersArray, obneDor.NotifySecurityGroupUsersCollectionHandler, Api.SecurityGroupUser>)this).Add((Api.SecurityGroupUser)Item); 
+			this.Add((Api.SecurityGroupUser)Item); 
 		}
 
 

@@ -240,7 +240,7 @@ namespace selroTo.ProxyObjects
             if (!(obj is Member))
                 throw new ArgumentException("obj must have type of selroTo.ProxyObjects.Member");
 
-            return ((IComparable)WrappedObject).CompareTo(((Member)obj).WrappedObject);
+            return WrappedObject.CompareTo(((Member)obj).WrappedObject);
         }
 
        

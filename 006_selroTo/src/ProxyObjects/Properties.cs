@@ -20,7 +20,7 @@ namespace selroTo.ProxyObjects {
         /// </summary>
         public Properties() {
         }
-        public Properties(Dimension dimension, PropertyGroup propGroup, selroTo.Api.Properties wrappedProperties) : base((selroTo.Api.ICollectionDescription) wrappedProperties) {
+        public Properties(Dimension dimension, PropertyGroup propGroup, selroTo.Api.Properties wrappedProperties) : base(wrappedProperties) {
             this.dimension = dimension;
             this.propGroup = propGroup;
         }

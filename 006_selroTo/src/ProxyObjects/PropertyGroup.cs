@@ -233,7 +233,7 @@ namespace selroTo.ProxyObjects
 		{
 			get
 			{
-				return (selroTo.Api.Properties)this.Properties;
+				return this.Properties;
 			}
 		}
 		#endregion

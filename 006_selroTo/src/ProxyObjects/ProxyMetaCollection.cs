@@ -18,7 +18,7 @@ namespace selroTo.ProxyObjects
 		where MetaItem : class, Meta
 	{
 		public ProxyMetaCollection()
-			: this((ICollectionDescription)null)
+			: this(null)
 		{
 		}
 

@@ -125,7 +125,7 @@ namespace selroTo.ProxyObjects
                 else
                 {
                     selroTo.Api.Slice wrappedObject;
-                    ((selroTo.Api.IMetaCollection<selroTo.Api.Slice>)cube.WrappedObject.Slices).TryGetValue(cachedId, out wrappedObject);
+                    cube.WrappedObject.Slices.TryGetValue(cachedId, out wrappedObject);
                     // A missing id means the slice was removed while discarded; WrappedObject is
                     // still set to null in that case, and IsDeleted stops later use.
                     if (wrappedObject == null)
@@ -265,7 +265,7 @@ namespace selroTo.ProxyObjects
                 else
                 {
                     selroTo.Api.Axis a;
-                    ((selroTo.Api.IMetaCollection<selroTo.Api.Axis>)slice.WrappedObject.Axes).TryGetValue(cachedId, out a);
+                    slice.WrappedObject.Axes.TryGetValue(cachedId, out a);
                     // The axis id is no longer in the restored slice, so this proxy is treated as
                     // deleted.
                     if (a == null) isDeleted = true;

@@ -27,7 +27,7 @@ namespace selroTo.ProxyObjects
 		protected Collection<ProxyMetaItem, MetaItem> metaItems;
 
 		public ReadOnlyProxyMetaCollection()
-			: this((ICollectionDescription)null)
+			: this(null)
 		{
 		}
 
@@ -98,7 +98,7 @@ namespace selroTo.ProxyObjects
 			}
 			else if(syncInAnyWay)
 			{
-				metaItems.Synchronize((IMetaCollection<MetaItem>)this.WrappedObject);
+				metaItems.Synchronize(this.WrappedObject);
  
 				foreach (ISyncMeta mi_p in metaItems)
 				{
@@ -116,7 +116,7 @@ namespace selroTo.ProxyObjects
 					ISyncMeta metaItem = (ISyncMeta)this.CacheItem(l);
 					if (metaItem.IsSubscribeOnDelete)
 					{
-						idsToGetData.Add(((Meta)metaItem).Id);
+						idsToGetData.Add(metaItem.Id);
 					}
 				}
 

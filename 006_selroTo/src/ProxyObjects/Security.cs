@@ -106,12 +106,12 @@ namespace selroTo.ProxyObjects
 
         obneDor._SecurityGroups obneDor.Security.Groups
         {
-            get { return (obneDor._SecurityGroups)this.Groups; }
+            get { return this.Groups; }
         }
 
         obneDor._SecurityUsers obneDor.Security.Users
         {
-            get { return (obneDor._SecurityUsers)this.Users; }
+            get { return this.Users; }
         } 
         #endregion
 

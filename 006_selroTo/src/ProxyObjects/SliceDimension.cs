@@ -283,7 +283,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return (Api.AliasGroups)(this.AliasGroups);
+                return this.AliasGroups;
             }
         }
 
@@ -328,7 +328,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return (Api.Members)(this.Members);
+                return this.Members;
             }
         }
 
@@ -336,7 +336,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return (Api.PropertyGroups)(this.PropertyGroups);
+                return this.PropertyGroups;
             }
         }
 
@@ -344,7 +344,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return (Api.ReferencedMembers)(this.Roots);
+                return this.Roots;
             }
         }
 
@@ -352,7 +352,7 @@ namespace selroTo.ProxyObjects
         {
             get
             {
-                return (Api.Subsets)(this.Subsets);
+                return this.Subsets;
             }
         }
 

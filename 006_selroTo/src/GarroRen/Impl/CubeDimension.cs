@@ -70,37 +70,37 @@ namespace selroTo.GarroRen.Impl
             }
         }
         Api.Members Api.Dimension.Members {
-            get { return (Api.Members)m_Members; }
+            get { return m_Members; }
         }
         Api.ReferencedMembers Api.Dimension.Roots {
-            get { return (Api.ReferencedMembers)m_Roots; }
+            get { return m_Roots; }
         }
         Api.Subsets Api.Dimension.Subsets {
-            get { return (Api.Subsets)m_Subsets; }
+            get { return m_Subsets; }
         }
         Api.PropertyGroups Api.Dimension.PropertyGroups {
-            get { return (Api.PropertyGroups)m_PropertyGroups; }
+            get { return m_PropertyGroups; }
         }
         Api.AliasGroups Api.Dimension.AliasGroups {
-            get { return (Api.AliasGroups)m_AliasGroups; }
+            get { return m_AliasGroups; }
         }
         public Api.Cube Cube {
             get { return m_Cube; }
         }
         Api.CubeMembers Api.CubeDimension.Members {
-            get { return (Api.CubeMembers)m_Members; }
+            get { return m_Members; }
         }
         Api.ReferencedCubeMembers Api.CubeDimension.Roots {
-            get { return (Api.ReferencedCubeMembers)m_Roots; }
+            get { return m_Roots; }
         }
         Api.CubeSubsets Api.CubeDimension.Subsets {
-            get { return (Api.CubeSubsets)m_Subsets; }
+            get { return m_Subsets; }
         }
         Api.CubePropertyGroups Api.CubeDimension.PropertyGroups {
-            get { return (Api.CubePropertyGroups)m_PropertyGroups; }
+            get { return m_PropertyGroups; }
         }
         Api.CubeAliasGroups Api.CubeDimension.AliasGroups {
-            get { return (Api.CubeAliasGroups)m_AliasGroups; }
+            get { return m_AliasGroups; }
         }
         public Api.DimensionAccessRightGroups Groups {
             get { return m_accessRightGroup; }

@@ -182,7 +182,7 @@ namespace selroTo.GarroRen.Impl
         {
 			if (this.IsModified)
 			{
-                ((selroToConnection)this.m_refMember.Dimension.Database.Connection).Proxy.ApplyChanges((Member)this);
+                ((selroToConnection)this.m_refMember.Dimension.Database.Connection).Proxy.ApplyChanges(this);
 				this.m_isModified = false;
 			}
         }

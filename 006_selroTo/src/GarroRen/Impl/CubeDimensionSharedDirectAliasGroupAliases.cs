@@ -199,7 +199,7 @@ namespace selroTo.GarroRen.Impl
 			{
 				try
 				{
-					((selroToConnection)m_Dimension.Connection).Proxy.AddItem((Alias)item);
+					((selroToConnection)m_Dimension.Connection).Proxy.AddItem(item);
 				}
 				catch
 				{

@@ -144,22 +144,22 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public override void Add(CubeAliasGroup item)
         {
-            if (string.IsNullOrEmpty(((Meta)item).Id))
+            if (string.IsNullOrEmpty(item.Id))
             {
                 try
                 {
-                    ((selroToConnection)m_Dimension.Connection).Proxy.AddItem((AliasGroup)item);
+                    ((selroToConnection)m_Dimension.Connection).Proxy.AddItem(item);
 				}
 				catch
 				{
                     throw;
                 }
 
-                ((ResettableObject)item).Id = ((Meta)this[((Meta)item).Name]).Id;
+                ((ResettableObject)item).Id = this[item.Name].Id;
                 // An empty id after the round trip means the server did not report the new group.
-                if (string.IsNullOrEmpty(((Meta)item).Id))
+                if (string.IsNullOrEmpty(item.Id))
                 {
-                    throw new garroRenException("exAddItemFailed", null, ((Meta)item).Name);
+                    throw new garroRenException("exAddItemFailed", null, item.Name);
                 }
             }
         }

@@ -47,12 +47,12 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         Member IObjectResolve<Member>.Resolve(string idExpression)
         {
-            return (Member)m_Resolver.Resolve(idExpression);
+            return m_Resolver.Resolve(idExpression);
         }
 
         Member IObjectResolve<Member>.TryResolve(string idExpression)
         {
-            return (Member)m_Resolver.TryResolve(idExpression);
+            return m_Resolver.TryResolve(idExpression);
         }
 
         bool IObjectResolve<Member>.TryResolve(string idExpression, out Member member)

@@ -233,14 +233,14 @@ namespace selroTo.GarroRen.Impl
 		#region IChangeable Members
 		public void ApplyChanges()
 		{
-            ((IChangeable)m_ReferencedMember).ApplyChanges();
+            m_ReferencedMember.ApplyChanges();
 		}
 		
 		public bool IsModified
 		{
 			get
 			{
-                return ((IChangeable)m_ReferencedMember).IsModified;
+                return m_ReferencedMember.IsModified;
 			}
 		}
 		#endregion

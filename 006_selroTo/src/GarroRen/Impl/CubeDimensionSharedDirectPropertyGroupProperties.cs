@@ -110,7 +110,7 @@ namespace selroTo.GarroRen.Impl
                 try
                 {
                     Reset();
-                    ((selroToConnection)m_Dimension.Connection).Proxy.AddItem((selroTo.Api.Property)(CubeProperty)item);
+                    ((selroToConnection)m_Dimension.Connection).Proxy.AddItem((CubeProperty)item);
                 }
                 catch { throw; }
                 ((ResettableObject)item).Id = this[item.Name].Id;

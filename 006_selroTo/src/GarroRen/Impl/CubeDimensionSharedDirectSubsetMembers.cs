@@ -136,7 +136,7 @@ namespace selroTo.GarroRen.Impl
 		System.Collections.Generic.IEnumerator<Api.Member> System.Collections.Generic.IEnumerable<Api.Member>.GetEnumerator()
 		{
 			return new selroTo.Arrays.ProxyEnumerator<Api.Member, Api.CubeMember>(
-					GetEnumerator() as System.Collections.Generic.IEnumerator<Api.CubeMember>);
+					GetEnumerator());
 		}
 
 		// Member Public Methods

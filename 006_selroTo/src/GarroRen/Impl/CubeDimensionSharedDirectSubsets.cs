@@ -62,7 +62,7 @@ namespace selroTo.GarroRen.Impl
                 List<selroTo.Api.Subset> result = new List<selroTo.Api.Subset>(this.m_list.Count);
                 foreach (selroTo.Api.CubeSubset item in this.m_list)
                 {
-                    result.Add((selroTo.Api.Subset)item);
+                    result.Add(item);
                 }
                 return result;
             }
@@ -74,7 +74,7 @@ namespace selroTo.GarroRen.Impl
             dst.Clear();
             foreach (selroTo.Api.CubeSubset item in this.m_list)
             {
-                dst.Add((selroTo.Api.Subset)item);
+                dst.Add(item);
             }
         }
 

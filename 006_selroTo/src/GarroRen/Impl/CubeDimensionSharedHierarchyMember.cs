@@ -143,7 +143,7 @@ namespace selroTo.GarroRen.Impl
 		}
         public int CompareTo(object obj)
 		{
-            return ((IComparable)m_ReferencedMember).CompareTo(obj);
+            return m_ReferencedMember.CompareTo(obj);
 		}
 
         #region IMember Members
@@ -177,12 +177,12 @@ namespace selroTo.GarroRen.Impl
         #region IChangeable Members
         public void ApplyChanges()
         {
-            ((IChangeable)m_ReferencedMember).ApplyChanges();
+            m_ReferencedMember.ApplyChanges();
         }
 
         public bool IsModified
         {
-            get { return ((IChangeable)m_ReferencedMember).IsModified; }
+            get { return m_ReferencedMember.IsModified; }
         }
         #endregion
 

@@ -76,7 +76,7 @@ namespace selroTo.GarroRen.Impl
 		void IEditableMetaCollection<PropertyGroup>.Add(PropertyGroup item) {
 			if (string.IsNullOrEmpty(item.Id)) {
 				try {
-					((selroToConnection)Connection).Proxy.AddItem((Api.PropertyGroup)(CubePropertyGroup)item);
+					((selroToConnection)Connection).Proxy.AddItem((CubePropertyGroup)item);
 				}
 				catch {
 					throw;

@@ -349,7 +349,7 @@ namespace selroTo.GarroRen.Impl
 		protected D m_Dimension;
 		protected A m_Aliases;
 		protected internal CubeDimensionSpecificAliasGroup(D dim, AliasGroupInfo agi)
-			: base(dim.Connection, (Identity)agi, MetaType.AliasGroup) 
+			: base(dim.Connection, agi, MetaType.AliasGroup) 
 		{
 			m_Dimension = dim;
 		}
@@ -363,10 +363,10 @@ namespace selroTo.GarroRen.Impl
 		}
 
 		#region selroTo.Api.CubeAliasGroup
-		CubeAliases CubeAliasGroup.Aliases { get {	return (CubeAliases)m_Aliases;} }
-		Aliases AliasGroup.Aliases { get { return (Aliases)m_Aliases; } }
-		Dimension AliasGroup.Dimension { get { return (Dimension)m_Dimension; } }
-		CubeDimension CubeAliasGroup.Dimension { get { return (CubeDimension)m_Dimension; } }
+		CubeAliases CubeAliasGroup.Aliases { get {	return m_Aliases;} }
+		Aliases AliasGroup.Aliases { get { return m_Aliases; } }
+		Dimension AliasGroup.Dimension { get { return m_Dimension; } }
+		CubeDimension CubeAliasGroup.Dimension { get { return m_Dimension; } }
 
 		#endregion
 		#region Alias Group

@@ -214,7 +214,7 @@ namespace selroTo.GarroRen.Impl
 				((ResettableObject)item).Id = this[item.Name].Id;
 
 				if (String.IsNullOrEmpty(item.Id))
-					throw new garroRenException("exAddItemFailed", (Exception)null, item.Name);
+					throw new garroRenException("exAddItemFailed", null, item.Name);
 			}
 		}
 
@@ -225,7 +225,7 @@ namespace selroTo.GarroRen.Impl
 		public override void RemoveAt(int nIndex)
 		{
 			CubeMember m = this.List[nIndex];
-			((selroToConnection)this.m_Dimension.Database.Connection).Proxy.Delete((Member)m);
+			((selroToConnection)this.m_Dimension.Database.Connection).Proxy.Delete(m);
 
 			base.RemoveAt(nIndex);
 		}
@@ -238,7 +238,7 @@ namespace selroTo.GarroRen.Impl
 			CubeMember m;
 			if (this.TryGetValue(id, out m))
 			{
-				((selroToConnection)this.m_Dimension.Database.Connection).Proxy.Delete((Member)m);
+				((selroToConnection)this.m_Dimension.Database.Connection).Proxy.Delete(m);
 
 				base.RemoveAt(id);
 			}

@@ -578,7 +578,7 @@ namespace selroTo.GarroRen.Impl
                 DatabaseDimension db_d = (DatabaseDimension)item;
                 try
                 {
-                    ((selroToConnection)Connection).Proxy.AddItem((Api.Dimension)db_d);
+                    ((selroToConnection)Connection).Proxy.AddItem(db_d);
                 }
                 catch
                 {

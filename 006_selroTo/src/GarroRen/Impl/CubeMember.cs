@@ -59,28 +59,28 @@ namespace selroTo.GarroRen.Impl
         {
             get
             {
-                return (selroTo.Api.ReferencedMembers)m_Children;
+                return m_Children;
             }
         }
         selroTo.Api.ReferencedCubeMembers selroTo.Api.CubeMember.Children
         {
             get
             {
-                return (selroTo.Api.ReferencedCubeMembers)m_Children;
+                return m_Children;
             }
         }
         selroTo.Api.Dimension selroTo.Api.Member.Dimension
         {
             get
             {
-                return (selroTo.Api.Dimension) m_Dimension;
+                return m_Dimension;
             }
         }
         selroTo.Api.CubeDimension selroTo.Api.CubeMember.Dimension
         {
             get
             {
-                return (selroTo.Api.CubeDimension)m_Dimension;
+                return m_Dimension;
             }
         }        
         public double Weight
@@ -108,7 +108,7 @@ namespace selroTo.GarroRen.Impl
         {
             if (IsModified)
             {
-                ((selroToConnection)Connection).Proxy.ApplyChanges((selroTo.Api.CubeMember)this);
+                ((selroToConnection)Connection).Proxy.ApplyChanges(this);
                 IsModified = false;
             }
         }
@@ -285,7 +285,7 @@ namespace selroTo.GarroRen.Impl
                 // Parents fills m_parents through a ref argument on every read, so the array
                 // object can be reused or replaced between calls.
                 HierarchyMemberFinder.Parents(m_Dimension, this, ref m_parents);
-                return (selroTo.Api.CubeMembersArray)m_parents;
+                return m_parents;
             }
         }
         public override selroTo.Api.CubeMember Parent

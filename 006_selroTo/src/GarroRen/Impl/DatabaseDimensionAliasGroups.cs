@@ -48,7 +48,7 @@ namespace selroTo.GarroRen.Impl
         /// </summary>
         public override void Add(AliasGroup item)
         {
-            if (string.IsNullOrEmpty(((Meta)item).Id))
+            if (string.IsNullOrEmpty(item.Id))
             {
                 try
                 {
@@ -60,11 +60,11 @@ namespace selroTo.GarroRen.Impl
                     throw;
                 }
 
-                ((ResettableObject)item).Id = ((Meta)this[((Meta)item).Name]).Id;
+                ((ResettableObject)item).Id = this[item.Name].Id;
                 // An empty id after the round trip means the server did not report the new group.
-                if (string.IsNullOrEmpty(((Meta)item).Id))
+                if (string.IsNullOrEmpty(item.Id))
                 {
-                    throw new garroRenException("exAddItemFailed", null, ((Meta)item).Name);
+                    throw new garroRenException("exAddItemFailed", null, item.Name);
                 }
             }
         }
