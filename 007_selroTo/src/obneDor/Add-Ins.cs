@@ -161,7 +161,7 @@ namespace obneDor
     /// and 256. Method names and order do not matter here.
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
-    [System.Runtime.InteropServices.InterfaceType((short)2)]
+    [System.Runtime.InteropServices.InterfaceType(2)]
     [System.Runtime.InteropServices.Guid("0BC3F93F-DFF0-48CF-B0DE-8B0FE3F0A2A4")]
     [System.Runtime.InteropServices.TypeLibType((short)4096)]
     public interface _CubeDimensionsEvents
@@ -481,7 +481,7 @@ namespace obneDor
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("3210334D-A09A-443F-A973-43B2A77A7AA2")]
-    [System.Runtime.InteropServices.InterfaceType((short)2)]
+    [System.Runtime.InteropServices.InterfaceType(2)]
     [System.Runtime.InteropServices.TypeLibType((short)4096)]
     public interface _CubeMembersEvents
     {

@@ -143,7 +143,7 @@ namespace obneDor
     /// </summary>
     [ComImport]
     [Guid("0A66699B-BBDB-4A03-89D3-22076FD30711")]
-    [InterfaceType((short)2)]
+    [InterfaceType(2)]
     [TypeLibType((short)4096)]
     public interface _CubePropertiesEvents
     {

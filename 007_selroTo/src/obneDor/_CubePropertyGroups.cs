@@ -137,7 +137,7 @@ namespace obneDor
     /// </summary>
     [ComImport]
     [TypeLibType((short)4096)]
-    [InterfaceType((short)2)]
+    [InterfaceType(2)]
     [Guid("90D445F7-0935-45B2-A188-892DF7589AF5")]
     public interface _CubePropertyGroupsEvents
     {
