@@ -386,12 +386,12 @@ namespace selroTo.Excel {
       
       if (m_pParams.bDeleteEmptyCols) {
         int iVisibleCols = m_ReportGrid.HorizontalHeader.Width + m_ReportGrid.VerticalHeader.MaxLevel;
-        if (Math.Max(iVisibleCols, 2) < range.Columns.Count) {
-          // At least two leading columns are always kept, even for a smaller report.
-          iVisibleCols = iVisibleCols > 1 ? iVisibleCols : 2;
+        // At least two leading columns are always kept, even for a smaller report.
+        iVisibleCols = iVisibleCols > 1 ? iVisibleCols : 2;
+        if (iVisibleCols < range.Columns.Count) {
           Range rangeHidden = (Range)range.Cells[1, iVisibleCols + 1];
           // Only columns inside the range beyond the kept ones are removed.
-          int deleteColsCount = range.Columns.Count > 2 ? range.Columns.Count - iVisibleCols : 1;
+          int deleteColsCount = range.Columns.Count - iVisibleCols;
           rangeHidden = rangeHidden.Resize[1, deleteColsCount];
           rangeHidden.EntireColumn.Delete(XlDirection.xlToLeft);
         }
