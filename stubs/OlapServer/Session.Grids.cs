@@ -626,7 +626,7 @@ namespace OlapServer
         bool HandleGrid(OperationCode op)
         {
             View v;
-            views.TryGetValue(op == OperationCode.DO_NEWQUERYSLICEAREA || op == OperationCode.DO_QUERYSLICEAREA ? ctx.ParentObjectReference : ctx.ObjectReference, out v);
+            views.TryGetValue(op == OperationCode.DO_NEWQUERYSLICEAREA || op == OperationCode.DO_DELETEQUERYSLICEAREA ? ctx.ParentObjectReference : ctx.ObjectReference, out v);
             switch (op)
             {
                 case OperationCode.DO_NEWQUERYSLICE2:
@@ -679,7 +679,7 @@ namespace OlapServer
                         w.Write(facts.ToArray());
                         break;
                     }
-                case OperationCode.DO_QUERYSLICEAREA:
+                case OperationCode.DO_DELETEQUERYSLICEAREA:
                     w.Write(v != null);
                     break;
                 case OperationCode.DO_QUERYSLICEEXPAND:

@@ -930,7 +930,7 @@ namespace OlapServer
                 case OperationCode.DO_QUERYSLICEEDGES:
                 case OperationCode.DO_QUERYSLICEHI:
                 case OperationCode.DO_NEWQUERYSLICEAREA:
-                case OperationCode.DO_QUERYSLICEAREA:
+                case OperationCode.DO_DELETEQUERYSLICEAREA:
                 case OperationCode.DO_QUERYSLICEEXPAND:
                 case OperationCode.DO_COMPILEGRIDCONSTRAINTS:
                 case OperationCode.DO_SAVESLICEFROMQUERY:

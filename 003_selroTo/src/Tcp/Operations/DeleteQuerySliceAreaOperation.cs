@@ -15,7 +15,7 @@ namespace selroTo.Tcp.Operations
         #endregion
         #region Constructor
         public DeleteQuerySliceAreaOperation()
-            : base(OperationCode.DO_QUERYSLICEAREA)
+            : base(OperationCode.DO_DELETEQUERYSLICEAREA)
         {
         }
 		#endregion
