@@ -109,9 +109,8 @@ namespace selroTo.GarroRen.Impl
                 if (m_nIsModified)
                 {
                     UpdateTimestamp();
-                    // Marking the slice as modified requires a bound cube; on a slice built from
-                    // an id alone, m_cube is null and this throws.
-                    m_cube.UpdateTimestamp();
+                    // A slice built from an id alone has no cube to touch until Cube is set.
+                    if (m_cube != null) m_cube.UpdateTimestamp();
                 }
             }
         }
