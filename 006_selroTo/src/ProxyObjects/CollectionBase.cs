@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Linq;
 
 using selroTo.Api;
 using selroTo.Arrays;
@@ -505,12 +506,11 @@ namespace selroTo.ProxyObjects
 
 
         /// <summary>
-        /// Refills the cache only when its count differs from Count, so a same-sized change in
-        /// content is not picked up.
+        /// Refills the cache when its count or any of its items differs from the collection's.
         /// </summary>
         private void Sync()
         {
-            if (list.Count != Count)
+            if (list.Count != Count || !list.SequenceEqual<MetaItem>(this))
             {
                 list.Clear();
 

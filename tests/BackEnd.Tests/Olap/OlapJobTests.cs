@@ -1,10 +1,12 @@
 namespace BackEnd.Tests.Olap
 {
   using System;
+  using System.Collections.Generic;
   using System.IO;
   using System.Linq;
   using selroTo;
   using selroTo.Api;
+  using selroTo.Api.FactoryHelper;
   using selroTo.GarroRen;
   using Xunit;
 
@@ -81,7 +83,41 @@ namespace BackEnd.Tests.Olap
         Server added = Factory.Servers.Add(Provider.selroTo, server.Host);
         Assert.Same(added, Factory.Servers[Factory.CreateServerId(Provider.selroTo, server.Host)]);
         Assert.Equal(new[] { "Sales", "Secure" }, added.Databases.Select(d => d.Name).OrderBy(n => n));
+        // a program with the TCP provider beside it and not the ADO one lists the server too
+        Assert.Contains(added.FullHost, ServersWithTheTcpProviderAlone());
         Factory.Servers.Remove(added);
+      }
+    }
+
+    private static string[] ServersWithTheTcpProviderAlone()
+    {
+      string bin = Path.GetDirectoryName(typeof(OlapJobTests).Assembly.Location), dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+      Directory.CreateDirectory(dir);
+      foreach (string file in new[] { "selroTo.Api.dll", "selroTo.dll", "BackEnd.Tests.dll" })
+        File.Copy(Path.Combine(bin, file), Path.Combine(dir, file));
+      AppDomain domain = AppDomain.CreateDomain("TCP provider alone", null, new AppDomainSetup { ApplicationBase = dir });
+      try
+      {
+        domain.DoCallBack(ListServers);
+        return (string[])domain.GetData("servers");
+      }
+      finally
+      {
+        AppDomain.Unload(domain);
+        Directory.Delete(dir, true);
+      }
+    }
+
+    /// <summary>In that domain: the servers' full hosts, or the failure's name (an exception does not cross back whole).</summary>
+    private static void ListServers()
+    {
+      try
+      {
+        AppDomain.CurrentDomain.SetData("servers", InstanceProvider.ServersL1.Select(s => s.FullHost).ToArray());
+      }
+      catch (Exception e)
+      {
+        AppDomain.CurrentDomain.SetData("servers", new[] { e.GetType().Name });
       }
     }
 
@@ -245,6 +281,38 @@ namespace BackEnd.Tests.Olap
         ((IEditableMetaCollection<CubeMember>)region.Subsets["Big markets"].Members).Clear();
         db.Refresh();
         Assert.Empty(db.Dimensions["Region"].Subsets["Big markets"].Members);
+        db.Close();
+      }
+    }
+
+    [Fact]
+    public void ACubeSubsetsMembersAreCopiedAsTheyAreAfterAnEdit()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        CubeDimension region = server.Open("Sales").Cubes["Sales"].Dimensions["Region"];
+        CubeSubset big = region.Subsets["Big markets"];
+        IMetaCollection<Member> members = (IMetaCollection<Member>)big.Members;
+        Assert.Equal(new[] { "Germany", "USA" }, Names(new List<Member>(members.List)));
+        ((IEditableMetaCollection<CubeMember>)big.Members).Remove("USA");
+        ((IEditableMetaCollection<CubeMember>)big.Members).Add(region.Members["France"]);
+        Assert.Equal(new[] { "Germany", "France" }, Names(new List<Member>(members.List)));
+      }
+    }
+
+    [Fact]
+    public void AFreshFirstLevelCollectionFindsAMemberAndAnAliasById()
+    {
+      using (OlapServerProcess server = new OlapServerProcess())
+      {
+        // the provider's own database, without the proxies that read each list before a lookup
+        Database db = InstanceProvider.CreateDatabaseL1(Provider.selroTo, false, server.Host, "Sales", null, "", "");
+        CubeDimension region = db.Cubes["Sales"].Dimensions["Region"];
+        int index;
+        Assert.Equal("Germany", ((IMetaCollection<CubeMember>)region.Members).ItemEx("Germany", out index).Name);
+        Assert.Equal(4, index);
+        Assert.Equal("DE", ((IMetaCollection<CubeAlias>)region.AliasGroups["Codes"].Aliases).ItemEx("DE", out index).Name);
+        Assert.Equal(1, index);
         db.Close();
       }
     }

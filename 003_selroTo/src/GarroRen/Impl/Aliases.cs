@@ -232,8 +232,9 @@ namespace selroTo.GarroRen.Impl {
         /// ItemEx
         /// </summary>
         public T ItemEx(string id, out int idx) {
-            // Assumes m_list has already been built; if it is still null this dereference throws.
+            // m_list is built first, as the indexer does, if nothing has built it yet.
             M m = m_source.ItemEx(id, out idx);
+            InitiateObjectList(idx);
             T t = m_list[idx];
             if(t == null) {
                 t = CreateObject(m);
@@ -245,6 +246,7 @@ namespace selroTo.GarroRen.Impl {
         /// </summary>
         public T ItemEx2(string id, out int idx) {
             M m = m_source.ItemEx2(id, out idx);
+            InitiateObjectList(idx);
             T t = m_list[idx];
             if(t == null) {
                 t = CreateObject(m);

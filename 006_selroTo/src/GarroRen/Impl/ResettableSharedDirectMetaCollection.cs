@@ -183,11 +183,12 @@ namespace selroTo.GarroRen.Impl
         }
 
 		/// <summary>
-		/// Requires the slot list to exist already; m_list is not initialized here.
+		/// Builds the slot list first if no index access or enumeration has built it yet.
 		/// </summary>
 		public virtual T ItemEx(string id, out int idx)
 		{
 			M m = m_source.ItemEx(id, out idx);
+			this.InitiateObjectList();
 			T retval = m_list[idx];
 
             if (retval == null)

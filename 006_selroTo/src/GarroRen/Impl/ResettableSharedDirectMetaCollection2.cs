@@ -262,11 +262,12 @@ namespace selroTo.GarroRen.Impl
 		}
 
 		/// <summary>
-		/// m_list must already exist through an indexer or LoadObjectList, otherwise this throws.
+		/// Builds m_list first, as the indexer does, if nothing has built it yet.
 		/// </summary>
 		public T ItemEx(string id, out int idx)
 		{
 			M subitem = m_source.ItemEx(id, out idx);
+			InitiateObjectList(idx);
 			T item = m_list[idx];
 			
 			if (item == null)
@@ -281,6 +282,7 @@ namespace selroTo.GarroRen.Impl
 		public T ItemEx2(string id, out int idx)
 		{
 			M subitem = m_source.ItemEx2(id, out idx);
+			InitiateObjectList(idx);
 			T item = m_list[idx];
 
 			if (item == null)

@@ -294,8 +294,7 @@ namespace selroTo.Api.FactoryHelper
 
         /// <summary>
         /// Builds a new list on every read by asking each provider's Source for its server names; a
-        /// missing provider assembly throws here, because unlike LoadCollection this loop catches
-        /// nothing.
+        /// provider whose assembly is missing is skipped.
         /// </summary>
         public static IList<Server> ServersL1
         {
@@ -307,7 +306,16 @@ namespace selroTo.Api.FactoryHelper
                     if (provider == Provider.Unknown) continue;
                     string assembly = String.Format(formatStr, provider);
                     
-                    Assembly asm = Assembly.Load(assembly);
+                    Assembly asm;
+                    try
+                    {
+                        asm = Assembly.Load(assembly);
+                    }
+                    catch (System.IO.FileNotFoundException)
+                    {
+                        // the provider is not installed
+                        continue;
+                    }
                     if (asm == null) continue;
                     
                     Type srcType = asm.GetType(srcTypeName);
