@@ -24,7 +24,8 @@ namespace selroTo.Windows.Forms
 
 		#region Constructors
 
-		public ucMutipleItemSelection() : this(null, false) { }
+		// Without a list set, the control starts with an empty one.
+		public ucMutipleItemSelection() : this(new List<T>(), false) { }
 
 		public ucMutipleItemSelection(List<T> lCompleteList) : this(lCompleteList, false)
 		{

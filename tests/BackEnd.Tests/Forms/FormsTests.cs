@@ -341,6 +341,14 @@ namespace BackEnd.Tests.Forms
     }
 
     [Fact]
+    public void AnItemSelectionGivenNoListFiltersNothing()
+    {
+      ucMutipleItemSelection<string> items = Show(new ucMutipleItemSelection<string>());
+      Click(items, "bnFilter");
+      Assert.Empty(Find<ListView>(items, "lvItemList").Items);
+    }
+
+    [Fact]
     public void CubeDialogsReturnDimensionDrillThroughAndDump()
     {
       fmOLAPDimension pick = Show(new fmOLAPDimension(sales.Db, sales.Sales));
