@@ -152,7 +152,8 @@ namespace selroTo.Windows.Forms
 			foreach (ListViewItem li in lvItemList.Items)
 				if (li.Tag != null)
 					m_lSelectedItems.Add((T)li.Tag);
-			if (!m_bAllowDuplicates) m_lAvailableItems = new List<T>();
+			// Rows hidden by the filter stay available.
+			if (!m_bAllowDuplicates) m_lAvailableItems.RemoveAll(m_lSelectedItems.Contains);
 
 			UpdateDisplay();
 		}

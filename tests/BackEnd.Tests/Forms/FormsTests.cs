@@ -341,11 +341,19 @@ namespace BackEnd.Tests.Forms
     }
 
     [Fact]
-    public void AnItemSelectionGivenNoListFiltersNothing()
+    public void AnItemSelectionFiltersWhatItIsGiven()
     {
-      ucMutipleItemSelection<string> items = Show(new ucMutipleItemSelection<string>());
+      ucMutipleItemSelection<string> none = Show(new ucMutipleItemSelection<string>());
+      Click(none, "bnFilter");
+      Assert.Empty(Find<ListView>(none, "lvItemList").Items);
+
+      // Add All takes the rows the filter shows; the others stay available
+      ucMutipleItemSelection<string> items = Show(new ucMutipleItemSelection<string>(new List<string> { "Region", "Product", "Month" }));
+      Find<TextBox>(items, "txtFilter").Text = "on";
       Click(items, "bnFilter");
-      Assert.Empty(Find<ListView>(items, "lvItemList").Items);
+      Click(items, "bnAddAll");
+      Assert.Equal("Product", Texts(Find<ListView>(items, "lvItemList")));
+      Assert.Equal(new[] { "Region", "Month" }, items.SelectedItems);
     }
 
     [Fact]
